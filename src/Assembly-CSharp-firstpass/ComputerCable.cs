@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+using PCBS;
+
+public class ComputerCable : MonoBehaviour
+{
+    public ComputerCable()
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace ElraTor
+{
+	public class ElraTorDebugMenu : MonoBehaviour
+	{
+		[SerializeField]
+		private GameObject m_standardDebugMenuRoot;
+	}
+}

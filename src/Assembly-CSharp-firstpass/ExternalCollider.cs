@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ExternalCollider : MonoBehaviour
+{
+    public ExternalCollider()
+    {
+    }
+}

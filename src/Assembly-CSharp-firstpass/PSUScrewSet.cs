@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PSUScrewSet : MonoBehaviour
+{
+	public PSUSize m_forPSU;
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+public class InteractionBlocker : MonoInteractable
+{
+    public override List<WorldInteraction> GetInteractions()
+    {
+        return null; // NOTHING
+    }
+}

@@ -1,0 +1,2 @@
+public class CableRoutePoint : UnityEngine.MonoBehaviour
+{}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class PowerCableEnd : MonoBehaviour
+{
+    public PowerCableEnd()
+    {
+    }
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+using PCBS;
+using Rewired;
+
+public class MousePerifSlot : PeripheralSlot
+{
+    protected override float ColliderCenter
+    {
+        get
+        {
+            return 0.001f;
+        }
+    }
+
+    public override void Init()
+    {
+        Type = PartDesc.Type.Mice;
+        if (m_workStation)
+        {
+            WorkBenchCable = m_workStation.m_mouse;
+        }
+
+        base.Init();
+    }
+
+    public override void SwapPerif(PartInstance selectedPerif)
+    {
+        if (selectedPerif != null)
+        {
+            base.SwapPerif(selectedPerif);
+        }
+    }
+}

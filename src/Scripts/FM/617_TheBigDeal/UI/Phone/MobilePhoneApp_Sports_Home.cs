@@ -1,0 +1,8 @@
+namespace ElraTor
+{
+    using UnityEngine;
+
+    public class MobilePhoneAppSportsHomeScreen : MonoBehaviour
+    {
+    }
+}

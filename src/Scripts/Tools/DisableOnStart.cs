@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DisableOnStart : MonoBehaviour {
+
+	void Awake () {
+		gameObject.SetActive(false);
+	}
+}

@@ -1,0 +1,12 @@
+using Crosstales.ExtensionMethods;
+using ElraTor;
+using UnityEngine;
+
+namespace ElraTor
+{
+public class EsportsErrorApp : MonoBehaviour 
+{
+
+}
+
+}//End namespace
