@@ -5,7 +5,7 @@ namespace I2.Loc
 {
 	public static partial class ScriptLocalization 
 	{ 
-		public static class OSProgramName
+		public static partial class OSProgramName
 		{
 			public static string ADDPROGRAM { get {  return Get ("OSProgramName/ADDPROGRAM");  } }
 			public static string BONGLE { get {  return Get ("OSProgramName/BONGLE");  } }
@@ -50,7 +50,7 @@ namespace I2.Loc
 			public static string WILL_IT_RUN { get {  return Get ("OSProgramName/WILL_IT_RUN");  } }
 		}
 		
-		public static class PartDesc
+		public static partial class PartDesc
 		{
 			public static string Air_Cooler_ARCTIC_1 { get {  return Get ("PartDesc/Air_Cooler_ARCTIC_1");  } }
 			public static string Air_Cooler_ARCTIC_10 { get {  return Get ("PartDesc/Air_Cooler_ARCTIC_10");  } }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Rewired.UI.ControlMapper;
 
 public class DebugMenu : MonoBehaviour
 {

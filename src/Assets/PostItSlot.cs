@@ -1,5 +1,4 @@
 using ElraTor;
-using Persistence;
 using UnityEngine;
 using System;
 using System.Collections.Generic;

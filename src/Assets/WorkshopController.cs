@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Rendering;
-using Persistence;
 using System.Collections;
 using System;
 using ElraTor;

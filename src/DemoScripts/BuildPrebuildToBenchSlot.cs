@@ -1,5 +1,4 @@
 using UnityEngine;
-using DevLocker.Jira;
 
 public class BuildPrebuildToBenchSlot : MonoBehaviour
 {

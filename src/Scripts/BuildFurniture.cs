@@ -2,7 +2,6 @@ using I2.Loc;
 
 using UnityEngine;
 using System.Collections.Generic;
-using DevLocker.Jira;
 using cakeslice;
 public class BuildFurniture : MonoInteractable
 {

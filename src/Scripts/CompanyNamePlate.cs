@@ -4,7 +4,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine.UI;
-using DevLocker.Jira;
 
 public class CompanyNamePlate : MonoInteractable {
 

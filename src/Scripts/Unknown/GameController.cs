@@ -6,8 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using PCBS;
 using Rewired;
-using Rewired.UI;
-using Rewired.UI.ControlMapper;
 using ElraTor;
 
 public class GameController : MonoBehaviour {

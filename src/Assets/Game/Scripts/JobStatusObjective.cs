@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using UI.Textures;
 using UnityEngine;
 using UnityEngine.UI;
 

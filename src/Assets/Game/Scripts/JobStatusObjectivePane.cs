@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UI.Textures;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,3 @@
-using Razer;
 using UnityEngine;
 
 /// <summary>

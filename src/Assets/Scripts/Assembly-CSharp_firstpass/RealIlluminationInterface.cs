@@ -1,4 +1,3 @@
-using RealIlluminationSDK;
 using UnityEngine;
 
 // This simply serves as dummy so everything can compile in case the RealIllumination SDK is missing

@@ -4,7 +4,6 @@ using System.Runtime.Serialization;
 using I2.Loc;
 using LocalisationStringUtil = I2.Loc.ScriptLocalization;
 using UnityEngine;
-using NorteRix.UI;
 
 [Serializable]
 public class PartInstance : IFilterPropsOwner, IDeserializationCallback

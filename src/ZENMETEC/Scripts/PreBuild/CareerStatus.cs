@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Linq;
 using System;
-using Career;
 using PCBS;
 using IEmail = PCBS.IEmail;
 

@@ -3,7 +3,6 @@ using UnityEngine;
 using I2.Loc;
 using System;
 using System.Linq;
-using Bridaren.Unity;
 
 [System.Serializable]
 public class ReplacePartObjective : Objective {

@@ -1,7 +1,6 @@
 using System.Xml.Serialization;
 using UnityEngine;
 using ElraTor;
-using Bridaren.Unity;
 using I2.Loc;
 
 [System.Serializable]

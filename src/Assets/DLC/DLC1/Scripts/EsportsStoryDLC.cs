@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Runtime.Serialization;
-using Crosstales;
+using Crosstales.ExtensionMethods;
 using PCBS;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -1,4 +1,3 @@
-using LordaLia;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using LordaLia;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;

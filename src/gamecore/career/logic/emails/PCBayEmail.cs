@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using UnityEngine;
-using Bridaren.Unity;
 using System.Runtime.Serialization;
 using System.Linq;
 

@@ -1,0 +1,111 @@
+// Stand-in for Rewired's Rewired.InputMapper (listens for a new binding; with no device input it only holds its context until stopped).
+using System;
+using System.Collections.Generic;
+
+namespace Rewired
+{
+    public class InputMapper
+    {
+        private readonly Options m_options = new Options();
+        private Context m_context;
+
+        public event Action<InputMappedEventData> InputMappedEvent;
+
+        public event Action<StoppedEventData> StoppedEvent;
+
+        public event Action<ConflictFoundEventData> ConflictFoundEvent;
+
+        public Options options
+        {
+            get { return m_options; }
+        }
+
+        public bool Start(Context context)
+        {
+            if (context == null || context.controllerMap == null)
+            {
+                return false;
+            }
+            m_context = context;
+            return true;
+        }
+
+        public void Stop()
+        {
+            if (m_context == null)
+            {
+                return;
+            }
+            m_context = null;
+            if (StoppedEvent != null)
+            {
+                StoppedEvent(new StoppedEventData());
+            }
+        }
+
+        public enum ConflictResponse
+        {
+            Cancel,
+            Replace,
+            Add,
+            Ignore
+        }
+
+        public sealed class Options
+        {
+            public float timeout { get; set; }
+
+            public bool ignoreMouseXAxis { get; set; }
+
+            public bool ignoreMouseYAxis { get; set; }
+        }
+
+        public sealed class Context
+        {
+            public int actionId { get; set; }
+
+            public AxisRange actionRange { get; set; }
+
+            public ControllerMap controllerMap { get; set; }
+
+            public ActionElementMap actionElementMapToReplace { get; set; }
+        }
+
+        public sealed class InputMappedEventData
+        {
+            internal InputMappedEventData(ActionElementMap actionElementMap)
+            {
+                this.actionElementMap = actionElementMap;
+            }
+
+            public ActionElementMap actionElementMap { get; private set; }
+        }
+
+        public sealed class StoppedEventData
+        {
+            internal StoppedEventData()
+            {
+            }
+        }
+
+        public sealed class ConflictFoundEventData
+        {
+            internal ConflictFoundEventData(IList<ElementAssignmentConflictInfo> conflicts, Action<ConflictResponse> responseCallback)
+            {
+                this.conflicts = conflicts;
+                this.responseCallback = responseCallback;
+            }
+
+            public IList<ElementAssignmentConflictInfo> conflicts { get; private set; }
+
+            public Action<ConflictResponse> responseCallback { get; private set; }
+        }
+    }
+
+    public struct ElementAssignmentConflictInfo
+    {
+        public InputAction action { get; internal set; }
+
+        public ActionElementMap elementMap { get; internal set; }
+    }
+}

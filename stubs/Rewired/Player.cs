@@ -1,0 +1,125 @@
+// Stand-in for Rewired's Rewired.Player (a player's actions, controllers and maps; no device input, so nothing is pressed).
+using System.Collections.Generic;
+
+namespace Rewired
+{
+    public class Player
+    {
+        private readonly ControllerHelper m_controllers;
+
+        internal Player(int id, string name, IEnumerable<InputMapCategory> mapCategories)
+        {
+            this.id = id;
+            this.name = name;
+            m_controllers = new ControllerHelper(mapCategories);
+        }
+
+        public int id { get; private set; }
+
+        public string name { get; private set; }
+
+        public ControllerHelper controllers
+        {
+            get { return m_controllers; }
+        }
+
+        public bool GetButton(string actionName)
+        {
+            return false;
+        }
+
+        public float GetAxis(string actionName)
+        {
+            return 0f;
+        }
+
+        public bool IsCurrentInputSource(string actionName, ControllerType controllerType)
+        {
+            return false;
+        }
+
+        public sealed class ControllerHelper
+        {
+            private readonly Keyboard m_keyboard = new Keyboard();
+            private readonly Mouse m_mouse = new Mouse();
+            private readonly List<Joystick> m_joysticks = new List<Joystick>();
+            private readonly MapHelper m_maps;
+
+            internal ControllerHelper(IEnumerable<InputMapCategory> mapCategories)
+            {
+                m_maps = new MapHelper();
+                foreach (InputMapCategory category in mapCategories)
+                {
+                    m_maps.AddMap(new KeyboardMap(m_keyboard, category.id));
+                    m_maps.AddMap(new MouseMap(m_mouse, category.id));
+                }
+            }
+
+            public Keyboard Keyboard
+            {
+                get { return m_keyboard; }
+            }
+
+            public Mouse Mouse
+            {
+                get { return m_mouse; }
+            }
+
+            public IList<Joystick> Joysticks
+            {
+                get { return m_joysticks.AsReadOnly(); }
+            }
+
+            public MapHelper maps
+            {
+                get { return m_maps; }
+            }
+
+            internal Controller GetController(string type)
+            {
+                if (type == "Keyboard")
+                {
+                    return m_keyboard;
+                }
+                if (type == "Mouse")
+                {
+                    return m_mouse;
+                }
+                return null;
+            }
+
+            public sealed class MapHelper
+            {
+                private readonly List<ControllerMap> m_maps = new List<ControllerMap>();
+
+                internal MapHelper()
+                {
+                }
+
+                internal void AddMap(ControllerMap map)
+                {
+                    m_maps.Add(map);
+                }
+
+                public ControllerMap GetFirstMapInCategory(Controller controller, int categoryId)
+                {
+                    return m_maps.Find(x => x.controller == controller && x.categoryId == categoryId);
+                }
+
+                public int GetElementMapsWithAction(Controller controller, int actionId, bool skipDisabledMaps, List<ActionElementMap> results)
+                {
+                    results.Clear();
+                    foreach (ControllerMap map in m_maps)
+                    {
+                        if (map.controller != controller || (skipDisabledMaps && !map.enabled))
+                        {
+                            continue;
+                        }
+                        results.AddRange(map.ElementMapsWithAction(actionId));
+                    }
+                    return results.Count;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,52 @@
+// Stand-in for Unity's UnityEngine.RaycastHit (a plain record of a hit; the stand-in's queries never produce one).
+namespace UnityEngine
+{
+    public struct RaycastHit
+    {
+        private Vector3 m_Point;
+        private Vector3 m_Normal;
+        private float m_Distance;
+        private Collider m_Collider;
+
+        public Vector3 point
+        {
+            get { return m_Point; }
+            set { m_Point = value; }
+        }
+
+        public Vector3 normal
+        {
+            get { return m_Normal; }
+            set { m_Normal = value; }
+        }
+
+        public float distance
+        {
+            get { return m_Distance; }
+            set { m_Distance = value; }
+        }
+
+        public Collider collider
+        {
+            get { return m_Collider; }
+        }
+
+        public Rigidbody rigidbody
+        {
+            get { return m_Collider != null ? m_Collider.attachedRigidbody : null; }
+        }
+
+        public Transform transform
+        {
+            get
+            {
+                Rigidbody body = rigidbody;
+                if (body != null)
+                {
+                    return body.transform;
+                }
+                return m_Collider != null ? m_Collider.transform : null;
+            }
+        }
+    }
+}
