@@ -325,7 +325,7 @@ public class AchievementDesc : HTMLTableReadable
                 List<PartInstance> copy = inv.ToList();
 
                 //search the catalouge for the parts and make sure the player has at least one
-                foreach(PartDesc item in PartsDatabase.GetAllParts().Values)
+                foreach(PartDesc item in PartsDatabase.GetAllParts())
                 {
                     //remove the item from the player catalog... if it doesn't exist, then the achievement is incomplete
                     if (!item.IsOneTimePurchase() 

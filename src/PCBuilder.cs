@@ -413,7 +413,7 @@ public class PCBuilder : MonoBehaviour
 
                         bool predicate(PartDesc x) => PartDesc.MatchForSlot(x.m_type, m_selectedType)
                                             && x.m_class != PartDesc.Class.DUMMY
-                                            && (!m_compatible || x.GetCompatiblity(save, out reason) == Part.Compatibility.OK)
+                                            && (!m_compatible || x.GetCompatiblity(save, ref reason) == Compatibility.COMPATIBLE)
                                             && (!m_unlocked || CareerStatus.Get().IsAvailableInShop(x))
                                             && x.MatchSearch(m_partSearchString);
 

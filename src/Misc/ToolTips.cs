@@ -49,7 +49,7 @@ public class ToolTips : MonoBehaviour
 		if( m_toolTip.activeSelf )
 		{
 			// Position the tooltip element
-			if( PCBSInput.m_guiMode == GUIMode.MOUSE || PCBSInput.m_inputMode == InputMode.MOUSE )
+			if( PCBSInput.m_guiMode == PCBSInput.GuiControllerMode.CURSOR || PCBSInput.m_inputMode == PCBSInput.Mode.KEYBOARD_AND_MOUSE )
 			{
 				// Use local cursor position for a mouse mode
 				m_toolTip.rectTransform().anchoredPosition = InputModule.GetLocalCursorPos();

@@ -49,7 +49,7 @@ internal class PartDescMotherboard : PartDesc
         {
             case "CPU Socket":
                 m_socket = (CpuSocket)HTMLTableReader.GetEnumFromString(errorStack, CpuSocketExt.s_names, value);
-                m_socket.SetUsed();
+                CpuSocketExt.SetUsed(m_socket);
                 return true;
             case "Motherboard Size":
                 m_size = (MotherboardType)HTMLTableReader.GetEnumFromString(errorStack, MotherboardTypeExt.s_names, value);

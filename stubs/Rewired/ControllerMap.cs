@@ -1,5 +1,7 @@
 // Stand-in for Rewired's controller maps (ControllerMap, KeyboardMap, MouseMap, JoystickMap) and their ActionElementMap bindings.
+using System;
 using System.Collections.Generic;
+using System.Xml.Linq;
 
 namespace Rewired
 {
@@ -29,7 +31,7 @@ namespace Rewired
 
         internal Controller controller { get; private set; }
 
-        internal int categoryId { get; private set; }
+        public int categoryId { get; private set; }
 
         internal bool enabled { get; set; }
 
@@ -47,6 +49,44 @@ namespace Rewired
         {
             elementMap.controllerMap = this;
             m_elementMaps.Add(elementMap);
+        }
+
+        internal void Clear()
+        {
+            m_elementMaps.Clear();
+        }
+
+        // The map's bindings as XML (Rewired's own layout is richer; this keeps what the stand-in's maps hold).
+        public string ToXmlString()
+        {
+            XElement root = new XElement("ControllerMap",
+                new XAttribute("controllerType", controller.type),
+                new XAttribute("categoryId", categoryId));
+            foreach (ActionElementMap elementMap in m_elementMaps)
+            {
+                root.Add(new XElement("ActionElementMap",
+                    new XAttribute("actionId", elementMap.actionId),
+                    new XAttribute("elementIdentifierName", elementMap.elementIdentifierName),
+                    new XAttribute("elementType", elementMap.elementType),
+                    new XAttribute("elementIndex", elementMap.elementIndex),
+                    new XAttribute("axisContribution", elementMap.axisContribution)));
+            }
+            return root.ToString(SaveOptions.DisableFormatting);
+        }
+
+        // Replaces this map's bindings with those of an XML string written by ToXmlString.
+        internal void LoadXml(XElement root)
+        {
+            Clear();
+            foreach (XElement element in root.Elements("ActionElementMap"))
+            {
+                Add(new ActionElementMap(
+                    (int)element.Attribute("actionId"),
+                    (string)element.Attribute("elementIdentifierName"),
+                    (ControllerElementType)Enum.Parse(typeof(ControllerElementType), (string)element.Attribute("elementType")),
+                    (int)element.Attribute("elementIndex"),
+                    (Pole)Enum.Parse(typeof(Pole), (string)element.Attribute("axisContribution"))));
+            }
         }
     }
 

@@ -23,6 +23,8 @@ namespace Rewired
             this.name = name;
         }
 
+        public int id { get; internal set; }
+
         public ControllerType type { get; private set; }
 
         public string name { get; private set; }

@@ -1,5 +1,6 @@
 // Stand-in for Rewired's Rewired.Player (a player's actions, controllers and maps; no device input, so nothing is pressed).
 using System.Collections.Generic;
+using System.Xml.Linq;
 
 namespace Rewired
 {
@@ -47,7 +48,7 @@ namespace Rewired
 
             internal ControllerHelper(IEnumerable<InputMapCategory> mapCategories)
             {
-                m_maps = new MapHelper();
+                m_maps = new MapHelper(this);
                 foreach (InputMapCategory category in mapCategories)
                 {
                     m_maps.AddMap(new KeyboardMap(m_keyboard, category.id));
@@ -91,9 +92,11 @@ namespace Rewired
             public sealed class MapHelper
             {
                 private readonly List<ControllerMap> m_maps = new List<ControllerMap>();
+                private readonly ControllerHelper m_controllers;
 
-                internal MapHelper()
+                internal MapHelper(ControllerHelper controllers)
                 {
+                    m_controllers = controllers;
                 }
 
                 internal void AddMap(ControllerMap map)
@@ -104,6 +107,48 @@ namespace Rewired
                 public ControllerMap GetFirstMapInCategory(Controller controller, int categoryId)
                 {
                     return m_maps.Find(x => x.controller == controller && x.categoryId == categoryId);
+                }
+
+                public IEnumerable<ControllerMap> GetAllMaps(ControllerType controllerType)
+                {
+                    return m_maps.FindAll(x => x.controller.type == controllerType);
+                }
+
+                // Replaces the bindings of the controller's map in the category named by the XML (see ControllerMap.ToXmlString).
+                public bool AddMapFromXml(ControllerType controllerType, int controllerId, string xmlString)
+                {
+                    XElement root;
+                    try
+                    {
+                        root = XElement.Parse(xmlString);
+                    }
+                    catch (System.Xml.XmlException)
+                    {
+                        return false;
+                    }
+                    XAttribute category = root.Attribute("categoryId");
+                    if (category == null)
+                    {
+                        return false;
+                    }
+                    int categoryId = (int)category;
+                    ControllerMap map = m_maps.Find(x => x.controller.type == controllerType && x.controller.id == controllerId && x.categoryId == categoryId);
+                    if (map == null)
+                    {
+                        return false;
+                    }
+                    map.LoadXml(root);
+                    return true;
+                }
+
+                // Puts the maps of every controller of this type back to the default bindings.
+                public void LoadDefaultMaps(ControllerType controllerType)
+                {
+                    foreach (ControllerMap map in GetAllMaps(controllerType))
+                    {
+                        map.Clear();
+                    }
+                    ReInput.AddDefaultBindings(m_controllers, controllerType);
                 }
 
                 public int GetElementMapsWithAction(Controller controller, int actionId, bool skipDisabledMaps, List<ActionElementMap> results)

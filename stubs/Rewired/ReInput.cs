@@ -47,10 +47,23 @@ namespace Rewired
             }
 
             Player player = new Player(0, "Player0", s_mapping.MapCategoryList);
+            AddDefaultBindings(player.controllers, null);
+            s_players = new PlayerHelper(player);
+        }
+
+        // Fills the player's maps from data/Rewired/Bindings.csv (all controller types, or only the one given).
+        internal static void AddDefaultBindings(Player.ControllerHelper controllers, ControllerType? only)
+        {
+            string folder = Path.Combine(Host.DataDirectory, "Rewired");
             foreach (string[] row in ReadTable(Path.Combine(folder, "Bindings.csv")))
             {
+                Controller controller = controllers.GetController(Cell(row, 0));
+                if (only.HasValue && (controller == null || controller.type != only.Value))
+                {
+                    continue;
+                }
                 InputAction action = s_mapping.GetAction(Cell(row, 2));
-                ControllerMap map = player.controllers.maps.GetFirstMapInCategory(player.controllers.GetController(Cell(row, 0)), s_mapping.GetMapCategoryId(Cell(row, 1)));
+                ControllerMap map = controllers.maps.GetFirstMapInCategory(controller, s_mapping.GetMapCategoryId(Cell(row, 1)));
                 if (action == null || map == null)
                 {
                     Debug.LogError("Rewired: bad binding " + string.Join(",", row));
@@ -60,7 +73,6 @@ namespace Rewired
                 Pole pole = Cell(row, 6) == "Negative" ? Pole.Negative : Pole.Positive;
                 map.Add(new ActionElementMap(action.id, row[3], type, int.Parse(row[5]), pole));
             }
-            s_players = new PlayerHelper(player);
         }
 
         private static string Cell(string[] row, int index)

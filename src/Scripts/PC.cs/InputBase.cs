@@ -66,7 +66,7 @@ public abstract class InputBase
 
     public string GetCurrentMapping()
     {
-        if (PCBSInput.m_inputMode == InputMode.KeyboardMouse)
+        if (PCBSInput.m_inputMode == PCBSInput.Mode.KEYBOARD_AND_MOUSE)
         {
             Player player = ReInput.players.GetPlayer(0);
             List<ActionElementMap> results = new List<ActionElementMap>();

@@ -279,7 +279,7 @@ public class Case : CBlocker {
 
         foreach (var led in leds)
         {
-            if (led.UIName != Inventory.Category.NONE)
+            if (led.UIName != CasePartName.Generic)
             {
                 caseLEDs.AddRange(led.GetComponents<LED>().Where(x => !caseLEDs.Contains(x)));
             }

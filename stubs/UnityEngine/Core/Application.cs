@@ -41,6 +41,12 @@ namespace UnityEngine
 
         public static int targetFrameRate { get; set; } = -1;
 
+        // The player's window always has the focus here.
+        public static bool isFocused
+        {
+            get { return true; }
+        }
+
         public static string lastOpenedURL { get; private set; }
 
         public static void OpenURL(string url)

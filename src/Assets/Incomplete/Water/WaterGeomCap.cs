@@ -88,8 +88,8 @@ public class WaterGeomCap : MonoBehaviour
         }
         foreach (uint te in terminator)
         {
-            Debug.DrawLine(transform.TransformPoint(m_connectivity.m_verts[te >> 16]),
-                transform.TransformPoint(m_connectivity.m_verts[te & ((1 << 8) - 1)]));
+            Debug.DrawLine(transform.TransformPoint(m_connectivity.m_verts[(int)(te >> 16)]),
+                transform.TransformPoint(m_connectivity.m_verts[(int)(te & ((1 << 8) - 1))]));
         }
         if (m_drawConnectivity)
         {

@@ -8,7 +8,7 @@ public class TooltipText : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
 
 	public void OnPointerEnter(PointerEventData eventData)
 	{
-		if (PCBSInput.m_guiMode == PCBSInput.GUIMode.ConsoleGUI || PCBSInput.m_inputMode == PCBSInput.InputMode.Keyboard)
+		if (PCBSInput.m_guiMode == PCBSInput.GuiControllerMode.DIRECT || PCBSInput.m_inputMode == PCBSInput.Mode.KEYBOARD_AND_MOUSE)
 		{
 			ToolTips.Set(m_tooltip, this);
 		}

@@ -215,7 +215,7 @@ public class ComponentMeshMerger
         mergedMeshGameObject.transform.localScale = Vector3.one;
 
         MeshFilter meshFilter = mergedMeshGameObject.AddComponent<MeshFilter>();
-        MeshRenderer meshRenderer = mergedMeshGameObject.AddComponent<MeshRenderer>();
+        MeshRenderer mergedRenderer = mergedMeshGameObject.AddComponent<MeshRenderer>();
 
         Mesh mesh = new Mesh();
         mesh.indexFormat = m_vertices.Length <= 65536 ? IndexFormat.UInt16 : IndexFormat.UInt32;
@@ -238,7 +238,7 @@ public class ComponentMeshMerger
 
         mesh.UploadMeshData(true);
 
-        meshRenderer.sharedMaterials = materialsArray;
+        mergedRenderer.sharedMaterials = materialsArray;
         meshFilter.mesh = mesh;
     }
 }

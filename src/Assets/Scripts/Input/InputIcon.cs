@@ -49,7 +49,7 @@ public class InputIcon: MonoBehaviour {
     }
 
     public GameObject CreateForCurrent(InputBase mapping, Transform parent, float scale = 1f) {
-        var icon = (PCBSInput.m_inputMode == InputMode.KEYBOARD_AND_MOUSE ? CreateForKM(mapping, parent) : CreateForJoy(mapping, parent));
+        var icon = (PCBSInput.m_inputMode == PCBSInput.Mode.KEYBOARD_AND_MOUSE ? CreateForKM(mapping, parent) : CreateForJoy(mapping, parent));
 
         if (icon) {
             icon.transform.localScale = new Vector3(scale, scale, scale);

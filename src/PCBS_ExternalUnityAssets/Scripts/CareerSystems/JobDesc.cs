@@ -8,7 +8,7 @@ using PCBS;
 /// Description of a job - need to load tablet if player wants to
 /// accept it
 /// </summary>
-public class JobDesc : PCBS.HTMLTableReadable
+public class JobDesc : HTMLTableReadable
 {
     public enum Type
     {
@@ -131,7 +131,7 @@ public class JobDesc : PCBS.HTMLTableReadable
         return new ComputerSave();
     }
 
-    public bool ImportProp(string name, string value, HTMLTableReader.GetString errorStack)
+    public bool ImportProp(string name, string value, GetString errorStack)
     {
         if (name == null)
         {

@@ -52,7 +52,7 @@ public class LevelProgression
         return s_levelKudosThreshold[s_levelKudosThreshold.Length - 1] - 2;
     }
 
-    public static int GetPercentThroughLevel(HTMLTableReader.GetString errorStack, 
+    public static int GetPercentThroughLevel(GetString errorStack, 
                                              string id, 
                                              int level, 
                                              string value)

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Linq;
 using System;
 using PCBS;
-using IEmail = PCBS.IEmail;
 
 public class CareerStatus : MonoBehaviour
 {
@@ -165,12 +164,12 @@ public class CareerStatus : MonoBehaviour
 			s_updateCalenderEvent();
 		}
 		// always refresh tutorial knowledge
-		ElraTor.Tutorial.OnLevelUp();
+		Tutorial.OnLevelUp();
 	}
 
 	//CALLBACKS
 	public static event Action	s_updateCalenderEvent;
-	public static event Action	s_onDayEnd;
+	public static Action	s_onDayEnd;
 	public static event Action	s_onStockChange;
 	public static event Action	s_onInventoryUpdated;
 	public static event Action	s_onBusinessNameChanged;
@@ -390,7 +389,7 @@ public class CareerStatus : MonoBehaviour
 				AddEmailMessage("UNLOCK_HARDMODE", "FROM_PCBS", string.Empty);
 			}
 
-			ElraTor.Tutorial.OnLevelUp();
+			Tutorial.OnLevelUp();
 
 			if (s_onStockChange != null)
 			{

@@ -17,11 +17,11 @@ public class StableObjective : Objective {
 	public override bool TestSatisifiedBy(Job job, ComputerSave save) {
 		EmergencyShutdownReason reason;
 		save.GetTimeToFailureUnderCPULoad(out reason);
-		if(reason != EmergencyShutdownReason.NONE) {
+		if(reason != EmergencyShutdownReason.NO_SHUTDOWN) {
 			return false;
 		}
 		save.GetTimeToFailureUnderGPULoad(out reason);
-		if(reason != EmergencyShutdownReason.NONE) {
+		if(reason != EmergencyShutdownReason.NO_SHUTDOWN) {
 			return false;
 		}
 		return true;

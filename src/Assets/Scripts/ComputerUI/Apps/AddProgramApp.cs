@@ -82,7 +82,7 @@ public class AddProgramApp : MonoBehaviour
         {
             WorkStation workStation = GetComponentInParent<WorkStation>();
 
-            if (workStation && workStation.m_slot && workStation.m_slot.m_type == PCBS.PlugSocketType.USB)
+            if (workStation && workStation.m_slot && workStation.m_slot.m_type == BenchSlot.Type.SHOP_COMPUTER)
             {
                 usbInserted = true;
             }

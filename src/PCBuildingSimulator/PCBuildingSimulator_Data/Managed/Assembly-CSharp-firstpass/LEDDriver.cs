@@ -39,7 +39,7 @@ public class LEDDriver
 				foreach (var component in caseC.GetComponentsInChildren<ComponentPC>())
 				{
 					if (component.GetPartInstance() != null && !component.m_isProxy 
-						&& component.UIName == PartDesc.UIName.Generic)
+						&& component.UIName == CasePartName.Generic)
 					{
 						RegisterLEDs(m_LEDs, m_effects, component.GetPartInstance().GetPartId(), component.GetPartDesc().m_uiName, component.GetLEDs(), save.m_software.m_LEDConfig);
 					}

@@ -163,7 +163,7 @@ public class CalendarEvent
                 if (m_boolParam)
                     inst.SetNew();
 
-                if (PartsDatabase.GetDesc(m_strParam).m_type == ComponentType.CASE)
+                if (PartsDatabase.GetDesc(m_strParam).m_type == PartDesc.Type.CASE)
                 {
                     if(!WorkshopController.Get().SpawnCase(inst))
                     {

@@ -1,6 +1,6 @@
 namespace ElraTor
 {
-    using EsportsStoryDLC;
+    using static EsportsStoryDLC;
     using UnityEngine;
     using UnityEngine.UI;
 

@@ -1,4 +1,3 @@
-using EsportsStoryDLC;
 
 namespace ElraTor
 {

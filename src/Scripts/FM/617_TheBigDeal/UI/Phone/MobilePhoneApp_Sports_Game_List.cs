@@ -1,4 +1,3 @@
-using EsportsStoryDLC;
 using UnityEngine;
 using UnityEngine.UI;
 

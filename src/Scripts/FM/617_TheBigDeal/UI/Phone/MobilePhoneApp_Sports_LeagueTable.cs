@@ -1,4 +1,3 @@
-using EsportsStoryDLC;
 using JetBrains.Annotations;
 using UnityEngine;
 using UnityEngine.UI;

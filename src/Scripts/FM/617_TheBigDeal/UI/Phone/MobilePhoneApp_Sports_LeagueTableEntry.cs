@@ -2,7 +2,6 @@ namespace ElraTor
 {
     using UnityEngine;
     using UnityEngine.UI;
-    using EsportsStoryDLC;
 
     public class MobilePhoneAppSportsLeagueTableEntry : MonoBehaviour
     {

@@ -87,7 +87,7 @@ public class WalkingState : State
         //Deal with input
         if(m_selected != null)
 		{
-            if(PCBSInput.m_inputMode == PCBSInput.InputMode.REWIRED)
+            if(PCBSInput.m_inputMode == PCBSInput.Mode.KEYBOARD_AND_MOUSE)
             {
                 float scroll = PCBSInput.m_scroll.Get();
                 if(Mathf.Abs(scroll) > 0.01f)

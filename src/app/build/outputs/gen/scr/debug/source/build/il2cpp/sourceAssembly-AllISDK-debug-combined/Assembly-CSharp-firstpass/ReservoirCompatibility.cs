@@ -87,7 +87,7 @@ public class ReservoirCompatibility : FauxCategoryPage
 			select x)
 			{
 				string text = string.Empty;
-				if (this.m_physicalCase.GetCompatiblity(partDesc, out text) == Slot.CompatiblityStatus.COMPATIBLE)
+				if (this.m_physicalCase.GetCompatiblity(partDesc, ref text) == Compatibility.COMPATIBLE)
 				{
 					save.reservoirSlots[0] = new PartInstance(partDesc.m_id);
 					ComponentPC componentPC = reservoirSlots[0].InstantiatePart(save.reservoirSlots[0], false);

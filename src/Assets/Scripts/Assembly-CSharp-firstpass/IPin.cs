@@ -1,0 +1,8 @@
+public interface IPin
+{
+	string GetUIName();
+	void TogglePin();
+	bool IsOpen();
+	bool IsAnimating();
+	void PopOpen();
+}

@@ -1,0 +1,8 @@
+namespace PCBS
+{
+	public enum CareerID
+	{
+		Classic,
+		eSports
+	}
+}

@@ -1,0 +1,6 @@
+public enum PSUSize
+{
+    NONE,
+    ATX,
+    SFX
+}

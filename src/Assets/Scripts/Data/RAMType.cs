@@ -1,0 +1,6 @@
+public enum RAMType
+{
+    NONE,
+    DDR3,
+    DDR4
+}

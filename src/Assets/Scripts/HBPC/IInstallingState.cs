@@ -1,0 +1,4 @@
+public interface IInstallingState
+{
+	void SetInstalling(bool installing);
+}

@@ -1,0 +1,9 @@
+namespace PCBS
+{
+    public enum DecorationID
+    {
+        None,
+        Christmas,
+        Halloween
+    }
+}

@@ -1,0 +1,6 @@
+public enum Compatibility
+{
+	COMPATIBLE,
+	INCOMPATIBLE,
+	WONT_FIT
+}

@@ -1,0 +1,6 @@
+public enum ShopPropsPurpose
+{
+	Complete,
+	Filters,
+	PartSpecs
+}

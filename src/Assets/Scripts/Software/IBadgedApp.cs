@@ -1,0 +1,4 @@
+public interface IBadgedApp
+{
+	bool NeedsBadge();
+}

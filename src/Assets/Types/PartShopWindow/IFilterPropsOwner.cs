@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public interface IFilterPropsOwner
+{
+	List<string> GetFilterProps();
+}

@@ -1,0 +1,24 @@
+public enum CasePartName
+{
+    Generic,
+    BackPanel,
+    BayCover,
+    BeautyPanel,
+    ControlPanel,
+    DriveBay,
+    DustFilter,
+    FanCover,
+    FanHub,
+    FrontPanel,
+    GPUSupport,
+    Grid,
+    Handle,
+    Panel,
+    PCICover,
+    PCILock,
+    PSUCradle,
+    PSUMount,
+    PSUShroud,
+    SidePanel,
+    TopPanel
+}

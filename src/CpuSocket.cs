@@ -1,0 +1,17 @@
+public enum CpuSocket
+{
+	NONE,
+	AM3_PLUS,
+	AM4,
+	FM2,
+	FM2_PLUS,
+	LGA_1151_COFFEE,
+	LGA_1151_KABY,
+	LGA_1151_SKY,
+	LGA_2011_V3,
+	LGA_2066,
+	TR4,
+	STRX4,
+	LGA_1200,
+	COUNT
+}

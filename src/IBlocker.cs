@@ -1,0 +1,5 @@
+public interface IBlocker
+{
+    bool IsBlocking(Slot checkingFor);
+    void ShowBlocking(bool state);
+}

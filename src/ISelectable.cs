@@ -1,0 +1,5 @@
+public interface ISelectable
+{
+    void SetSelected(bool selected, bool showBlockingState);
+    void SetHighlighted(bool highlighted);
+}

@@ -1,0 +1,10 @@
+public enum LEDEffect
+{
+    STATIC,
+    BREATHE,
+    RAINBOW,
+    FLASH,
+    RAMP,
+    OFF,
+    COUNT
+}

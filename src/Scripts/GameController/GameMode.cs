@@ -1,0 +1,11 @@
+public enum GameMode
+{
+	NONE,
+	MENU,
+	CAREER,
+	FREEBUILD,
+	HOW_TO_BUILD_A_PC,
+	SANDBOX,
+	DLC_ESPORTS,
+	UNDETERMINED
+}

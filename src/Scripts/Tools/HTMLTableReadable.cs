@@ -1,0 +1,3 @@
+public interface HTMLTableReadable {
+	bool ImportProp(string name, string value, GetString errorStack);
+}

@@ -1,0 +1,12 @@
+public enum PinName
+{
+	Invalid,
+	Panel,
+	CPUHandle,
+	CPUShield,
+	MemoryClip,
+	DriveBay,
+	DriveBayLock,
+	CableCover,
+	AirFlow
+}
