@@ -53,8 +53,8 @@ public class CableInstance : MonoBehaviour, ISelectable
             }
         }
 
-        m_start.SetConnected(value: false, this);
-        m_end.SetConnected(value: false, this);
+        m_start.SetConnected(connected: false, this);
+        m_end.SetConnected(connected: false, this);
     }
 
     public void OnDestroy()
@@ -138,7 +138,7 @@ public class CableInstance : MonoBehaviour, ISelectable
             {
                 if ((bool)plug)
                 {
-                    plug.SetOutline(value: false, cakeslice.CustomOutline.REMOVABLE);
+                    plug.SetOutline(state: false, cakeslice.CustomOutline.REMOVABLE);
                 }
             }
             Object.Destroy(base.gameObject);

@@ -1348,6 +1348,14 @@ public partial class SaveLoadSystem : MonoBehaviour
             return GetPartInstance(slot.GetComponent());
     }
 
+    PartInstance GetPartInstance(Component comp)
+    {
+        ComponentPC component = comp.GetComponent<ComponentPC>();
+        if (component == null)
+            return null;
+        return component.m_isProxy ? PartInstance.CreateProxy(component.GetPartInstance()) : component.GetPartInstance();
+    }
+
     // hides the saving text icon after 1 second
     IEnumerator ToggleSavingText()
     {

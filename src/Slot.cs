@@ -264,7 +264,7 @@ public class Slot : CBlocker
         return m_slotPinsBlockedByClosedPins;
     }
 
-    public override bool IsBlocking(Slot checkingFor)
+    public override bool IsBlocking(Slot checkingFor = null)
     {
         if (transform.childCount == 0)
         {

@@ -43,6 +43,7 @@ public class WorkshopController : MonoBehaviour
 
     private ReflectionProbe[] m_reflectionProbes;
     public float m_playerReach = 1.4f;
+    public MonoBehaviour worklist;
 
     public static WorkshopController Get()
     {

@@ -172,7 +172,7 @@ public class MainMenu : MonoBehaviour
 	public void ShowLoadMenu(GameMode gameMode)
 	{
 		GameController.Get().SetCurrentState(new UIState(loadMenu.gameObject, null));
-		loadMenu.Open(gameMode, selectionMode: false);
+		loadMenu.Open(gameMode, forSave: false);
 	}
 
 	public void ContinueCareer(GameMode gameMode)
@@ -213,7 +213,7 @@ public class MainMenu : MonoBehaviour
 		{
 			GameController.Get().SetCurrentState(new UIState(optionsMenu.gameObject, delegate
 			{
-				optionsMenu.OnBack(fromInGameMenu: false);
+				optionsMenu.OnBack(showCredits: false);
 			}));
 		}
 	}

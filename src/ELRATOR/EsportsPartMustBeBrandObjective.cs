@@ -30,7 +30,7 @@ namespace ElraTor
             }
 
             string type = desc.m_params[0];
-            m_partType = (PartDesc.Type)HTMLTableReader.GetEnumFromString(() => string.Empty, PartDesc.s_typeNames, m_desc.GetSingleParam(forJob, out m_invalid));
+            m_partType = (PartDesc.Type)HTMLTableReader.GetEnumFromString(() => string.Empty, PartDesc.s_typeNames, m_desc.GetSingleParam(forJob, ref m_invalid));
             m_manufacturer = desc.m_params2[0];
             m_manufacturer = m_manufacturer.ToUpper();
         }

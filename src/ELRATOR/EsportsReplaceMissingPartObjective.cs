@@ -17,7 +17,7 @@ namespace ElraTor
         public EsportsReplaceMissingPartObjective(ObjectiveDesc desc, Job forJob) : base(desc)
         {
             string objectiveId = desc.m_params[0];
-            m_partType = (PartDesc.Type)HTMLTableReader.GetEnumFromString(() => string.Empty, PartDesc.s_typeNames, m_desc.GetSingleParam(forJob, out m_invalid));
+            m_partType = (PartDesc.Type)HTMLTableReader.GetEnumFromString(() => string.Empty, PartDesc.s_typeNames, m_desc.GetSingleParam(forJob, ref m_invalid));
             m_quantity = desc.GetTarget();
             
             if (m_quantity == 0)

@@ -110,7 +110,7 @@ namespace ElraTor
                         ExtendedWorkStation extendedWorkstation = SceneOnlySingleton<EsportsStoryDLC>.Instance.FindStageWorkStationForJob(m_ownerJob);
                         if (extendedWorkstation != null)
                         {
-                            extendedWorkstation.ShowDisplayOnMonitor();
+                            extendedWorkstation.ShowDisplayOnMonitor(true);
                         }
                     }
                 }

@@ -9,7 +9,7 @@ namespace ElraTor
 	{
 		private static void TriggerOneShotAchievement(Achievements.Trigger _id)
 		{
-			AchievementDesc[] achievements = Achievements.GetAchievements(_id);
+			IEnumerable<AchievementDesc> achievements = Achievements.GetAchievements(_id);
 			foreach (AchievementDesc achievementDesc in achievements)
 			{
 				Achievements.DLCSetProgress(achievementDesc, 1);
@@ -18,7 +18,7 @@ namespace ElraTor
 
 		private static void UpdateCountAchievement(Achievements.Trigger _id, int _newCount)
 		{
-			AchievementDesc[] achievements = Achievements.GetAchievements(_id);
+			IEnumerable<AchievementDesc> achievements = Achievements.GetAchievements(_id);
 			foreach (AchievementDesc achievementDesc in achievements)
 			{
 				Achievements.DLCSetProgress(achievementDesc, _newCount);
@@ -27,7 +27,7 @@ namespace ElraTor
 
 		private static void TriggerUnderLimitAchievement(Achievements.Trigger _trigger, float _checkVal)
 		{
-			AchievementDesc[] achievements = Achievements.GetAchievements(_trigger);
+			IEnumerable<AchievementDesc> achievements = Achievements.GetAchievements(_trigger);
 			foreach (AchievementDesc achievementDesc in achievements)
 			{
 				if (_checkVal <= (float)achievementDesc.m_intParam)
@@ -39,7 +39,7 @@ namespace ElraTor
 
 		private static void TriggerOverLimitAchievement(Achievements.Trigger _trigger, float _checkVal)
 		{
-			AchievementDesc[] achievements = Achievements.GetAchievements(_trigger);
+			IEnumerable<AchievementDesc> achievements = Achievements.GetAchievements(_trigger);
 			foreach (AchievementDesc achievementDesc in achievements)
 			{
 				if (_checkVal >= (float)achievementDesc.m_intParam)

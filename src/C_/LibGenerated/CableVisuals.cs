@@ -68,9 +68,9 @@ public class CableVisuals : UnityEngine.MonoBehaviour
 
 		// Feels like I'm building a server and writing layout code.
 		System.Collections.Generic.List<CableDesc> descs = new System.Collections.Generic.List<CableDesc>();
-		descs.Add(PartsDatabase.ChooseCableDesc(Cable.genericIds[(int)Cable.GENERIC_TYPES.ID_FT6].First(), Cable.genericIds[(int)Cable.GENERIC_TYPES.ID_FT1Front].First()));
-		descs.Add(PartsDatabase.ChooseCableDesc(Cable.genericIds[(int)Cable.GENERIC_TYPES.ID_FT2].First(), Cable.genericIds[7].First()));
-		descs.Add(PartsDatabase.ChooseCableDesc(Cable.genericIds[(int)Cable.GENERIC_TYPES.ID_FT4].First(), Cable.genericIds[(int)Cable.GENERIC_TYPES.ID_FT4Front].First()));
+		descs.Add(PartsDatabase.ChooseCableDesc(Cable.genericIds[(int)Cable.GenericId.Psu24Pin].First(), Cable.genericIds[(int)Cable.GenericId.MB24Pin].First()));
+		descs.Add(PartsDatabase.ChooseCableDesc(Cable.genericIds[(int)Cable.GenericId.Psu6Pin].First(), Cable.genericIds[7].First()));
+		descs.Add(PartsDatabase.ChooseCableDesc(Cable.genericIds[(int)Cable.GenericId.Psu8PinCPU].First(), Cable.genericIds[(int)Cable.GenericId.MB8PinCPU].First()));
 
 		for (int n = 0; n < descs.Count; ++n)
 		{

@@ -635,7 +635,7 @@ public class ComputerSave : ISerializationCallbackReceiver
             for (int l = 0; l < slots.Length; l++)
             {
                 bool flag2 = false;
-                CBlocker[] blockedBy = slots[l].blockedBy;
+                List<CBlocker> blockedBy = slots[l].blockedBy;
                 foreach (CBlocker cBlocker2 in blockedBy)
                 {
                     int num3 = Array.IndexOf(slots, cBlocker2);
@@ -809,7 +809,7 @@ public class ComputerSave : ISerializationCallbackReceiver
             }
 
             bool flag = false;
-            CBlocker[] headOnlyBlockedBy = radiatorSlots[i].headOnlyBlockedBy;
+            List<CBlocker> headOnlyBlockedBy = radiatorSlots[i].headOnlyBlockedBy;
             foreach (CBlocker cBlocker in headOnlyBlockedBy)
             {
                 if (GetPartForPrefabSlot(cBlocker as Slot, casePrefab, array, reservoirSlots) != null)
@@ -824,7 +824,7 @@ public class ComputerSave : ISerializationCallbackReceiver
                 Slot[] array2 = radiatorSlots[i].DeriveRadiatorSlots(casePrefab, radiatorSlots);
                 foreach (Slot slot in array2)
                 {
-                    CBlocker[] blockedBy = slot.blockedBy;
+                    List<CBlocker> blockedBy = slot.blockedBy;
                     foreach (CBlocker cBlocker2 in blockedBy)
                     {
                         if (GetPartForPrefabSlot(cBlocker2 as Slot, casePrefab, array, reservoirSlots) != null)
@@ -869,7 +869,7 @@ public class ComputerSave : ISerializationCallbackReceiver
 
     public void RemovePartsBlocking(Case casePrefab, Slot slot, Slot except)
     {
-        CBlocker[] blockedBy = slot.blockedBy;
+        List<CBlocker> blockedBy = slot.blockedBy;
         foreach (CBlocker cBlocker in blockedBy)
         {
             if (cBlocker != except)

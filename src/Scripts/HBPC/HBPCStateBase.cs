@@ -171,7 +171,7 @@ public abstract class HBPCStateBase : State
     private void SetInteractions()
     {
         SetInteractions(m_selected == null ? null :
-            new WorldInteraction(GetInteractionName(m_selected), m_shortPress == false ? WorldInteraction.Control.POINT_CLICK_AND_HOLD : WorldInteraction.Control.LEFT_CLICK, () => { }), m_shortPress);
+            new WorldInteraction(GetInteractionName(m_selected), m_shortPress == false ? WorldInteraction.Control.HOLD_DEFAULT : WorldInteraction.Control.DEFAULT, () => { }), m_shortPress);
     }
 
     public static void SetInteractions(WorldInteraction action, bool shortPress)

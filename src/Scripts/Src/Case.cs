@@ -609,7 +609,7 @@ public class Case : CBlocker {
                         success = power.AttachedToMains() || CareerStatus.Get().IsUpgradeActive("AutoConnect");
                     }
                     break;
-                case BenchSlot.Type.TEST_STATION: success = true; break;
+                case BenchSlot.Type.SHOP_COMPUTER: success = true; break;
                 default: success = false; break;
             }
         }

@@ -22,6 +22,22 @@ public class Pool<T> where T : MonoBehaviour
             g.gameObject.SetActive(false);
     }
 
+    public T GetPoolObject()
+    {
+        foreach (T g in pool)
+        {
+            if (!g.gameObject.activeSelf)
+            {
+                g.gameObject.SetActive(true);
+                return g;
+            }
+        }
+
+        T newObj = InstanceNewPoolObject();
+        newObj.gameObject.SetActive(true);
+        return newObj;
+    }
+
     private void InitializePool(int initialPoolSize)
     {
         for (int i = 0; i < initialPoolSize; i++)

@@ -452,7 +452,7 @@ public class Pin : CPin
 		{
 			outErrors.Add("No renderer for pin " + base.gameObject.name);
 		}
-		if (m_uiName == Pin.UiName.NONE)
+		if (m_uiName == PinName.Invalid)
 		{
 			outErrors.Add("No uiName for pin " + base.gameObject.name);
 		}

@@ -311,7 +311,7 @@ public static class RandomJobComputer
             Slot slot = casePrefab.caseFanSlots[i];
             if (slot.m_autoInstantiatePartID != string.Empty)
             {
-                string connectorStringId = Cable.genericIds[(int)Slot.ConnectionPointType.CASE_FAN][slot.slotOrderNumber];
+                string connectorStringId = Cable.genericIds[(int)Cable.GenericId.CaseFan][slot.slotOrderNumber];
                 bool foundPowerCable = false;
                 foreach(var cable in caseCables)
                 {

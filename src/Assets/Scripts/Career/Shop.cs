@@ -312,7 +312,7 @@ public class Shop : MonoBehaviour
         }
 
         m_scrollItemGrid.cellSize = m_scrollItemGrid.cellSize.WithY(
-            m_type == PartDesc.ShopCategory.Cases ? m_casesItemHeight : m_type == PartDesc.ShopCategory.Cables ? m_cablesItemHeight : m_scrollItemDefaultSize
+            m_type == PartDesc.ShopCategory.Case ? m_casesItemHeight : m_type == PartDesc.ShopCategory.Cables ? m_cablesItemHeight : m_scrollItemDefaultSize
         );
 
         bool somethingShown = false;
@@ -722,7 +722,7 @@ public class Shop : MonoBehaviour
                     // force same day delivery.
                     PartInstance instance = new PartInstance( shopEntry.m_part.m_id );
                     instance.SetNew();
-                    if( shopEntry.m_part.m_type == PartDesc.Type.Cases )
+                    if( shopEntry.m_part.m_type == PartDesc.Type.CASE )
                     {
                         if( !WorkshopController.Get().SpawnCase( instance ) )
                         {

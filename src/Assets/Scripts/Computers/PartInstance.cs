@@ -222,7 +222,7 @@ public class PartInstance : IFilterPropsOwner, IDeserializationCallback
         if (m_newValue < 0)
         {
             m_newValue = GetPart().m_price;
-            if (GetPart().m_type == PartDesc.Type.COMPUTER)
+            if (GetPart().m_type == PartDesc.Type.CASE)
             {
                 // subtract any auto-instantiate parts from the value
                 var slots = PartsDatabase.GetSlots(GetPart());

@@ -693,8 +693,8 @@ public class PartsDatabase : MonoBehaviour
             yield return new MarketEntry
             {
                 m_key = cat.ToString(),
-                m_uiName = cat == PartDesc.ShopCategory.ALL ? ScriptLocalization.PCBayApp.PC : StringExt.Localized("ShopApp/" + cat, true),
-                m_category = (cat == PartDesc.ShopCategory.ALL) ? MarketCategory.WHOLE_PC : MarketCategory.COMPONENTS,
+                m_uiName = cat == PartDesc.ShopCategory.All ? ScriptLocalization.PCBayApp.PC : StringExt.Localized("ShopApp/" + cat, true),
+                m_category = (cat == PartDesc.ShopCategory.All) ? MarketCategory.WHOLE_PC : MarketCategory.COMPONENTS,
                 m_color = GetColour(cat)
             };
         }

@@ -230,7 +230,7 @@ public class InstallingPartState : WorkingOnComputerStateBase {
             m_updateFn = AnimateComponentStep;
             m_component.GetPartInstance().SetFlipped(m_slot.installFlipped);
         }
-        else if (m_orient != PartDesc.OrientationOption.NONE)
+        else if (m_orient != PartDesc.OrientationOption.FIXED)
         {
             m_updateFn = OrientComponentStep;
             m_degrees = 0;
@@ -796,7 +796,7 @@ public class InstallingPartState : WorkingOnComputerStateBase {
 
 		if(from.Count == 0)
 		{
-			HBPCCheckList.MarkDone(from == m_standOffs ? HBPCCheckList.ItemType.StandOffs : HBPCCheckList.ItemType.Screws);
+			HBPCCheckList.MarkDone(from == m_standOffs ? HBPCCheckList.ItemType.StandOff : HBPCCheckList.ItemType.Screw);
 
 			if (m_dir < 0)
 			{

@@ -22,7 +22,7 @@ public class WorldInteraction
     public Control m_control;
     public Action m_action;
 
-    public WorldInteraction(string name, Control control, Action action)
+    public WorldInteraction(string name, Control control, Action action = null)
     {
         m_name = name;
         m_control = control;

@@ -62,7 +62,7 @@ public class PipePathing : MonoBehaviour
 		{
 			if (miscSlot.GetComponent() == null)
 			{
-				list.Add(miscSlot.InstantiatePart(miscSlot.GetPlaceholderPart(), isPlaceholder: false));
+				list.Add(miscSlot.InstantiatePart(miscSlot.GetPlaceholderPart(), placeholder: false));
 			}
 		}
 		m_dim = new IntVector3(m_box.size / 0.048f);

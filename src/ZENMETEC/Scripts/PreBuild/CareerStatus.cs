@@ -1473,10 +1473,10 @@ public class CareerStatus : MonoBehaviour
 	{
 		if (GameController.IsEsportsDLC())
 		{
-			return string.Format("{0} - {1}", GetCalendar().GetDateString(GetCalendar().GetToday()), ElraTor.EsportsStoryDLC.Instance.Progression.CurrentTeam.GetLocalisedName() );
+			return string.Format("{0} - {1}", GetCalendar().GetDateString(GetCalendar().GetToday(), "d"), ElraTor.EsportsStoryDLC.Instance.Progression.CurrentTeam.GetLocalisedName() );
 		}
 
-		return string.Format("{0} {1} K:{2}", GetCalendar().GetDateString(GetCalendar().GetToday()), m_state.m_cash.ToCash(), m_state.m_kudos);
+		return string.Format("{0} {1} K:{2}", GetCalendar().GetDateString(GetCalendar().GetToday(), "d"), m_state.m_cash.ToCash(), m_state.m_kudos);
 	}
 
 	public bool DeliveriesWaiting()
@@ -1550,7 +1550,7 @@ public class CareerStatus : MonoBehaviour
 	{
 		m_state.m_currentAuctions.Remove(auction);
 
-		if (auction.m_item.GetPart().m_type == PartDesc.Type.Case)
+		if (auction.m_item.GetPart().m_type == PartDesc.Type.CASE)
 		{
 			WorkshopController.Get().slsys.RemoveComputer(x => x.caseID == auction.m_item);
 		}

@@ -110,7 +110,7 @@ public class CareerDesc : MonoBehaviour
 
 				foreach (var slot in slsys.benchSlots)
 				{
-					if (slot.m_type == BenchSlot.Type.DESK)
+					if (slot.m_type == BenchSlot.Type.SHOP_COMPUTER)
 					{
 						slsys.LoadComputerToSlot(CareerDesc.GetPreBuild("office").GenerateComputer(), slot, true);
 						yield return new WaitForEndOfFrame();

@@ -425,7 +425,7 @@ namespace ElraTor
 
 		public string GetPostItFrom()
 		{
-			if (m_jobFrom == StoryScheduleEventDesc.StoryEventFrom.KonGsBand && Target != null)
+			if (m_jobFrom == StoryScheduleEventDesc.StoryEventFrom.COMPETITOR && Target != null)
 			{
 				return Target.GetLocalisedName();
 			}
@@ -564,7 +564,7 @@ namespace ElraTor
 		public override void OnCollected()
 		{
 			base.OnCollected();
-			SceneOnlySingleton<EsportsStoryDLC>.Instance.Scoring.SendSideJobMessage(this);
+			SceneOnlySingleton<EsportsStoryDLC>.Instance.Scoring.SendSideJobMessage(this, false);
 		}
 
 		public override void OnAccept(bool _autoAccepting, BenchSlot _targetSlot = null)
@@ -605,7 +605,7 @@ namespace ElraTor
 		private static ComputerSpec FindOriginalPrebuild(string _persistID, string _jobID)
 		{
 			ComputerSpec result = null;
-			IEnumerator<JobDesc> enumerator = CareerDesc.GetStoryJobs().GetEnumerator();
+			IEnumerator<JobDesc> enumerator = ((IEnumerable<JobDesc>)CareerDesc.GetStoryJobs()).GetEnumerator();
 			while (enumerator.MoveNext())
 			{
 				JobDesc current = enumerator.Current;
