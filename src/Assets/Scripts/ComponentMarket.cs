@@ -110,12 +110,25 @@ public class ComponentMarket
         return trend;
     }
 
+    // Seeds that follow one another start the generator on numbers that follow one another, so the day is scrambled into the seed
+    private int DaySeed(int day)
+    {
+        unchecked
+        {
+            uint hash = (uint)m_seed * 0x9E3779B1u + (uint)day * 0x85EBCA6Bu;
+            hash ^= hash >> 15;
+            hash *= 0x2C1B3C6Du;
+            hash ^= hash >> 12;
+            return (int)(hash & 0x7FFFFFFF);
+        }
+    }
+
     private float GetRawValue(int day)
     {
         if (m_values.Count == 0)
         {
             m_firstDay = day - s_historyDays;
-            using (new RandomSeed(m_seed + m_firstDay))
+            using (new RandomSeed(DaySeed(m_firstDay)))
             {
                 m_values.Add(s_normalValue + UnityEngine.Random.Range(-s_extremeOffset, s_extremeOffset));
             }
@@ -129,7 +142,7 @@ public class ComponentMarket
             int next = m_firstDay + m_values.Count;
             float last = m_values[m_values.Count - 1];
             float change;
-            using (new RandomSeed(m_seed + next))
+            using (new RandomSeed(DaySeed(next)))
             {
                 change = UnityEngine.Random.Range(-s_maxDailyChange, s_maxDailyChange);
             }

@@ -1,0 +1,314 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class CareerTests
+    {
+        // The workshop scene's tables that are not in the repo, cut to what the career rules read:
+        // six levels of 100 kudos, and the parts the level-up, PCBay and shop rules look up.
+        const string c_levels = "<table><tr><td>Level</td><td>Kudos start</td><td>Kudos end</td></tr>"
+            + "<tr><td>1</td><td>0</td><td>100</td></tr><tr><td>2</td><td>100</td><td>200</td></tr><tr><td>3</td><td>200</td><td>300</td></tr>"
+            + "<tr><td>4</td><td>300</td><td>400</td></tr><tr><td>5</td><td>400</td><td>500</td></tr><tr><td>6</td><td>500</td><td>600</td></tr></table>";
+
+        const string c_parts = "<table><tr><td>In Game</td><td>Part Type</td><td>ID</td><td>Manufacturer</td><td>Price</td><td>SellPrice</td><td>In Shop</td><td>Level</td><td>Percent Through</td></tr>"
+            + "<tr><td>Yes</td><td>Cable</td><td>CABLE</td><td></td><td>0</td><td>0</td><td>No</td><td>1</td><td>1</td></tr>"
+            + "<tr><td>Yes</td><td>Case Fan</td><td>FAN</td><td>Acme</td><td>400</td><td>300</td><td>Yes</td><td>1</td><td>1</td></tr>"
+            + "<tr><td>Yes</td><td>Program</td><td>BONGLE</td><td></td><td>0</td><td>0</td><td>Yes</td><td>2</td><td>1</td></tr>"
+            + "<tr><td>Yes</td><td>Program</td><td>PCBAY</td><td></td><td>0</td><td>0</td><td>Yes</td><td>2</td><td>1</td></tr>"
+            + "<tr><td>Yes</td><td>Program</td><td>MARKET</td><td></td><td>0</td><td>0</td><td>Yes</td><td>3</td><td>1</td></tr>"
+            + "<tr><td>Yes</td><td>Program</td><td>GPUTUNER</td><td></td><td>0</td><td>0</td><td>Yes</td><td>4</td><td>1</td></tr>"
+            + "<tr><td>Yes</td><td>Tool Upgrade</td><td>WATERSHOP</td><td></td><td>0</td><td>0</td><td>Yes</td><td>4</td><td>1</td></tr>"
+            + "<tr><td>Yes</td><td>Tool Upgrade</td><td>PERIPHERALSHOP</td><td></td><td>0</td><td>0</td><td>Yes</td><td>5</td><td>1</td></tr></table>";
+
+        const string c_achievements = "<table><tr><td>Id</td><td>InFreebuild</td><td>InCareer</td><td>Trigger</td><td>Target</td></tr>"
+            + "<tr><td>LEVEL_5</td><td>No</td><td>Yes</td><td>LEVEL</td><td>5</td></tr></table>";
+
+        const string c_noRows = "<table><tr><td>Id</td></tr></table>";
+
+        // The career objects of the workshop scene with their inspector fields, woken in one go; the frames run
+        // CareerStatus.Start, which starts a classic career. The job, objective and program tables have no rows.
+        static CareerStatus StartCareer()
+        {
+            Host.Reset();
+            Random.InitState(1);
+            GameObject scene = new GameObject("Workshop");
+            scene.SetActive(false);
+            scene.AddComponent<GameController>().m_gameMode = GameMode.CAREER;
+
+            PartsDatabase parts = scene.AddComponent<PartsDatabase>();
+            parts.m_designConstants = Resources.Load<TextAsset>("DesignConstants");
+            parts.m_kudosLevelData = new TextAsset(c_levels);
+            parts.m_html = new[] { new TextAsset(c_parts) };
+            parts.m_sliBridges = new TextAsset(c_noRows);
+            parts.m_programContainer = new GameObject("Programs");
+            parts.m_categoryIcons = new Sprite[25];
+            parts.m_categoryColours = new Color[25];
+
+            scene.AddComponent<Achievements>().m_achievementDesc = new TextAsset(c_achievements);
+
+            CareerDesc career = scene.AddComponent<CareerDesc>();
+            career.m_preBuildData = Resources.Load<TextAsset>("PreBuilds");
+            career.m_furnitureData = Resources.Load<TextAsset>("Furniture");
+            career.m_storyJobData = career.m_randomJobData = new TextAsset(c_noRows);
+            career.m_objectiveData = career.m_randomObjectiveData = career.m_programRequirementsData = new TextAsset(c_noRows);
+
+            scene.AddComponent<CareerStatus>().m_career = career;
+            scene.AddComponent<SaveLoadSystem>();
+            scene.AddComponent<WorkshopController>();
+            scene.SetActive(true);
+
+            Achievements.ResetAll();
+            // No whole PCs can be built from these parts, so PCBay offers parts only
+            CareerConstants.s_percentageOffersPCs = 0;
+            Host.Frames(3);
+            return CareerStatus.Get();
+        }
+
+        // What the e-mail app is handed: the inbox so far, then each new e-mail.
+        static List<IEmail> Inbox(CareerStatus status)
+        {
+            List<IEmail> emails = new List<IEmail>();
+            status.RegisterEmailListener((email, isNew) => emails.Add(email));
+            return emails;
+        }
+
+        // The day summary's "end day": CareerStatus.AdvanceDay run as a coroutine.
+        static void EndDay(CareerStatus status)
+        {
+            status.StartCoroutine(status.AdvanceDay());
+            Host.Frames(10);
+        }
+
+        static void EndDaysUntil(CareerStatus status, int day)
+        {
+            while (status.GetToday() < day)
+            {
+                EndDay(status);
+            }
+            Assert.Equal(day, status.GetToday());
+        }
+
+        [Fact]
+        public void SpendingAndEarningMoveTheAccountThroughItsStatusesWithBankEmails()
+        {
+            CareerStatus status = StartCareer();
+            Assert.Equal(CareerConstants.s_startingCash, status.GetCash());
+            List<IEmail> inbox = Inbox(status);
+            int emails = inbox.Count;
+
+            Assert.True(status.SpendCash(1200));
+            Assert.Equal(CareerStatus.AccountStatus.FreeOverdrawn, status.GetAccountStatus());
+            Assert.Equal(++emails, inbox.Count);
+            Assert.False(status.IsBankCharging());
+
+            Assert.True(status.SpendCash(100));
+            Assert.Equal(emails, inbox.Count);
+
+            Assert.True(status.SpendCash(300));
+            Assert.Equal(CareerStatus.AccountStatus.Overdrawn, status.GetAccountStatus());
+            Assert.Equal(++emails, inbox.Count);
+            Assert.True(status.IsBankCharging());
+
+            Assert.False(status.SpendCash(1500));
+            Assert.Equal(-600, status.GetCash());
+
+            Assert.True(status.SpendCash(1000));
+            Assert.Equal(CareerStatus.AccountStatus.Frozen, status.GetAccountStatus());
+            Assert.Equal(++emails, inbox.Count);
+
+            Assert.False(status.SpendCash(1));
+            Assert.Equal(emails, inbox.Count);
+            Assert.True(status.SpendCash(1, true));
+            Assert.Equal(-1601, status.GetCash());
+            Assert.Equal(++emails, inbox.Count);
+
+            status.AddCash(200);
+            Assert.Equal(CareerStatus.AccountStatus.Overdrawn, status.GetAccountStatus());
+            Assert.Equal(++emails, inbox.Count);
+            status.AddCash(2000);
+            Assert.Equal(CareerStatus.AccountStatus.Black, status.GetAccountStatus());
+            Assert.Equal(emails, inbox.Count);
+        }
+
+        [Fact]
+        public void KudosLevelUpsSendLevelEmailsAndUnlockReviewsPCBayAndHardMode()
+        {
+            CareerStatus status = StartCareer();
+            List<IEmail> inbox = Inbox(status);
+            Assert.False(status.UnlockedReviews());
+            Assert.False(status.UnlockedPCBay());
+
+            status.AddKudos(150);
+            Assert.Single(inbox.OfType<LevelUpMessage>());
+            Assert.True(status.UnlockedReviews());
+            Assert.True(status.UnlockedPCBay());
+            Assert.False(Achievements.IsHardModeUnlocked());
+
+            status.AddKudos(1000);
+            Assert.Equal(LevelProgression.GetMaxKudos(), status.GetKudos());
+            Assert.Equal(5, inbox.OfType<LevelUpMessage>().Count());
+            Assert.True(Achievements.IsCompleted("LEVEL_5"));
+            Assert.True(GogGalaxyManager.StatsAndAchievements.GetAchievement("LEVEL_5"));
+            Assert.True(Achievements.IsHardModeUnlocked());
+        }
+
+        [Fact]
+        public void ShareOfferIsBoughtFromItsEmailUnlessTheBankRefuses()
+        {
+            CareerStatus status = StartCareer();
+            List<IEmail> inbox = Inbox(status);
+            status.AddKudos(300);
+            ShareOfferMessage first = Assert.Single(inbox.OfType<ShareOfferMessage>());
+
+            first.OnPositiveAction();
+            Assert.Equal(10, status.GetShares());
+            Assert.Equal(CareerConstants.s_startingCash - 2500, status.GetCash());
+            Assert.False(first.ShowInInbox());
+
+            ShareOfferMessage second = inbox.OfType<ShareOfferMessage>().Last();
+            Assert.NotSame(first, second);
+            second.OnPositiveAction();
+            Assert.Equal(10, status.GetShares());
+            Assert.True(second.ShowInInbox());
+            Assert.Contains(second, Inbox(status));
+        }
+
+        [Fact]
+        public void BillsComeFromTheCalendarAndArePaidFromTheirEmails()
+        {
+            CareerStatus status = StartCareer();
+            List<IEmail> inbox = Inbox(status);
+
+            // 10 January: the electricity used so far (8 days with the light on)
+            EndDaysUntil(status, 9);
+            EmailBill electricity = Assert.Single(inbox.OfType<EmailBill>());
+            Assert.Equal(EmailBill.Type.UTILITY, electricity.BillType);
+
+            // 25 January: the rent, which a frozen account can't pay
+            EndDaysUntil(status, 24);
+            EmailBill rent = inbox.OfType<EmailBill>().Last();
+            Assert.Equal(EmailBill.Type.RENT, rent.BillType);
+            int cash = status.GetCash();
+            Assert.True(status.SpendCash(cash + 1600));
+            rent.OnPositiveAction();
+            Assert.True(rent.ShowInInbox());
+            status.AddCash(cash + 1600);
+            rent.OnPositiveAction();
+            Assert.Equal(cash - CareerConstants.s_startingRent, status.GetCash());
+            Assert.False(rent.ShowInInbox());
+            Assert.DoesNotContain(rent, Inbox(status));
+
+            // 12 February (the 10th is a Saturday): the unpaid bill is replaced by one for all the electricity so far
+            EndDaysUntil(status, 42);
+            Assert.False(electricity.ShowInInbox());
+            EmailBill total = Assert.Single(Inbox(status).OfType<EmailBill>());
+            Assert.Equal(EmailBill.Type.UTILITY, total.BillType);
+            cash = status.GetCash();
+            total.OnPositiveAction();
+            Assert.Equal(41 * 12, cash - status.GetCash());
+            Assert.Empty(Inbox(status).OfType<EmailBill>());
+        }
+
+        [Fact]
+        public void OffersFollowTheMarketWhichMovesWithinItsLimitsThroughBoomsAndSlumps()
+        {
+            CareerStatus status = StartCareer();
+            PartDesc fan = PartsDatabase.GetDesc("FAN");
+            string category = fan.m_shopCategory.ToString();
+
+            List<Offer> offers = status.GetTodaysOffers().ToList();
+            Assert.Equal(CareerConstants.s_numberOffers, offers.Count);
+            int cost = (int)((int)(fan.m_sellPrice * status.GetMarketValue(category) / 100.0f) * status.GetMarketValue("Acme") / 100.0f);
+            Assert.All(offers, offer => Assert.Equal(cost, offer.m_cost));
+
+            float[] values = Enumerable.Range(0, 365).Select(day => status.GetMarketValue(category, day)).ToArray();
+            Assert.Equal(values, Enumerable.Range(0, 365).Select(day => status.GetMarketValue(category, day)));
+            Assert.True(values.Distinct().Count() > 10);
+            foreach (PartsDatabase.MarketEntry market in PartsDatabase.MarketCategories())
+            {
+                Assert.All(Enumerable.Range(0, 365), day => Assert.InRange(status.GetMarketValue(market.m_key, day), CareerConstants.s_minMarketValue, CareerConstants.s_maxMarketValue));
+            }
+
+            List<ComponentMarket.TrendStrength> trends = status.GetTrends(30).ToList();
+            Assert.Equal(4, trends.Count);
+            Assert.Equal(trends.OrderByDescending(x => x.m_strength), trends);
+
+            // Over a year some markets boom and some slump (a slump discounts PCBay offers)
+            HashSet<ComponentMarket.Trend> seen = new HashSet<ComponentMarket.Trend>();
+            foreach (int day in Enumerable.Range(0, 365))
+            {
+                seen.UnionWith(PartsDatabase.MarketCategories().Select(market => status.GetMarketTrend(market, day).m_trend));
+            }
+            Assert.Contains(ComponentMarket.Trend.HighMarket, seen);
+            Assert.Contains(ComponentMarket.Trend.LowMarket, seen);
+        }
+
+        // PCBayApp's sell button starts the auction; CareerStatus.AdvanceDay ends each day of every auction once PCBay is unlocked
+        // (not run here: its PCBay e-mail needs the "PCBayEmail" terms, which the language file lacks).
+        [Fact]
+        public void AuctionBidsRiseEachDayToAMarketPriceThatCollectingPays()
+        {
+            CareerStatus status = StartCareer();
+            PartInstance fan = new PartInstance("FAN");
+            status.AddItemToInventory(fan);
+            status.StartAuction(fan);
+            Auction auction = status.GetAuction(fan);
+            Assert.Equal(CareerConstants.s_daysForAuction, auction.m_daysToGo);
+
+            auction.OnDayEnd();
+            Assert.Equal(CareerConstants.s_daysForAuction - 1, auction.m_daysToGo);
+            int firstBid = auction.m_bid;
+            Assert.True(firstBid > 0);
+            Assert.True(auction.m_numberBids > 0);
+
+            for (int day = 1; day < CareerConstants.s_daysForAuction; day++)
+            {
+                auction.OnDayEnd();
+            }
+            Assert.Equal(0, auction.m_daysToGo);
+            int value = (int)(fan.GetResaleValue() * status.GetMarketValue(fan.GetPart().m_shopCategory.ToString()) / 100.0f * status.GetMarketValue("Acme") / 100.0f);
+            Assert.InRange(auction.m_bid, value * 80 / 100, value * 120 / 100);
+            Assert.True(auction.m_bid > firstBid);
+
+            int bid = auction.m_bid;
+            auction.OnDayEnd();
+            Assert.Equal(bid, auction.m_bid);
+
+            int cash = status.GetCash();
+            status.CollectAuction(auction);
+            Assert.Equal(cash + bid, status.GetCash());
+            Assert.DoesNotContain(fan, status.GetInventory());
+            Assert.Empty(status.GetAuctions());
+        }
+
+        [Fact]
+        public void CareerStateWithBillsAuctionsAndMarketsComesBackFromASave()
+        {
+            CareerStatus status = StartCareer();
+            PartInstance fan = new PartInstance("FAN");
+            status.AddItemToInventory(fan);
+            status.StartAuction(fan);
+            status.GetAuction(fan).OnDayEnd();
+            EndDaysUntil(status, 9);
+            float market = status.GetMarketValue("Acme", 20);
+
+            MemoryStream file = new MemoryStream();
+            new BinaryFormatter().Serialize(file, CareerStatus.GetState());
+            file.Position = 0;
+            CareerStatus.SetState((CareerStatus.State)new BinaryFormatter().Deserialize(file), SaveLoadSystem.kCurrentSaveVersion);
+
+            Assert.Equal(market, status.GetMarketValue("Acme", 20));
+            Assert.Equal(CareerConstants.s_daysForAuction - 1, Assert.Single(status.GetAuctions()).m_daysToGo);
+            EmailBill bill = Assert.Single(Inbox(status).OfType<EmailBill>());
+            int cash = status.GetCash();
+            bill.OnPositiveAction();
+            Assert.Equal(8 * 12, cash - status.GetCash());
+            Assert.Empty(Inbox(status).OfType<EmailBill>());
+        }
+    }
+}

@@ -1,0 +1,426 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class PCModelTests
+    {
+        // A tiny parts catalogue, one table per part type as the game's part tables are: "|" between cells.
+        static readonly string[][] s_partTables =
+        {
+            new[] { "In Game|Part Type|ID", "Yes|Cable|CABLE_BLACK" },
+            new[] { "In Game|Part Type|ID|Motherboard Size|PSU size|Max GPU length|Max CPU Fan Height|Inherent Cooling",
+                    "Yes|Case|CASE_MATX|Micro-ATX|ATX|300|160|0.1" },
+            new[] { "In Game|Part Type|ID|CPU Socket|Motherboard Size|Ram Type|Default Memory Speed|Memory Speed Steps|Can Overclock|Support SLI|Support Crossfire",
+                    "Yes|Motherboard|MB_KABY|LGA 1151 (Kaby Lake)|Micro-ATX|DDR4|2133|2133,2400,2666,3000|Yes|No|No",
+                    "Yes|Motherboard|MB_AM4_ITX|AM4|Mini-ITX|DDR4|2133|2133,2400|No|No|No" },
+            new[] { "In Game|Part Type|ID|CPU Socket|Frequency|Max Freq|Cores|Wattage|Number of dies|Voltage|Max Voltage|Default Memory Speed|Thermal Throttling|Can Overclock|Multiplier Step|Max Memory Channels",
+                    "Yes|CPU|CPU_SKY|LGA 1151 (Skylake)|3500|4200|4|91|1|1.1|1.15|2400|100|Yes|1|2",
+                    "Yes|CPU|CPU_KABY|LGA 1151 (Kaby Lake)|3500|4200|4|91|1|1.1|1.15|2400|100|Yes|1|2",
+                    "Yes|CPU|CPU_COFFEE|LGA 1151 (Coffee Lake)|3500|4200|4|91|1|1.1|1.15|2400|100|Yes|1|2" },
+            new[] { "In Game|Part Type|ID|Manufacturer|Size each (GB)|Ram Type|Frequency|Voltage|Max Voltage",
+                    "Yes|RAM|RAM_2400|Acme|8|DDR4|2400|1.2|1.35",
+                    "Yes|RAM|RAM_3000|Acme|8|DDR4|3000|1.35|1.45",
+                    "Yes|RAM|RAM_DDR3|Acme|8|DDR3|1600|1.5|1.65" },
+            new[] { "In Game|Part Type|ID|Wattage|Size|Length",
+                    "Yes|PSU|PSU_650|650|ATX|160",
+                    "Yes|PSU|PSU_SFX|450|SFX|100" },
+            new[] { "In Game|Part Type|ID|VRAM (GB)|Wattage|Base Core Clock Freq|Base Mem Clock Freq|GPU max clock|GPU max mem clock|GPU Thermal Throttling|Length",
+                    "Yes|GPU|GPU_SHORT|8|180|1500|7000|1800|8000|90|250",
+                    "Yes|GPU|GPU_LONG|8|180|1500|7000|1800|8000|90|320",
+                    "Yes|WaterCooledGPU|GPU_WATER|8|180|1500|7000|1800|8000|90|250" },
+            new[] { "In Game|Part Type|ID|CPU Socket List|Height|Air Flow",
+                    "Yes|Air Cooler|COOLER_1151|LGA 1151 (Kaby Lake),LGA 1151 (Skylake)|150|60",
+                    "Yes|Air Cooler|COOLER_TALL|LGA 1151 (Kaby Lake)|170|60",
+                    "Yes|Radiator|RAD_240||30|80",
+                    "Yes|CPUBlock|BLOCK_1151|LGA 1151 (Kaby Lake)||",
+                    "Yes|Reservoir|RES_1|||" },
+        };
+
+        static string HtmlTable(params string[] rows)
+        {
+            return "<table>" + string.Concat(rows.Select(r => "<tr>" + string.Concat(r.Split('|').Select(c => "<td>" + c + "</td>")) + "</tr>")) + "</table>";
+        }
+
+        // The scene's PartsDatabase with its inspector fields set: its Awake loads the design constants and the parts.
+        static void LoadParts()
+        {
+            GameObject go = new GameObject("PartsDatabase");
+            go.SetActive(false);
+            PartsDatabase db = go.AddComponent<PartsDatabase>();
+            db.m_designConstants = Resources.Load<TextAsset>("DesignConstants");
+            db.m_html = s_partTables.Select(t => new TextAsset(HtmlTable(t))).ToArray();
+            db.m_sliBridges = new TextAsset(HtmlTable("Id"));
+            db.m_kudosLevelData = new TextAsset(HtmlTable("Level|Kudos start|Kudos end", "1|0|100"));
+            db.m_programContainer = new GameObject("Programs");
+            db.m_placeholderPrefabs = new string[0];
+            db.m_categoryIcons = new Sprite[25];
+            db.m_categoryColours = new Color[25];
+            go.SetActive(true);
+        }
+
+        static string CaptureErrors(Action action)
+        {
+            TextWriter old = Console.Error;
+            StringWriter errors = new StringWriter();
+            Console.SetError(errors);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetError(old);
+            }
+            return errors.ToString();
+        }
+
+        static Compatibility Fit(string partId, ComputerSave pc)
+        {
+            string reason = null;
+            return PartsDatabase.GetDesc(partId).GetCompatiblity(pc, ref reason);
+        }
+
+        static ComputerSave CoolBuild(string cooler = "COOLER_1151")
+        {
+            return new ComputerSave
+            {
+                caseID = new PartInstance("CASE_MATX"),
+                motherboardID = new PartInstance("MB_KABY"),
+                cpuID = new PartInstance("CPU_KABY"),
+                cpuCoolerID = cooler == null ? null : new PartInstance(cooler),
+                thermalPasteApplied = true,
+                psuID = new PartInstance("PSU_650"),
+                ramSlots = new[] { new PartInstance("RAM_2400"), new PartInstance("RAM_2400") },
+            };
+        }
+
+        static readonly Type[] s_constantClasses = { typeof(CareerConstants), typeof(HeatConstants), typeof(OverclockConstants), typeof(SimConstants), typeof(ProgramConstants) };
+
+        static FieldInfo[] ConstantFields()
+        {
+            return s_constantClasses.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                .Where(f => !f.IsLiteral && !f.IsInitOnly).ToArray();
+        }
+
+        // Issue 3: the design-constants table ships in data/ and PartsDatabase.Load fills every constant from it.
+        [Fact]
+        public void PartsDatabaseLoadFillsEveryDesignConstantFromTheShippedTable()
+        {
+            Host.Reset();
+            foreach (FieldInfo field in ConstantFields())
+            {
+                field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+            }
+
+            string errors = CaptureErrors(LoadParts);
+
+            Assert.Equal(string.Empty, errors);
+            foreach (FieldInfo field in ConstantFields())
+            {
+                object value = field.GetValue(null);
+                Assert.True(value != null && !(field.FieldType.IsValueType && value.Equals(Activator.CreateInstance(field.FieldType))), field.DeclaringType.Name + "." + field.Name + " is not filled");
+            }
+            Assert.NotEmpty(CareerConstants.GetJobBudgetConstants());
+            Assert.All(new[] { CareerConstants.s_delivery1, CareerConstants.s_delivery2, CareerConstants.s_delivery3, CareerConstants.s_PCBayDelivery },
+                delivery => Assert.False(string.IsNullOrEmpty(delivery.m_name.mTerm) || string.IsNullOrEmpty(delivery.m_message.mTerm)));
+        }
+
+        // Job 26: a CPU fits only a motherboard of its socket; Kaby Lake and Skylake LGA 1151 parts take each other's boards.
+        [Fact]
+        public void CpuFitsOnlyAMotherboardOfItsSocketWithKabyAndSkyLakeInterchangeable()
+        {
+            Host.Reset();
+            LoadParts();
+            ComputerSave pc = new ComputerSave { motherboardID = new PartInstance("MB_KABY") };
+
+            Assert.Equal(Compatibility.COMPATIBLE, Fit("CPU_KABY", pc));
+            Assert.Equal(Compatibility.COMPATIBLE, Fit("CPU_SKY", pc));
+            Assert.Equal(Compatibility.INCOMPATIBLE, Fit("CPU_COFFEE", pc));
+
+            pc.motherboardID = new PartInstance("MB_AM4_ITX");
+            Assert.Equal(Compatibility.INCOMPATIBLE, Fit("CPU_SKY", pc));
+
+            pc.motherboardID = null;
+            Assert.Equal(Compatibility.COMPATIBLE, Fit("CPU_COFFEE", pc));
+        }
+
+        // Job 26: the inventory offers only the parts that suit the case, the motherboard and the RAM already fitted.
+        [Fact]
+        public void PartsMustSuitTheCaseTheMotherboardAndTheRamFitted()
+        {
+            Host.Reset();
+            LoadParts();
+            ComputerSave pc = new ComputerSave { caseID = new PartInstance("CASE_MATX"), motherboardID = new PartInstance("MB_KABY") };
+
+            Assert.Equal(Compatibility.COMPATIBLE, Fit("MB_KABY", pc));
+            Assert.Equal(Compatibility.INCOMPATIBLE, Fit("MB_AM4_ITX", pc));
+            Assert.Equal(Compatibility.COMPATIBLE, Fit("GPU_SHORT", pc));
+            Assert.Equal(Compatibility.WONT_FIT, Fit("GPU_LONG", pc));
+            Assert.Equal(Compatibility.COMPATIBLE, Fit("PSU_650", pc));
+            Assert.Equal(Compatibility.WONT_FIT, Fit("PSU_SFX", pc));
+            Assert.Equal(Compatibility.COMPATIBLE, Fit("COOLER_1151", pc));
+            Assert.Equal(Compatibility.WONT_FIT, Fit("COOLER_TALL", pc));
+            Assert.Equal(Compatibility.INCOMPATIBLE, Fit("RAM_DDR3", pc));
+
+            pc.ramSlots = new[] { null, new PartInstance("RAM_2400") };
+            Assert.Equal(Compatibility.COMPATIBLE, Fit("RAM_2400", pc));
+            Assert.Equal(Compatibility.INCOMPATIBLE, Fit("RAM_3000", pc));
+        }
+
+        static ComponentPC AddPart(Transform parent, string name, string partId)
+        {
+            GameObject go = new GameObject(name);
+            go.transform.SetParent(parent, false);
+            ComponentPC part = go.AddComponent<ComponentPC>();
+            if (partId != null)
+            {
+                go.AddComponent<PartInstanceContainer>().Init(new PartInstance(partId));
+            }
+            return part;
+        }
+
+        static Slot AddSlot(Transform parent, Slot.SlotType type)
+        {
+            GameObject go = new GameObject(type.ToString());
+            go.transform.SetParent(parent, false);
+            Slot slot = go.AddComponent<Slot>();
+            slot.m_slotType = type;
+            return slot;
+        }
+
+        // Job 29: paste put on the CPU shows as a blob, spreads once a cooler sits on it, and goes when the CPU is re-seated;
+        // without it the CPU runs hotter under load.
+        [Fact]
+        public void ThermalPasteShowsSpreadsUnderTheCoolerAndCoolsTheCpu()
+        {
+            Host.Reset();
+            LoadParts();
+            GameObject board = new GameObject("Motherboard");
+            board.SetActive(false);
+            board.AddComponent<Motherboard>();
+            Slot cpuSlot = AddSlot(board.transform, Slot.SlotType.CPU);
+            Slot coolerSlot = AddSlot(board.transform, Slot.SlotType.CPU_COOLER);
+            ComponentPC cpuPart = AddPart(cpuSlot.transform, "CPU", "CPU_KABY");
+            CPU cpu = cpuPart.gameObject.AddComponent<CPU>();
+            cpu.m_thermalPaste = new GameObject("Blob");
+            cpu.m_thermalPasteSpread = new GameObject("Layer");
+            board.SetActive(true);
+            Host.Frame();
+            Assert.False(cpu.m_thermalPaste.activeSelf || cpu.m_thermalPasteSpread.activeSelf);
+
+            cpu.SetThermalPasteState(true);
+            Host.Frame();
+            Assert.True(cpu.IsThermalPasteApplied());
+            Assert.True(cpu.m_thermalPaste.activeSelf && !cpu.m_thermalPasteSpread.activeSelf);
+
+            AddPart(coolerSlot.transform, "Cooler", "COOLER_1151");
+            Host.Frame();
+            Assert.True(!cpu.m_thermalPaste.activeSelf && cpu.m_thermalPasteSpread.activeSelf);
+
+            cpu.SetThermalPasteState(false);
+            Assert.False(cpu.IsThermalPasteApplied() || cpu.m_thermalPaste.activeSelf || cpu.m_thermalPasteSpread.activeSelf);
+
+            ComputerSave pc = CoolBuild();
+            float withPaste = pc.GetCPULoadInternalTemp();
+            pc.thermalPasteApplied = false;
+            Assert.True(pc.GetCPULoadInternalTemp() > withPaste);
+        }
+
+        // Job 30: the case's dust volume puts dust on the parts inside it; the vacuum takes it off the spot it points at.
+        [Fact]
+        public void CaseDustsThePartsInItsVolumeAndTheVacuumCleansThem()
+        {
+            Host.Reset();
+            LoadParts();
+            GameObject caseGo = new GameObject("Case");
+            caseGo.SetActive(false);
+            caseGo.AddComponent<Case>();
+            GameObject volume = new GameObject("DustVolume");
+            volume.transform.SetParent(caseGo.transform, false);
+            volume.AddComponent<DustVolume>();
+            ComponentPC gpu = AddPart(caseGo.transform, "GPU", "GPU_SHORT");
+            gpu.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.1f, 0.1f);
+            ComponentPC outside = AddPart(caseGo.transform, "PSU", "PSU_650");
+            outside.transform.localPosition = new Vector3(5f, 0f, 0f);
+            outside.gameObject.AddComponent<BoxCollider>();
+            gpu.GetPartInstance().SetFilth(1f);
+            caseGo.SetActive(true);
+            Host.Frame();
+
+            ComponentDust dust = gpu.GetComponentInChildren<ComponentDust>();
+            Assert.NotNull(dust);
+            Assert.Null(outside.GetComponentInChildren<ComponentDust>());
+            Assert.Same(gpu.GetPartInstance(), dust.GetPartInstance());
+
+            Vector3 onPatch = dust.transform.position;
+            Vector3 offPatch = dust.transform.position + dust.transform.forward;
+            Assert.False(dust.IsDusty(offPatch, true));
+            Assert.Equal(1f, gpu.GetPartInstance().GetFilth());
+            Assert.True(dust.IsDusty(onPatch, true));
+            Assert.True(gpu.GetPartInstance().GetFilth() < 1f);
+
+            dust.ReducePartInstanceDust(1f);
+            Assert.Equal(0f, gpu.GetPartInstance().GetFilth());
+            Assert.False(dust.IsDusty(onPatch, true));
+        }
+
+        static PowerConnector AddConnector(Component part, string id, PowerConnector.Type type = PowerConnector.Type.START)
+        {
+            GameObject go = new GameObject(id);
+            go.transform.SetParent(part.transform, false);
+            PowerConnector connector = go.AddComponent<PowerConnector>();
+            connector.id = id;
+            connector.m_type = type;
+            return connector;
+        }
+
+        // Jobs 28 and 34: a part is connected when every connector it needs is plugged (one of superimposed alternatives will do,
+        // outputs like HDMI are not needed, a PSU needs none); power runs from the PSU along the cables to connected parts.
+        [Fact]
+        public void PartsAreConnectedByTheirRequiredPlugsAndPowerRunsFromThePsuAlongCables()
+        {
+            Host.Reset();
+            LoadParts();
+            GameObject caseGo = new GameObject("Case");
+            caseGo.SetActive(false);
+            Case caseC = caseGo.AddComponent<Case>();
+            ComponentPC psu = AddPart(caseGo.transform, "PSU", "PSU_650");
+            PowerConnector psuOut = AddConnector(psu, "0251", PowerConnector.Type.END);
+            ComponentPC gpu = AddPart(caseGo.transform, "GPU", "GPU_SHORT");
+            PowerConnector eightPin = AddConnector(gpu, "0251");
+            PowerConnector sixPlusTwo = AddConnector(gpu, "025a1");
+            eightPin._superimposedConnectors = new[] { sixPlusTwo };
+            PowerConnector hdmi = AddConnector(gpu, "HDMI1");
+            ComponentPC other = AddPart(caseGo.transform, "GPU2", "GPU_SHORT");
+            AddConnector(other, "0252");
+            CableInstance cable = new GameObject("Cable").AddComponent<CableInstance>();
+            cable.transform.SetParent(caseGo.transform, false);
+            cable.m_start = psuOut;
+            cable.m_end = sixPlusTwo;
+            caseGo.SetActive(true);
+
+            Assert.True(psu.IsConnected());
+            Assert.False(gpu.IsConnected());
+            psuOut.SetConnected(true);
+            sixPlusTwo.SetConnected(true);
+            Assert.True(gpu.IsConnected());
+            Assert.False(gpu.IsConnectedExternal());
+            hdmi.SetConnected(true);
+            Assert.True(gpu.IsConnectedExternal());
+
+            caseC.PowerComponents(psu);
+            Assert.True(psu.IsPowered() && gpu.IsPowered());
+            Assert.False(other.IsPowered());
+
+            caseC.PowerOff();
+            Assert.False(psu.IsPowered() || gpu.IsPowered());
+        }
+
+        // Job 34: switched on, the simulation starts the CPU at its idle heat, warms it under load towards the heat the
+        // build's cooling allows, and shuts the PC down when a CPU without paste or cooler overheats.
+        [Fact]
+        public void RunningPcWarmsUnderLoadAndShutsDownWhenTheCpuOverheats()
+        {
+            Host.Reset();
+            LoadParts();
+            new GameObject("GameController").AddComponent<GameController>();
+            ComputerSim sim = new GameObject("Sim").AddComponent<ComputerSim>();
+            ComputerSave pc = CoolBuild();
+
+            sim.TurnOn(null, pc);
+            sim.UnlockErrors();
+            Assert.True(sim.IsRunning());
+            Assert.InRange(sim.GetCpuInternalTemp(), pc.GetCPUIdleInternalTemp() - 0.5f, pc.GetCPUIdleInternalTemp() + 0.5f);
+            sim.SetCPULoad(true);
+            Host.Frame(1f);
+            Assert.InRange(sim.GetCpuInternalTemp(), pc.GetCPUIdleInternalTemp() + SimConstants.s_cpuTempUpSpeed - 0.5f, pc.GetCPUIdleInternalTemp() + SimConstants.s_cpuTempUpSpeed + 0.5f);
+            Host.Frames(30, 1f);
+            Assert.InRange(sim.GetCpuInternalTemp(), pc.GetCPULoadInternalTemp() - 0.5f, pc.GetCPULoadInternalTemp() + 0.5f);
+            Assert.False(sim.IsCpuThrottled());
+            Assert.Equal(HeatConstants.s_systemWattage + 91f, sim.GetWattage(), 2);
+
+            pc.thermalPasteApplied = false;
+            pc.cpuCoolerID = null;
+            sim.Restart();
+            sim.UnlockErrors();
+            sim.SetCPULoad(true);
+            Host.Frames(30, 1f);
+            Assert.True(sim.GetCpuInternalTemp() < pc.GetCPUShutdownTemp());
+            Assert.Equal(HeatConstants.s_systemWattage + 91f * 0.25f, sim.GetWattage(), 2);
+
+            sim.TurnOff();
+            Assert.False(sim.IsRunning());
+        }
+
+        // Job 35: the BIOS starts at the parts' stock settings; a CPU overclock needs more voltage or the PC fails under load,
+        // too much voltage bricks the CPU, and a board that can't overclock refuses.
+        [Fact]
+        public void BiosOverclockNeedsVoltageAndTooMuchBricksTheCpu()
+        {
+            Host.Reset();
+            LoadParts();
+            ComputerSave pc = CoolBuild();
+            pc.ramSlots = new[] { new PartInstance("RAM_3000"), new PartInstance("RAM_3000") };
+            BiosConfig bios = pc.GetBiosConfig();
+            EmergencyShutdownReason reason;
+
+            Assert.Equal(3500, bios.GetCPUSpeed());
+            Assert.Equal(2133, bios.GetRAMSpeed());
+            Assert.True(bios.ChangeXMP(1));
+            Assert.Equal(3000, bios.GetRAMSpeed());
+            Assert.Equal(float.MaxValue, pc.GetTimeToFailureUnderCPULoad(out reason));
+
+            Assert.True(bios.ChangeCPUMultiplier(7));
+            Assert.Equal(4200, bios.GetCPUSpeed());
+            Assert.True(pc.GetCPUOverClockHeatFactor() > 1f);
+            Assert.Equal(1f, pc.GetTimeToFailureUnderCPULoad(out reason));
+            Assert.Equal(EmergencyShutdownReason.CPU_UNDER_VOLTAGE, reason);
+
+            Assert.True(bios.ChangeCPUVoltage(1));
+            Assert.Equal(float.MaxValue, pc.GetTimeToFailureUnderCPULoad(out reason));
+            pc.BrickOverVoltageParts();
+            Assert.False(pc.cpuID.IsBroken());
+
+            bios.ChangeCPUVoltage(10);
+            Assert.Equal(OverclockConstants.s_cpuvmax, bios.m_cpuVoltage);
+            pc.BrickOverVoltageParts();
+            Assert.True(pc.cpuID.IsBroken());
+
+            pc.motherboardID = new PartInstance("MB_AM4_ITX");
+            pc.cpuID = new PartInstance("CPU_KABY");
+            Assert.False(pc.GetBiosConfig().ChangeCPUMultiplier(1));
+            Assert.Equal(3500, bios.GetCPUSpeed());
+        }
+
+        // Job 31: a filled, closed custom loop shares its radiators' air flow between the blocks it cools; an open or
+        // drained loop cools nothing, and the CPU block on it then leaves the CPU hotter.
+        [Fact]
+        public void WaterLoopSharesRadiatorAirflowOnlyWhenClosedAndFilled()
+        {
+            Host.Reset();
+            LoadParts();
+            ComputerSave pc = CoolBuild("BLOCK_1151");
+            pc.reservoirSlots = new[] { new PartInstance("RES_1") };
+            pc.radiatorSlots = new[] { new PartInstance("RAD_240"), new PartInstance("RAD_240") };
+            pc.pciSlots = new[] { new PartInstance("GPU_WATER") };
+            pc.defaultCoolantId = PartDesc.DefaultCoolantDesc;
+            pc.FinishLoop();
+
+            WaterLoopSave loop = Assert.Single(pc.m_loops);
+            Assert.Equal(80f, loop.GetAFPerComponent());
+            float cooled = pc.GetCPULoadInternalTemp();
+
+            loop.m_complete = false;
+            Assert.Equal(0f, loop.GetAFPerComponent());
+            loop.m_complete = true;
+            loop.m_coolant = string.Empty;
+            Assert.Equal(0f, loop.GetAFPerComponent());
+            Assert.True(pc.GetCPULoadInternalTemp() > cooled);
+        }
+    }
+}
