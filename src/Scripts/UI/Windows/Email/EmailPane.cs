@@ -93,8 +93,8 @@ public class EmailPane : MonoBehaviour
 
         m_positiveButton.gameObject.SetActive(positive != string.Empty);
         m_negativeButton.gameObject.SetActive(negative != string.Empty);
-        m_positiveButton.GetComponentInChildren<Text>().text = positive;
-        m_negativeButton.GetComponentInChildren<Text>().text = negative;
+        m_positiveButton.GetComponentInChildren<Text>(true).text = positive;
+        m_negativeButton.GetComponentInChildren<Text>(true).text = negative;
 
         if (m_esportsAdditionalInfo != null)
         {
