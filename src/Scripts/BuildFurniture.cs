@@ -19,7 +19,7 @@ public class BuildFurniture : MonoInteractable
     private void Awake()
     {
         m_target.SetActive(false);
-        BenchSlot benchSlot = m_target.GetComponentInChildren<BenchSlot>();
+        BenchSlot benchSlot = m_target.GetComponentInChildren<BenchSlot>(true);
         if (benchSlot && benchSlot.m_type == BenchSlot.Type.WORKBENCH)
         {
             m_benchslot = benchSlot;
