@@ -94,6 +94,16 @@ public class ComponentPC : MonoBehaviour, ISelectable
         FindSLIBridgeConnector();
     }
 
+    // The part's record follows its cables: the PC's status and the simulation read it from the PC's save.
+    private void Update()
+    {
+        PartInstance instance = m_isProxy || m_isPlaceholder ? null : GetPartInstance();
+        if (instance != null)
+        {
+            instance.SetConnected(IsConnected());
+        }
+    }
+
     // Connector ids of a part in a numbered slot carry the slot number, so cables know which part they reach.
     public static string GetConnectorIdForSlot(string id, int slotOrderNumber)
     {
