@@ -30,19 +30,6 @@ namespace Rewired
             return true;
         }
 
-        public void Stop()
-        {
-            if (m_context == null)
-            {
-                return;
-            }
-            m_context = null;
-            if (StoppedEvent != null)
-            {
-                StoppedEvent(new StoppedEventData());
-            }
-        }
-
         public enum ConflictResponse
         {
             Cancel,

@@ -80,32 +80,10 @@ namespace TMPro
             }
         }
 
-        public Graphic placeholder
-        {
-            get { return m_Placeholder; }
-            set
-            {
-                m_Placeholder = value;
-                UpdateLabel();
-            }
-        }
-
         public Scrollbar verticalScrollbar
         {
             get { return m_VerticalScrollbar; }
             set { m_VerticalScrollbar = value; }
-        }
-
-        public SubmitEvent onEndEdit
-        {
-            get { return m_OnEndEdit; }
-            set { m_OnEndEdit = value; }
-        }
-
-        public OnChangeEvent onValueChanged
-        {
-            get { return m_OnValueChanged; }
-            set { m_OnValueChanged = value; }
         }
 
         public OnValidateInput onValidateInput

@@ -21,17 +21,6 @@ namespace TMPro
             set { m_text = value ?? string.Empty; }
         }
 
-        public float fontSize
-        {
-            get { return m_fontSize; }
-            set { m_fontSize = value; }
-        }
-
-        public virtual float preferredWidth
-        {
-            get { return LayoutGenerator.GetPreferredWidth(m_text, Settings(Vector2.zero)); }
-        }
-
         public virtual float preferredHeight
         {
             get

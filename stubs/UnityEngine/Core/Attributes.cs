@@ -137,10 +137,5 @@ namespace UnityEngine.Serialization
         {
             m_oldName = oldName;
         }
-
-        public string oldName
-        {
-            get { return m_oldName; }
-        }
     }
 }

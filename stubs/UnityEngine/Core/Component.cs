@@ -143,15 +143,6 @@ namespace UnityEngine
                 routine.Stop();
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in PlayerLoop.CoroutinesOf(this))
-            {
-                if (c.m_routine == routine)
-                    c.Stop();
-            }
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine c in PlayerLoop.CoroutinesOf(this))

@@ -13,21 +13,10 @@ namespace UnityEngine.EventSystems
     public class BaseEventData
     {
         private readonly EventSystem m_EventSystem;
-        private bool m_Used;
 
         public BaseEventData(EventSystem eventSystem)
         {
             m_EventSystem = eventSystem;
-        }
-
-        public bool used
-        {
-            get { return m_Used; }
-        }
-
-        public void Use()
-        {
-            m_Used = true;
         }
 
         public GameObject selectedObject
@@ -80,14 +69,6 @@ namespace UnityEngine.EventSystems
             button = InputButton.Left;
         }
 
-        public GameObject pointerEnter { get; set; }
-
-        public GameObject pointerPress { get; set; }
-
-        public GameObject pointerDrag { get; set; }
-
-        public RaycastResult pointerCurrentRaycast { get; set; }
-
         public RaycastResult pointerPressRaycast { get; set; }
 
         public bool eligibleForClick { get; set; }
@@ -108,11 +89,6 @@ namespace UnityEngine.EventSystems
 
         public InputButton button { get; set; }
 
-        public Camera enterEventCamera
-        {
-            get { return pointerCurrentRaycast.module == null ? null : pointerCurrentRaycast.module.eventCamera; }
-        }
-
         public Camera pressEventCamera
         {
             get { return pointerPressRaycast.module == null ? null : pointerPressRaycast.module.eventCamera; }
@@ -124,19 +100,11 @@ namespace UnityEngine.EventSystems
         private GameObject m_GameObject;
 
         public BaseRaycaster module;
-        public float distance;
-        public Vector3 worldPosition;
-        public Vector2 screenPosition;
 
         public GameObject gameObject
         {
             get { return m_GameObject; }
             set { m_GameObject = value; }
-        }
-
-        public bool isValid
-        {
-            get { return module != null && gameObject != null; }
         }
     }
 }

@@ -77,65 +77,6 @@ namespace UnityEngine
             }
         }
 
-        public int length
-        {
-            get { return m_Keys.Count; }
-        }
-
-        public Keyframe this[int index]
-        {
-            get { return m_Keys[index]; }
-        }
-
-        public int AddKey(Keyframe key)
-        {
-            int index = 0;
-            while (index < m_Keys.Count && m_Keys[index].time < key.time)
-            {
-                index++;
-            }
-            if (index < m_Keys.Count && m_Keys[index].time == key.time)
-            {
-                return -1;
-            }
-            m_Keys.Insert(index, key);
-            return index;
-        }
-
-        public int AddKey(float time, float value)
-        {
-            int index = AddKey(new Keyframe(time, value));
-            if (index < 0)
-            {
-                return index;
-            }
-            // Smooth tangent: the slope between the neighbouring keys.
-            Keyframe k = m_Keys[index];
-            bool hasPrev = index > 0;
-            bool hasNext = index < m_Keys.Count - 1;
-            float slope = 0f;
-            if (hasPrev && hasNext)
-            {
-                Keyframe p = m_Keys[index - 1];
-                Keyframe n = m_Keys[index + 1];
-                slope = (n.value - p.value) / (n.time - p.time);
-            }
-            else if (hasPrev)
-            {
-                Keyframe p = m_Keys[index - 1];
-                slope = (k.value - p.value) / (k.time - p.time);
-            }
-            else if (hasNext)
-            {
-                Keyframe n = m_Keys[index + 1];
-                slope = (n.value - k.value) / (n.time - k.time);
-            }
-            k.inTangent = slope;
-            k.outTangent = slope;
-            m_Keys[index] = k;
-            return index;
-        }
-
         public float Evaluate(float time)
         {
             int count = m_Keys.Count;

@@ -77,11 +77,6 @@ namespace UnityEngine
             return (float)(NextInt() / (double)(int.MaxValue - 1));
         }
 
-        public static float value
-        {
-            get { return NextUnit(); }
-        }
-
         public static float Range(float minInclusive, float maxInclusive)
         {
             float t = NextUnit();
@@ -111,40 +106,6 @@ namespace UnityEngine
                 float angle = Range(0f, Mathf.PI * 2f);
                 float radius = Mathf.Sqrt(NextUnit());
                 return new Vector2(Mathf.Cos(angle) * radius, Mathf.Sin(angle) * radius);
-            }
-        }
-
-        public static Vector3 onUnitSphere
-        {
-            get
-            {
-                float z = Range(-1f, 1f);
-                float angle = Range(0f, Mathf.PI * 2f);
-                float r = Mathf.Sqrt(Mathf.Max(0f, 1f - z * z));
-                return new Vector3(Mathf.Cos(angle) * r, Mathf.Sin(angle) * r, z);
-            }
-        }
-
-        public static Vector3 insideUnitSphere
-        {
-            get
-            {
-                float radius = Mathf.Pow(NextUnit(), 1f / 3f);
-                return onUnitSphere * radius;
-            }
-        }
-
-        public static Quaternion rotation
-        {
-            get
-            {
-                // Uniformly distributed unit quaternion (Shoemake's method).
-                float u1 = NextUnit();
-                float u2 = Range(0f, Mathf.PI * 2f);
-                float u3 = Range(0f, Mathf.PI * 2f);
-                float a = Mathf.Sqrt(1f - u1);
-                float b = Mathf.Sqrt(u1);
-                return new Quaternion(a * Mathf.Sin(u2), a * Mathf.Cos(u2), b * Mathf.Sin(u3), b * Mathf.Cos(u3));
             }
         }
     }

@@ -17,13 +17,8 @@ namespace UnityEngine
 
         public float fieldOfView { get; set; } = 60f;
         public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
-        public float depth { get; set; }
-        public int cullingMask { get; set; } = -1;
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-        public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
         public RenderTexture targetTexture { get; set; }
 
         // Normalized viewport rectangle on the screen (or target texture).
@@ -48,20 +43,6 @@ namespace UnityEngine
             }
         }
 
-        public static Camera[] allCameras
-        {
-            get
-            {
-                List<Camera> cameras = new List<Camera>();
-                foreach (Camera camera in FindObjectsOfType<Camera>())
-                {
-                    if (camera.isActiveAndEnabled)
-                        cameras.Add(camera);
-                }
-                return cameras.ToArray();
-            }
-        }
-
         public Rect pixelRect
         {
             get
@@ -71,16 +52,6 @@ namespace UnityEngine
                 Rect r = rect;
                 return new Rect(r.x * w, r.y * h, r.width * w, r.height * h);
             }
-        }
-
-        public int pixelWidth
-        {
-            get { return Mathf.RoundToInt(pixelRect.width); }
-        }
-
-        public int pixelHeight
-        {
-            get { return Mathf.RoundToInt(pixelRect.height); }
         }
 
         public float aspect
@@ -108,22 +79,9 @@ namespace UnityEngine
             return new Vector3(0.5f + 0.5f * c.x / halfWidth, 0.5f + 0.5f * c.y / halfHeight, c.z);
         }
 
-        public Vector3 ViewportToWorldPoint(Vector3 position)
-        {
-            float halfHeight = orthographic ? orthographicSize : position.z * HalfTan();
-            float halfWidth = halfHeight * aspect;
-            Vector3 c = new Vector3((2f * position.x - 1f) * halfWidth, (2f * position.y - 1f) * halfHeight, position.z);
-            return transform.position + transform.rotation * c;
-        }
-
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
             return ViewportToScreenPoint(WorldToViewportPoint(position));
-        }
-
-        public Vector3 ScreenToWorldPoint(Vector3 position)
-        {
-            return ViewportToWorldPoint(ScreenToViewportPoint(position));
         }
 
         public Vector3 ViewportToScreenPoint(Vector3 position)

@@ -3,10 +3,6 @@ namespace UnityEngine
 {
     public static class GL
     {
-        public const int LINES = 1;
-        public const int LINE_STRIP = 2;
-        public const int TRIANGLES = 4;
-        public const int TRIANGLE_STRIP = 5;
         public const int QUADS = 7;
 
         public static void PushMatrix()

@@ -31,12 +31,6 @@ namespace UnityEngine
         {
             s_globalFloats[name] = value;
         }
-
-        public static int GetGlobalInt(string name)
-        {
-            float value;
-            return s_globalFloats.TryGetValue(name, out value) ? (int)value : 0;
-        }
     }
 
     public class Material : Object
@@ -104,11 +98,6 @@ namespace UnityEngine
             SetFloat(name, value);
         }
 
-        public int GetInt(string name)
-        {
-            return (int)GetFloat(name);
-        }
-
         public void SetColor(string name, Color value)
         {
             m_vectors = With(m_vectors, name, (Vector4)value);
@@ -125,12 +114,6 @@ namespace UnityEngine
             m_vectors = With(m_vectors, name, value);
         }
 
-        public Vector4 GetVector(string name)
-        {
-            Vector4 value;
-            return m_vectors.TryGetValue(name, out value) ? value : Vector4.zero;
-        }
-
         public void SetTexture(string name, Texture value)
         {
             m_textures = With(m_textures, name, value);
@@ -145,23 +128,6 @@ namespace UnityEngine
         public void SetTextureOffset(string name, Vector2 value)
         {
             m_offsets = With(m_offsets, name, value);
-        }
-
-        public Vector2 GetTextureOffset(string name)
-        {
-            Vector2 value;
-            return m_offsets.TryGetValue(name, out value) ? value : Vector2.zero;
-        }
-
-        public void SetTextureScale(string name, Vector2 value)
-        {
-            m_scales = With(m_scales, name, value);
-        }
-
-        public Vector2 GetTextureScale(string name)
-        {
-            Vector2 value;
-            return m_scales.TryGetValue(name, out value) ? value : Vector2.one;
         }
 
         public void EnableKeyword(string keyword)

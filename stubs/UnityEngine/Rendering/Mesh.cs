@@ -59,53 +59,16 @@ namespace UnityEngine
             set { m_normals = Copy(value); }
         }
 
-        public Vector4[] tangents
-        {
-            get { return Copy(m_tangents); }
-            set { m_tangents = Copy(value); }
-        }
-
         public Vector2[] uv
         {
             get { return Copy(m_uv); }
             set { m_uv = Copy(value); }
         }
 
-        public Vector2[] uv2
-        {
-            get { return Copy(m_uv2); }
-            set { m_uv2 = Copy(value); }
-        }
-
-        public Color[] colors
-        {
-            get { return Copy(m_colors); }
-            set { m_colors = Copy(value); }
-        }
-
         public Color32[] colors32
         {
             get { return Array.ConvertAll(m_colors, c => (Color32)c); }
             set { m_colors = value == null ? new Color[0] : Array.ConvertAll(value, c => (Color)c); }
-        }
-
-        public int[] triangles
-        {
-            get
-            {
-                List<int> all = new List<int>();
-                for (int i = 0; i < m_indices.Length; i++)
-                {
-                    if (m_topologies[i] == MeshTopology.Triangles)
-                        all.AddRange(m_indices[i]);
-                }
-                return all.ToArray();
-            }
-            set
-            {
-                subMeshCount = 1;
-                SetIndices(value, MeshTopology.Triangles, 0);
-            }
         }
 
         public int subMeshCount
@@ -131,33 +94,9 @@ namespace UnityEngine
             m_vertices = inVertices == null ? new Vector3[0] : inVertices.ToArray();
         }
 
-        public void SetNormals(List<Vector3> inNormals)
-        {
-            m_normals = inNormals == null ? new Vector3[0] : inNormals.ToArray();
-        }
-
         public void SetColors(List<Color> inColors)
         {
             m_colors = inColors == null ? new Color[0] : inColors.ToArray();
-        }
-
-        public void SetUVs(int channel, List<Vector2> uvs)
-        {
-            Vector2[] values = uvs == null ? new Vector2[0] : uvs.ToArray();
-            if (channel == 0)
-                m_uv = values;
-            else if (channel == 1)
-                m_uv2 = values;
-        }
-
-        public void SetTriangles(int[] triangles, int submesh, bool calculateBounds = true)
-        {
-            SetIndices(triangles, MeshTopology.Triangles, submesh, calculateBounds);
-        }
-
-        public void SetTriangles(List<int> triangles, int submesh, bool calculateBounds = true)
-        {
-            SetIndices(triangles == null ? null : triangles.ToArray(), MeshTopology.Triangles, submesh, calculateBounds);
         }
 
         public void SetIndices(int[] indices, MeshTopology topology, int submesh, bool calculateBounds = true)
@@ -172,11 +111,6 @@ namespace UnityEngine
             m_topologies = topologies;
             if (calculateBounds)
                 RecalculateBounds();
-        }
-
-        public void SetIndices(List<int> indices, MeshTopology topology, int submesh, bool calculateBounds = true)
-        {
-            SetIndices(indices == null ? null : indices.ToArray(), topology, submesh, calculateBounds);
         }
 
         public int[] GetIndices(int submesh)

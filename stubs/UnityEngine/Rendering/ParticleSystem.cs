@@ -16,16 +16,6 @@ namespace UnityEngine
         // Playback position in seconds; it does not advance by itself.
         public float time { get; set; }
 
-        public void Play(bool withChildren = true)
-        {
-            foreach (ParticleSystem system in Affected(withChildren))
-            {
-                system.isPlaying = true;
-                system.isEmitting = true;
-                system.isPaused = false;
-            }
-        }
-
         public void Stop(bool withChildren = true, ParticleSystemStopBehavior stopBehavior = ParticleSystemStopBehavior.StopEmitting)
         {
             foreach (ParticleSystem system in Affected(withChildren))
@@ -35,22 +25,6 @@ namespace UnityEngine
                 system.isPaused = false;
                 system.time = 0f;
             }
-        }
-
-        public void Pause(bool withChildren = true)
-        {
-            foreach (ParticleSystem system in Affected(withChildren))
-            {
-                if (system.isPlaying)
-                {
-                    system.isPlaying = false;
-                    system.isPaused = true;
-                }
-            }
-        }
-
-        public void Clear(bool withChildren = true)
-        {
         }
 
         private ParticleSystem[] Affected(bool withChildren)

@@ -131,37 +131,6 @@ namespace UnityEngine
     {
         private Vector3[] m_positions = { Vector3.zero, new Vector3(0f, 0f, 1f) };
 
-        public float startWidth { get; set; } = 1f;
-        public float endWidth { get; set; } = 1f;
-        public float widthMultiplier { get; set; } = 1f;
-        public Color startColor { get; set; } = Color.white;
-        public Color endColor { get; set; } = Color.white;
-        public bool useWorldSpace { get; set; } = true;
-        public bool loop { get; set; }
-
-        public int positionCount
-        {
-            get { return m_positions.Length; }
-            set
-            {
-                Vector3[] positions = new Vector3[System.Math.Max(0, value)];
-                System.Array.Copy(m_positions, positions, System.Math.Min(positions.Length, m_positions.Length));
-                m_positions = positions;
-            }
-        }
-
-        public void SetPosition(int index, Vector3 position)
-        {
-            Vector3[] positions = (Vector3[])m_positions.Clone();
-            positions[index] = position;
-            m_positions = positions;
-        }
-
-        public Vector3 GetPosition(int index)
-        {
-            return m_positions[index];
-        }
-
         public void SetPositions(Vector3[] positions)
         {
             Vector3[] copy = (Vector3[])m_positions.Clone();

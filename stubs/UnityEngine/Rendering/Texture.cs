@@ -53,7 +53,6 @@ namespace UnityEngine
     public sealed class Texture2D : Texture
     {
         private static Texture2D s_white;
-        private static Texture2D s_black;
 
         private Color[] m_pixels;
 
@@ -74,25 +73,11 @@ namespace UnityEngine
             get { return s_white != null ? s_white : (s_white = Filled(Color.white)); }
         }
 
-        public static Texture2D blackTexture
-        {
-            get { return s_black != null ? s_black : (s_black = Filled(new Color(0f, 0f, 0f, 0f))); }
-        }
-
         public Color GetPixel(int x, int y)
         {
             if (m_width == 0 || m_height == 0)
                 return new Color(0f, 0f, 0f, 0f);
             return m_pixels[Wrap(y, m_height) * m_width + Wrap(x, m_width)];
-        }
-
-        public void SetPixel(int x, int y, Color color)
-        {
-            if (x < 0 || y < 0 || x >= m_width || y >= m_height)
-                return;
-            Color[] pixels = (Color[])m_pixels.Clone();
-            pixels[y * m_width + x] = color;
-            m_pixels = pixels;
         }
 
         public Color[] GetPixels()
@@ -178,11 +163,6 @@ namespace UnityEngine
             return true;
         }
 
-        public bool IsCreated()
-        {
-            return m_created;
-        }
-
         public void Release()
         {
             m_created = false;
@@ -191,12 +171,6 @@ namespace UnityEngine
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0)
         {
             return new RenderTexture(width, height, depthBuffer);
-        }
-
-        public static void ReleaseTemporary(RenderTexture temp)
-        {
-            if (temp != null)
-                temp.Release();
         }
     }
 
@@ -212,16 +186,6 @@ namespace UnityEngine
 
         // Pivot in pixels from the rect's bottom-left corner, as Unity reports it.
         public Vector2 pivot { get; private set; }
-
-        public Bounds bounds
-        {
-            get
-            {
-                Vector3 size = new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0f);
-                Vector3 center = new Vector3((rect.width * 0.5f - pivot.x) / pixelsPerUnit, (rect.height * 0.5f - pivot.y) / pixelsPerUnit, 0f);
-                return new Bounds(center, size);
-            }
-        }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
         {

@@ -135,12 +135,6 @@ namespace UnityEngine.UI
         [NonSerialized]
         private List<DropdownItem> m_Items = new List<DropdownItem>();
 
-        public RectTransform template
-        {
-            get { return m_Template; }
-            set { m_Template = value; }
-        }
-
         public Text captionText
         {
             get { return m_CaptionText; }
@@ -149,28 +143,6 @@ namespace UnityEngine.UI
                 m_CaptionText = value;
                 RefreshShownValue();
             }
-        }
-
-        public Image captionImage
-        {
-            get { return m_CaptionImage; }
-            set
-            {
-                m_CaptionImage = value;
-                RefreshShownValue();
-            }
-        }
-
-        public Text itemText
-        {
-            get { return m_ItemText; }
-            set { m_ItemText = value; }
-        }
-
-        public Image itemImage
-        {
-            get { return m_ItemImage; }
-            set { m_ItemImage = value; }
         }
 
         public List<OptionData> options
@@ -193,11 +165,6 @@ namespace UnityEngine.UI
         {
             get { return m_Value; }
             set { Set(value, true); }
-        }
-
-        public void SetValueWithoutNotify(int input)
-        {
-            Set(input, false);
         }
 
         private void Set(int input, bool sendCallback)
@@ -262,24 +229,9 @@ namespace UnityEngine.UI
             }
         }
 
-        public void AddOptions(List<OptionData> options)
-        {
-            m_Options.AddRange(options);
-            RefreshShownValue();
-        }
-
         public void AddOptions(List<string> options)
         {
             foreach (string option in options)
-            {
-                m_Options.Add(new OptionData(option));
-            }
-            RefreshShownValue();
-        }
-
-        public void AddOptions(List<Sprite> options)
-        {
-            foreach (Sprite option in options)
             {
                 m_Options.Add(new OptionData(option));
             }

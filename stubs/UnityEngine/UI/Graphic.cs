@@ -12,9 +12,6 @@ namespace UnityEngine.UI
         [SerializeField]
         private Color m_Color = Color.white;
 
-        [SerializeField]
-        private bool m_RaycastTarget = true;
-
         [System.NonSerialized]
         private RectTransform m_RectTransform;
 
@@ -33,12 +30,6 @@ namespace UnityEngine.UI
                 m_Color = value;
                 SetVerticesDirty();
             }
-        }
-
-        public virtual bool raycastTarget
-        {
-            get { return m_RaycastTarget; }
-            set { m_RaycastTarget = value; }
         }
 
         public virtual Material material
@@ -70,11 +61,6 @@ namespace UnityEngine.UI
                 }
                 return m_RectTransform;
             }
-        }
-
-        public Canvas canvas
-        {
-            get { return GetComponentInParent<Canvas>(); }
         }
 
         public CanvasRenderer canvasRenderer

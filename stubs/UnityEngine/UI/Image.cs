@@ -27,19 +27,10 @@ namespace UnityEngine.UI
         private Sprite m_OverrideSprite;
 
         [SerializeField]
-        private Type m_Type = Type.Simple;
-
-        [SerializeField]
         private bool m_PreserveAspect;
 
         [SerializeField]
-        private FillMethod m_FillMethod = FillMethod.Radial360;
-
-        [SerializeField]
         private float m_FillAmount = 1f;
-
-        [SerializeField]
-        private int m_FillOrigin;
 
         public Sprite sprite
         {
@@ -69,34 +60,16 @@ namespace UnityEngine.UI
             }
         }
 
-        public Type type
-        {
-            get { return m_Type; }
-            set { m_Type = value; }
-        }
-
         public bool preserveAspect
         {
             get { return m_PreserveAspect; }
             set { m_PreserveAspect = value; }
         }
 
-        public FillMethod fillMethod
-        {
-            get { return m_FillMethod; }
-            set { m_FillMethod = value; }
-        }
-
         public float fillAmount
         {
             get { return m_FillAmount; }
             set { m_FillAmount = Mathf.Clamp01(value); }
-        }
-
-        public int fillOrigin
-        {
-            get { return m_FillOrigin; }
-            set { m_FillOrigin = value; }
         }
 
         public override Texture mainTexture
@@ -137,12 +110,6 @@ namespace UnityEngine.UI
                 m_Texture = value;
                 SetAllDirty();
             }
-        }
-
-        public Rect uvRect
-        {
-            get { return m_UVRect; }
-            set { m_UVRect = value; }
         }
 
         public override Texture mainTexture

@@ -46,26 +46,6 @@ namespace UnityEngine.UI
             set { SetText(value); }
         }
 
-        public Text textComponent
-        {
-            get { return m_TextComponent; }
-            set
-            {
-                m_TextComponent = value;
-                UpdateLabel();
-            }
-        }
-
-        public Graphic placeholder
-        {
-            get { return m_Placeholder; }
-            set
-            {
-                m_Placeholder = value;
-                UpdateLabel();
-            }
-        }
-
         public SubmitEvent onEndEdit
         {
             get { return m_OnEndEdit; }
@@ -76,12 +56,6 @@ namespace UnityEngine.UI
         {
             get { return m_OnValueChanged; }
             set { m_OnValueChanged = value; }
-        }
-
-        public OnValidateInput onValidateInput
-        {
-            get { return m_OnValidateInput; }
-            set { m_OnValidateInput = value; }
         }
 
         public bool isFocused

@@ -66,22 +66,10 @@ namespace UnityEngine.UI
             set { m_Viewport = value; }
         }
 
-        public ScrollRectEvent onValueChanged
-        {
-            get { return m_OnValueChanged; }
-            set { m_OnValueChanged = value; }
-        }
-
         public Vector2 normalizedPosition
         {
             get { return m_NormalizedPosition; }
             set { SetNormalizedPosition(value); }
-        }
-
-        public float horizontalNormalizedPosition
-        {
-            get { return m_NormalizedPosition.x; }
-            set { SetNormalizedPosition(new Vector2(value, m_NormalizedPosition.y)); }
         }
 
         public float verticalNormalizedPosition

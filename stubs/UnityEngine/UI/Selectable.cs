@@ -245,29 +245,10 @@ namespace UnityEngine.UI
         [NonSerialized]
         private bool m_HasSelection;
 
-        public static List<Selectable> allSelectables
-        {
-            get
-            {
-                s_Selectables.RemoveAll(s => s == null);
-                return s_Selectables;
-            }
-        }
-
         public Navigation navigation
         {
             get { return m_Navigation; }
             set { m_Navigation = value; }
-        }
-
-        public Transition transition
-        {
-            get { return m_Transition; }
-            set
-            {
-                m_Transition = value;
-                OnSetProperty();
-            }
         }
 
         public ColorBlock colors

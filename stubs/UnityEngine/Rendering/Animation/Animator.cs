@@ -15,12 +15,6 @@ namespace UnityEngine
             m_bools = bools;
         }
 
-        public bool GetBool(string name)
-        {
-            bool value;
-            return m_bools.TryGetValue(name, out value) && value;
-        }
-
         public void SetTrigger(string name)
         {
             SetBool(name, true);

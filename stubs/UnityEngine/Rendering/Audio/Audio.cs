@@ -38,8 +38,6 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
-        public float spatialBlend { get; set; }
 
         // Playing from Play until Stop or until the clip's length has passed in game time (never, when looping).
         public bool isPlaying
@@ -47,31 +45,11 @@ namespace UnityEngine
             get { return m_playing && !m_paused && clip != null && (loop || Elapsed() < clip.length); }
         }
 
-        public float time
-        {
-            get
-            {
-                if (!m_playing || clip == null || clip.length <= 0f)
-                    return 0f;
-                float elapsed = Elapsed();
-                return loop ? elapsed % clip.length : Mathf.Min(elapsed, clip.length);
-            }
-            set
-            {
-                float reference = m_paused ? m_pausedAt : Now();
-                m_startTime = reference - (Speed() > 0f ? value / Speed() : 0f);
-            }
-        }
-
         public void Play()
         {
             m_playing = true;
             m_paused = false;
             m_startTime = Now();
-        }
-
-        public void PlayOneShot(AudioClip oneShot, float volumeScale = 1f)
-        {
         }
 
         public void Stop()
@@ -86,14 +64,6 @@ namespace UnityEngine
                 return;
             m_paused = true;
             m_pausedAt = Now();
-        }
-
-        public void UnPause()
-        {
-            if (!m_paused)
-                return;
-            m_paused = false;
-            m_startTime += Now() - m_pausedAt;
         }
 
         private float Elapsed()

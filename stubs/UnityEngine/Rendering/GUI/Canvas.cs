@@ -12,27 +12,6 @@ namespace UnityEngine
     {
         public RenderMode renderMode { get; set; } = RenderMode.ScreenSpaceOverlay;
         public Camera worldCamera { get; set; }
-        public int sortingOrder { get; set; }
-        public bool overrideSorting { get; set; }
-        public float scaleFactor { get; set; } = 1f;
-
-        // The outermost canvas above (or at) this one.
-        public Canvas rootCanvas
-        {
-            get
-            {
-                Canvas root = this;
-                Transform t = transform.parent;
-                while (t != null)
-                {
-                    Canvas c = t.GetComponent<Canvas>();
-                    if (c != null)
-                        root = c;
-                    t = t.parent;
-                }
-                return root;
-            }
-        }
 
         public static void ForceUpdateCanvases()
         {
@@ -45,7 +24,6 @@ namespace UnityEngine
         private Mesh m_mesh;
         private Color m_color = Color.white;
 
-        public bool cull { get; set; }
         public bool hasRectClipping { get; private set; }
 
         public int materialCount
@@ -74,11 +52,6 @@ namespace UnityEngine
             m_color.a = alpha;
         }
 
-        public float GetAlpha()
-        {
-            return m_color.a;
-        }
-
         public void SetMesh(Mesh value)
         {
             m_mesh = value;
@@ -91,19 +64,9 @@ namespace UnityEngine
             m_materials = materials;
         }
 
-        public Material GetMaterial(int index = 0)
-        {
-            return index < m_materials.Length ? m_materials[index] : null;
-        }
-
         public void EnableRectClipping(Rect rect)
         {
             hasRectClipping = true;
-        }
-
-        public void DisableRectClipping()
-        {
-            hasRectClipping = false;
         }
     }
 
@@ -112,6 +75,5 @@ namespace UnityEngine
         public float alpha { get; set; } = 1f;
         public bool interactable { get; set; } = true;
         public bool blocksRaycasts { get; set; } = true;
-        public bool ignoreParentGroups { get; set; }
     }
 }

@@ -5,11 +5,6 @@ namespace UnityEngine.Video
     {
         public double length { get; set; }
         public double frameRate { get; set; } = 30.0;
-
-        public ulong frameCount
-        {
-            get { return (ulong)System.Math.Max(0.0, System.Math.Round(length * frameRate)); }
-        }
     }
 
     public sealed class VideoPlayer : Behaviour
@@ -77,12 +72,6 @@ namespace UnityEngine.Video
                 return;
             m_startTime = Time.time;
             m_playing = true;
-        }
-
-        public void Pause()
-        {
-            m_baseTime = time;
-            m_playing = false;
         }
 
         public void Stop()
