@@ -9,7 +9,6 @@ namespace ElraTor
         [Serializable]
         public class QuickStart
         {
-            public string m_name;
             public int m_day;
             public string m_team = "TEAM_A_1";
         }

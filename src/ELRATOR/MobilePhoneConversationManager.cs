@@ -358,11 +358,6 @@ namespace ElraTor
                 m_nextMessages.Add(_message);
             }
 
-            public bool HasPendingMessages()
-            {
-                return m_nextMessages.Count > 0;
-            }
-
             public void RestartPendingMessage()
             {
                 if (m_nextMessages.Count > 0)

@@ -7,6 +7,7 @@ using PCBS;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.SceneData;
 
 namespace Game.Tests
 {
@@ -57,11 +58,6 @@ namespace Game.Tests
                     "Yes|Program|BONGLE||Yes|2|0", "Yes|Program|PCBAY||Yes|2|0", "Yes|Program|MARKET||Yes|3|0", "Yes|Program|GPUTUNER||Yes|3|0" },
         };
 
-        static string Table(params string[] rows)
-        {
-            return "<table>" + string.Concat(rows.Select(r => "<tr>" + string.Concat(r.Split('|').Select(c => "<td>" + c + "</td>")) + "</tr>")) + "</table>";
-        }
-
         internal static GameObject Obj(string name, Transform parent = null, bool active = true)
         {
             GameObject go = new GameObject(name);
@@ -76,11 +72,6 @@ namespace Game.Tests
         internal static T Add<T>(string name, Transform parent) where T : Component
         {
             return Obj(name, parent).AddComponent<T>();
-        }
-
-        static void Set(object target, string name, object value)
-        {
-            target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
         }
 
         // A prefab asset (out of the scene, no lifecycle) that Resources.Load and Instantiate hand out.

@@ -8,23 +8,12 @@ using ElraTor;
 using UnityEngine;
 using Xunit;
 using MessageList = ElraTor.MobilePhoneConversationManager.MessageList;
+using static Game.Tests.SceneData;
 
 namespace Game.Tests
 {
     public class EsportsTests
     {
-        static string Table(params string[] rows)
-        {
-            return "<table>" + string.Concat(rows.Select(r => "<tr><td>" + r.Replace("|", "</td><td>") + "</td></tr>")) + "</table>";
-        }
-
-        static T Add<T>(GameObject go, string dataField, string table) where T : Component
-        {
-            T component = go.AddComponent<T>();
-            Set(component, dataField, new TextAsset(table));
-            return component;
-        }
-
         // The eSports scene's objects with small tables of their data. EsportsStoryDLC.Awake also needs the music,
         // sponsors, cheat shop and phone objects of a scene that is not in the repo, so the story object stays
         // un-awoken and is made the scene's instance; its parts are initialised in Awake's order, then the new game
@@ -89,20 +78,6 @@ namespace Game.Tests
             return story;
         }
 
-        static void Set(object target, string field, object value)
-        {
-            for (Type t = target.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null)
-                {
-                    f.SetValue(target, value);
-                    return;
-                }
-            }
-            throw new MissingFieldException(target.GetType().Name, field);
-        }
-
         static void SetToday(int day)
         {
             CareerStatus.GetState().m_calendar.SetToday(day);
@@ -145,7 +120,7 @@ namespace Game.Tests
             SetToday(3);
             story.StoryScheduler.StartNewDay(3);
             MessageList alex = story.Conversations.FindMessageList("ALEX");
-            Assert.True(alex.HasPendingMessages());
+            Assert.NotEmpty(alex.NextMessages);
 
             Advance(2.5f);
             Assert.Equal("", Shown(alex));
@@ -161,7 +136,7 @@ namespace Game.Tests
             Advance(0.5f);
             Assert.Equal("day3 Conversation/INTRO_1 Conversation/INTRO_2", Shown(alex));
             Assert.Equal(2, alex.NumUnread);
-            Assert.False(alex.HasPendingMessages());
+            Assert.Empty(alex.NextMessages);
 
             // opening the thread in the messenger reads it
             MessageList opened = story.Conversations.GetExistingMessageListOrCreateNewOne("ALEX");
@@ -309,7 +284,7 @@ namespace Game.Tests
             // Monday morning: the budget of the league's second round, the morning's e-mails and this storyline's conversation
             Assert.Equal(6000, CareerStatus.Get().GetCash());
             Assert.Equal(new[] { typeof(EsportsEmailBudgetMessage), typeof(EsportsEmailMessageRawIDs) }, CareerStatus.GetState().m_messages.Select(m => m.GetType()));
-            Assert.True(story.Conversations.FindMessageList("BETH").HasPendingMessages());
+            Assert.NotEmpty(story.Conversations.FindMessageList("BETH").NextMessages);
             Assert.Null(story.Conversations.FindMessageList("ALEX"));
             Assert.Equal(1, scheduler.NumberOfPhasesForDay(7));
             Assert.Null(story.StoryScheduler.CheckForWorkshopChange(8));

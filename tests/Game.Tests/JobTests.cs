@@ -3,17 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.SceneData;
 
 namespace Game.Tests
 {
     // Career jobs (JOBS.md F, jobs 54-56) from small story-job and objective tables, on the scene OSAppsTests sets up.
     public class JobTests
     {
-        static string Table(params string[] rows)
-        {
-            return "<table>" + string.Concat(rows.Select(r => "<tr>" + string.Concat(r.Split('|').Select(c => "<td>" + c + "</td>")) + "</tr>")) + "</table>";
-        }
-
         // The objectives the jobs below and every job (boot, the outright fails, the return) use.
         internal static readonly string s_objectives = Table(
             "Id|Type|Min Target|Max Target",

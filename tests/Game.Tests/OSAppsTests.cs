@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.SceneData;
 
 namespace Game.Tests
 {
@@ -52,11 +53,6 @@ namespace Game.Tests
             "GAME_rec|Game|Yes|rec|32|500|CPU_FAST|GPU_FAST",
             "EDITOR_min|Editor|No|min|4|100|CPU_SLOW|GPU_SLOW",
         };
-
-        static string Table(params string[] rows)
-        {
-            return "<table>" + string.Concat(rows.Select(r => "<tr>" + string.Concat(r.Split('|').Select(c => "<td>" + c + "</td>")) + "</tr>")) + "</table>";
-        }
 
         static GameObject Obj(string name, Transform parent = null, bool active = true)
         {

@@ -6,6 +6,7 @@ using UnityEngine.PostProcessing;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.SceneData;
 
 namespace Game.Tests
 {
@@ -14,11 +15,6 @@ namespace Game.Tests
     // (job 13) and changing workshop (job 15).
     public class WorkshopTests
     {
-        static string Table(params string[] rows)
-        {
-            return "<table>" + string.Concat(rows.Select(r => "<tr>" + string.Concat(r.Split('|').Select(c => "<td>" + c + "</td>")) + "</tr>")) + "</table>";
-        }
-
         // The workshop's part tables cut to a case, a hard disk, a fan and the unlockables the career start looks up.
         static readonly string[][] s_parts =
         {
