@@ -51,6 +51,11 @@ namespace Rewired
             m_elementMaps.Add(elementMap);
         }
 
+        internal void Remove(ActionElementMap elementMap)
+        {
+            m_elementMaps.Remove(elementMap);
+        }
+
         internal void Clear()
         {
             m_elementMaps.Clear();

@@ -1,4 +1,4 @@
-// Stand-in for Rewired's Rewired.InputMapper (listens for a new binding; with no device input it only holds its context until stopped).
+// Stand-in for Rewired's Rewired.InputMapper (while it listens, the next key pressed in Host replaces the context's binding).
 using System;
 using System.Collections.Generic;
 
@@ -27,7 +27,27 @@ namespace Rewired
                 return false;
             }
             m_context = context;
+            UnityEngine.Host.KeyPressed -= OnKeyPressed;
+            UnityEngine.Host.KeyPressed += OnKeyPressed;
             return true;
+        }
+
+        private void OnKeyPressed(string key)
+        {
+            UnityEngine.Host.KeyPressed -= OnKeyPressed;
+            Context context = m_context;
+            m_context = null;
+            if (context.actionElementMapToReplace != null)
+            {
+                context.controllerMap.Remove(context.actionElementMapToReplace);
+            }
+            ActionElementMap elementMap = new ActionElementMap(context.actionId, key, ControllerElementType.Button, 0,
+                context.actionRange == AxisRange.Negative ? Pole.Negative : Pole.Positive);
+            context.controllerMap.Add(elementMap);
+            if (InputMappedEvent != null)
+            {
+                InputMappedEvent(new InputMappedEventData(elementMap));
+            }
         }
 
         public enum ConflictResponse

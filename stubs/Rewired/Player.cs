@@ -1,4 +1,4 @@
-// Stand-in for Rewired's Rewired.Player (a player's actions, controllers and maps; no device input, so nothing is pressed).
+// Stand-in for Rewired's Rewired.Player (a player's actions, controllers and maps; an action is pressed while a key bound to it is held in Host).
 using System.Collections.Generic;
 using System.Xml.Linq;
 
@@ -26,12 +26,28 @@ namespace Rewired
 
         public bool GetButton(string actionName)
         {
-            return false;
+            return Held(actionName, null);
         }
 
         public float GetAxis(string actionName)
         {
-            return 0f;
+            return (Held(actionName, Pole.Positive) ? 1f : 0f) - (Held(actionName, Pole.Negative) ? 1f : 0f);
+        }
+
+        // A key or mouse button held in Host, bound to the action (with that contribution) in an enabled map.
+        private bool Held(string actionName, Pole? pole)
+        {
+            InputAction action = ReInput.mapping.GetAction(actionName);
+            List<ActionElementMap> maps = new List<ActionElementMap>();
+            foreach (Controller controller in new Controller[] { m_controllers.Keyboard, m_controllers.Mouse })
+            {
+                m_controllers.maps.GetElementMapsWithAction(controller, action == null ? -1 : action.id, true, maps);
+                if (maps.Exists(x => UnityEngine.Host.s_keysHeld.Contains(x.elementIdentifierName) && (pole == null || x.axisContribution == pole)))
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         public bool IsCurrentInputSource(string actionName, ControllerType controllerType)

@@ -6,10 +6,11 @@ namespace UnityEngine
 {
     public static class Application
     {
-        static string s_runDirectory;
+        internal static string s_runDirectory;
         internal static bool s_quitRequested;
 
-        // One fresh folder under the system temp dir per process; the paths below are made inside it on first use.
+        // One fresh folder under the system temp dir per process, unless a program start has fixed one (Host.RunDirectory);
+        // the paths below are made inside it on first use.
         static string Folder(string name)
         {
             if (s_runDirectory == null)

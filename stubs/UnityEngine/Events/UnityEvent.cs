@@ -1,6 +1,7 @@
-// Stand-in for Unity's UnityEngine.Events (UnityAction delegates and UnityEvent with runtime listeners).
+// Stand-in for Unity's UnityEngine.Events (UnityAction delegates and UnityEvent with runtime and persistent listeners).
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 
 namespace UnityEngine.Events
@@ -14,6 +15,60 @@ namespace UnityEngine.Events
     {
         // Runtime listeners live outside the event's fields, so an Instantiate copy starts without them (as in Unity).
         private static readonly ConditionalWeakTable<UnityEventBase, List<Delegate>> s_Calls = new ConditionalWeakTable<UnityEventBase, List<Delegate>>();
+
+        // The inspector's listeners: a method of an object, by name, which Instantiate copies with the object remapped.
+        [Serializable]
+        private class PersistentCall
+        {
+            [SerializeField]
+            internal Object m_Target;
+
+            [SerializeField]
+            internal string m_MethodName;
+
+            // The inspector's constant argument, for a method that takes a bool.
+            [SerializeField]
+            internal bool m_HasBoolArgument;
+
+            [SerializeField]
+            internal bool m_BoolArgument;
+        }
+
+        [SerializeField]
+        private List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
+
+        // Not Unity's runtime API: what wiring the event in the inspector does (the call's target must be an Object).
+        public void AddPersistentListener(Delegate call)
+        {
+            m_PersistentCalls.Add(new PersistentCall { m_Target = (Object)call.Target, m_MethodName = call.Method.Name });
+        }
+
+        public void AddPersistentListener(Object target, string methodName, bool argument)
+        {
+            m_PersistentCalls.Add(new PersistentCall { m_Target = target, m_MethodName = methodName, m_HasBoolArgument = true, m_BoolArgument = argument });
+        }
+
+        internal void InvokePersistent(params object[] args)
+        {
+            foreach (PersistentCall call in m_PersistentCalls.ToArray())
+            {
+                if (!call.m_Target)
+                {
+                    continue;
+                }
+                object[] callArgs = call.m_HasBoolArgument ? new object[] { call.m_BoolArgument } : args;
+                MethodInfo method = call.m_Target.GetType().GetMethod(call.m_MethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null,
+                    Array.ConvertAll(callArgs, a => a.GetType()), null);
+                try
+                {
+                    method.Invoke(call.m_Target, callArgs);
+                }
+                catch (TargetInvocationException e)
+                {
+                    Debug.LogException(e.InnerException);
+                }
+            }
+        }
 
         internal void AddCall(Delegate call)
         {
@@ -69,6 +124,7 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
+            InvokePersistent();
             foreach (Delegate call in GetCalls())
             {
                 ((UnityAction)call)();

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Input (no device: nothing is pressed, axes read zero, the mouse rests at the origin).
+// Stand-in for Unity's UnityEngine.Input (the keys a program start presses through Host; axes read zero, the mouse rests at the origin).
 namespace UnityEngine
 {
     public static class Input
@@ -8,9 +8,10 @@ namespace UnityEngine
             get { return Vector3.zero; }
         }
 
+        // A key is held for one frame, so it is down whenever it is held.
         public static bool GetKeyDown(KeyCode key)
         {
-            return false;
+            return key != KeyCode.None && Host.s_keysHeld.Contains(key.ToString());
         }
 
         public static float GetAxis(string axisName)

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Physics and QueryTriggerInteraction (no simulation, raycasts hit nothing; box-box penetration is computed for real).
+// Stand-in for Unity's UnityEngine.Physics and QueryTriggerInteraction (no simulation; a Ray query hits what Host.LookedAt names, whatever the ray, and nothing else; box-box penetration is computed for real).
 using System;
 
 namespace UnityEngine
@@ -20,20 +20,31 @@ namespace UnityEngine
         {
         }
 
+        // The looked-at collider, if it is live, enabled and on a layer of the mask.
+        private static bool LookedAt(int layerMask, out RaycastHit hitInfo)
+        {
+            Collider c = Host.LookedAt;
+            bool hit = c != null && c.enabled && c.gameObject.activeInHierarchy && (layerMask & (1 << c.gameObject.layer)) != 0;
+            hitInfo = hit ? new RaycastHit(c) : new RaycastHit();
+            return hit;
+        }
+
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = kDefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
-            hitInfo = new RaycastHit();
-            return false;
+            return LookedAt(layerMask, out hitInfo);
         }
 
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = kDefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
-            return new RaycastHit[0];
+            return LookedAt(layerMask, out RaycastHit hit) ? new[] { hit } : new RaycastHit[0];
         }
 
         public static int RaycastNonAlloc(Ray ray, RaycastHit[] results, float maxDistance = Mathf.Infinity, int layerMask = kDefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
-            return 0;
+            if (results.Length == 0 || !LookedAt(layerMask, out RaycastHit hit))
+                return 0;
+            results[0] = hit;
+            return 1;
         }
 
         public static int RaycastNonAlloc(Vector3 origin, Vector3 direction, RaycastHit[] results, float maxDistance = Mathf.Infinity, int layerMask = kDefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.RaycastHit (a plain record of a hit; the stand-in's queries never produce one).
+// Stand-in for Unity's UnityEngine.RaycastHit (a plain record of a hit: the collider that Host.LookedAt names).
 namespace UnityEngine
 {
     public struct RaycastHit
@@ -6,6 +6,13 @@ namespace UnityEngine
         private Vector3 m_Point;
         private float m_Distance;
         private Collider m_Collider;
+
+        internal RaycastHit(Collider collider)
+        {
+            m_Collider = collider;
+            m_Point = collider.transform.position;
+            m_Distance = 1f;
+        }
 
         public Vector3 point
         {

@@ -1,0 +1,291 @@
+using System;
+using System.Collections.Concurrent;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Player
+{
+    // The host's part: loads the game's first scene, runs its frames at a fixed step and turns the lines of standard
+    // input into what a user does (see Usage). Saves and settings are kept in one folder from one run to the next.
+    public static class Program
+    {
+        const float Step = 1f / 60f;
+
+        const string Usage = @"Commands, one a line:
+  click NAME       click the active button or toggle named NAME (or showing the text NAME)
+  key NAME         press a key for one frame (Escape, Tab, E, Left Mouse Button...)
+  type NAME TEXT   type TEXT into an input field and end the edit (or pick a drop-down's option, set a slider)
+  look NAME        put the crosshair on the object NAME (nothing: on nothing)
+  wait N           run N frames (60 a second)
+  screen           print the texts on screen
+  quit             leave";
+
+        public static int Main(string[] args)
+        {
+            string folder = args.Length > 0 ? args[0] : Path.Combine(AppContext.BaseDirectory, "run");
+            Directory.CreateDirectory(folder);
+            Host.RunDirectory = Path.GetFullPath(folder);
+            // The game keeps its saves in Saves/ under the working folder, as beside Unity's player.
+            Directory.SetCurrentDirectory(Host.RunDirectory);
+            Console.WriteLine("Saves and settings in " + Host.RunDirectory);
+            Console.WriteLine(Usage);
+
+            Scenes.Register();
+            SceneManager.LoadScene(Scenes.First);
+
+            if (Console.IsInputRedirected)
+            {
+                string line;
+                while (!Host.QuitRequested && (line = Console.ReadLine()) != null && Run(line))
+                {
+                }
+                return 0;
+            }
+            // At a terminal the game runs in real time while it waits for the next line.
+            BlockingCollection<string> lines = new BlockingCollection<string>();
+            new Thread(() =>
+            {
+                string line;
+                while ((line = Console.ReadLine()) != null)
+                {
+                    lines.Add(line);
+                }
+                lines.CompleteAdding();
+            }) { IsBackground = true }.Start();
+            while (!Host.QuitRequested && !lines.IsCompleted)
+            {
+                if (lines.TryTake(out string line, (int)(Step * 1000)))
+                {
+                    if (!Run(line))
+                    {
+                        break;
+                    }
+                }
+                else
+                {
+                    Frame();
+                }
+            }
+            return 0;
+        }
+
+        static void Frame(int n = 1)
+        {
+            for (int i = 0; i < n && !Host.QuitRequested; i++)
+            {
+                Host.Frame(Step);
+            }
+        }
+
+        // Runs one line; false once the user quits.
+        static bool Run(string line)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#"))
+            {
+                return true;
+            }
+            Console.WriteLine("> " + line);
+            string[] words = line.Split(' ', 2);
+            string rest = words.Length > 1 ? words[1].Trim() : string.Empty;
+            switch (words[0].ToLowerInvariant())
+            {
+                case "click":
+                    Click(rest);
+                    break;
+                case "key":
+                    Host.PressKey(rest);
+                    Frame();
+                    Host.ReleaseKeys();
+                    break;
+                case "type":
+                    string[] field = rest.Split(' ', 2);
+                    Type(field[0], field.Length > 1 ? field[1] : string.Empty);
+                    break;
+                case "look":
+                    Look(rest);
+                    break;
+                case "wait":
+                    Frame(int.TryParse(rest, out int n) ? n : 1);
+                    return true;
+                case "screen":
+                    Console.Write(Screen());
+                    return true;
+                case "quit":
+                    return false;
+                default:
+                    Console.WriteLine(Usage);
+                    return true;
+            }
+            Frame();
+            return true;
+        }
+
+        // The live objects of the loaded scenes, in hierarchy order.
+        static GameObject[] Live()
+        {
+            return UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null).SelectMany(Walk).ToArray();
+        }
+
+        static System.Collections.Generic.IEnumerable<GameObject> Walk(Transform t)
+        {
+            if (!t.gameObject.activeSelf)
+            {
+                yield break;
+            }
+            // A screen in the world (a PC's monitor) is read only while the player looks at it.
+            if (t.parent && t.GetComponent<Canvas>() && !(GameController.Get() && GameController.Get().GetCurrentGameState() == PCBS.GameState.LookingAtMonitorState))
+            {
+                yield break;
+            }
+            yield return t.gameObject;
+            foreach (Transform child in t)
+            {
+                foreach (GameObject go in Walk(child))
+                {
+                    yield return go;
+                }
+            }
+        }
+
+        static bool Named(GameObject go, string name)
+        {
+            if (string.Equals(go.name, name, StringComparison.OrdinalIgnoreCase))
+            {
+                return true;
+            }
+            string label = go.GetComponentsInChildren<Text>().Select(t => t.text.Trim()).FirstOrDefault(t => t.Length > 0);
+            return label != null && string.Equals(label, name, StringComparison.OrdinalIgnoreCase);
+        }
+
+        // A mouse click: pointer down, up and click on the first object from the one named up that handles clicks.
+        static void Click(string name)
+        {
+            GameObject target = Live().LastOrDefault(go => go.GetComponent<IPointerClickHandler>() != null && Named(go, name));
+            if (!target)
+            {
+                Console.WriteLine("No active button named " + name);
+                return;
+            }
+            PointerEventData data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
+            foreach (IPointerDownHandler h in target.GetComponents<IPointerDownHandler>())
+            {
+                h.OnPointerDown(data);
+            }
+            foreach (IPointerUpHandler h in target.GetComponents<IPointerUpHandler>())
+            {
+                h.OnPointerUp(data);
+            }
+            foreach (IPointerClickHandler h in target.GetComponents<IPointerClickHandler>())
+            {
+                h.OnPointerClick(data);
+            }
+        }
+
+        static void Type(string name, string text)
+        {
+            GameObject target = Live().LastOrDefault(go => string.Equals(go.name, name, StringComparison.OrdinalIgnoreCase)
+                && (go.GetComponent<InputField>() || go.GetComponent<Dropdown>() || go.GetComponent<Slider>()));
+            if (!target)
+            {
+                Console.WriteLine("No active input field named " + name);
+            }
+            else if (target.GetComponent<InputField>() is InputField input)
+            {
+                input.text = text;
+                input.onEndEdit.Invoke(input.text);
+            }
+            else if (target.GetComponent<Dropdown>() is Dropdown dropdown)
+            {
+                int index = dropdown.options.FindIndex(o => string.Equals(o.text, text, StringComparison.OrdinalIgnoreCase));
+                if (index < 0)
+                {
+                    Console.WriteLine("No option " + text + ": " + string.Join(", ", dropdown.options.Select(o => o.text)));
+                }
+                else
+                {
+                    dropdown.value = index;
+                }
+            }
+            else if (float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out float value))
+            {
+                target.GetComponent<Slider>().value = value;
+            }
+        }
+
+        static void Look(string name)
+        {
+            Collider collider = name.Length == 0 ? null
+                : Live().Where(go => string.Equals(go.name, name, StringComparison.OrdinalIgnoreCase))
+                    .Select(go => go.GetComponentInChildren<Collider>()).LastOrDefault(c => c != null);
+            if (name.Length > 0 && collider == null)
+            {
+                Console.WriteLine("Nothing to look at named " + name);
+            }
+            Host.LookedAt = collider;
+        }
+
+        // The screen in text: the texts shown, buttons in brackets, toggles with their tick, fields with their value.
+        static string Screen()
+        {
+            StringBuilder sb = new StringBuilder("--- " + SceneManager.GetActiveScene().name + " ---\n");
+            foreach (GameObject go in Live())
+            {
+                string shown = Shown(go);
+                if (!string.IsNullOrEmpty(shown))
+                {
+                    int depth = 0;
+                    for (Transform t = go.transform.parent; t; t = t.parent)
+                    {
+                        depth++;
+                    }
+                    sb.Append(new string(' ', 2 * Math.Min(depth, 8))).Append(shown.Replace("\n", "\n" + new string(' ', 2 * Math.Min(depth, 8) + 2))).Append('\n');
+                }
+            }
+            if (Host.LookedAt)
+            {
+                sb.Append("(looking at ").Append(Host.LookedAt.name).Append(")\n");
+            }
+            return sb.Append("---\n").ToString();
+        }
+
+        static string Shown(GameObject go)
+        {
+            string label = go.GetComponentsInChildren<Text>().Select(t => t.text.Trim()).FirstOrDefault(t => t.Length > 0);
+            string named = label == null || string.Equals(label, go.name, StringComparison.OrdinalIgnoreCase) ? go.name : go.name + ": " + label;
+            if (go.GetComponent<Toggle>() is Toggle toggle)
+            {
+                return (toggle.isOn ? "[x] " : "[ ] ") + named + (toggle.interactable ? "" : " (disabled)");
+            }
+            if (go.GetComponent<InputField>() is InputField input)
+            {
+                return go.name + ": [" + input.text + "]";
+            }
+            if (go.GetComponent<Dropdown>() is Dropdown dropdown)
+            {
+                return go.name + ": <" + (dropdown.value < dropdown.options.Count ? dropdown.options[dropdown.value].text : "") + ">";
+            }
+            if (go.GetComponent<Slider>() is Slider slider)
+            {
+                return go.name + ": " + slider.value.ToString("0.##", CultureInfo.InvariantCulture);
+            }
+            if (go.GetComponent<Button>() is Button button)
+            {
+                return "[" + named + "]" + (button.interactable ? "" : " (disabled)");
+            }
+            if (go.GetComponent<Text>() is Text text && text.enabled && text.text.Trim().Length > 0
+                && !go.GetComponentInParent<Selectable>() && !go.transform.parent.GetComponent<Button>())
+            {
+                return go.name == "Text" || go.name == "label" ? text.text.Trim() : go.name + ": " + text.text.Trim();
+            }
+            return null;
+        }
+    }
+}

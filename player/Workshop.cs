@@ -1,0 +1,392 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using ElraTor;
+using PCBS;
+using UnityEngine;
+using UnityEngine.UI;
+using static Player.Build;
+
+namespace Player
+{
+    internal static partial class Scenes
+    {
+        // The layer of the things the player can use in the world (WalkingState's ray looks for it).
+        const int InteractableLayer = 8;
+
+        // The app each program's window holds, with its buttons wired as the app's prefab has them (a program not named
+        // here gets an empty window).
+        static readonly Dictionary<string, System.Action<GameObject>> s_apps = new Dictionary<string, System.Action<GameObject>>
+        {
+            ["EMAIL"] = panel => Add<EmailApp>(panel, app =>
+            {
+                app.m_rowPrefab = EmailRow("Prefabs/EmailRow");
+                app.m_pane = Add<EmailPane>("pane", panel.transform, pane =>
+                {
+                    pane.m_panePrefab = EmailRow("Prefabs/EmailContents");
+                    pane.m_positiveButton = Button("positive", pane.transform, pane.OnClickPositive);
+                    pane.m_negativeButton = Button("negative", pane.transform, pane.OnClickNegative);
+                });
+            }),
+            ["ADDPROGRAM"] = panel => Add<AddProgramApp>(panel, app =>
+            {
+                app.m_addButton = Button("add", panel.transform, null, "Add Programs");
+                app.m_addButton.onClick.AddPersistentListener(app, nameof(app.SetMode), true);
+                app.m_removeButton = Button("remove", panel.transform, null, "Remove Programs");
+                app.m_removeButton.onClick.AddPersistentListener(app, nameof(app.SetMode), false);
+                app.programIconPrefab = Icon("Prefabs/ListIcon");
+                app.m_restartPopup = Obj("restartPopup", panel.transform, false);
+                Text("restart", app.m_restartPopup.transform, "Restart now?");
+                Button("restartYes", app.m_restartPopup.transform, app.OnRestartYes, "Yes");
+                Button("restartNo", app.m_restartPopup.transform, app.OnRestartNo, "No");
+            }),
+            ["NOTES"] = panel => Add<NotesApp>(panel),
+        };
+
+        // An e-mail's row: its subject first (a click on it opens the e-mail).
+        static EmailRow EmailRow(string path)
+        {
+            return Prefab<EmailRow>(path, row =>
+            {
+                row.m_title = Text("title", row.transform);
+                row.m_from = Text("from", row.transform);
+                row.m_date = Text("date", row.transform);
+                row.m_body = Text("body", row.transform);
+                ((RectTransform)row.transform).sizeDelta = new Vector2(400, 50);
+                OnClick(Add<Button>(row.gameObject), row.OnClick);
+            });
+        }
+
+        // A program's icon (a double click runs it).
+        static ProgramIcon Icon(string path)
+        {
+            return Prefab<ProgramIcon>(path, icon =>
+            {
+                icon.m_text = Text("name", icon.transform);
+                OnClick(Add<Button>(icon.gameObject), icon.OnClick);
+            });
+        }
+
+        // A workshop: the career's tables and managers, the player, the HUD and the workshop's UI, the desk PC, the
+        // bench, the whiteboard, the shelf, the cupboard, the door and the delivery bench. `mode` is the game mode the
+        // scene starts in (LevelLoadPersistency sets it once loaded).
+        static WorkshopController Workshop(GameMode mode)
+        {
+            GameObject root = Obj("Workshop");
+            GameController game = Add<GameController>(root, g => g.m_gameMode = mode);
+            PartsDatabase parts = Add<PartsDatabase>(root, p =>
+            {
+                p.m_designConstants = Resources.Load<TextAsset>("DesignConstants");
+                p.m_kudosLevelData = Resources.Load<TextAsset>("KudosLevels");
+                p.m_html = Tables("Parts");
+                p.m_sliBridges = Resources.Load<TextAsset>("SLIBridges") ?? new TextAsset("<table><tr><td>Id</td></tr></table>");
+                World(() => p.m_placeholderPrefabs = PartPrefabs.Generic());
+                p.m_categoryIcons = new Sprite[25];
+                p.m_categoryColours = new Color[25];
+                p.m_cableDescs = new[] { PartPrefabs.AnyCable(root.transform) };
+                p.m_programContainer = Obj("programs", root.transform);
+                foreach (string id in new[] { "ADDPROGRAM", "EMAIL" }.Concat(ProgramIds(p.m_html)).Distinct())
+                {
+                    Add<OSProgramDesc>(id, p.m_programContainer.transform, d =>
+                    {
+                        d.m_id = id;
+                        d.m_gbMem = 0.5f;
+                        d.m_installTime = 2;
+                        d.m_canBeUninstalled = id != "ADDPROGRAM";
+                        d.m_panel = Prefab("Prefabs/Apps/" + id, panel =>
+                        {
+                            if (s_apps.TryGetValue(id, out System.Action<GameObject> app))
+                            {
+                                app(panel);
+                            }
+                        });
+                    });
+                }
+            });
+            Add<Achievements>(root, a => a.m_achievementDesc = Resources.Load<TextAsset>("Achievements"));
+            CareerDesc career = Add<CareerDesc>(root, c =>
+            {
+                c.m_preBuildData = Resources.Load<TextAsset>("PreBuilds");
+                c.m_furnitureData = Resources.Load<TextAsset>("Furniture");
+                c.m_storyJobData = Table("StoryJobs");
+                c.m_randomJobData = Table("RandomJobs");
+                c.m_objectiveData = Table("Objectives");
+                c.m_randomObjectiveData = Table("RandomObjectives");
+                c.m_programRequirementsData = Table("ProgramRequirements");
+            });
+            Add<CareerStatus>(root, s => s.m_career = career);
+            Add<SaveLoadSystem>(root, s =>
+            {
+                s.savingText = Text("saving", root.transform, "Saving...").gameObject;
+                s.savingText.SetActive(false);
+            });
+            Add<NotesAppCloud>(root, n =>
+            {
+                n.m_defaultNoteTitle = "NotesApp/NEW_NOTE";
+                n.m_noteColours = new List<NotesAppCloud.NamedColour> { new NotesAppCloud.NamedColour { name = "Yellow", colour = Color.yellow } };
+            });
+            Add<FreebuildConfig>(root, f => f.m_computers = new[] { "client_1", "client_2" });
+            PlayerController player = Player();
+            WorkshopController ctrl = Add<WorkshopController>(root, w =>
+            {
+                Set(w, "m_playerController", player);
+                w.m_postItPrefab = Prefab<PostIt>("Prefabs/PostIt");
+            });
+            Controller(root);
+            GameObject credits = WorkshopUI();
+            Hud(ui =>
+            {
+                Add<SaveLoadMenu>("saveMenu", ui, SaveLoadMenu);
+                PauseMenu(ui);
+                Add<PlayerStatus>("playerStatus", ui);
+            }, credits);
+            World(WorldObjects);
+            Activate();
+            PartPrefabs.RegisterParts();
+            return ctrl;
+        }
+
+        // Every table of a Resources folder (the parts tables are one per part type).
+        static TextAsset[] Tables(string folder)
+        {
+            string dir = Path.Combine(Host.DataDirectory, "Resources", folder);
+            return !Directory.Exists(dir) ? new TextAsset[0] : Directory.GetFiles(dir, "*.html").OrderBy(f => f, System.StringComparer.Ordinal)
+                .Select(f => Resources.Load<TextAsset>(folder + "/" + Path.GetFileNameWithoutExtension(f))).ToArray();
+        }
+
+        // A table, or an empty one while its file is not there.
+        static TextAsset Table(string name)
+        {
+            return Resources.Load<TextAsset>(name) ?? new TextAsset("<table><tr><td>Id</td></tr></table>");
+        }
+
+        // The ids of the Program parts of the parts tables.
+        static IEnumerable<string> ProgramIds(TextAsset[] tables)
+        {
+            foreach (TextAsset table in tables)
+            {
+                HTMLTableReader reader = new HTMLTableReader(table);
+                int type = reader.m_columns.IndexOf("Part Type"), id = reader.m_columns.IndexOf("ID");
+                while (type >= 0 && id >= 0 && reader.NextRow())
+                {
+                    if (reader.GetColumn(type) == "Program")
+                    {
+                        yield return reader.GetColumn(id);
+                    }
+                }
+            }
+        }
+
+        static PlayerController Player()
+        {
+            return Add<PlayerController>("Player", null, p =>
+            {
+                p.gameObject.AddComponent<CharacterController>();
+                Walk walk = p.gameObject.AddComponent<Walk>();
+                Camera camera = Obj("camera", p.transform).AddComponent<Camera>();
+                camera.tag = "MainCamera";
+                walk.cam = camera.transform;
+                Set(p, "m_movement", walk);
+                Set(p, "m_camera", camera);
+                Set(p, "m_mouseLook", p.gameObject.AddComponent<MouseLook>());
+            });
+        }
+
+        static void PauseMenu(Transform parent)
+        {
+            Add<InGameMenu>("pauseMenu", parent, m =>
+            {
+                m.gameObject.SetActive(false);
+                m.resumeButton = Button("resume", m.transform, null, "Resume");
+                m.toolOptionsButton = Button("toolOptions", m.transform, null, "Tool Options");
+                m.saveGameButton = Button("save", m.transform, null, "Save");
+                m.freebuildOptionsButton = Button("freebuildOptions", m.transform, null, "Free Build Options");
+                m.changeWorkshopButton = Button("changeWorkshop", m.transform, null, "Change Workshop");
+                m.mainMenuButton = Button("mainMenu", m.transform, null, "Main Menu");
+                m.dlcDifficultyButton = Button("difficulty", m.transform, null, "Difficulty");
+                m.context = Add<MenuContext>("context", m.transform, c =>
+                {
+                    c.options = Button("options", c.transform, null, "Options");
+                    c.exit = Button("exit", c.transform, null, "Exit");
+                });
+            });
+        }
+
+        // The workshop's screens, which WorkshopUI finds among its children.
+        static GameObject WorkshopUI()
+        {
+            GameObject credits = null;
+            Add<WorkshopUI>("WorkshopUI", null, ui =>
+            {
+                Transform t = ui.transform;
+                Inventory(t);
+                foreach (System.Type panel in new[] { typeof(JobResult), typeof(PCStats), typeof(Storage), typeof(Manifest), typeof(RenameCompany),
+                    typeof(FreebuildOptions), typeof(WorkingOnPC), typeof(DifficultySettingsMenu) })
+                {
+                    GameObject go = Obj(panel.Name, t, false);
+                    Fill(go.AddComponent(panel));
+                }
+                Add<JobStatus>("JobStatus", t, j => j.gameObject.AddComponent<CanvasGroup>()).gameObject.SetActive(false);
+                Add<DaySummary>("daySummary", t, d =>
+                {
+                    d.gameObject.SetActive(false);
+                    d.m_initialButtons = Obj("initialButtons", d.transform);
+                    d.m_subsequentButtons = Obj("subsequentButtons", d.transform);
+                    d.m_advancing = Obj("advancing", d.transform, false);
+                    Button("endDay", d.m_initialButtons.transform, d.OnEndDay, "End Day");
+                    Button("skipWork", d.m_subsequentButtons.transform, d.OnSkipWork, "Skip Work");
+                    Button("startWork", d.m_subsequentButtons.transform, d.OnStartWork, "Start Work");
+                });
+                credits = Credits(t);
+            });
+            return credits;
+        }
+
+        static void Inventory(Transform parent)
+        {
+            Add<Inventory>("inventory", parent, inv =>
+            {
+                // The panel and its tabs show while the inventory is open
+                inv.inventory = Obj("panel", inv.transform, false);
+                Transform panel = inv.inventory.transform;
+                // The category bar is built when the inventory first wakes, so it is not under the hidden panel
+                inv.categories = Obj("categories", inv.transform).transform;
+                inv.caseSpecificOnly = Add<Toggle>("caseSpecificOnly", panel);
+                inv.searchBar = Add<InputField>("searchBar", panel);
+                inv.message = Text("message", panel);
+                inv.m_searchFiltersPanelBlocker = Obj("searchFiltersPanelBlocker", panel, false).transform;
+                inv.m_searchFiltersButton = Add<SearchFiltersButton>("searchFilters", panel, b => b.m_button = Add<Button>(b.gameObject));
+                inv.m_searchFiltersPanel = Add<SearchFiltersPanel>("searchFiltersPanel", panel, f => f.gameObject.SetActive(false));
+                inv.m_itemInfo = Obj("itemInfo", panel);
+                inv.m_infoImage = Add<Image>("infoImage", inv.m_itemInfo.transform);
+                inv.m_infoText = Text("infoText", inv.m_itemInfo.transform);
+                inv.m_infoSell = Button("infoSell", inv.m_itemInfo.transform, null, "Sell");
+                inv.m_infoPrice = Text("infoPrice", inv.m_itemInfo.transform);
+                inv.m_panelSwitcher = Add<InventoryPanelSwitcher>("panelSwitcher", panel, s =>
+                {
+                    s.gameObject.AddComponent<ToggleGroup>();
+                    s.m_inventoryPanelData = new InventoryPanelSwitcher.PanelData { toggle = Add<Toggle>("inventoryTab", s.transform), panelRoot = (RectTransform)Obj("inventoryRoot", panel).transform };
+                    s.m_notesPanelData = new InventoryPanelSwitcher.PanelData { toggle = Add<Toggle>("notesTab", s.transform), panelRoot = (RectTransform)Obj("notesRoot", panel).transform };
+                });
+                inv.m_itemList = Add<ScrollRect>("items", inv.inventory.transform);
+                inv.m_itemList.content = (RectTransform)Obj("content", inv.m_itemList.transform).transform;
+                inv.m_itemList.content.gameObject.AddComponent<GridLayoutGroup>().cellSize = new Vector2(100, 100);
+                inv.itemDisplayPrefab = Prefab<ItemDisplay>("Prefabs/ItemDisplay").gameObject;
+                inv.categoryButtonPrefab = Prefab<Button>("Prefabs/CategoryButton", b => Text("Text", b.transform));
+                inv.m_tabs = Add<TabContainer>("tabs", inv.inventory.transform, tabs => tabs.m_tabs = new[] { PartDesc.ShopID.PartsShop, PartDesc.ShopID.WaterShop, PartDesc.ShopID.PeripheralShop }.Select(id =>
+                {
+                    InventoryTab tab = Add<InventoryTab>(id.ToString(), tabs.transform, x => x.m_shopID = id);
+                    tab.gameObject.AddComponent<Button>();
+                    return tab;
+                }).ToArray());
+            });
+        }
+
+        // The workshop's world: what the player can look at and use.
+        static void WorldObjects()
+        {
+            // The desk PC: its bench slot (the office PC is put on it at the start), the monitor with its OS, and the
+            // camera the player looks through at it.
+            WorkStation desk = Add<WorkStation>("deskPC", null, w =>
+            {
+                w.m_benchID = (PerifBenchID)1;
+                w.m_slot = Interactable(Add<BenchSlot>("slot", w.transform, s => s.m_type = BenchSlot.Type.SHOP_COMPUTER));
+                Add<InteractableComputer>("monitor", w.transform, m =>
+                {
+                    Interactable(m);
+                    m.m_pcCamera = Obj("camera", m.transform);
+                    m.m_pcCamera.AddComponent<Camera>();
+                    Ui(() => Monitor(m.transform));
+                });
+            });
+            foreach (string id in new[] { "WORKBENCH", "WORKBENCH_1", "WORKBENCH_2" })
+            {
+                GameObject target = Obj(id, null);
+                Bench("bench", BenchSlot.Type.WORKBENCH, target.transform);
+                Interactable(Add<BuildFurniture>(id == "WORKBENCH" ? "workbench" : id.ToLowerInvariant().Replace("_", ""), null, f =>
+                {
+                    f.m_furnitureId = id;
+                    f.m_target = target;
+                    f.m_visuals = Obj("visuals", target.transform);
+                }));
+            }
+            Bench("deliveryBench", BenchSlot.Type.DELIVERY);
+            GameObject board = Obj("whiteboard");
+            for (int i = 0; i < 4; i++)
+            {
+                Interactable(Add<PostItSlot>("postIt" + (i + 1), board.transform));
+            }
+            Interactable(Add<InWorldInventory>("shelf"));
+            Interactable(Add<Cupboard>("cupboard"));
+            Interactable(Add<DeliveryBox>("deliveryBox"));
+            Interactable(Add<WorkshopDoor>("door", null, d => d.m_entryPoint = Obj("entryPoint", d.transform).transform));
+            Interactable(Add<LightSwitch>("lightSwitch", null, l => l.m_objectsToHide = new GameObject[0]));
+        }
+
+        // A bench (its slot, and the post-it locator beside it).
+        static BenchSlot Bench(string name, BenchSlot.Type type, Transform parent = null)
+        {
+            GameObject root = Obj(name, parent);
+            return Interactable(Add<BenchSlot>("slot", root.transform, s =>
+            {
+                s.m_type = type;
+                s.m_postItLocator = Interactable(Add<PostItSlot>("postIt", root.transform));
+            }));
+        }
+
+        // Something the player uses in the world: on the interactable layer, with a collider for the crosshair's ray.
+        static T Interactable<T>(T c) where T : Component
+        {
+            c.gameObject.layer = InteractableLayer;
+            if (!c.GetComponent<Collider>())
+            {
+                c.gameObject.AddComponent<BoxCollider>();
+            }
+            return c;
+        }
+
+        // A PC's monitor: the VirtualComputer with its BIOS, install, loading and blue screens, and the OS with its
+        // desktop, task bar and the prefabs of its windows and icons.
+        static VirtualComputer Monitor(Transform parent)
+        {
+            GameObject monitor = Obj("screen", parent);
+            monitor.AddComponent<Canvas>();
+            return Add<VirtualComputer>(monitor, vc =>
+            {
+                // The BIOS messages sit over the screens (their key icons find their labels while the BIOS screen is hidden)
+                vc.m_biosImage = Add<Image>("biosImage", monitor.transform);
+                vc.m_biosError = Text("biosError", monitor.transform);
+                vc.m_os = Add<OS>("OS", monitor.transform, os =>
+                {
+                    ((RectTransform)os.transform).sizeDelta = new Vector2(1920, 1080);
+                    os.m_desktop = Add<Image>("desktop", os.transform);
+                    os.m_userAppDesc = Prefab<OSProgramDesc>("Prefabs/UserApp", d => d.m_panel = Prefab("Prefabs/UserFileViewer"));
+                    os.m_framePrefab = Prefab<WindowFrame>("Prefabs/WindowFrame", f =>
+                    {
+                        f.m_title = Text("title", f.transform);
+                        Button("close", f.transform, f.OnClose, "Close");
+                        Button("minimise", f.transform, f.OnMinimise, "Minimise");
+                    });
+                    os.m_programIconPrefab = Icon("Prefabs/ProgramIcon");
+                    os.m_taskBar = Add<TaskBar>("taskBar", os.transform, bar => bar.m_itemPrefab = Prefab<TaskBarItem>("Prefabs/TaskBarItem", item =>
+                    {
+                        item.m_name = Text("name", item.transform);
+                        OnClick(Add<Button>(item.gameObject), item.OnClick);
+                    }));
+                });
+            });
+        }
+
+        static void HowToBuild()
+        {
+        }
+
+        static void EsportsWorkshop()
+        {
+        }
+
+        static void Arena()
+        {
+        }
+    }
+}
