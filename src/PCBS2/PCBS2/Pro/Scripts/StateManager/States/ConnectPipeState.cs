@@ -177,6 +177,7 @@ public class ConnectPipeState : WorkingOnComputerStateBase
         SetSelected(null);
         ShowCandidates(false);
 
+        m_case.m_pipePathing.UpdateBlocking(m_case);
         m_pipe = WaterPipe.Create(m_case, m_case.transform, m_from, to, ctrl.GetPipeType(), ctrl.GetPipeConnectorType());
         m_undo.Clear();
         m_case.UpdateGameStatus();
