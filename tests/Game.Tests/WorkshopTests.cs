@@ -613,7 +613,7 @@ namespace Game.Tests
             w.status.AddKudos(250);
             CommonUI.ShowWorldInteractionInfo(furniture.GetInteractions());
             Assert.Equal(new[] { true, false, false }, CommonUI.actions.Select(a => a.gameObject.activeSelf));
-            Assert.Equal("Build  ($500)", CommonUI.actions[0].m_text.text);
+            Assert.Equal("Build Second workbench ($500)", CommonUI.actions[0].m_text.text);
             Assert.NotNull(CommonUI.actions[0].transform.Find("Icon"));
             CommonUI.ShowWorldInteractionInfo(null);
             Assert.All(CommonUI.actions, a => Assert.False(a.gameObject.activeSelf));
@@ -1154,7 +1154,9 @@ namespace Game.Tests
             float start = list.anchoredPosition.y;
             Assert.Equal(-Screen.height - 100f, start);
             Host.Frames(60);
-            float speed = (Screen.height + 200f) / 10f;
+            float height = (float)typeof(Credits).GetField("m_totalTextHeight", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(credits);
+            Assert.True(height > 0f);
+            float speed = (height + Screen.height + 200f) / 10f;
             Assert.InRange(list.anchoredPosition.y, start + speed * 0.95f, start + speed * 1.05f);
             Host.Frames(10, 1f);
             Assert.False(credits.gameObject.activeSelf);
