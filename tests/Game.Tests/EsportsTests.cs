@@ -14,8 +14,9 @@ namespace Game.Tests
 {
     public class EsportsTests
     {
-        // The eSports scene's objects with small tables of their data. EsportsStoryDLC.Awake also needs the music,
-        // sponsors, cheat shop and phone objects of a scene that is not in the repo, so the story object stays
+        // The eSports scene's objects with the shipped tables, and a schedule of its own (a conversation on day 3,
+        // storylines, an afternoon e-mail on Monday). EsportsStoryDLC.Awake also needs the music,
+        // cheat shop and phone objects of a scene that is not in the repo, so the story object stays
         // un-awoken and is made the scene's instance; its parts are initialised in Awake's order, then the new game
         // joins its first team (SetUpNewGame) and the first day's league (SetupNewDay).
         static EsportsStoryDLC NewStory()
@@ -33,34 +34,20 @@ namespace Game.Tests
             EsportsStoryDLC story = go.AddComponent<EsportsStoryDLC>();
             typeof(SceneOnlySingleton<EsportsStoryDLC>).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, story);
             Set(story, "m_stageWorkstations", new ExtendedWorkStation[0]);
-            Set(story, "m_games", Add<EsportsGames>(go, "m_eSportsGamesDataFile", Table("Id|NumberOfPlayers", "GAME_1|4")));
-            Set(story, "m_competitors", Add<EsportsCompetitors>(go, "m_competitorData", Table(
-                "Id|Game PC|Persistent PC|Face|Final Monday Conversation",
-                "ALEX|PC_ALEX|||",
-                "BETH|PC_BETH|PC_BETH_OLD|BETH_Photo|BETH_GOODBYE")));
-            Set(story, "m_teams", Add<EsportsTeams>(go, "m_teamData", Table(
-                "Id|Franchise|Competitors|Ability|New Budget|Punishment Likes Per Week",
-                "TEAM_A_1|COMPANY_A|ALEX, BETH|1|5000, 6000|3, 4",
-                "TEAM_A_2|COMPANY_A|BETH|0|7000|",
-                "TEAM_B_1|COMPANY_B|BETH|3|5000|",
-                "TEAM_C_1|COMPANY_C|ALEX|2|5000|")));
-            Set(story, "m_events", Add<EsportsEvents>(go, "m_eSportsEventsDataFile", Table(
-                "Id|Num Rounds|Game|Teams|Player Teams|Rivals|Team Choice",
-                "LEAGUE_1|2|GAME_1|TEAM_A_1,TEAM_B_1,TEAM_C_1,TEAM_A_2|TEAM_A_1|TEAM_B_1,TEAM_C_1|TEAM_A_2",
-                "LEAGUE_4|1|GAME_1|TEAM_A_2,TEAM_B_1|TEAM_A_2|TEAM_B_1|")));
+            Set(story, "m_games", Add<EsportsGames>(go, "m_eSportsGamesDataFile", Resources.Load<TextAsset>("Esports/Games").text));
+            Set(story, "m_competitors", Add<EsportsCompetitors>(go, "m_competitorData", Resources.Load<TextAsset>("Esports/Competitors").text));
+            Set(story, "m_sponsors", Add<EsportsSponsors>(go, "m_sponsorData", Resources.Load<TextAsset>("Esports/Sponsors").text));
+            Set(story, "m_teams", Add<EsportsTeams>(go, "m_teamData", Resources.Load<TextAsset>("Esports/Teams").text));
+            Set(story, "m_events", Add<EsportsEvents>(go, "m_eSportsEventsDataFile", Resources.Load<TextAsset>("Esports/Events").text));
             Set(story, "m_storyScheduler", Add<StoryScheduler>(go, "m_storyScheduleTextAsset", Table(
                 "Id|Day|Phase|Storyline|Category|From|Parameters",
                 "ALEX_HELLO|3|0|Any|Conversation|ALEX|INTRO",
-                "BETH_MONDAY|7|0||Conversation|BETH|BETH_GOODBYE",
+                "BETH_MONDAY|7|0||Conversation|BETH|BETH_FINAL_MONDAY",
                 "B_ONLY|7|0|COMPANY_B|Conversation|ALEX|INTRO",
                 "BUDGET_MAIL|7|0|Any|AutoEmail||BUDGET",
                 "RESULTS_MAIL|7|0|Any|AutoEmail||MANAGER_HAPPINESS",
                 "MANAGER_MAIL|7|1|COMPANY_A|Email|MANAGER|Team/TEAM_A_1_RESULT_HAPPY_1")));
-            Set(story, "m_conversations", Add<MobilePhoneConversationManager>(go, "m_conversationData", Table(
-                "Id|Conversation|From|Delay",
-                "INTRO_1|INTRO|COMPETITOR|3",
-                "INTRO_2|INTRO|COMPETITOR|",
-                "GOODBYE_1|BETH_GOODBYE|BETH|0.5")));
+            Set(story, "m_conversations", Add<MobilePhoneConversationManager>(go, "m_conversationData", Resources.Load<TextAsset>("Esports/Conversations").text));
             EsportsPlayerScoring scoring = go.AddComponent<EsportsPlayerScoring>();
             Set(scoring, "m_sponsorScoreBands", new EsportsPlayerScoring.ScoreBands());
             Set(scoring, "m_managerScoreBands", new EsportsPlayerScoring.ScoreBands());
@@ -69,6 +56,7 @@ namespace Game.Tests
 
             story.Games.Initialise();
             story.Competitors.Initialise();
+            story.Sponsors.Initialise();
             story.Teams.Initialise();
             story.Events.Initialise();
             story.StoryScheduler.Initialise();
@@ -145,7 +133,7 @@ namespace Game.Tests
             Assert.Equal(0, alex.NumUnread);
 
             // a message on a later day comes under a new date, and its thread goes to the top of the list
-            story.Conversations.StartConversation("BETH_GOODBYE");
+            story.Conversations.StartConversation("BETH_FINAL_MONDAY");
             SetToday(4);
             alex.AddOtherMessage("Competitor/GENERIC_GIFT_1");
             Advance(1f);
@@ -205,7 +193,7 @@ namespace Game.Tests
             Assert.Null(manager.GetCompetitorForLastMessageNotFromPlayer());
             Assert.Same(story.Teams.GetTeam("TEAM_A_1"), manager.GetTeamForLastMessageNotFromPlayer());
             Assert.Null(story.Conversations.FindMessageList("TEAM_A_2"));
-            Assert.Equal("day0 LeavingWork/GENERIC_LEAVE_TEAM_NOEXIT_1", Shown(story.Conversations.FindMessageList("TEAM_B_1")));
+            Assert.Equal("day0 LeavingWork/GENERIC_LEAVE_TEAM_NOEXIT_1", Shown(story.Conversations.FindMessageList("TEAM_B_2")));
 
             // the next day's start shows beside each competitor's stage station the score of the last thumbs
             ExtendedWorkStationList stations = new GameObject("Stations").AddComponent<ExtendedWorkStationList>();
@@ -256,14 +244,20 @@ namespace Game.Tests
 
             Assert.Equal("ALEX", alex.ID);
             Assert.Equal("PC_ALEX", alex.GetPersistentPCID());
-            Assert.Equal("PC_BETH_OLD", beth.GetPersistentPCID());
             Assert.Equal("ALEX_FINAL_MONDAY", alex.GetFinalMondayMessageConversationID());
-            Assert.Equal("BETH_GOODBYE", beth.GetFinalMondayMessageConversationID());
             Assert.Equal("ALEX_Face", alex.Face.name);
-            Assert.Equal("BETH_Photo", beth.Face.name);
+            Assert.Null(beth.Face);
             Assert.Equal(new[] { alex, beth }, story.Teams.GetTeam("TEAM_A_1").Competitors);
             Assert.Null(story.Competitors.GetCompetitor("NOBODY"));
             Assert.Null(story.Competitors.GetCompetitor(null, false));
+
+            // the table's optional columns: a persistent PC other than the game PC, a face and a last conversation of other names
+            Set(story.Competitors, "m_competitorData", new TextAsset(Table("Id|Game PC|Persistent PC|Face|Final Monday Conversation", "BETH|PC_BETH|PC_BETH_OLD|BETH_Photo|BETH_GOODBYE")));
+            story.Competitors.Initialise();
+            beth = story.Competitors.GetCompetitor("BETH");
+            Assert.Equal("PC_BETH_OLD", beth.GetPersistentPCID());
+            Assert.Equal("BETH_GOODBYE", beth.GetFinalMondayMessageConversationID());
+            Assert.Equal("BETH_Photo", beth.Face.name);
 
             // the gift letters come shuffled, each of them once before any comes again
             List<string> gifts = Enumerable.Range(0, 10).Select(i => story.Competitors.GetRandomGiftMessage()).ToList();
@@ -295,7 +289,7 @@ namespace Game.Tests
             Assert.Equal(1, story.Progression.Phase);
             Assert.IsType<EsportsEmailMessage>(CareerStatus.GetState().m_messages.Last());
             story.EndDay(7);
-            Assert.Equal("day7 Conversation/GOODBYE_1", Shown(story.Conversations.FindMessageList("BETH")));
+            Assert.Equal("day7 Conversation/BETH_FINAL_MONDAY_1", Shown(story.Conversations.FindMessageList("BETH")));
 
             // Tuesday starts in the morning again, with what is left of the week's budget
             CareerStatus.Get().AddCash(-2500);
@@ -366,14 +360,22 @@ namespace Game.Tests
             story.Events.AddARoundWithFakeResults(new[]
             {
                 new EsportsEventResults.FakeResult("TEAM_B_1", 5, "TEAM_A_1", 3),
-                new EsportsEventResults.FakeResult("TEAM_C_1", 2, "TEAM_A_2", 1),
+                new EsportsEventResults.FakeResult("TEAM_C_1", 2, "TEAM_D_1", 1),
+                new EsportsEventResults.FakeResult("TEAM_E_1", 2, "TEAM_F_1", 1),
+                new EsportsEventResults.FakeResult("TEAM_H_1", 2, "TEAM_G_1", 1),
             });
 
-            // full time at the arena against the round's rival; the other match goes to the abler team
+            // full time at the arena against the round's rival; the other matches are paired at random and go to the abler teams
             SetToday(12);
             results.AddRealResultAndCalculateOthers(4, 2);
-            Assert.Equal(new[] { "TEAM_B_1", "TEAM_A_1", "TEAM_C_1", "TEAM_A_2" }, results.GetLeagueTable().Select(e => e.Team.ID));
-            Assert.Equal(new[] { 2, 1, 1, 0 }, results.GetLeagueTable().Select(e => (int)e.Wins));
+            List<EsportsEventResults.EsportsEventRoundLeagueTableEntry> table = results.GetLeagueTable();
+            Assert.Equal(8, table.Count);
+            Assert.Equal(new[] { 1, 1 }, table.Where(e => e.Team.ID == "TEAM_A_1").Select(e => new[] { (int)e.Wins, (int)e.Losses }).Single());
+            Assert.Equal(new[] { 1, 1 }, table.Where(e => e.Team.ID == "TEAM_C_1").Select(e => new[] { (int)e.Wins, (int)e.Losses }).Single());
+            Assert.All(table, e => Assert.Equal(2, e.Played));
+            Assert.Equal(8, table.Sum(e => e.Wins));
+            Assert.Equal(table.Select(e => e.Wins).OrderByDescending(w => w), table.Select(e => e.Wins));
+            string[] order = table.Select(e => e.Team.ID).ToArray();
 
             // that was the league's last round: the player picks the next team (LikedIn)
             Assert.True(story.NeedToChangeTeam());
@@ -383,8 +385,8 @@ namespace Game.Tests
             Assert.Same(story.Teams.GetTeam("TEAM_A_2"), story.Progression.NextTeamSelection);
             EsportsEventResults loaded = EsportsEvents.GetResults(story.Progression.CurrentEvent);
             Assert.NotSame(results, loaded);
-            Assert.Equal(new[] { "TEAM_B_1", "TEAM_A_1", "TEAM_C_1", "TEAM_A_2" }, loaded.GetLeagueTable().Select(e => e.Team.ID));
-            Assert.Same(story.Teams.GetTeam("TEAM_B_1"), loaded.GetTeamInPosition(0));
+            Assert.Equal(order, loaded.GetLeagueTable().Select(e => e.Team.ID));
+            Assert.Same(story.Teams.GetTeam(order[0]), loaded.GetTeamInPosition(0));
         }
     }
 }
