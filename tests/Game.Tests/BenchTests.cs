@@ -343,12 +343,14 @@ namespace Game.Tests
             parts.m_cableDescs = new[] { cableDesc };
             parts.m_PSUScrewSets = new PSUScrewSet[0];
 
-            scene.AddComponent<Achievements>().m_achievementDesc = new TextAsset(Table("Id|InFreebuild|InCareer|Trigger|Target"));
+            scene.AddComponent<Achievements>().m_achievementDesc = Resources.Load<TextAsset>("Achievements");
             CareerDesc career = scene.AddComponent<CareerDesc>();
             career.m_preBuildData = Resources.Load<TextAsset>("PreBuilds");
             career.m_furnitureData = Resources.Load<TextAsset>("Furniture");
             career.m_storyJobData = career.m_randomJobData = new TextAsset(Table("Id"));
-            career.m_objectiveData = career.m_randomObjectiveData = career.m_programRequirementsData = new TextAsset(Table("Id"));
+            career.m_objectiveData = Resources.Load<TextAsset>("Objectives");
+            career.m_randomObjectiveData = Resources.Load<TextAsset>("RandomObjectives");
+            career.m_programRequirementsData = new TextAsset(Table("Id"));
             b.status = scene.AddComponent<CareerStatus>();
             b.status.m_career = career;
             scene.AddComponent<SaveLoadSystem>();
@@ -356,7 +358,7 @@ namespace Game.Tests
             notes.m_defaultNoteTitle = "NotesApp/NEW_NOTE";
             notes.m_noteColours = new List<NotesAppCloud.NamedColour> { new NotesAppCloud.NamedColour { name = "Yellow", colour = Color.yellow } };
             GameObject catalogue = Obj("WorkshopManager", null, false);
-            catalogue.AddComponent<WorkshopManager>().m_databaseFile = new TextAsset(@"{""version"":1,""workshops"":{""workshopsArray"":[{""id"":0,""sceneName"":""Workshop_V2"",""isDlc"":0}]}}");
+            catalogue.AddComponent<WorkshopManager>().m_databaseFile = Resources.Load<TextAsset>("Workshops");
             catalogue.SetActive(true);
 
             Walk walk = Obj("Player", scene.transform).AddComponent<Walk>();

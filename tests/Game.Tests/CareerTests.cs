@@ -25,13 +25,10 @@ namespace Game.Tests
             + "<tr><td>Yes</td><td>Tool Upgrade</td><td>WATERSHOP</td><td></td><td>0</td><td>0</td><td>Yes</td><td>4</td><td>1</td></tr>"
             + "<tr><td>Yes</td><td>Tool Upgrade</td><td>PERIPHERALSHOP</td><td></td><td>0</td><td>0</td><td>Yes</td><td>5</td><td>1</td></tr></table>";
 
-        const string c_achievements = "<table><tr><td>Id</td><td>InFreebuild</td><td>InCareer</td><td>Trigger</td><td>Target</td></tr>"
-            + "<tr><td>LEVEL_5</td><td>No</td><td>Yes</td><td>LEVEL</td><td>5</td></tr></table>";
-
         const string c_noRows = "<table><tr><td>Id</td></tr></table>";
 
         // The career objects of the workshop scene with their inspector fields, woken in one go; the frames run
-        // CareerStatus.Start, which starts a classic career. The job, objective and program tables have no rows.
+        // CareerStatus.Start, which starts a classic career. The job and program tables have no rows (no job e-mails come).
         static CareerStatus StartCareer()
         {
             Host.Reset();
@@ -49,13 +46,15 @@ namespace Game.Tests
             parts.m_categoryIcons = new Sprite[25];
             parts.m_categoryColours = new Color[25];
 
-            scene.AddComponent<Achievements>().m_achievementDesc = new TextAsset(c_achievements);
+            scene.AddComponent<Achievements>().m_achievementDesc = Resources.Load<TextAsset>("Achievements");
 
             CareerDesc career = scene.AddComponent<CareerDesc>();
             career.m_preBuildData = Resources.Load<TextAsset>("PreBuilds");
             career.m_furnitureData = Resources.Load<TextAsset>("Furniture");
             career.m_storyJobData = career.m_randomJobData = new TextAsset(c_noRows);
-            career.m_objectiveData = career.m_randomObjectiveData = career.m_programRequirementsData = new TextAsset(c_noRows);
+            career.m_objectiveData = Resources.Load<TextAsset>("Objectives");
+            career.m_randomObjectiveData = Resources.Load<TextAsset>("RandomObjectives");
+            career.m_programRequirementsData = new TextAsset(c_noRows);
 
             scene.AddComponent<CareerStatus>().m_career = career;
             scene.AddComponent<SaveLoadSystem>();

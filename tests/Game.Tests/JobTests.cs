@@ -3,36 +3,17 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.SceneData;
 
 namespace Game.Tests
 {
-    // Career jobs (JOBS.md F, jobs 54-56) from small story-job and objective tables, on the scene OSAppsTests sets up.
+    // Career jobs (JOBS.md F, jobs 54-56) from the shipped story jobs and objectives, on the scene OSAppsTests sets up.
+    // The first story jobs: VIRUS (a fix of client_3 with a virus scan, a deadline and one of two optional objectives)
+    // and TIDY (a clean of client_1); LATER (an upgrade of client_2 with a budget) needs VIRUS done first.
     public class JobTests
     {
-        // The objectives the jobs below and every job (boot, the outright fails, the return) use.
-        internal static readonly string s_objectives = Table(
-            "Id|Type|Min Target|Max Target",
-            "BootToOS|BOOT_TO_OS||",
-            "Stable|STABLE||",
-            "NoThermalThrottle|NO_THERMAL_THROTTLE||",
-            "ReturnPC|RETURN_PC||",
-            "RunScan|RUN_SCAN||",
-            "Benchmark|RUN_BENCHMARK||",
-            "Ram16|RAM|16|16",
-            "Deadline|TIME_LIMIT|5|5");
-
-        // A virus scan on the office PC with a deadline and one of two optional objectives, a clean of an empty PC, and a
-        // follow-up on the office PC that needs the virus job done first.
-        internal static readonly string s_jobs = Table(
-            "Id|Type|Prerequisite|Min Kudos|Prereq Rating|Prereq Max Rating|Cash Labour|Kudos Reward|Star Rating|PreBuild Id|Objective/Limit|Objective/Limit|Optional Objective/Limit|Optional Objective/Limit",
-            "VIRUS|SCAN||0|0|5|300|40|4|office|RunScan|Deadline|Benchmark|Ram16",
-            "TIDY|CLEAN||0|0|5|100|10|3||Benchmark|||",
-            "LATER|FIX|VIRUS|0|0|5|200|20|3|office|Benchmark|||");
-
         internal static OSAppsTests.Scene Start(Dictionary<string, Action<GameObject>> apps = null)
         {
-            OSAppsTests.Scene s = OSAppsTests.StartCareer(apps ?? new Dictionary<string, Action<GameObject>>(), s_jobs, s_objectives);
+            OSAppsTests.Scene s = OSAppsTests.StartCareer(apps ?? new Dictionary<string, Action<GameObject>>(), true);
             SaveLoadSystem slsys = WorkshopController.Get().slsys;
             slsys.benchSlots = new BenchSlot[0];
             slsys.postItSlots = new PostItSlot[0];
@@ -64,18 +45,22 @@ namespace Game.Tests
             return pc;
         }
 
-        // The PC fixed: booted, scanned and benchmarked, then put on the delivery bench.
+        // The PC fixed: booted, scanned, cleaned, its thermal paste applied, then put on the delivery bench.
         internal static void Fix(ComputerSave pc)
         {
             pc.m_status.bootedToOS = true;
             pc.m_software.m_needsScan = false;
-            pc.m_status.ranBenchMark = true;
+            pc.thermalPasteApplied = true;
+            foreach (PartInstance part in pc.GetAllParts())
+            {
+                part.SetFilth(0f);
+            }
             pc.m_status.inDelivery = true;
         }
 
         // Job 54: starting a career generates the story jobs whose prerequisites are met through CareerDesc.GenerateJob:
         // each gets the boot objective, its own objectives and half of its optional ones, its rewards, and its PC built from
-        // its prebuild, locked to the job and made to need what the objectives ask (here a virus scan).
+        // its prebuild, locked to the job and made to need what the objectives ask (here a virus scan, and a clean or thermal paste).
         [Fact]
         public void CareerStartGeneratesTheAvailableStoryJobsWithObjectivesRewardsAndPc()
         {
@@ -85,7 +70,8 @@ namespace Game.Tests
             Job virus = JobFor(status, "VIRUS");
             Objective.Type[] types = Types(virus);
             Assert.Equal(new[] { Objective.Type.BOOT_TO_OS, Objective.Type.RUN_SCAN, Objective.Type.TIME_LIMIT }, types.Take(3));
-            Assert.Single(types.Skip(3), t => t == Objective.Type.RUN_BENCHMARK || t == Objective.Type.RAM);
+            Objective.Type optional = Assert.Single(types.Skip(3));
+            Assert.Contains(optional, new[] { Objective.Type.CLEAN, Objective.Type.APPLY_THERMAL_PASTE });
             Assert.Equal(300, virus.GetLabour());
             Assert.Equal(40, virus.GetKudos());
             Assert.Equal(Job.Status.NEW, virus.GetStatus());
@@ -94,16 +80,25 @@ namespace Game.Tests
             Assert.Equal(0, virus.GetCreationDay());
 
             ComputerSave pc = virus.GetStartComputer();
-            Assert.Equal("CPU_SLOW", pc.cpuID.GetPartId());
+            Assert.Equal(CareerDesc.GetPreBuild("client_3").GenerateComputer().GetAllParts().Select(p => p.GetPartId()), pc.GetAllParts().Select(p => p.GetPartId()));
+            Assert.NotNull(pc.cpuID);
             Assert.Equal(virus.GetId(), pc.m_status.jobID);
-            // The parts stay the client's, except those an objective lets the player replace
-            Assert.All(new[] { pc.caseID, pc.motherboardID, pc.cpuID, pc.pciSlots[0], pc.storageSlots[0] }, part => Assert.Equal(virus.GetId(), part.GetJobId()));
+            // The parts stay the client's: none of these objectives lets the player replace one
+            Assert.All(pc.GetAllParts(), part => Assert.Equal(virus.GetId(), part.GetJobId()));
             Assert.True(pc.m_software.m_needsScan);
+            if (optional == Objective.Type.CLEAN)
+            {
+                Assert.Contains(pc.GetAllParts(), part => part.GetFilth() == 1f);
+            }
+            else
+            {
+                Assert.False(pc.thermalPasteApplied);
+            }
             Assert.False(pc.m_status.bootedToOS);
             Assert.Equal(pc.Get3dMarkScore(), pc.m_status.lastBenchMark);
 
-            // A story job without a prebuild brings an empty PC; story jobs come once, so a new day brings none
-            Assert.Null(JobFor(status, "TIDY").GetStartComputer().cpuID);
+            // LATER waits for VIRUS; story jobs come once, so a new day brings none
+            Assert.Null(JobFor(status, "LATER"));
             EndDay(status);
             Assert.Equal(2, status.GetJobs().Count());
         }
@@ -133,9 +128,8 @@ namespace Game.Tests
             Assert.Equal(Job.Status.ACCEPTED, virus.GetStatus());
             Assert.Equal(new[] { false, false, true }, virus.GetObjectives().Take(3).Select(o => o.IsSatisified()));
 
-            pc.m_status.bootedToOS = true;
-            pc.m_software.m_needsScan = false;
-            pc.m_status.ranBenchMark = true;
+            Fix(pc);
+            pc.m_status.inDelivery = false;
             virus.UpdateCompletion();
             Assert.True(virus.GetObjectives().Take(4).All(o => o.IsSatisified()));
             Assert.Equal(Objective.Type.RETURN_PC, virus.GetObjectives().Last().GetType());
@@ -188,9 +182,16 @@ namespace Game.Tests
             virus.OnRead();
             virus.OnPositiveAction();
             ComputerSave pc = Deliver(virus);
+            // Story jobs have no outright fails: an overclock without the voltage (which crashes under load) still earns
+            // the job's stars once its objectives are met, though the PC fails the "Stable" check
+            Assert.True(pc.GetBiosConfig().ChangeCPUMultiplier(6));
+            virus.UpdateCompletion();
+            Assert.Equal(1f, virus.GetStars());
             Fix(pc);
             virus.UpdateCompletion();
             Assert.Equal(Job.Status.FINISHED, virus.GetStatus());
+            Assert.False(CareerDesc.GetObjective("Stable").Generate(virus).TestSatisifiedBy(virus, pc));
+            Assert.Null(virus.GetOutrightFail());
             Assert.Equal(4f, virus.GetStars());
 
             int cash = status.GetCash();
@@ -206,24 +207,13 @@ namespace Game.Tests
             int counted = Math.Min(reviews + 1, CareerConstants.s_numberReviewsForStarRating);
             Assert.Equal((rating * (counted - 1) + 4f) / counted, status.GetStarRating(), 3);
 
+            // The follow-up: an upgrade of client_2 with a parts budget, for more RAM
             EndDay(status);
             Job later = JobFor(status, "LATER");
             Assert.NotNull(later);
-
-            // Story jobs have no outright fails: an overclock without the voltage (which crashes under load) still earns
-            // the job's stars once its objectives are met, though the PC fails the "Stable" check
-            later.OnRead();
-            later.OnPositiveAction();
-            pc = Deliver(later);
-            Assert.True(pc.GetBiosConfig().ChangeCPUMultiplier(6));
-            later.UpdateCompletion();
-            Assert.Equal(1f, later.GetStars());
-            Fix(pc);
-            later.UpdateCompletion();
-            Assert.Equal(Job.Status.FINISHED, later.GetStatus());
-            Assert.False(CareerDesc.GetObjective("Stable").Generate(later).TestSatisifiedBy(later, pc));
-            Assert.Null(later.GetOutrightFail());
-            Assert.Equal(3f, later.GetStars());
+            Assert.Equal(JobDesc.Type.UPGRADE, later.GetJobType());
+            Assert.Equal(250, later.GetBudget());
+            Assert.Equal(Objective.Type.RAM, later.GetObjectives()[1].GetType());
         }
     }
 }

@@ -36,13 +36,15 @@ namespace Game.Tests
         };
 
         // The office PC: case, board, the slow CPU with a cooler, the slow GPU, a hard disk, two sticks of RAM and a wallpaper (so its OS is installed);
-        // two client PCs give the wallpaper app their wallpapers.
+        // the client PCs give the wallpaper app their wallpapers, and those the story jobs name come with parts.
         static readonly string[] s_preBuilds =
         {
             "Id|Case|PSU|Motherboard|CPU|CPU Cooler|Thermal Paste|GPU 1|Storage 1|RAM 1|RAM 2|Wallpaper",
             "office|CASE|PSU|MB|CPU_SLOW|COOLER|Yes|GPU_SLOW|HDD|RAM|RAM|Wallpapers/Office",
             "client_1|||||||||||Wallpapers/Beach",
             "client_2|||||||||||Wallpapers/Office",
+            "client_3|CASE|PSU|MB|CPU_SLOW|COOLER|No|GPU_SLOW|HDD|RAM|RAM|Wallpapers/Office",
+            "client_4|CASE|PSU|MB|CPU_FAST|COOLER|Yes|GPU_FAST|HDD|RAM|RAM|Wallpapers/Office",
         };
 
         // Will It Run's programs: a game's minimum and recommended specs and an editor's minimum.
@@ -144,8 +146,10 @@ namespace Game.Tests
         }
 
         // The workshop scene's career objects (as CareerTests sets them up) with the parts above, and the programs of the OS:
-        // one OSProgramDesc per app, its panel a prefab that `panels` builds. The frames start a classic career.
-        internal static Scene StartCareer(Dictionary<string, Action<GameObject>> panels, string jobs = null, string objectives = null)
+        // one OSProgramDesc per app, its panel a prefab that `panels` builds. The frames start a classic career, with the
+        // shipped story jobs when `storyJobs` is set (else no job comes, so that the inbox holds only e-mails). No random
+        // jobs: their PCs must load into a whole model, which the placeholder models here are not.
+        internal static Scene StartCareer(Dictionary<string, Action<GameObject>> panels, bool storyJobs = false)
         {
             Host.Reset();
             UnityEngine.Random.InitState(1);
@@ -175,15 +179,15 @@ namespace Game.Tests
                 }
             }
 
-            scene.AddComponent<Achievements>().m_achievementDesc = new TextAsset(Table("Id|InFreebuild|InCareer|Trigger|Target"));
+            scene.AddComponent<Achievements>().m_achievementDesc = Resources.Load<TextAsset>("Achievements");
 
             CareerDesc career = scene.AddComponent<CareerDesc>();
             career.m_preBuildData = new TextAsset(Table(s_preBuilds));
             career.m_furnitureData = Resources.Load<TextAsset>("Furniture");
-            career.m_storyJobData = new TextAsset(jobs ?? Table("Id"));
+            career.m_storyJobData = storyJobs ? Resources.Load<TextAsset>("StoryJobs") : new TextAsset(Table("Id"));
             career.m_randomJobData = new TextAsset(Table("Id"));
-            career.m_objectiveData = new TextAsset(objectives ?? Table("Id"));
-            career.m_randomObjectiveData = new TextAsset(Table("Id"));
+            career.m_objectiveData = Resources.Load<TextAsset>("Objectives");
+            career.m_randomObjectiveData = Resources.Load<TextAsset>("RandomObjectives");
             career.m_programRequirementsData = new TextAsset(Table(s_programRequirements));
 
             s.status = scene.AddComponent<CareerStatus>();

@@ -17,22 +17,6 @@ namespace Game.Tests
     // Start-up, menus, the state stack, input options, catalogues, save files and achievements (issue 4, JOBS.md A and B).
     public class StatesTests : IDisposable
     {
-        const string WorkshopsJson = @"{""version"":1,""workshops"":{""workshopsArray"":[
-            {""id"":0,""sceneName"":""Workshop_V2"",""isDlc"":0,""color"":""#336699""},
-            {""id"":1,""sceneName"":""Workshop_Story"",""isDlc"":2},
-            {""id"":2,""sceneName"":""Workshop_DLC"",""isDlc"":1,""dlcGOGId"":1234,""dlcPath"":""workshop_dlc.bundle""}]}}";
-
-        const string CareersJson = @"{""version"":1,""careerModes"":{""careerModesArray"":[
-            {""id"":0,""isDlc"":0},
-            {""id"":1,""isDlc"":2,""dlcGOGId"":5678,""dlcPath"":""esports.bundle"",""urlGOG"":""https://store.example/esports""}]}}";
-
-        const string AchievementsTable = "<table>"
-            + "<tr><td>Id</td><td>InFreebuild</td><td>InCareer</td><td>Trigger</td><td>Target</td><td>IntParam</td></tr>"
-            + "<tr><td>HBPC</td><td>Yes</td><td>Yes</td><td>HBPC</td><td>1</td><td>0</td></tr>"
-            + "<tr><td>HBPC_TIME</td><td>Yes</td><td>Yes</td><td>HBPC</td><td>1</td><td>60</td></tr>"
-            + "<tr><td>JOB_10</td><td>No</td><td>Yes</td><td>JOB</td><td>10</td><td>0</td></tr>"
-            + "</table>";
-
         readonly string m_oldDirectory = Directory.GetCurrentDirectory();
         readonly string m_directory = Path.Combine(Path.GetTempPath(), "states-tests-" + Guid.NewGuid().ToString("N"));
 
@@ -94,19 +78,20 @@ namespace Game.Tests
             WorkshopManager workshops = MakeWorkshops();
             CareerModeManager careers = MakeCareers(out GameObject preview);
 
-            Assert.Equal(3, workshops.GetWorkshopsCount());
+            // The shipped catalogues: the base workshop, a DLC workshop, the eSports story workshops; classic and eSports careers
+            Assert.Equal(5, workshops.GetWorkshopsCount());
             Assert.True(workshops.GetWorkshopDataByIndex(0).isValid);
             Assert.Equal(new Color(0x33 / 255f, 0x66 / 255f, 0x99 / 255f), workshops.GetWorkshopDataByIndex(0).color);
-            Assert.True(workshops.GetWorkshopDataByIndex(1).isValid);
-            Assert.False(workshops.GetWorkshopDataByIndex(2).isValid);
+            Assert.False(workshops.GetWorkshopDataByIndex(1).isValid);
+            Assert.True(workshops.GetWorkshopDataByIndex(2).isValid);
             Assert.True(careers.IsCareerDLCValid(CareerID.Classic));
             Assert.False(careers.IsCareerDLCValid(CareerID.eSports));
             Assert.True(GogGalaxyManager.Instance.WorkshopsReady);
 
-            workshops.WorkshopToLoad = "Workshop_DLC";
+            workshops.WorkshopToLoad = "Workshop_Razer";
             Assert.Equal("Workshop_V2", workshops.WorkshopToLoad);
-            workshops.WorkshopToLoad = "Workshop_Story";
-            Assert.Equal("Workshop_Story", workshops.WorkshopToLoad);
+            workshops.WorkshopToLoad = "Workshop_DLC1_Starter";
+            Assert.Equal("Workshop_DLC1_Starter", workshops.WorkshopToLoad);
             Assert.False(workshops.GetWorkshopByID(7, out _));
 
             // The managers outlive scene loads, and the copy a later scene brings goes.
@@ -122,16 +107,16 @@ namespace Game.Tests
             careers.ShowCareerPreview(true);
             Assert.True(preview.activeSelf);
             careers.OnOkClicked();
-            Assert.Equal("https://store.example/esports", Application.lastOpenedURL);
+            Assert.Equal("https://www.gog.com/game/pc_building_simulator_esports_expansion", Application.lastOpenedURL);
 
             // A DLC is valid only when GOG says it is owned and its files are installed.
-            File.WriteAllText(Path.Combine(Application.streamingAssetsPath, "workshop_dlc.bundle"), "");
-            GogGalaxyManager.Instance.SetDlcInstalled(5678, true);
+            File.WriteAllText(Path.Combine(Application.streamingAssetsPath, workshops.GetWorkshopDataByIndex(1).dlcPath), "");
+            GogGalaxyManager.Instance.SetDlcInstalled(1000000002, true);
             UnityEngine.Object.DestroyImmediate(workshops.gameObject);
             UnityEngine.Object.DestroyImmediate(careers.gameObject);
             workshops = MakeWorkshops();
             careers = MakeCareers(out _);
-            Assert.False(workshops.GetWorkshopDataByIndex(2).isValid);
+            Assert.False(workshops.GetWorkshopDataByIndex(1).isValid);
             Assert.False(careers.IsCareerDLCValid(CareerID.eSports));
             File.WriteAllText(Path.Combine(Application.streamingAssetsPath, "esports.bundle"), "");
             UnityEngine.Object.DestroyImmediate(careers.gameObject);
@@ -386,8 +371,8 @@ namespace Game.Tests
         {
             Host.Reset();
             DateTime now = DateTime.Now;
-            WriteSave("save1.binary", GameMode.CAREER, SaveLoadSystem.kCurrentSaveVersion, "Workshop_Story", now.AddHours(-3));
-            WriteSave("save2.binary", GameMode.CAREER, SaveLoadSystem.kCurrentSaveVersion, "Workshop_DLC", now.AddHours(-2));
+            WriteSave("save1.binary", GameMode.CAREER, SaveLoadSystem.kCurrentSaveVersion, "Workshop_DLC1_Office", now.AddHours(-3));
+            WriteSave("save2.binary", GameMode.CAREER, SaveLoadSystem.kCurrentSaveVersion, "Workshop_Razer", now.AddHours(-2));
             WriteSave("freebuild.binary", GameMode.FREEBUILD, SaveLoadSystem.kCurrentSaveVersion, "Workshop_V2", now.AddHours(-1));
             WriteSave("old.binary", GameMode.CAREER, SaveLoadSystem.kMinimumSaveVersion - 1, "Workshop_V2", now);
             File.WriteAllText("Saves/AchievementProgress.binary", "");
@@ -402,8 +387,8 @@ namespace Game.Tests
             Assert.Equal("Workshop_V2", persistency.Scene);
             Assert.Equal("Workshop_V2", SceneManager.GetActiveScene().name);
 
-            persistency.LoadGameFromDir("save1.binary", "Workshop_Story");
-            Assert.Equal("Workshop_Story", SceneManager.GetActiveScene().name);
+            persistency.LoadGameFromDir("save1.binary", "Workshop_DLC1_Office");
+            Assert.Equal("Workshop_DLC1_Office", SceneManager.GetActiveScene().name);
         }
 
         [Fact]
@@ -466,9 +451,10 @@ namespace Game.Tests
             Host.Reset();
             GameController ctrl = Obj("GameController").AddComponent<GameController>();
             ctrl.m_gameMode = GameMode.FREEBUILD;
-            Make<Achievements>("Achievements", a => a.m_achievementDesc = new TextAsset(AchievementsTable));
+            Make<Achievements>("Achievements", a => a.m_achievementDesc = Resources.Load<TextAsset>("Achievements"));
+            float limit = Achievements.GetAchievements().Single(a => a.m_id == "HBPC_TIME").m_intParam;
 
-            Achievements.OnHBPC(90f);
+            Achievements.OnHBPC(limit + 30f);
             Achievements.OnJobComplete(12);
             Assert.True(Achievements.IsCompleted("HBPC"));
             Assert.False(Achievements.IsCompleted("HBPC_TIME"));
@@ -479,20 +465,20 @@ namespace Game.Tests
             Host.Reset();
             ctrl = Obj("GameController").AddComponent<GameController>();
             ctrl.m_gameMode = GameMode.CAREER;
-            Make<Achievements>("Achievements", a => a.m_achievementDesc = new TextAsset(AchievementsTable));
+            Make<Achievements>("Achievements", a => a.m_achievementDesc = Resources.Load<TextAsset>("Achievements"));
             Assert.True(Achievements.IsCompleted("HBPC"));
-            Achievements.OnHBPC(30f);
+            Achievements.OnHBPC(limit - 30f);
             Achievements.OnJobComplete(12);
             Assert.True(Achievements.IsCompleted("HBPC_TIME"));
             Assert.True(Achievements.IsCompleted("JOB_10"));
 
             // The eSports add-on keeps its own file; a reset clears the shared one.
             ctrl.m_gameMode = GameMode.DLC_ESPORTS;
-            Make<Achievements>("Achievements", a => a.m_achievementDesc = new TextAsset(AchievementsTable));
+            Make<Achievements>("Achievements", a => a.m_achievementDesc = Resources.Load<TextAsset>("Achievements"));
             Assert.False(Achievements.IsCompleted("HBPC"));
             ctrl.m_gameMode = GameMode.CAREER;
             Achievements.ResetAll();
-            Make<Achievements>("Achievements", a => a.m_achievementDesc = new TextAsset(AchievementsTable));
+            Make<Achievements>("Achievements", a => a.m_achievementDesc = Resources.Load<TextAsset>("Achievements"));
             Assert.False(Achievements.IsCompleted("HBPC"));
             Assert.False(GogGalaxyManager.StatsAndAchievements.GetAchievement("HBPC"));
         }
@@ -679,7 +665,7 @@ namespace Game.Tests
 
         static WorkshopManager MakeWorkshops()
         {
-            return Make<WorkshopManager>("WorkshopManager", w => w.m_databaseFile = new TextAsset(WorkshopsJson));
+            return Make<WorkshopManager>("WorkshopManager", w => w.m_databaseFile = Resources.Load<TextAsset>("Workshops"));
         }
 
         static CareerModeManager MakeCareers(out GameObject preview)
@@ -687,7 +673,7 @@ namespace Game.Tests
             GameObject careerPreview = null;
             CareerModeManager careers = Make<CareerModeManager>("CareerModeManager", c =>
             {
-                Set(c, "m_databaseFile", new TextAsset(CareersJson));
+                Set(c, "m_databaseFile", Resources.Load<TextAsset>("CareerModes"));
                 Set(c, "m_localizationText", Ui<Localize>("PopupText", c.transform));
                 Set(c, "m_messageBox", Obj("Popup", c.transform, false));
                 Set(c, "m_messageBoxYesBtn", Ui<Button>("PopupYes", c.transform));

@@ -29,7 +29,8 @@ namespace Game.Tests
                     "Yes|Program|MARKET|Yes|3|0", "Yes|Program|GPUTUNER|Yes|4|0", "Yes|Tool Upgrade|WATERSHOP|Yes|4|0", "Yes|Tool Upgrade|PERIPHERALSHOP|Yes|5|0" },
         };
 
-        // Two customers' builds (post-it jobs) and a repair whose PC comes by delivery.
+        // Two customers' builds (post-it jobs) and a repair whose PC comes by delivery: the tests' own, as the shipped story
+        // jobs start with one job of each kind, on client PCs these cut-down parts can't build.
         static readonly string s_jobs = Table(
             "Id|Type|Prerequisite|Min Kudos|Prereq Rating|Prereq Max Rating|Cash Labour|Kudos Reward|Star Rating|PreBuild Id|Objective/Limit",
             "TIDY|BUILD||0|0|5|100|10|3||Benchmark",
@@ -147,13 +148,14 @@ namespace Game.Tests
             parts.m_categoryColours = new Color[25];
             parts.m_programContainer = Obj("Programs", root.transform);
 
-            root.AddComponent<Achievements>().m_achievementDesc = new TextAsset(Table("Id|InFreebuild|InCareer|Trigger|Target"));
+            root.AddComponent<Achievements>().m_achievementDesc = Resources.Load<TextAsset>("Achievements");
             CareerDesc career = root.AddComponent<CareerDesc>();
             career.m_preBuildData = new TextAsset(s_preBuilds);
             career.m_furnitureData = Resources.Load<TextAsset>("Furniture");
             career.m_storyJobData = new TextAsset(s_jobs);
-            career.m_randomJobData = career.m_randomObjectiveData = career.m_programRequirementsData = new TextAsset(Table("Id"));
-            career.m_objectiveData = new TextAsset(JobTests.s_objectives);
+            career.m_randomJobData = career.m_programRequirementsData = new TextAsset(Table("Id"));
+            career.m_objectiveData = Resources.Load<TextAsset>("Objectives");
+            career.m_randomObjectiveData = Resources.Load<TextAsset>("RandomObjectives");
             w.status = root.AddComponent<CareerStatus>();
             w.status.m_career = career;
             w.slsys = root.AddComponent<SaveLoadSystem>();
@@ -402,7 +404,7 @@ namespace Game.Tests
             SetField(menu, "m_messageBoxButtonNo", Ui<Button>("No", box.transform));
             PCBS.WorkshopSelectionPage page = Ui<PCBS.WorkshopSelectionPage>("Page", screen.transform);
             page.gameObject.AddComponent<CanvasGroup>();
-            SetField(page, "m_buttons", new[] { 1, 2 }.Select(id =>
+            SetField(page, "m_buttons", new[] { 2, 1 }.Select(id =>
             {
                 PCBS.WorkshopSelectionButton button = Ui<PCBS.WorkshopSelectionButton>("Workshop" + id, page.transform);
                 button.gameObject.AddComponent<CanvasGroup>();
@@ -1172,7 +1174,7 @@ namespace Game.Tests
         {
             Host.Reset();
             Achievements.ResetAll();
-            Make<PCBS.WorkshopManager>("WorkshopManager", m => m.m_databaseFile = new TextAsset(c_workshops));
+            Make<PCBS.WorkshopManager>("WorkshopManager", m => m.m_databaseFile = Resources.Load<TextAsset>("Workshops"));
             Workshop w = null;
             BenchSlot first = null, second = null;
             PlayerStatus hud = null;
@@ -1231,7 +1233,7 @@ namespace Game.Tests
             {
                 Host.Reset();
                 PCBSInput.m_isInputEnabled = true;
-                foreach (string scene in new[] { "Workshop_V2", "Workshop_Story" })
+                foreach (string scene in new[] { "Workshop_V2", "Workshop_DLC1_Starter" })
                 {
                     SceneManager.RegisterScene(scene, null);
                 }
@@ -1240,22 +1242,17 @@ namespace Game.Tests
             }
         }
 
-        const string c_workshops = @"{""version"":1,""workshops"":{""workshopsArray"":[
-            {""id"":0,""sceneName"":""Workshop_V2"",""isDlc"":0},
-            {""id"":1,""sceneName"":""Workshop_Story"",""isDlc"":2},
-            {""id"":2,""sceneName"":""Workshop_DLC"",""isDlc"":1,""dlcGOGId"":1234,""dlcPath"":""workshop_dlc.bundle"",""urlGOG"":""https://store.example/workshop""}]}}";
-
         // Job 15: the pause menu's change workshop lists the workshops; an unowned DLC workshop offers its store page
         // instead, and another one saves the career and loads it again in the chosen workshop.
         [Fact]
         public void ChangingWorkshopSavesTheCareerAndLoadsItInTheChosenWorkshop() => InOwnFolder(() =>
         {
             Host.Reset();
-            Make<PCBS.WorkshopManager>("WorkshopManager", m => m.m_databaseFile = new TextAsset(c_workshops));
+            Make<PCBS.WorkshopManager>("WorkshopManager", m => m.m_databaseFile = Resources.Load<TextAsset>("Workshops"));
             Workshop w = null;
             PostItSlot board = null;
             Action workshop = () => w = Build(GameMode.UNDETERMINED, () => board = Whiteboard(1));
-            SceneManager.RegisterScene("Workshop_Story", workshop);
+            SceneManager.RegisterScene("Workshop_DLC1_Starter", workshop);
             w = Build(GameMode.CAREER, () => board = Whiteboard(1));
             Achievements.ResetAll();
             Host.Frames(3);
@@ -1272,7 +1269,8 @@ namespace Game.Tests
             CommonUI.workshopSelectionMenu.OnConfirmWorkshop();
             Assert.True(box.activeSelf);
             box.GetComponentsInChildren<Button>()[0].onClick.Invoke();
-            Assert.Equal("https://store.example/workshop", Application.lastOpenedURL);
+            Assert.Equal(PCBS.WorkshopManager.Instance.GetWorkshopDataByIndex(1).gogURL, Application.lastOpenedURL);
+            Assert.StartsWith("https://", Application.lastOpenedURL);
             CommonUI.workshopSelectionMenu.OnBack();
             Assert.False(box.activeSelf);
 
@@ -1280,9 +1278,9 @@ namespace Game.Tests
             buttons[0].GetComponent<Button>().onClick.Invoke();
             CommonUI.workshopSelectionMenu.OnConfirmWorkshop();
             Host.Frames(5);
-            Assert.Equal("Workshop_Story", SceneManager.GetActiveScene().name);
+            Assert.Equal("Workshop_DLC1_Starter", SceneManager.GetActiveScene().name);
             Assert.NotSame(before, w);
-            Assert.Equal(1, PCBS.WorkshopManager.Instance.GetCurrentWorkshop().id);
+            Assert.Equal(2, PCBS.WorkshopManager.Instance.GetCurrentWorkshop().id);
             Assert.Equal(GameMode.CAREER, w.game.m_gameMode);
             Assert.Equal(cash, w.status.GetCash());
             Assert.Equal(Job.Status.ACCEPTED, JobTests.JobFor(w.status, "TIDY").GetStatus());
