@@ -1,8 +1,8 @@
 using System.Linq;
 using UnityEngine;
-using static Player.Build;
+using static ConsolePlayer.Build;
 
-namespace Player
+namespace ConsolePlayer
 {
     // The part models, as blank placeholders: one generic model per part type with the game's components and the
     // slots, connectors, screws and pins its code looks up (the art is not here). Every part of the tables whose model
@@ -24,6 +24,14 @@ namespace Player
             Screw pciScrew = null;
             Prefab("CodeReferenced/GenericPCIScrews", go => pciScrew = Collide(Add<Screw>("screw", go.transform)));
             Prefab<PowerConnector>("CodeReferenced/PowerConnector", c => c.m_type = PowerConnector.Type.START);
+            // The SLI/CrossFire bridges that the bridges table names
+            TextAsset bridges = Resources.Load<TextAsset>("SLIBridges");
+            HTMLTableReader reader = bridges ? new HTMLTableReader(bridges) : null;
+            int path = reader == null ? -1 : reader.m_columns.IndexOf("AssetPath");
+            while (path >= 0 && reader.NextRow())
+            {
+                Prefab<MGPUBridge>(reader.GetColumn(path), b => Collide(b));
+            }
             CacheResources.ClearCache();
             return Enumerable.Range(0, PartDesc.s_typeNames.Length).Select(i => Path((PartDesc.Type)i)).ToArray();
         }

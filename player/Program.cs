@@ -10,7 +10,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-namespace Player
+namespace ConsolePlayer
 {
     // The host's part: loads the game's first scene, runs its frames at a fixed step and turns the lines of standard
     // input into what a user does (see Usage). Saves and settings are kept in one folder from one run to the next.
@@ -85,7 +85,18 @@ namespace Player
         }
 
         // Runs one line; false once the user quits.
-        static bool Run(string line)
+        internal static bool Run(string line)
+        {
+            string url = Application.lastOpenedURL;
+            bool more = Command(line);
+            if (Application.lastOpenedURL != url)
+            {
+                Console.WriteLine("(the browser opens " + Application.lastOpenedURL + ")");
+            }
+            return more;
+        }
+
+        static bool Command(string line)
         {
             line = line.Trim();
             if (line.Length == 0 || line.StartsWith("#"))
@@ -116,7 +127,7 @@ namespace Player
                     Frame(int.TryParse(rest, out int n) ? n : 1);
                     return true;
                 case "screen":
-                    Console.Write(Screen());
+                    Console.Write(Screen(out _));
                     return true;
                 case "quit":
                     return false;
@@ -233,6 +244,14 @@ namespace Player
         }
 
         // The screen in text: the texts shown, buttons in brackets, toggles with their tick, fields with their value.
+        // The screen's lines, also as a list (for the tests).
+        internal static string Screen(out string[] lines)
+        {
+            string screen = Screen();
+            lines = screen.Split('\n').Select(l => l.Trim()).ToArray();
+            return screen;
+        }
+
         static string Screen()
         {
             StringBuilder sb = new StringBuilder("--- " + SceneManager.GetActiveScene().name + " ---\n");

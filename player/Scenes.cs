@@ -7,9 +7,9 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using static Player.Build;
+using static ConsolePlayer.Build;
 
-namespace Player
+namespace ConsolePlayer
 {
     // The scenes that the game loads by name, as their scene files would hold them: the first scene (the logo and the
     // managers that outlive every scene), the main menu, the workshops of the catalogue, the eSports add-on's scenes
@@ -23,7 +23,10 @@ namespace Player
             SceneManager.RegisterScene(First, Splash);
             SceneManager.RegisterScene(LevelLoadPersistency.kMenuSceneName, Menu);
             SceneManager.RegisterScene(LevelLoadPersistency.kHowToBuildAPCSceneName, HowToBuild);
-            SceneManager.RegisterScene("Workshop_DLC1_Starter", EsportsWorkshop);
+            foreach (string scene in new[] { "Workshop_DLC1_Starter", "Workshop_DLC1_Office", "Workshop_DLC1_TopTier" })
+            {
+                SceneManager.RegisterScene(scene, EsportsWorkshop);
+            }
             SceneManager.RegisterScene("EsportArena_DLC1", Arena);
             TextAsset catalogue = Resources.Load<TextAsset>("Workshops");
             JSONNode workshops = catalogue ? JSON.Parse(catalogue.text)["workshops"]["workshopsArray"] : null;
@@ -32,7 +35,7 @@ namespace Player
             {
                 scenes.Add(workshops[i]["sceneName"]);
             }
-            foreach (string scene in scenes.Distinct().Where(s => s != "Workshop_DLC1_Starter"))
+            foreach (string scene in scenes.Distinct().Where(s => !s.StartsWith("Workshop_DLC1")))
             {
                 SceneManager.RegisterScene(scene, () => Workshop(GameMode.UNDETERMINED));
             }
@@ -132,7 +135,9 @@ namespace Player
             {
                 Set(b, "m_id", id);
                 Set(b, "m_career", Button(id + "Career", b.transform, null, label));
-                Set(b, "m_lock", Add<Image>("locked", b.transform));
+                // The padlock, in words
+                Set(b, "m_lock", Add<Image>("lock", b.transform));
+                Text("locked", ((Image)Get(b, "m_lock")).transform, "(locked: not owned)");
                 GameObject options = Obj("options", b.transform, false);
                 Set(b, "m_optionsParent", options);
                 GameObject continueOptions = Obj("continueOptions", options.transform);
@@ -281,7 +286,7 @@ namespace Player
                 Set(m, "m_messageBoxButtonNo", Button("no", box.transform, m.CloseMessageBox, "No"));
                 WorkshopSelectionPage page = Add<WorkshopSelectionPage>("page", screen.transform);
                 page.gameObject.AddComponent<CanvasGroup>();
-                WorkshopManager workshops = WorkshopManager.Instance;
+                WorkshopManager workshops = WorkshopManager.InstanceExists ? WorkshopManager.Instance : null;
                 int count = workshops ? workshops.GetWorkshopsCount() : 0;
                 Set(page, "m_buttons", Enumerable.Range(0, count).Select(i => workshops.GetWorkshopDataByIndex(i)).Select(data =>
                     Add<WorkshopSelectionButton>(data.sceneName, page.transform, b =>

@@ -5,9 +5,9 @@ using ElraTor;
 using PCBS;
 using UnityEngine;
 using UnityEngine.UI;
-using static Player.Build;
+using static ConsolePlayer.Build;
 
-namespace Player
+namespace ConsolePlayer
 {
     internal static partial class Scenes
     {
@@ -40,7 +40,7 @@ namespace Player
                 Button("restartYes", app.m_restartPopup.transform, app.OnRestartYes, "Yes");
                 Button("restartNo", app.m_restartPopup.transform, app.OnRestartNo, "No");
             }),
-            ["NOTES"] = panel => Add<NotesApp>(panel),
+            ["NOTESAPP"] = panel => Add<NotesApp>(panel),
         };
 
         // An e-mail's row: its subject first (a click on it opens the e-mail).
@@ -70,7 +70,7 @@ namespace Player
         // A workshop: the career's tables and managers, the player, the HUD and the workshop's UI, the desk PC, the
         // bench, the whiteboard, the shelf, the cupboard, the door and the delivery bench. `mode` is the game mode the
         // scene starts in (LevelLoadPersistency sets it once loaded).
-        static WorkshopController Workshop(GameMode mode)
+        static WorkshopController Workshop(GameMode mode, System.Action world = null)
         {
             GameObject root = Obj("Workshop");
             GameController game = Add<GameController>(root, g => g.m_gameMode = mode);
@@ -113,6 +113,7 @@ namespace Player
                 c.m_objectiveData = Table("Objectives");
                 c.m_randomObjectiveData = Table("RandomObjectives");
                 c.m_programRequirementsData = Table("ProgramRequirements");
+                c.m_jobIcons = new Sprite[System.Enum.GetValues(typeof(JobDesc.Type)).Length];
             });
             Add<CareerStatus>(root, s => s.m_career = career);
             Add<SaveLoadSystem>(root, s =>
@@ -138,9 +139,12 @@ namespace Player
             {
                 Add<SaveLoadMenu>("saveMenu", ui, SaveLoadMenu);
                 PauseMenu(ui);
-                Add<PlayerStatus>("playerStatus", ui);
+                if (world == null)
+                {
+                    Add<PlayerStatus>("playerStatus", ui);
+                }
             }, credits);
-            World(WorldObjects);
+            World(world ?? WorldObjects);
             Activate();
             PartPrefabs.RegisterParts();
             return ctrl;
@@ -268,7 +272,8 @@ namespace Player
                     s.m_inventoryPanelData = new InventoryPanelSwitcher.PanelData { toggle = Add<Toggle>("inventoryTab", s.transform), panelRoot = (RectTransform)Obj("inventoryRoot", panel).transform };
                     s.m_notesPanelData = new InventoryPanelSwitcher.PanelData { toggle = Add<Toggle>("notesTab", s.transform), panelRoot = (RectTransform)Obj("notesRoot", panel).transform };
                 });
-                inv.m_itemList = Add<ScrollRect>("items", inv.inventory.transform);
+                // The item cards are made while the panel is hidden, so the list is not under it
+                inv.m_itemList = Add<ScrollRect>("items", inv.transform);
                 inv.m_itemList.content = (RectTransform)Obj("content", inv.m_itemList.transform).transform;
                 inv.m_itemList.content.gameObject.AddComponent<GridLayoutGroup>().cellSize = new Vector2(100, 100);
                 inv.itemDisplayPrefab = Prefab<ItemDisplay>("Prefabs/ItemDisplay").gameObject;
@@ -351,6 +356,7 @@ namespace Player
         {
             GameObject monitor = Obj("screen", parent);
             monitor.AddComponent<Canvas>();
+            monitor.AddComponent<GraphicRaycaster>();
             return Add<VirtualComputer>(monitor, vc =>
             {
                 // The BIOS messages sit over the screens (their key icons find their labels while the BIOS screen is hidden)
@@ -377,8 +383,73 @@ namespace Player
             });
         }
 
+        // The How To Build A PC tutorial: a workshop without the career's world, the tutorial's bench, camera and
+        // parts table, its UI, and its steps (one per check-list text of the language file).
         static void HowToBuild()
         {
+            Workshop(GameMode.UNDETERMINED, () =>
+            {
+                Add<VisualInventory>("visualInventory", null, v =>
+                {
+                    v.gameObject.AddComponent<BoxCollider>().size = new Vector3(1f, 0.2f, 1f);
+                    v.m_camera = Obj("camera", v.transform, false).AddComponent<Camera>();
+                    v.m_lights = Obj("lights", v.transform);
+                });
+                WorkStation bench = Add<WorkStation>("bench", null, w =>
+                {
+                    w.m_benchID = (PerifBenchID)2;
+                    w.m_rotator = Obj("rotator", w.transform).transform;
+                });
+                Camera camera = Obj("camera").AddComponent<Camera>();
+                camera.gameObject.AddComponent<CameraOrbit>();
+                Add<HowToBuildAPC>("HowToBuildAPC", null, h =>
+                {
+                    h.m_slot = bench;
+                    h.m_camera = camera;
+                    h.m_initialCameraPosition = Obj("initial", h.transform).transform;
+                    h.m_finalCameraPosition = Obj("final", h.transform).transform;
+                    // The tutorial's own parts (the tables' *_HTBAPC rows)
+                    string[] parts = PartIds().Where(id => id.EndsWith("_HTBAPC")).ToArray();
+                    h.m_caseID = parts.FirstOrDefault(id => id.StartsWith("Case_"));
+                    h.m_partIDs = parts.Where(id => id != h.m_caseID).ToArray();
+                    h.m_steps = new[]
+                    {
+                        Step(HowToBuildAPC.HBPCStepType.MESSAGE, "INTRO"), Step(HowToBuildAPC.HBPCStepType.INSTALL, "INSTALL_PSU", "PSU"),
+                        Step(HowToBuildAPC.HBPCStepType.INSTALL, "INSTALL_MB", "MB"), Step(HowToBuildAPC.HBPCStepType.INSTALL, "INSTALL_CPU", "CPU"),
+                        Step(HowToBuildAPC.HBPCStepType.THERMAL_PASTE, "APPLY_THERMAL_PASTE"), Step(HowToBuildAPC.HBPCStepType.INSTALL, "INSTALL_CPU_COOLER", "Cooler"),
+                        Step(HowToBuildAPC.HBPCStepType.INSTALL, "INSTALL_RAM", "RAM"), Step(HowToBuildAPC.HBPCStepType.INSTALL, "INSTALL_GPU", "PCI"),
+                        Step(HowToBuildAPC.HBPCStepType.INSTALL, "INSTALL_HDD", "3.5bay"), Step(HowToBuildAPC.HBPCStepType.TURN_ON, "TURN_ON_PC"),
+                    };
+                });
+            });
+            Add<HBPCUI>("HBPCUI", null, ui =>
+            {
+                Add<HBPCInstallUI>("install", ui.transform, i => i.m_installButton = Button("installButton", i.transform, null, "Install"));
+                Add<HBPCInspectionUI>("inspection", ui.transform);
+                Add<HBPCCheckList>("checkList", ui.transform, c => c.m_itemPrefab = Prefab<HBPCCheckListItem>("Prefabs/CheckListItem", item =>
+                    item.m_background = new[] { Obj("incomplete", item.transform), Obj("current", item.transform), Obj("complete", item.transform) }));
+                Add<TutorialUI>("message", ui.transform, m => Button("ok", m.transform, m.Dismiss, "OK"));
+            });
+            Activate();
+        }
+
+        static HowToBuildAPC.HBPCStep Step(HowToBuildAPC.HBPCStepType type, string message, string slotType = null)
+        {
+            return new HowToBuildAPC.HBPCStep { m_type = type, m_message = "HBPC/" + message, m_slotType = slotType };
+        }
+
+        // The ids of the parts tables.
+        static IEnumerable<string> PartIds()
+        {
+            foreach (TextAsset table in Tables("Parts"))
+            {
+                HTMLTableReader reader = new HTMLTableReader(table);
+                int id = reader.m_columns.IndexOf("ID");
+                while (id >= 0 && reader.NextRow())
+                {
+                    yield return reader.GetColumn(id);
+                }
+            }
         }
 
         static void EsportsWorkshop()

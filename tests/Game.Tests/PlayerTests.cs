@@ -1,0 +1,66 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The program start: the player's scenes from the splash to a running career, driven by the player's own input lines.
+    public class PlayerTests
+    {
+        [Fact]
+        public void PlayerBootsToTheMenuAndStartsANewClassicCareer()
+        {
+            string folder = Directory.GetCurrentDirectory();
+            string own = Path.Combine(Path.GetTempPath(), "player-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(own);
+            Directory.SetCurrentDirectory(own);
+            try
+            {
+                Host.Reset();
+                PlayerPrefs.DeleteAll();
+                ConsolePlayer.Scenes.Register();
+                UnityEngine.SceneManagement.SceneManager.LoadScene(ConsolePlayer.Scenes.First);
+                Run("wait 150");
+                string[] menu = Screen();
+                Assert.Equal("Menu_V2", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+                // The classic career is open at the first start; hard mode is not unlocked yet, the eSports add-on is not owned
+                Assert.Contains("[newGame: New Game]", menu);
+                Assert.DoesNotContain(menu, l => l.StartsWith("[newGameHard"));
+                Assert.Contains("locked: (locked: not owned)", menu);
+
+                Run("click newGame", "click Workshop_V2", "click confirm", "wait 300");
+                Assert.Equal("Workshop_V2", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+                Assert.Equal(GameMode.CAREER, GameController.Get().m_gameMode);
+                Assert.Contains("cash: " + PlayerStatus.ToString(CareerConstants.s_startingCash), Screen());
+                Assert.NotEmpty(CareerStatus.GetState().m_messages);
+
+                // The pause menu's save
+                Run("key Escape", "key Escape", "click save", "click New Save", "type enterSaveName My shop");
+                Assert.Contains(SaveLoadSystem.GetSaveGames(), s => s.m_header.m_saveName == "My shop" && s.m_header.m_gameMode == GameMode.CAREER);
+            }
+            finally
+            {
+                Host.Reset();
+                PlayerPrefs.DeleteAll();
+                Directory.SetCurrentDirectory(folder);
+                Directory.Delete(own, true);
+            }
+        }
+
+        static void Run(params string[] lines)
+        {
+            foreach (string line in lines)
+            {
+                ConsolePlayer.Program.Run(line);
+            }
+        }
+
+        static string[] Screen()
+        {
+            ConsolePlayer.Program.Screen(out string[] lines);
+            return lines;
+        }
+    }
+}
