@@ -147,7 +147,7 @@ namespace ConsolePlayer
 
         static System.Collections.Generic.IEnumerable<GameObject> Walk(Transform t)
         {
-            if (!t.gameObject.activeSelf)
+            if (!t.gameObject.activeSelf || (Build.s_shownWith.TryGetValue(t.gameObject, out GameObject panel) && !(panel && panel.activeInHierarchy)))
             {
                 yield break;
             }

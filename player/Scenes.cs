@@ -257,7 +257,12 @@ namespace ConsolePlayer
                 k.m_bindings.content = (RectTransform)Add<NavigateChildren>("content", k.m_bindings.transform).transform;
                 Transform prefabs = Obj("prefabs", k.transform, false).transform;
                 k.m_resetButton = Button("reset", prefabs, null, "Reset");
-                k.m_bindingPrefab = Add<KeyBinding>("binding", prefabs);
+                k.m_bindingPrefab = Add<KeyBinding>("binding", prefabs, b =>
+                {
+                    b.m_text = Text("action", b.transform);
+                    b.m_keyboard = Button("keyboard", b.transform, b.OnRedefineKey, "");
+                    b.m_joystick = Button("joystick", b.transform, b.OnRedefineJoystick, "");
+                });
                 k.m_redefinePrompt = Obj("redefinePrompt", k.transform, false);
                 k.m_redefineText = Text("text", k.m_redefinePrompt.transform);
                 Button("apply", k.transform, k.OnApply, "Apply");

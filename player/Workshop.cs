@@ -253,8 +253,10 @@ namespace ConsolePlayer
                 // The panel and its tabs show while the inventory is open
                 inv.inventory = Obj("panel", inv.transform, false);
                 Transform panel = inv.inventory.transform;
-                // The category bar is built when the inventory first wakes, so it is not under the hidden panel
+                // The category bar and the item cards are made while the panel is hidden, so they are not under it; they
+                // show with it
                 inv.categories = Obj("categories", inv.transform).transform;
+                ShownWith(inv.categories.gameObject, inv.inventory);
                 inv.caseSpecificOnly = Add<Toggle>("caseSpecificOnly", panel);
                 inv.searchBar = Add<InputField>("searchBar", panel);
                 inv.message = Text("message", panel);
@@ -272,8 +274,8 @@ namespace ConsolePlayer
                     s.m_inventoryPanelData = new InventoryPanelSwitcher.PanelData { toggle = Add<Toggle>("inventoryTab", s.transform), panelRoot = (RectTransform)Obj("inventoryRoot", panel).transform };
                     s.m_notesPanelData = new InventoryPanelSwitcher.PanelData { toggle = Add<Toggle>("notesTab", s.transform), panelRoot = (RectTransform)Obj("notesRoot", panel).transform };
                 });
-                // The item cards are made while the panel is hidden, so the list is not under it
                 inv.m_itemList = Add<ScrollRect>("items", inv.transform);
+                ShownWith(inv.m_itemList.gameObject, inv.inventory);
                 inv.m_itemList.content = (RectTransform)Obj("content", inv.m_itemList.transform).transform;
                 inv.m_itemList.content.gameObject.AddComponent<GridLayoutGroup>().cellSize = new Vector2(100, 100);
                 inv.itemDisplayPrefab = Prefab<ItemDisplay>("Prefabs/ItemDisplay").gameObject;
