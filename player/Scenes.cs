@@ -176,6 +176,7 @@ namespace ConsolePlayer
                 Transform t = ui.transform;
                 ui._backButton = Button("back", t, () => GameController.Get().GoBackExternal(), "Back");
                 ui.crosshairTexture = Add<Image>("crosshair", t);
+                ui._dlcActionBackground = Add<Image>("dlcActionBackground", t);
                 Add<MessageBox>("messageBox", t, b =>
                 {
                     b.gameObject.SetActive(false);

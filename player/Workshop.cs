@@ -70,7 +70,7 @@ namespace ConsolePlayer
         // A workshop: the career's tables and managers, the player, the HUD and the workshop's UI, the desk PC, the
         // bench, the whiteboard, the shelf, the cupboard, the door and the delivery bench. `mode` is the game mode the
         // scene starts in (LevelLoadPersistency sets it once loaded).
-        static WorkshopController Workshop(GameMode mode, System.Action world = null)
+        static WorkshopController Workshop(GameMode mode, System.Action world = null, bool esports = false)
         {
             GameObject root = Obj("Workshop");
             GameController game = Add<GameController>(root, g => g.m_gameMode = mode);
@@ -113,6 +113,12 @@ namespace ConsolePlayer
                 c.m_objectiveData = Table("Objectives");
                 c.m_randomObjectiveData = Table("RandomObjectives");
                 c.m_programRequirementsData = Table("ProgramRequirements");
+                if (esports)
+                {
+                    c.m_storyJobData = Table("Esports/StoryJobs");
+                    c.m_randomJobData = Table("Esports/RandomJobs");
+                    c.m_additionalObjectives = Table("Esports/Objectives");
+                }
                 c.m_jobIcons = new Sprite[System.Enum.GetValues(typeof(JobDesc.Type)).Length];
             });
             Add<CareerStatus>(root, s => s.m_career = career);
@@ -454,12 +460,62 @@ namespace ConsolePlayer
             }
         }
 
+        // An eSports workshop (Workshop_DLC1_Starter and the add-on's other workshops): a workshop whose story object
+        // holds the add-on's tables, and the phone, timer, fades and onboarding its story drives.
         static void EsportsWorkshop()
         {
+            Workshop(GameMode.UNDETERMINED, () =>
+            {
+                WorldObjects();
+                Add<EsportsSpawnPosition>("spawn");
+                Ui(() => Story(null));
+            }, true);
         }
 
+        // The arena of match days: the story object, the stage's workstations and the arena's manager.
         static void Arena()
         {
+            Workshop(GameMode.UNDETERMINED, () =>
+            {
+                Add<ArenaManager>("ArenaManager");
+                Add<EsportsSpawnPosition>("spawn", null, p => Set(p, "m_spawnType", EsportsSpawnPosition.SpawnPosType.ARENA));
+                Ui(() => Story(null));
+            }, true);
+        }
+
+        static void Story(Transform unused)
+        {
+            Add<GenericAssetWrangler>("Assets");
+            Add<EsportsStoryDLC>("EsportsStoryDLC", null, story =>
+            {
+                GameObject go = story.gameObject;
+                Set(story, "m_games", Add<EsportsGames>(go, x => Set(x, "m_eSportsGamesDataFile", Table("Esports/Games"))));
+                Set(story, "m_competitors", Add<EsportsCompetitors>(go, x => Set(x, "m_competitorData", Table("Esports/Competitors"))));
+                Set(story, "m_teams", Add<EsportsTeams>(go, x => Set(x, "m_teamData", Table("Esports/Teams"))));
+                Set(story, "m_events", Add<EsportsEvents>(go, x => Set(x, "m_eSportsEventsDataFile", Table("Esports/Events"))));
+                Set(story, "m_storyScheduler", Add<StoryScheduler>(go, x => Set(x, "m_storyScheduleTextAsset", Table("Esports/StorySchedule"))));
+                Set(story, "m_conversations", Add<MobilePhoneConversationManager>(go, x => Set(x, "m_conversationData", Table("Esports/Conversations"))));
+                Set(story, "m_sponsors", Add<EsportsSponsors>(go, x => Set(x, "m_sponsorData", Table("Esports/Sponsors"))));
+                Set(story, "m_cheatBuy", Add<ESportsCheatBuy>(go, x => Set(x, "m_CheatBuyFile", Table("Esports/CheatBuy"))));
+                Set(story, "m_scoring", Add<EsportsPlayerScoring>(go));
+                Set(story, "m_constants", Add<EsportsConstantValues>(go));
+                Set(story, "m_screenFade", Add<ScreenFadeManager>("screenFade", go.transform));
+                Set(story, "m_jobTimer", Add<JobTimer>("jobTimer", go.transform));
+                Set(story, "m_onboardingManager", Add<OnboardingManager>("onboarding", go.transform));
+                Set(story, "m_phoneController", Add<PhoneController>("phone", go.transform));
+                Set(story, "m_eSportsMusicManager", Add<ESportsMusicManager>("music", go.transform));
+                Set(story, "m_stageWorkstations", new ExtendedWorkStation[0]);
+                Set(story, "m_additionalAudio", Add<EsportsAdditionalAudio>(go, a =>
+                {
+                    Transform sound = Obj("sound", a.transform).transform;
+                    Obj("source", sound).AddComponent<AudioSource>();
+                    foreach (var field in typeof(EsportsAdditionalAudio).GetFields().Where(f => f.FieldType == typeof(Transform)))
+                    {
+                        field.SetValue(a, sound);
+                    }
+                }));
+                Set(story, "m_debugSceneConfig", Add<ESportsSceneConfig>(go));
+            });
         }
     }
 }
