@@ -9,53 +9,13 @@ namespace Game.Tests
 {
     public class PCModelTests
     {
-        // A tiny parts catalogue, one table per part type as the game's part tables are: "|" between cells.
-        static readonly string[][] s_partTables =
-        {
-            new[] { "In Game|Part Type|ID", "Yes|Cable|CABLE_BLACK" },
-            new[] { "In Game|Part Type|ID|Motherboard Size|PSU size|Max GPU length|Max CPU Fan Height|Inherent Cooling",
-                    "Yes|Case|CASE_MATX|Micro-ATX|ATX|300|160|0.1" },
-            new[] { "In Game|Part Type|ID|CPU Socket|Motherboard Size|Ram Type|Default Memory Speed|Memory Speed Steps|Can Overclock|Support SLI|Support Crossfire",
-                    "Yes|Motherboard|MB_KABY|LGA 1151 (Kaby Lake)|Micro-ATX|DDR4|2133|2133,2400,2666,3000|Yes|No|No",
-                    "Yes|Motherboard|MB_AM4_ITX|AM4|Mini-ITX|DDR4|2133|2133,2400|No|No|No" },
-            new[] { "In Game|Part Type|ID|CPU Socket|Frequency|Max Freq|Cores|Wattage|Number of dies|Voltage|Max Voltage|Default Memory Speed|Thermal Throttling|Can Overclock|Multiplier Step|Max Memory Channels",
-                    "Yes|CPU|CPU_SKY|LGA 1151 (Skylake)|3500|4200|4|91|1|1.1|1.15|2400|100|Yes|1|2",
-                    "Yes|CPU|CPU_KABY|LGA 1151 (Kaby Lake)|3500|4200|4|91|1|1.1|1.15|2400|100|Yes|1|2",
-                    "Yes|CPU|CPU_COFFEE|LGA 1151 (Coffee Lake)|3500|4200|4|91|1|1.1|1.15|2400|100|Yes|1|2" },
-            new[] { "In Game|Part Type|ID|Manufacturer|Size each (GB)|Ram Type|Frequency|Voltage|Max Voltage",
-                    "Yes|RAM|RAM_2400|Acme|8|DDR4|2400|1.2|1.35",
-                    "Yes|RAM|RAM_3000|Acme|8|DDR4|3000|1.35|1.45",
-                    "Yes|RAM|RAM_DDR3|Acme|8|DDR3|1600|1.5|1.65" },
-            new[] { "In Game|Part Type|ID|Wattage|Size|Length",
-                    "Yes|PSU|PSU_650|650|ATX|160",
-                    "Yes|PSU|PSU_SFX|450|SFX|100" },
-            new[] { "In Game|Part Type|ID|VRAM (GB)|Wattage|Base Core Clock Freq|Base Mem Clock Freq|GPU max clock|GPU max mem clock|GPU Thermal Throttling|Length",
-                    "Yes|GPU|GPU_SHORT|8|180|1500|7000|1800|8000|90|250",
-                    "Yes|GPU|GPU_LONG|8|180|1500|7000|1800|8000|90|320",
-                    "Yes|WaterCooledGPU|GPU_WATER|8|180|1500|7000|1800|8000|90|250" },
-            new[] { "In Game|Part Type|ID|CPU Socket List|Height|Air Flow",
-                    "Yes|Air Cooler|COOLER_1151|LGA 1151 (Kaby Lake),LGA 1151 (Skylake)|150|60",
-                    "Yes|Air Cooler|COOLER_TALL|LGA 1151 (Kaby Lake)|170|60",
-                    "Yes|Radiator|RAD_240||30|80",
-                    "Yes|CPUBlock|BLOCK_1151|LGA 1151 (Kaby Lake)||",
-                    "Yes|Reservoir|RES_1|||" },
-        };
-
-        static string HtmlTable(params string[] rows)
-        {
-            return "<table>" + string.Concat(rows.Select(r => "<tr>" + string.Concat(r.Split('|').Select(c => "<td>" + c + "</td>")) + "</tr>")) + "</table>";
-        }
-
         // The scene's PartsDatabase with its inspector fields set: its Awake loads the design constants and the parts.
         static void LoadParts()
         {
             GameObject go = new GameObject("PartsDatabase");
             go.SetActive(false);
             PartsDatabase db = go.AddComponent<PartsDatabase>();
-            db.m_designConstants = Resources.Load<TextAsset>("DesignConstants");
-            db.m_html = s_partTables.Select(t => new TextAsset(HtmlTable(t))).ToArray();
-            db.m_sliBridges = new TextAsset(HtmlTable("Id"));
-            db.m_kudosLevelData = new TextAsset(HtmlTable("Level|Kudos start|Kudos end", "1|0|100"));
+            SceneData.ShippedParts(db);
             db.m_programContainer = new GameObject("Programs");
             db.m_placeholderPrefabs = new string[0];
             db.m_categoryIcons = new Sprite[25];
@@ -85,17 +45,17 @@ namespace Game.Tests
             return PartsDatabase.GetDesc(partId).GetCompatiblity(pc, ref reason);
         }
 
-        static ComputerSave CoolBuild(string cooler = "COOLER_1151")
+        static ComputerSave CoolBuild(string cooler = "COOLER")
         {
             return new ComputerSave
             {
-                caseID = new PartInstance("CASE_MATX"),
-                motherboardID = new PartInstance("MB_KABY"),
-                cpuID = new PartInstance("CPU_KABY"),
+                caseID = new PartInstance("CASE"),
+                motherboardID = new PartInstance("MB"),
+                cpuID = new PartInstance("CPU_FAST"),
                 cpuCoolerID = cooler == null ? null : new PartInstance(cooler),
                 thermalPasteApplied = true,
-                psuID = new PartInstance("PSU_650"),
-                ramSlots = new[] { new PartInstance("RAM_2400"), new PartInstance("RAM_2400") },
+                psuID = new PartInstance("PSU"),
+                ramSlots = new[] { new PartInstance("RAM"), new PartInstance("RAM") },
             };
         }
 
@@ -136,17 +96,17 @@ namespace Game.Tests
         {
             Host.Reset();
             LoadParts();
-            ComputerSave pc = new ComputerSave { motherboardID = new PartInstance("MB_KABY") };
+            ComputerSave pc = new ComputerSave { motherboardID = new PartInstance("MB") };
 
-            Assert.Equal(Compatibility.COMPATIBLE, Fit("CPU_KABY", pc));
-            Assert.Equal(Compatibility.COMPATIBLE, Fit("CPU_SKY", pc));
-            Assert.Equal(Compatibility.INCOMPATIBLE, Fit("CPU_COFFEE", pc));
+            Assert.Equal(Compatibility.COMPATIBLE, Fit("CPU_FAST", pc));
+            Assert.Equal(Compatibility.COMPATIBLE, Fit("CPU_SLOW", pc));
+            Assert.Equal(Compatibility.INCOMPATIBLE, Fit("CPU_LATER", pc));
 
-            pc.motherboardID = new PartInstance("MB_AM4_ITX");
-            Assert.Equal(Compatibility.INCOMPATIBLE, Fit("CPU_SKY", pc));
+            pc.motherboardID = new PartInstance("MB_AM4");
+            Assert.Equal(Compatibility.INCOMPATIBLE, Fit("CPU_SLOW", pc));
 
             pc.motherboardID = null;
-            Assert.Equal(Compatibility.COMPATIBLE, Fit("CPU_COFFEE", pc));
+            Assert.Equal(Compatibility.COMPATIBLE, Fit("CPU_LATER", pc));
         }
 
         // Job 26: the inventory offers only the parts that suit the case, the motherboard and the RAM already fitted.
@@ -155,20 +115,20 @@ namespace Game.Tests
         {
             Host.Reset();
             LoadParts();
-            ComputerSave pc = new ComputerSave { caseID = new PartInstance("CASE_MATX"), motherboardID = new PartInstance("MB_KABY") };
+            ComputerSave pc = new ComputerSave { caseID = new PartInstance("CASE"), motherboardID = new PartInstance("MB") };
 
-            Assert.Equal(Compatibility.COMPATIBLE, Fit("MB_KABY", pc));
-            Assert.Equal(Compatibility.INCOMPATIBLE, Fit("MB_AM4_ITX", pc));
-            Assert.Equal(Compatibility.COMPATIBLE, Fit("GPU_SHORT", pc));
-            Assert.Equal(Compatibility.WONT_FIT, Fit("GPU_LONG", pc));
-            Assert.Equal(Compatibility.COMPATIBLE, Fit("PSU_650", pc));
+            Assert.Equal(Compatibility.COMPATIBLE, Fit("MB", pc));
+            Assert.Equal(Compatibility.INCOMPATIBLE, Fit("MB_AM4", pc));
+            Assert.Equal(Compatibility.COMPATIBLE, Fit("GPU_FAST", pc));
+            Assert.Equal(Compatibility.WONT_FIT, Fit("GPU_TOP", pc));
+            Assert.Equal(Compatibility.COMPATIBLE, Fit("PSU", pc));
             Assert.Equal(Compatibility.WONT_FIT, Fit("PSU_SFX", pc));
-            Assert.Equal(Compatibility.COMPATIBLE, Fit("COOLER_1151", pc));
-            Assert.Equal(Compatibility.WONT_FIT, Fit("COOLER_TALL", pc));
+            Assert.Equal(Compatibility.COMPATIBLE, Fit("COOLER", pc));
+            Assert.Equal(Compatibility.WONT_FIT, Fit("COOLER_BIG", pc));
             Assert.Equal(Compatibility.INCOMPATIBLE, Fit("RAM_DDR3", pc));
 
-            pc.ramSlots = new[] { null, new PartInstance("RAM_2400") };
-            Assert.Equal(Compatibility.COMPATIBLE, Fit("RAM_2400", pc));
+            pc.ramSlots = new[] { null, new PartInstance("RAM") };
+            Assert.Equal(Compatibility.COMPATIBLE, Fit("RAM", pc));
             Assert.Equal(Compatibility.INCOMPATIBLE, Fit("RAM_3000", pc));
         }
 
@@ -205,7 +165,7 @@ namespace Game.Tests
             board.AddComponent<Motherboard>();
             Slot cpuSlot = AddSlot(board.transform, Slot.SlotType.CPU);
             Slot coolerSlot = AddSlot(board.transform, Slot.SlotType.CPU_COOLER);
-            ComponentPC cpuPart = AddPart(cpuSlot.transform, "CPU", "CPU_KABY");
+            ComponentPC cpuPart = AddPart(cpuSlot.transform, "CPU", "CPU_FAST");
             CPU cpu = cpuPart.gameObject.AddComponent<CPU>();
             cpu.m_thermalPaste = new GameObject("Blob");
             cpu.m_thermalPasteSpread = new GameObject("Layer");
@@ -218,7 +178,7 @@ namespace Game.Tests
             Assert.True(cpu.IsThermalPasteApplied());
             Assert.True(cpu.m_thermalPaste.activeSelf && !cpu.m_thermalPasteSpread.activeSelf);
 
-            AddPart(coolerSlot.transform, "Cooler", "COOLER_1151");
+            AddPart(coolerSlot.transform, "Cooler", "COOLER");
             Host.Frame();
             Assert.True(!cpu.m_thermalPaste.activeSelf && cpu.m_thermalPasteSpread.activeSelf);
 
@@ -243,9 +203,9 @@ namespace Game.Tests
             GameObject volume = new GameObject("DustVolume");
             volume.transform.SetParent(caseGo.transform, false);
             volume.AddComponent<DustVolume>();
-            ComponentPC gpu = AddPart(caseGo.transform, "GPU", "GPU_SHORT");
+            ComponentPC gpu = AddPart(caseGo.transform, "GPU", "GPU_FAST");
             gpu.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.1f, 0.1f);
-            ComponentPC outside = AddPart(caseGo.transform, "PSU", "PSU_650");
+            ComponentPC outside = AddPart(caseGo.transform, "PSU", "PSU");
             outside.transform.localPosition = new Vector3(5f, 0f, 0f);
             outside.gameObject.AddComponent<BoxCollider>();
             gpu.GetPartInstance().SetFilth(1f);
@@ -289,14 +249,14 @@ namespace Game.Tests
             GameObject caseGo = new GameObject("Case");
             caseGo.SetActive(false);
             Case caseC = caseGo.AddComponent<Case>();
-            ComponentPC psu = AddPart(caseGo.transform, "PSU", "PSU_650");
+            ComponentPC psu = AddPart(caseGo.transform, "PSU", "PSU");
             PowerConnector psuOut = AddConnector(psu, "0251", PowerConnector.Type.END);
-            ComponentPC gpu = AddPart(caseGo.transform, "GPU", "GPU_SHORT");
+            ComponentPC gpu = AddPart(caseGo.transform, "GPU", "GPU_FAST");
             PowerConnector eightPin = AddConnector(gpu, "0251");
             PowerConnector sixPlusTwo = AddConnector(gpu, "025a1");
             eightPin._superimposedConnectors = new[] { sixPlusTwo };
             PowerConnector hdmi = AddConnector(gpu, "HDMI1");
-            ComponentPC other = AddPart(caseGo.transform, "GPU2", "GPU_SHORT");
+            ComponentPC other = AddPart(caseGo.transform, "GPU2", "GPU_FAST");
             AddConnector(other, "0252");
             CableInstance cable = new GameObject("Cable").AddComponent<CableInstance>();
             cable.transform.SetParent(caseGo.transform, false);
@@ -369,14 +329,14 @@ namespace Game.Tests
             BiosConfig bios = pc.GetBiosConfig();
             EmergencyShutdownReason reason;
 
-            Assert.Equal(3500, bios.GetCPUSpeed());
+            Assert.Equal(4000, bios.GetCPUSpeed());
             Assert.Equal(2133, bios.GetRAMSpeed());
             Assert.True(bios.ChangeXMP(1));
             Assert.Equal(3000, bios.GetRAMSpeed());
             Assert.Equal(float.MaxValue, pc.GetTimeToFailureUnderCPULoad(out reason));
 
-            Assert.True(bios.ChangeCPUMultiplier(7));
-            Assert.Equal(4200, bios.GetCPUSpeed());
+            Assert.True(bios.ChangeCPUMultiplier(6));
+            Assert.Equal(4600, bios.GetCPUSpeed());
             Assert.True(pc.GetCPUOverClockHeatFactor() > 1f);
             Assert.Equal(1f, pc.GetTimeToFailureUnderCPULoad(out reason));
             Assert.Equal(EmergencyShutdownReason.CPU_UNDER_VOLTAGE, reason);
@@ -391,10 +351,10 @@ namespace Game.Tests
             pc.BrickOverVoltageParts();
             Assert.True(pc.cpuID.IsBroken());
 
-            pc.motherboardID = new PartInstance("MB_AM4_ITX");
-            pc.cpuID = new PartInstance("CPU_KABY");
+            pc.motherboardID = new PartInstance("MB_AM4");
+            pc.cpuID = new PartInstance("CPU_FAST");
             Assert.False(pc.GetBiosConfig().ChangeCPUMultiplier(1));
-            Assert.Equal(3500, bios.GetCPUSpeed());
+            Assert.Equal(4000, bios.GetCPUSpeed());
         }
 
         // Job 31: a filled, closed custom loop shares its radiators' air flow between the blocks it cools; an open or
@@ -404,10 +364,10 @@ namespace Game.Tests
         {
             Host.Reset();
             LoadParts();
-            ComputerSave pc = CoolBuild("BLOCK_1151");
-            pc.reservoirSlots = new[] { new PartInstance("RES_1") };
-            pc.radiatorSlots = new[] { new PartInstance("RAD_240"), new PartInstance("RAD_240") };
-            pc.pciSlots = new[] { new PartInstance("GPU_WATER") };
+            ComputerSave pc = CoolBuild("WC_CPU_BLOCK");
+            pc.reservoirSlots = new[] { new PartInstance("WC_RESERVOIR") };
+            pc.radiatorSlots = new[] { new PartInstance("WC_RADIATOR_240"), new PartInstance("WC_RADIATOR_240") };
+            pc.pciSlots = new[] { new PartInstance("GPU_FAST_WC") };
             pc.defaultCoolantId = PartDesc.DefaultCoolantDesc;
             pc.FinishLoop();
 
