@@ -9,29 +9,13 @@ namespace Game.Tests
 {
     public class CareerTests
     {
-        // The workshop scene's tables that are not in the repo, cut to what the career rules read:
-        // six levels of 100 kudos, and the parts the level-up, PCBay and shop rules look up.
-        const string c_levels = "<table><tr><td>Level</td><td>Kudos start</td><td>Kudos end</td></tr>"
-            + "<tr><td>1</td><td>0</td><td>100</td></tr><tr><td>2</td><td>100</td><td>200</td></tr><tr><td>3</td><td>200</td><td>300</td></tr>"
-            + "<tr><td>4</td><td>300</td><td>400</td></tr><tr><td>5</td><td>400</td><td>500</td></tr><tr><td>6</td><td>500</td><td>600</td></tr></table>";
-
-        const string c_parts = "<table><tr><td>In Game</td><td>Part Type</td><td>ID</td><td>Manufacturer</td><td>Price</td><td>SellPrice</td><td>In Shop</td><td>Level</td><td>Percent Through</td></tr>"
-            + "<tr><td>Yes</td><td>Cable</td><td>CABLE</td><td></td><td>0</td><td>0</td><td>No</td><td>1</td><td>1</td></tr>"
-            + "<tr><td>Yes</td><td>Case Fan</td><td>FAN</td><td>Acme</td><td>400</td><td>300</td><td>Yes</td><td>1</td><td>1</td></tr>"
-            + "<tr><td>Yes</td><td>Program</td><td>BONGLE</td><td></td><td>0</td><td>0</td><td>Yes</td><td>2</td><td>1</td></tr>"
-            + "<tr><td>Yes</td><td>Program</td><td>PCBAY</td><td></td><td>0</td><td>0</td><td>Yes</td><td>2</td><td>1</td></tr>"
-            + "<tr><td>Yes</td><td>Program</td><td>MARKET</td><td></td><td>0</td><td>0</td><td>Yes</td><td>3</td><td>1</td></tr>"
-            + "<tr><td>Yes</td><td>Program</td><td>GPUTUNER</td><td></td><td>0</td><td>0</td><td>Yes</td><td>4</td><td>1</td></tr>"
-            + "<tr><td>Yes</td><td>Tool Upgrade</td><td>WATERSHOP</td><td></td><td>0</td><td>0</td><td>Yes</td><td>4</td><td>1</td></tr>"
-            + "<tr><td>Yes</td><td>Tool Upgrade</td><td>PERIPHERALSHOP</td><td></td><td>0</td><td>0</td><td>Yes</td><td>5</td><td>1</td></tr></table>";
-
         const string c_achievements = "<table><tr><td>Id</td><td>InFreebuild</td><td>InCareer</td><td>Trigger</td><td>Target</td></tr>"
             + "<tr><td>LEVEL_5</td><td>No</td><td>Yes</td><td>LEVEL</td><td>5</td></tr></table>";
 
         const string c_noRows = "<table><tr><td>Id</td></tr></table>";
 
         // The career objects of the workshop scene with their inspector fields, woken in one go; the frames run
-        // CareerStatus.Start, which starts a classic career. The job, objective and program tables have no rows.
+        // CareerStatus.Start, which starts a classic career with the shipped parts. The job, objective and program tables have no rows.
         static CareerStatus StartCareer()
         {
             Host.Reset();
@@ -41,10 +25,7 @@ namespace Game.Tests
             scene.AddComponent<GameController>().m_gameMode = GameMode.CAREER;
 
             PartsDatabase parts = scene.AddComponent<PartsDatabase>();
-            parts.m_designConstants = Resources.Load<TextAsset>("DesignConstants");
-            parts.m_kudosLevelData = new TextAsset(c_levels);
-            parts.m_html = new[] { new TextAsset(c_parts) };
-            parts.m_sliBridges = new TextAsset(c_noRows);
+            SceneData.ShippedParts(parts);
             parts.m_programContainer = new GameObject("Programs");
             parts.m_categoryIcons = new Sprite[25];
             parts.m_categoryColours = new Color[25];
@@ -63,7 +44,7 @@ namespace Game.Tests
             scene.SetActive(true);
 
             Achievements.ResetAll();
-            // No whole PCs can be built from these parts, so PCBay offers parts only
+            // The scene has no part models to build whole PCs from, so PCBay offers parts only
             CareerConstants.s_percentageOffersPCs = 0;
             Host.Frames(3);
             return CareerStatus.Get();
@@ -149,9 +130,9 @@ namespace Game.Tests
             Assert.True(status.UnlockedPCBay());
             Assert.False(Achievements.IsHardModeUnlocked());
 
-            status.AddKudos(1000);
+            status.AddKudos(LevelProgression.GetMaxKudos());
             Assert.Equal(LevelProgression.GetMaxKudos(), status.GetKudos());
-            Assert.Equal(5, inbox.OfType<LevelUpMessage>().Count());
+            Assert.Equal(LevelProgression.s_levelKudosThreshold.Length - 1, inbox.OfType<LevelUpMessage>().Count());
             Assert.True(Achievements.IsCompleted("LEVEL_5"));
             Assert.True(GogGalaxyManager.StatsAndAchievements.GetAchievement("LEVEL_5"));
             Assert.True(Achievements.IsHardModeUnlocked());
@@ -218,13 +199,17 @@ namespace Game.Tests
         public void OffersFollowTheMarketWhichMovesWithinItsLimitsThroughBoomsAndSlumps()
         {
             CareerStatus status = StartCareer();
-            PartDesc fan = PartsDatabase.GetDesc("FAN");
-            string category = fan.m_shopCategory.ToString();
+            string category = PartsDatabase.GetDesc("FAN").m_shopCategory.ToString();
 
             List<Offer> offers = status.GetTodaysOffers().ToList();
             Assert.Equal(CareerConstants.s_numberOffers, offers.Count);
-            int cost = (int)((int)(fan.m_sellPrice * status.GetMarketValue(category) / 100.0f) * status.GetMarketValue("Acme") / 100.0f);
-            Assert.All(offers, offer => Assert.Equal(cost, offer.m_cost));
+            foreach (Offer offer in offers)
+            {
+                PartDesc part = PartsDatabase.GetDesc(offer.m_id);
+                Assert.True(status.IsAvailableInShop(part) && !part.IsOneTimePurchase());
+                int cost = (int)((int)(part.m_sellPrice * status.GetMarketValue(part.m_shopCategory.ToString()) / 100.0f) * status.GetMarketValue(part.m_manufacturer) / 100.0f);
+                Assert.Equal(cost, offer.m_cost);
+            }
 
             float[] values = Enumerable.Range(0, 365).Select(day => status.GetMarketValue(category, day)).ToArray();
             Assert.Equal(values, Enumerable.Range(0, 365).Select(day => status.GetMarketValue(category, day)));
