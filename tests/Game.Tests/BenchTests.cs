@@ -31,33 +31,6 @@ namespace Game.Tests
             Assert.False(log.Contains("Exception: ") || log.Contains("Error: "), log);
         }
 
-        // The workshop's part tables cut to one PC and the parts the jobs below install, each with its own prefab.
-        static readonly string[][] s_partTables =
-        {
-            new[] { "In Game|Part Type|ID|Asset Path", "Yes|Cable|CABLE|Prefabs/Cable" },
-            new[] { "In Game|Part Type|ID|Asset Path|Motherboard Size|PSU size|Max GPU length|Max CPU Fan Height|Inherent Cooling",
-                    "Yes|Case|CASE|Prefabs/Case|Micro-ATX|ATX|300|160|0.1" },
-            new[] { "In Game|Part Type|ID|Asset Path|Manufacturer|CPU Socket|Motherboard Size|Ram Type|Default Memory Speed|Memory Speed Steps|Can Overclock|Support SLI|Support Crossfire",
-                    "Yes|Motherboard|MB|Prefabs/Motherboard|Acme|LGA 1151 (Kaby Lake)|Micro-ATX|DDR4|2133|2133,2400|Yes|No|No" },
-            new[] { "In Game|Part Type|ID|Asset Path|CPU Socket|Frequency|Max Freq|Cores|Wattage|Number of dies|Voltage|Max Voltage|Default Memory Speed|Thermal Throttling|Can Overclock|Multiplier Step|Max Memory Channels",
-                    "Yes|CPU|CPU|Prefabs/CPU|LGA 1151 (Kaby Lake)|3500|4200|4|91|1|1.1|1.15|2400|100|Yes|1|2" },
-            new[] { "In Game|Part Type|ID|Asset Path|CPU Socket List|Height|Air Flow",
-                    "Yes|Air Cooler|COOLER|Prefabs/Cooler|LGA 1151 (Kaby Lake)|150|60" },
-            new[] { "In Game|Part Type|ID|Asset Path|Manufacturer|Price|SellPrice|In Shop|Level|Percent Through|Size each (GB)|Ram Type|Frequency|Voltage|Max Voltage",
-                    "Yes|RAM|RAM|Prefabs/RAM|Acme|50|40|Yes|1|0|8|DDR4|2400|1.2|1.35" },
-            new[] { "In Game|Part Type|ID|Asset Path|VRAM (GB)|Wattage|Base Core Clock Freq|Base Mem Clock Freq|GPU max clock|GPU max mem clock|GPU Thermal Throttling|Length",
-                    "Yes|GPU|GPU|Prefabs/GPU|8|180|1500|7000|1800|8000|90|250" },
-            new[] { "In Game|Part Type|ID|Asset Path|Size (GB)|Speed", "Yes|HDD|HDD|Prefabs/HDD|1000|150" },
-            new[] { "In Game|Part Type|ID|Asset Path|Wattage|Size|Length", "Yes|PSU|PSU|Prefabs/PSU|650|ATX|160" },
-            new[] { "In Game|Part Type|ID|Asset Path", "Yes|USB Drive|OS_USB|Prefabs/USB" },
-            new[] { "In Game|Part Type|ID|Asset Path|Manufacturer|Part Name|Price|In Shop|Level|Percent Through",
-                    "Yes|Keyboard|KB_PLAIN|Prefabs/Keyboard|Acme|Plain|20|Yes|1|0", "Yes|Keyboard|KB_RGB|Prefabs/KeyboardRGB|Acme|Glow|90|Yes|3|0",
-                    "Yes|Mouse|MOUSE|Prefabs/Mouse|Acme|Click|10|Yes|1|0" },
-            new[] { "In Game|Part Type|ID|Asset Path|In Shop|Level|Percent Through", "Yes|Tool Upgrade|AutoBuild||No|1|0", "Yes|Tool Upgrade|AutoStandOffs||No|1|0",
-                    "Yes|Tool Upgrade|WATERSHOP||Yes|1|0", "Yes|Tool Upgrade|PERIPHERALSHOP||Yes|3|0",
-                    "Yes|Program|BONGLE||Yes|2|0", "Yes|Program|PCBAY||Yes|2|0", "Yes|Program|MARKET||Yes|3|0", "Yes|Program|GPUTUNER||Yes|3|0" },
-        };
-
         internal static GameObject Obj(string name, Transform parent = null, bool active = true)
         {
             GameObject go = new GameObject(name);
@@ -259,12 +232,12 @@ namespace Game.Tests
             {
                 caseID = new PartInstance("CASE"),
                 motherboardID = new PartInstance("MB"),
-                cpuID = new PartInstance("CPU"),
+                cpuID = new PartInstance("CPU_FAST"),
                 cpuCoolerID = new PartInstance("COOLER"),
                 thermalPasteApplied = true,
                 psuID = new PartInstance("PSU"),
                 ramSlots = new[] { new PartInstance("RAM"), null },
-                pciSlots = new[] { new PartInstance("GPU") },
+                pciSlots = new[] { new PartInstance("GPU_FAST") },
                 storageSlots = new[] { new PartInstance("HDD") },
                 usbSlots = new PartInstance[] { null },
                 cablesInstalled = cables,
@@ -322,10 +295,7 @@ namespace Game.Tests
             b.ctrl.loadIndicator = Add<Image>("LoadIndicator", scene.transform);
 
             PartsDatabase parts = scene.AddComponent<PartsDatabase>();
-            parts.m_designConstants = Resources.Load<TextAsset>("DesignConstants");
-            parts.m_kudosLevelData = new TextAsset(Table("Level|Kudos start|Kudos end", "1|0|100", "2|100|200", "3|200|300"));
-            parts.m_html = s_partTables.Select(t => new TextAsset(Table(t))).ToArray();
-            parts.m_sliBridges = new TextAsset(Table("Id"));
+            ShippedParts(parts);
             parts.m_placeholderPrefabs = Enumerable.Repeat(string.Empty, PartDesc.s_typeNames.Length).ToArray();
             parts.m_placeholderPrefabs[(int)PartDesc.Type.Keyboards] = "Prefabs/Keyboard";
             parts.m_categoryIcons = new Sprite[25];
@@ -334,7 +304,7 @@ namespace Game.Tests
             OSProgramDesc addPrograms = Add<OSProgramDesc>("ADDPROGRAM", parts.m_programContainer.transform);
             addPrograms.m_id = "ADDPROGRAM";
             addPrograms.m_panel = UiPrefab("Panel_ADDPROGRAM");
-            foreach (string program in new[] { "PERIPHERALSHOP", "BONGLE", "PCBAY", "MARKET", "GPUTUNER" })
+            foreach (string program in new[] { "PERIPHERALSHOP", "BONGLE", "PCBAY", "MARKET", "GPUTUNER", "NOTESAPP", "HWINFO", "RANK", "WILL_IT_RUN", "OCCT" })
             {
                 Add<OSProgramDesc>(program, parts.m_programContainer.transform).m_id = program;
             }
@@ -926,7 +896,7 @@ namespace Game.Tests
             Interaction(b.slot, WorldInteraction.Control.POWER).m_action();
             Host.Frame();
             Assert.False(b.Case.IsRunning() || b.vc.m_biosStartUp.activeSelf);
-            b.Case.GetMotherboard().usbSlots[0].InstantiatePart(new PartInstance("OS_USB"));
+            b.Case.GetMotherboard().usbSlots[0].InstantiatePart(new PartInstance("USBDrive"));
             b.Case.UpdateGameStatus();
             Interaction(b.slot, WorldInteraction.Control.POWER).m_action();
             Host.Frames(250);
@@ -974,9 +944,10 @@ namespace Game.Tests
             Assert.Equal("KB_PLAIN", b.keyboard.GetPeripheral().GetDesc().m_id);
             WorldInteraction locked = Assert.Single(b.keyboard.GetInteractions());
             Assert.Null(locked.m_action);
-            Assert.Equal(string.Format(ScriptLocalization.InWorldActions.SWAP_PERIPHERAL_LOCKED, 3), locked.m_name);
+            int level = PartsDatabase.GetDesc("PERIPHERALSHOP").m_levelUnlock;
+            Assert.Equal(string.Format(ScriptLocalization.InWorldActions.SWAP_PERIPHERAL_LOCKED, level), locked.m_name);
 
-            b.status.AddKudos(250);
+            b.status.AddKudos(LevelProgression.GetThreshold(level - 1));
             GameObject plain = b.keyboard.GetPeripheral().gameObject;
             Interaction(b.keyboard, WorldInteraction.Control.ALTERNATIVE).m_action();
             Assert.IsType<SwapPeripheralState>(b.State);

@@ -11,40 +11,6 @@ namespace Game.Tests
     // The in-game OS and its apps (JOBS.md E, jobs 37-53) on the office PC, which boots into the OS of the "office" prebuild.
     public class OSAppsTests
     {
-        // The workshop scene's part tables cut to one office PC and a second CPU and GPU: one table per part type, "|" between cells.
-        static readonly string[][] s_partTables =
-        {
-            new[] { "In Game|Part Type|ID", "Yes|Cable|CABLE" },
-            new[] { "In Game|Part Type|ID|Motherboard Size|PSU size|Max GPU length|Max CPU Fan Height|Inherent Cooling",
-                    "Yes|Case|CASE|Micro-ATX|ATX|300|160|0.1" },
-            new[] { "In Game|Part Type|ID|CPU Socket|Motherboard Size|Ram Type|Default Memory Speed|Memory Speed Steps|Can Overclock|Support SLI|Support Crossfire",
-                    "Yes|Motherboard|MB|LGA 1151 (Kaby Lake)|Micro-ATX|DDR4|2133|2133,2400|Yes|No|No" },
-            new[] { "In Game|Part Type|ID|Manufacturer|Part Name|Series|Price|SellPrice|In Shop|Level|Percent Through|CPU Socket|Frequency|Max Freq|Cores|Wattage|Number of dies|Voltage|Max Voltage|Default Memory Speed|Thermal Throttling|Can Overclock|Multiplier Step|Max Memory Channels|CoreClockMultiplier|MemChannelsMultiplier|MemClockMultiplier|FinalAdjustment",
-                    "Yes|CPU|CPU_SLOW|Acme|Slow|S|100|80|Yes|1|0|LGA 1151 (Kaby Lake)|3000|3600|2|65|1|1.1|1.15|2400|100|Yes|1|2|0.01|1|0.001|0",
-                    "Yes|CPU|CPU_FAST|Acme|Fast|F|200|160|Yes|1|0|LGA 1151 (Kaby Lake)|4000|4600|4|91|1|1.1|1.15|2400|100|Yes|1|2|0.02|2|0.002|0",
-                    "Yes|CPU|CPU_LATER|Acme|Later|L|300|240|Yes|3|0|LGA 1151 (Kaby Lake)|5000|5600|8|91|1|1.1|1.15|2400|100|Yes|1|2|0.03|2|0.002|0" },
-            new[] { "In Game|Part Type|ID|Manufacturer|Part Name|Chipset|Chipset Brand|Chipset Series|Price|SellPrice|In Shop|Level|Percent Through|VRAM (GB)|Wattage|Base Core Clock Freq|Base Mem Clock Freq|GPU max clock|GPU max mem clock|GPU % Power Increase|GPU Thermal Throttling|Length|GT1 Single Core|GT1 Single Mem|GT1 Single Adjustment|GT2 Single Core|GT2 Single Mem|GT2 Single Adjustment",
-                    "Yes|GPU|GPU_SLOW|Acme|Slow|S|Acme|S|150|120|Yes|1|0|2|120|1000|5000|1200|6000|10|90|250|0.02|0.002|0|0.01|0.001|0",
-                    "Yes|GPU|GPU_FAST|Acme|Fast|F|Acme|F|400|320|Yes|1|0|8|180|1500|7000|1800|8000|10|90|250|0.04|0.004|0|0.02|0.002|0" },
-            new[] { "In Game|Part Type|ID|Size (GB)|Speed", "Yes|HDD|HDD|1000|150" },
-            new[] { "In Game|Part Type|ID|CPU Socket List|Height|Air Flow", "Yes|Air Cooler|COOLER|LGA 1151 (Kaby Lake)|150|60" },
-            new[] { "In Game|Part Type|ID|Manufacturer|Size each (GB)|Ram Type|Frequency|Voltage|Max Voltage", "Yes|RAM|RAM|Acme|8|DDR4|2400|1.2|1.35" },
-            new[] { "In Game|Part Type|ID|Wattage|Size|Length", "Yes|PSU|PSU|650|ATX|160" },
-            new[] { "In Game|Part Type|ID|In Shop|Level|Percent Through|Start In Career Inventory", "Yes|Program|NOTES|Yes|1|0|Yes", "Yes|Program|RANK|Yes|1|0|No",
-                    "Yes|Program|BONGLE|Yes|2|0|No", "Yes|Program|PCBAY|Yes|3|0|No", "Yes|Program|MARKET|Yes|3|0|No", "Yes|Program|GPUTUNER|Yes|3|0|No",
-                    "Yes|Tool Upgrade|WATERSHOP|Yes|3|0|No", "Yes|Tool Upgrade|PERIPHERALSHOP|Yes|3|0|No" },
-        };
-
-        // The office PC: case, board, the slow CPU with a cooler, the slow GPU, a hard disk, two sticks of RAM and a wallpaper (so its OS is installed);
-        // two client PCs give the wallpaper app their wallpapers.
-        static readonly string[] s_preBuilds =
-        {
-            "Id|Case|PSU|Motherboard|CPU|CPU Cooler|Thermal Paste|GPU 1|Storage 1|RAM 1|RAM 2|Wallpaper",
-            "office|CASE|PSU|MB|CPU_SLOW|COOLER|Yes|GPU_SLOW|HDD|RAM|RAM|Wallpapers/Office",
-            "client_1|||||||||||Wallpapers/Beach",
-            "client_2|||||||||||Wallpapers/Office",
-        };
-
         // Will It Run's programs: a game's minimum and recommended specs and an editor's minimum.
         static readonly string[] s_programRequirements =
         {
@@ -143,7 +109,7 @@ namespace Game.Tests
             public ComputerSim sim;
         }
 
-        // The workshop scene's career objects (as CareerTests sets them up) with the parts above, and the programs of the OS:
+        // The workshop scene's career objects (as CareerTests sets them up) with the shipped parts and prebuilds, and the programs of the OS:
         // one OSProgramDesc per app, its panel a prefab that `panels` builds. The frames start a classic career.
         internal static Scene StartCareer(Dictionary<string, Action<GameObject>> panels, string jobs = null, string objectives = null)
         {
@@ -154,10 +120,7 @@ namespace Game.Tests
             scene.AddComponent<GameController>().m_gameMode = GameMode.CAREER;
 
             PartsDatabase parts = scene.AddComponent<PartsDatabase>();
-            parts.m_designConstants = Resources.Load<TextAsset>("DesignConstants");
-            parts.m_kudosLevelData = new TextAsset(Table("Level|Kudos start|Kudos end", "1|0|100", "2|100|200", "3|200|300"));
-            parts.m_html = s_partTables.Select(t => new TextAsset(Table(t))).ToArray();
-            parts.m_sliBridges = new TextAsset(Table("Id"));
+            ShippedParts(parts);
             parts.m_placeholderPrefabs = PartPrefabs();
             parts.m_categoryIcons = new Sprite[25];
             parts.m_categoryColours = new Color[25];
@@ -178,7 +141,7 @@ namespace Game.Tests
             scene.AddComponent<Achievements>().m_achievementDesc = new TextAsset(Table("Id|InFreebuild|InCareer|Trigger|Target"));
 
             CareerDesc career = scene.AddComponent<CareerDesc>();
-            career.m_preBuildData = new TextAsset(Table(s_preBuilds));
+            career.m_preBuildData = Resources.Load<TextAsset>("PreBuilds");
             career.m_furnitureData = Resources.Load<TextAsset>("Furniture");
             career.m_storyJobData = new TextAsset(jobs ?? Table("Id"));
             career.m_randomJobData = new TextAsset(Table("Id"));
@@ -643,13 +606,13 @@ namespace Game.Tests
             Assert.Equal(30 / 88f, rows[1].m_scoreBar.fillAmount, 2);
             Assert.False(app.m_results.activeSelf);
 
-            app.m_search.text = "fast";
+            app.m_search.text = "gx";
             Assert.True(app.m_results.activeSelf);
             Assert.Equal("1 / 2", app.m_resultCount.text);
             Assert.Equal(new[] { true, false, false, false }, rows.Select(r => r.m_highlight.activeSelf));
             app.ChangeResult(1);
             Assert.Equal("2 / 2", app.m_resultCount.text);
-            Assert.Equal(new[] { false, false, true, false }, rows.Select(r => r.m_highlight.activeSelf));
+            Assert.Equal(new[] { false, true, false, false }, rows.Select(r => r.m_highlight.activeSelf));
             app.ChangeResult(1);
             Assert.Equal("1 / 2", app.m_resultCount.text);
             app.m_search.text = "nothing";
@@ -660,7 +623,7 @@ namespace Game.Tests
             Find<WindowFrame>(s.os).OnClose();
             Host.Frame();
             app = Find<RankApp>(Launch(s, "RANK"));
-            Assert.Equal("CPU_LATER", app.m_scrollRect.content.GetComponentsInChildren<RankAppRow>()[2].GetPart().m_id);
+            Assert.Equal("CPU_LATER", app.m_scrollRect.content.GetComponentsInChildren<RankAppRow>().First(r => r.GetPart().m_type == PartDesc.Type.CPU).GetPart().m_id);
         }
 
         static void BuildNotes(GameObject panel)
@@ -676,13 +639,13 @@ namespace Game.Tests
         [Fact]
         public void NotesAppWelcomesOnceFollowsItsWindowAndTheCloudKeepsTheNotesInOrder()
         {
-            Scene s = Office(new Dictionary<string, Action<GameObject>> { ["NOTES"] = BuildNotes });
+            Scene s = Office(new Dictionary<string, Action<GameObject>> { ["NOTESAPP"] = BuildNotes });
             NotesAppCloud cloud = WorkshopController.Get().NotesAppCloud;
             Assert.False(cloud.WelcomeNoteCreated);
             int changes = 0;
             cloud.OnNotesChanged += source => changes++;
 
-            WindowFrame window = Launch(s, "NOTES");
+            WindowFrame window = Launch(s, "NOTESAPP");
             NotesApp app = Find<NotesApp>(window);
             Assert.True(cloud.WelcomeNoteCreated);
             NotesAppNote welcome = Assert.Single(cloud.Notes);
@@ -699,7 +662,7 @@ namespace Game.Tests
 
             window.OnClose();
             Host.Frame();
-            Launch(s, "NOTES");
+            Launch(s, "NOTESAPP");
             Assert.Single(cloud.Notes);
 
             NotesAppNote second = cloud.CreateNote();
@@ -822,7 +785,7 @@ namespace Game.Tests
             PlayerPrefs.DeleteAll();
         }
 
-        // Job 52: the wallpaper app offers the PC's own wallpaper, the default one and the clients' wallpapers, each once
+        // Job 52: the wallpaper app offers the PC's own wallpaper, the default one and the prebuilds' wallpapers, each once
         // (an option without a picture is hidden); choosing one shows it on the desktop and keeps it in the PC's software,
         // so the next boot shows it too; a custom picture keeps its path and aspect setting.
         [Fact]
@@ -838,8 +801,8 @@ namespace Game.Tests
 
             SelectWallpaperApp app = Find<SelectWallpaperApp>(Launch(s, "WALLPAPER"));
             DefaultWallpaperAppItem[] items = app.GetComponentsInChildren<DefaultWallpaperAppItem>(true);
-            Assert.Equal(4, items.Length);
-            Assert.Equal(new[] { true, true, false, true }, items.Select(x => x.gameObject.activeSelf));
+            Assert.Equal(8, items.Length);
+            Assert.Equal(new[] { true, true, false, true, false, false, false, false }, items.Select(x => x.gameObject.activeSelf));
 
             items[3].OnClick();
             Assert.Same(beach, s.os.m_desktop.sprite);
@@ -998,30 +961,30 @@ Assert.False(welcome.m_new[0].gameObject.activeSelf);
         [Fact]
         public void AddRemoveProgramsChangesTheInstalledProgramsOfOwnedOnesWithTheUsbDrive()
         {
-            Scene s = Office(new Dictionary<string, Action<GameObject>> { ["ADDPROGRAM"] = BuildAddPrograms, ["NOTES"] = p => { }, ["RANK"] = p => { } });
+            Scene s = Office(new Dictionary<string, Action<GameObject>> { ["ADDPROGRAM"] = BuildAddPrograms, ["NOTESAPP"] = p => { }, ["RANK"] = p => { } });
             AddProgramApp app = Find<AddProgramApp>(Launch(s, "ADDPROGRAM"));
             Assert.Empty(Listed(app));
             Assert.True(app.m_message.gameObject.activeSelf);
             Assert.False(app.m_addButton.interactable);
 
             app.SetMode(false);
-            Assert.Equal(new[] { "NOTES", "RANK" }, Listed(app));
+            Assert.Equal(new[] { "NOTESAPP", "RANK" }, Listed(app));
             DoubleClick(app.m_programList.content.GetComponentsInChildren<ProgramIcon>()[1]);
             Assert.True(app.m_installPopup.activeSelf);
             Host.Frames(60 * 30);
             Assert.True(app.m_restartPopup.activeSelf && !app.m_installPopup.activeSelf);
             Assert.DoesNotContain("RANK", s.pc.m_software.m_programs);
-            Assert.Contains("NOTES", s.pc.m_software.m_programs);
+            Assert.Contains("NOTESAPP", s.pc.m_software.m_programs);
             app.OnRestartNo();
             Assert.False(app.m_restartPopup.activeSelf);
             Host.Frame();
-            Assert.Equal(new[] { "NOTES" }, Listed(app));
+            Assert.Equal(new[] { "NOTESAPP" }, Listed(app));
 
             // Adding: no USB drive, then nothing owned to add, then the bought program
             app.SetMode(true);
             Host.Frame();
             Assert.Empty(Listed(app));
-            s.pc.usbSlots = new[] { new PartInstance("USB") };
+            s.pc.usbSlots = new[] { new PartInstance("USBDrive") };
             app.SetMode(true);
             Host.Frame();
             Assert.Empty(Listed(app));

@@ -182,7 +182,7 @@ namespace Game.Tests
             shop.OnSelectCategory(PartDesc.ShopCategory.Misc);
             Assert.True(Item(shop, "GPUTUNER").m_unlock.activeSelf);
             Assert.False(Item(shop, "WATERSHOP").m_unlock.activeSelf);
-            Assert.DoesNotContain(Items(shop), x => x.Entry.m_part.m_id == "AutoBuild");
+            Assert.DoesNotContain(Items(shop), x => x.Entry.m_part.m_id == "ThermalPaste");
             Item(shop, "GPUTUNER").OnAddToCart();
             Item(shop, "WATERSHOP").OnAddToCart();
             Item(shop, "WATERSHOP").OnAddToCart();
@@ -195,15 +195,16 @@ namespace Game.Tests
             CheckoutDeliveryRow delivery = shop.m_checkoutList.content.GetComponentInChildren<CheckoutDeliveryRow>();
             CheckoutFinalRow final = shop.m_checkoutList.content.GetComponentInChildren<CheckoutFinalRow>();
             Host.Frame();
-            Assert.Equal((50 + CareerConstants.s_delivery2.m_cost).ToCash(), final.m_total.text);
+            int total = PartsDatabase.GetDesc("RAM").m_price + PartsDatabase.GetDesc("WATERSHOP").m_price;
+            Assert.Equal((total + CareerConstants.s_delivery2.m_cost).ToCash(), final.m_total.text);
             DeliveryOptionRow nextDay = delivery.m_delivery.Single(x => x.GetOption() == CareerConstants.s_delivery1);
             nextDay.OnClick();
             Assert.True(nextDay.m_selection.activeSelf);
-            Assert.Equal(50.ToCash(), final.m_total.text);
+            Assert.Equal(total.ToCash(), final.m_total.text);
 
             int cash = status.GetCash();
             final.OnBuy();
-            Assert.Equal(cash - 50, status.GetCash());
+            Assert.Equal(cash - total, status.GetCash());
             Assert.True(shop.m_message.gameObject.activeSelf);
             Assert.Contains(status.GetInventory(), x => x.GetPartId() == "WATERSHOP");
             Assert.DoesNotContain(status.GetInventory(), x => x.GetPartId() == "RAM");
@@ -233,7 +234,7 @@ namespace Game.Tests
             Item(shop, "RAM").OnAddToCart();
             int cash = status.GetCash();
             Checkout(shop).OnBuy();
-            Assert.Equal(cash - 50 - CareerConstants.s_delivery2.m_cost, status.GetCash());
+            Assert.Equal(cash - PartsDatabase.GetDesc("RAM").m_price - CareerConstants.s_delivery2.m_cost, status.GetCash());
             Assert.Single(status.ListDeliveries(), x => x.GetPartId() == "RAM");
 
             Assert.True(status.SpendCash(status.GetCash() + 1600));
