@@ -72,6 +72,15 @@ namespace Game.Tests
             return part;
         }
 
+        static void WaterPart(string name, string type)
+        {
+            ComponentPC part = Part(name, type);
+            part.GetComponent<BoxCollider>().size = new Vector3(0.04f, 0.04f, 0.04f);
+            part.gameObject.AddComponent<WaterComponent>().m_capacity = 0.5f;
+            Add<WaterConnector>("In", part.transform).transform.localPosition = new Vector3(0f, 0.03f, -0.03f);
+            Add<WaterConnector>("Out", part.transform).transform.localPosition = new Vector3(0f, -0.03f, -0.03f);
+        }
+
         static Slot AddSlot(Transform parent, Slot.SlotType type, string partType, string name = null)
         {
             Slot slot = Add<Slot>(name ?? type.ToString(), parent);
@@ -209,6 +218,21 @@ namespace Game.Tests
             Resources.Register("CodeReferenced/GenericPCIScrews", pciScrews);
             Add<Screw>("Screw", pciScrews.transform).gameObject.AddComponent<BoxCollider>();
 
+            // A custom water loop: the case's pipe grid, a pump-reservoir in its own slot and a CPU block, each with an in
+            // and an out fitting; pipes, fittings and coolant from generic models.
+            Transform grid = Obj("PipeGrid", caseModel.transform).transform;
+            grid.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.48f, 0.48f, 0.24f);
+            grid.gameObject.AddComponent<PipePathing>();
+            AddSlot(caseModel.transform, Slot.SlotType.RESERVOIR, "Reservoir").transform.localPosition = new Vector3(0.1f, 0.1f, 0f);
+            WaterPart("Reservoir", "Reservoir");
+            WaterPart("CPUBlock", "Cooler");
+            Prefab("Generic/WaterConnectorHighlight").AddComponent<MeshRenderer>();
+            PipeDesc pipe = Prefab("Pipe").AddComponent<PipeDesc>();
+            pipe.m_radius = 0.006f;
+            Set(pipe, "m_material", new Material((Shader)null));
+            Prefab("Fittings").AddComponent<PipeConnectorDesc>();
+            Set(Prefab("Coolant").AddComponent<WaterCoolant>(), "m_material", new Material((Shader)null));
+
             CableVisuals visuals = Prefab("Cable").AddComponent<CableVisuals>();
             visuals.m_bundle = CableVisuals.Bundle.Sleeved;
             visuals.m_materials = Enumerable.Range(0, 17).Select(i => new Material((Shader)null)).ToArray();
@@ -298,6 +322,13 @@ namespace Game.Tests
             ShippedParts(parts);
             parts.m_placeholderPrefabs = Enumerable.Repeat(string.Empty, PartDesc.s_typeNames.Length).ToArray();
             parts.m_placeholderPrefabs[(int)PartDesc.Type.Keyboards] = "Prefabs/Keyboard";
+            parts.m_emptyPipe = new Material(Shader.Find("Pipe"));
+            ColourLib pipeColours = scene.AddComponent<ColourLib>();
+            pipeColours.m_name = "Pipe Colours";
+            pipeColours.m_colours = new[] { new ColourLib.NamedColour { m_name = "Clear", m_colours = new[] { Color.white } } };
+            parts.m_placeholderPrefabs[(int)PartDesc.Type.PIPES] = "Prefabs/Pipe";
+            parts.m_placeholderPrefabs[(int)PartDesc.Type.PIPE_CONNECTORS] = "Prefabs/Fittings";
+            parts.m_placeholderPrefabs[(int)PartDesc.Type.PIPE_COOLANT] = "Prefabs/Coolant";
             parts.m_categoryIcons = new Sprite[25];
             parts.m_categoryColours = new Color[25];
             parts.m_programContainer = Obj("Programs", scene.transform);
@@ -995,6 +1026,45 @@ namespace Game.Tests
 
             Interaction(b.slot, WorldInteraction.Control.POWER).m_action();
             Assert.False(ring.IsKeywordEnabled("_EMISSION"));
+        }
+
+        // Job 31: in piping mode, a pipe laid from the pump-reservoir's outlet to the CPU block (what a long press on the
+        // other fitting does in the pipe state) runs through the case's pipe grid, built on the way for a fresh case; a
+        // second pipe back closes the loop, which then fills with coolant and drains again.
+        [Fact]
+        public void PipesLaidBetweenFittingsCloseALoopThatFillsAndDrains()
+        {
+            ComputerSave pc = Build(s_cables.Where(x => x.m_from != "028").ToArray());
+            pc.cpuCoolerID = new PartInstance("WC_CPU_BLOCK");
+            pc.reservoirSlots = new[] { new PartInstance("WC_RESERVOIR") };
+            Bench b = StartBench(pc);
+            b.status.AddItemToInventory(new PartInstance("EKWB_WC_CONNECTOR_1"));
+            ComponentPC reservoir = b.Case.reservoirSlots[0].GetComponent();
+            ComponentPC block = b.Case.GetMotherboard().GetComponentsInChildren<ComponentPC>().First(x => x.GetComponent<WaterComponent>());
+            WorkOnPc(b);
+            b.ui.pipingModeButton.m_onClick();
+            Host.Frame();
+
+            foreach (var ends in new[] { (reservoir.waterConnectors[1], block.waterConnectors[0]), (block.waterConnectors[1], reservoir.waterConnectors[0]) })
+            {
+                ConnectPipeState state = new ConnectPipeState(b.Case, b.orbit, ends.Item1);
+                b.ctrl.SetCurrentState(state);
+                Host.Frame();
+                typeof(ConnectPipeState).GetMethod("LayPipe", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(state, new object[] { ends.Item2 });
+                Host.Frame();
+                Assert.IsType<WorkingOnComputerState>(b.State);
+                Assert.Same(ends.Item1.GetPipe(), ends.Item2.GetPipe());
+            }
+            Assert.True(reservoir.m_loop.IsComplete());
+            Assert.Equal(2, WorkshopController.Get().slsys.SaveComputer(b.Case, b.slot.m_status).pipesInstalled.Length);
+
+            // What a press on the reservoir does in fill mode with coolant in hand, then on the full reservoir
+            Assert.True(b.Case.m_loops.FillLoop(reservoir, PartsDatabase.GetDesc("WC_COOLANT")));
+            Host.Frames(3000);
+            Assert.True(reservoir.m_loop.IsFull() && !reservoir.m_loop.IsAnimating());
+            b.Case.m_loops.EmptyLoop(reservoir);
+            Host.Frames(60);
+            Assert.False(reservoir.m_loop.IsFull() || reservoir.m_loop.IsAnimating());
         }
     }
 }
