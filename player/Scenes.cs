@@ -294,7 +294,7 @@ namespace ConsolePlayer
                 page.gameObject.AddComponent<CanvasGroup>();
                 WorkshopManager workshops = WorkshopManager.InstanceExists ? WorkshopManager.Instance : null;
                 int count = workshops ? workshops.GetWorkshopsCount() : 0;
-                Set(page, "m_buttons", Enumerable.Range(0, count).Select(i => workshops.GetWorkshopDataByIndex(i)).Select(data =>
+                Set(page, "m_buttons", Enumerable.Range(0, count).Select(i => workshops.GetWorkshopDataByIndex(i)).Where(data => data.dlcType != DLCType.StoryContent).Select(data =>
                     Add<WorkshopSelectionButton>(data.sceneName, page.transform, b =>
                     {
                         b.gameObject.AddComponent<CanvasGroup>();
