@@ -34,6 +34,9 @@ namespace ConsolePlayer
             Host.RunDirectory = Path.GetFullPath(folder);
             // The game keeps its saves in Saves/ under the working folder, as beside Unity's player.
             Directory.SetCurrentDirectory(Host.RunDirectory);
+            // and reads its own files there too (the radio stations' list, Data/radios.txt), as an install has them.
+            Directory.CreateDirectory("Data");
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "Data", "radios.txt"), Path.Combine("Data", "radios.txt"), true);
             Console.WriteLine("Saves and settings in " + Host.RunDirectory);
             Console.WriteLine(Usage);
 

@@ -66,6 +66,11 @@ namespace ConsolePlayer
                 Set(m, "m_messageBoxYesBtn", Button("yes", box.transform));
                 Set(m, "m_messageBoxNoBtn", Button("no", box.transform));
             });
+            Add<MusicManager>("MusicManager", null, m =>
+            {
+                m.gameObject.AddComponent<AudioSource>();
+                m.m_tunes = new[] { AudioClip.Create("Soundtrack", 44100, 1, 44100, false) };
+            });
             Add<LevelLoadPersistency>("LevelLoadPersistency");
             Add<LoadingScreenManager>("LoadingScreenManager", null, m =>
             {

@@ -503,7 +503,9 @@ namespace ConsolePlayer
                 Set(story, "m_jobTimer", Add<JobTimer>("jobTimer", go.transform));
                 Set(story, "m_onboardingManager", Add<OnboardingManager>("onboarding", go.transform));
                 Set(story, "m_phoneController", Add<PhoneController>("phone", go.transform));
-                Set(story, "m_eSportsMusicManager", Add<ESportsMusicManager>("music", go.transform));
+                // The add-on's soundtrack: blank tracks
+                Set(story, "m_eSportsMusicManager", Add<ESportsMusicManager>("music", go.transform, m =>
+                    Set(m, "m_tunes", Enumerable.Range(0, 4).Select(i => AudioClip.Create("EsportsTrack" + i, 44100, 1, 44100, false)).ToList())));
                 Set(story, "m_stageWorkstations", new ExtendedWorkStation[0]);
                 Set(story, "m_additionalAudio", Add<EsportsAdditionalAudio>(go, a =>
                 {

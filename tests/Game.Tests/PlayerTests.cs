@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using ElraTor;
 using UnityEngine;
 using Xunit;
 
@@ -42,6 +43,40 @@ namespace Game.Tests
             }
             finally
             {
+                Host.Reset();
+                PlayerPrefs.DeleteAll();
+                Directory.SetCurrentDirectory(folder);
+                Directory.Delete(own, true);
+            }
+        }
+
+        // Once the add-on is owned (the GOG stand-in's test setter) and its files are there, its career starts the story
+        // in its first workshop from the shipped eSports tables.
+        [Fact]
+        public void PlayerStartsTheEsportsStoryOnceTheAddOnIsOwned()
+        {
+            string folder = Directory.GetCurrentDirectory();
+            string own = Path.Combine(Path.GetTempPath(), "player-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(own);
+            Directory.SetCurrentDirectory(own);
+            try
+            {
+                Host.Reset();
+                PlayerPrefs.DeleteAll();
+                File.WriteAllText(Path.Combine(Application.streamingAssetsPath, "esports.bundle"), "");
+                GogGalaxyManager.Instance.SetDlcInstalled(1000000002, true);
+                ConsolePlayer.Scenes.Register();
+                UnityEngine.SceneManagement.SceneManager.LoadScene(ConsolePlayer.Scenes.First);
+                Run("wait 150", "click eSportsCareer", "click newGame", "wait 300");
+                Assert.Equal("Workshop_DLC1_Starter", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+                Assert.Equal(GameMode.DLC_ESPORTS, GameController.Get().m_gameMode);
+                EsportsStoryDLC story = SceneOnlySingleton<EsportsStoryDLC>.Instance;
+                Assert.Equal("LEAGUE_1", story.Progression.CurrentEvent.ID);
+                Assert.Equal("TEAM_A_1", story.Progression.CurrentTeam.ID);
+            }
+            finally
+            {
+                GogGalaxyManager.Instance.SetDlcInstalled(1000000002, false);
                 Host.Reset();
                 PlayerPrefs.DeleteAll();
                 Directory.SetCurrentDirectory(folder);
