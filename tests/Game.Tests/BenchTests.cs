@@ -535,11 +535,11 @@ namespace Game.Tests
         }
 
         // The inventory screen: category buttons, the item list (one ItemDisplay per part, built a few a frame), tabs
-        // and search; hidden until a state shows it.
+        // and search; hidden until a state shows it. Its panel is its own object, so it builds no list while hidden.
         static Inventory MakeInventory(Transform parent)
         {
             Inventory inv = Obj("Inventory", parent, false).AddComponent<Inventory>();
-            inv.inventory = Obj("Panel", inv.transform);
+            inv.inventory = inv.gameObject;
             inv.m_panelSwitcher = Add<InventoryPanelSwitcher>("Switcher", inv.transform);
             inv.m_panelSwitcher.gameObject.AddComponent<ToggleGroup>();
             inv.m_panelSwitcher.m_inventoryPanelData = new InventoryPanelSwitcher.PanelData { toggle = Add<Toggle>("InventoryTab", inv.m_panelSwitcher.transform), panelRoot = Add<RectTransform>("InventoryRoot", inv.transform) };
