@@ -11,15 +11,6 @@ namespace Game.Tests
     // The in-game OS and its apps (JOBS.md E, jobs 37-53) on the office PC, which boots into the OS of the "office" prebuild.
     public class OSAppsTests
     {
-        // Will It Run's programs: a game's minimum and recommended specs and an editor's minimum.
-        static readonly string[] s_programRequirements =
-        {
-            "Id|Name|Is Game|Type|RAM (GB)|Storage (GB)|CPU|GPU",
-            "GAME_min|Game|Yes|min|8|500|CPU_SLOW|GPU_SLOW",
-            "GAME_rec|Game|Yes|rec|32|500|CPU_FAST|GPU_FAST",
-            "EDITOR_min|Editor|No|min|4|100|CPU_SLOW|GPU_SLOW",
-        };
-
         static GameObject Obj(string name, Transform parent = null, bool active = true)
         {
             GameObject go = new GameObject(name);
@@ -149,7 +140,7 @@ namespace Game.Tests
             career.m_randomJobData = new TextAsset(Table("Id"));
             career.m_objectiveData = Resources.Load<TextAsset>("Objectives");
             career.m_randomObjectiveData = Resources.Load<TextAsset>("RandomObjectives");
-            career.m_programRequirementsData = new TextAsset(Table(s_programRequirements));
+            career.m_programRequirementsData = Resources.Load<TextAsset>("ProgramRequirements");
 
             s.status = scene.AddComponent<CareerStatus>();
             s.status.m_career = career;
@@ -539,35 +530,39 @@ namespace Game.Tests
             return root.GetComponentsInChildren<ResultColumn>().Select(c => c.m_yes.gameObject.activeSelf).ToArray();
         }
 
-        // Job 47: Will It Run lists each program once; a program's page has a tab per spec (minimum, recommended) that passes
-        // only when RAM, VRAM, storage, CPU and GPU all meet it, and each category shows whether this PC meets it.
+        // Job 47: Will It Run lists each program of the shipped table once, by name; a program's page has a tab per spec
+        // (minimum, recommended) that passes only when RAM, VRAM, storage, CPU and GPU all meet it, and each category shows
+        // whether this PC (the office PC: slow CPU and GPU, 16 GB of RAM, a 1000 GB disk) meets it.
         [Fact]
         public void WillItRunAssessesThePcAgainstEachSpecOfAProgram()
         {
             Scene s = Office(new Dictionary<string, Action<GameObject>> { ["WILL_IT_RUN"] = BuildWillItRun });
             WillItRunApp app = Find<WillItRunApp>(Launch(s, "WILL_IT_RUN"));
             ProgramRow[] rows = app.m_programs.content.GetComponentsInChildren<ProgramRow>();
-            Assert.Equal(new[] { "Editor", "Game" }, rows.Select(r => r.m_name.text));
+            Assert.Equal(new[] { "Kingdoms at War", "Lane Legends", "Orbit Strike", "Photo Studio", "Space Raiders", "Turbo Karts", "Turbo Racer", "Video Editor" },
+                rows.Select(r => r.m_name.text));
 
-            rows[1].OnClick();
+            rows[4].OnClick();
             Host.Frame();
             Assert.True(app.m_resultPage.activeSelf && !app.m_menuPage.activeSelf);
+            Assert.Equal("Space Raiders", app.m_gameName.text);
             WillItRunTab[] tabs = app.m_tabContainer.GetComponentsInChildren<WillItRunTab>();
             Assert.Equal(new[] { true, false }, tabs.Select(t => t.m_yes.gameObject.activeSelf));
             Assert.True(tabs[0].m_selected.activeSelf && !tabs[1].m_selected.activeSelf);
             Assert.Equal(new[] { true, true, true, true, true }, Passes(app.m_results));
 
-            // Recommended: 32 GB of RAM, the fast GPU's 8 GB and its speed, the fast CPU; the 1000 GB disk is enough
+            // Recommended: the fast GPU's 8 GB and its speed, the fast CPU; 16 GB of RAM and 50 GB of disk are enough
             tabs[1].OnClick();
             Host.Frame();
             Assert.True(tabs[1].m_selected.activeSelf);
-            Assert.Equal(new[] { false, false, true, false, false }, Passes(app.m_results));
+            Assert.Equal(new[] { true, false, true, false, false }, Passes(app.m_results));
 
-            ProgramRequirementsDesc rec = CareerDesc.GetProgramRequirements("GAME_rec");
+            ProgramRequirementsDesc rec = CareerDesc.GetProgramRequirements("SPACE_RAIDERS_rec");
             s.pc.pciSlots[0] = new PartInstance("GPU_FAST");
             s.pc.cpuID = new PartInstance("CPU_FAST");
-            Assert.True(rec.Assess(s.pc, ProgramRequirementsDesc.Category.VRAM) && rec.Assess(s.pc, ProgramRequirementsDesc.Category.GPU) && rec.Assess(s.pc, ProgramRequirementsDesc.Category.CPU));
-            Assert.False(rec.Assess(s.pc));
+            Assert.True(rec.Assess(s.pc));
+            s.pc.ramSlots[1] = null;
+            Assert.False(rec.Assess(s.pc, ProgramRequirementsDesc.Category.RAM) || rec.Assess(s.pc));
             s.pc.cpuID.SetBroken();
             Assert.False(rec.Assess(s.pc, ProgramRequirementsDesc.Category.CPU));
             s.pc.pciSlots[0] = null;
