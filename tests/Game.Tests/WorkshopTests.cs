@@ -15,30 +15,21 @@ namespace Game.Tests
     // (job 13) and changing workshop (job 15).
     public class WorkshopTests
     {
-        // The workshop's part tables cut to a case, a hard disk, a fan and the unlockables the career start looks up.
-        static readonly string[][] s_parts =
-        {
-            new[] { "In Game|Part Type|ID", "Yes|Cable|CABLE" },
-            new[] { "In Game|Part Type|ID|Manufacturer|Price|SellPrice|In Shop|Start In Freebuild Inventory|Level|Percent Through|Motherboard Size|PSU size|Max GPU length|Max CPU Fan Height|Inherent Cooling",
-                    "Yes|Case|CASE|Acme|100|80|Yes|No|1|0|Micro-ATX|ATX|300|160|0.1" },
-            new[] { "In Game|Part Type|ID|Manufacturer|Price|SellPrice|In Shop|Level|Percent Through|Size (GB)|Speed",
-                    "Yes|HDD|HDD|Acme|60|50|Yes|1|0|1000|150" },
-            new[] { "In Game|Part Type|ID|Manufacturer|Price|SellPrice|In Shop|Level|Percent Through",
-                    "Yes|Case Fan|FAN|Acme|400|300|Yes|1|0" },
-            new[] { "In Game|Part Type|ID|In Shop|Level|Percent Through", "Yes|Program|BONGLE|Yes|2|0", "Yes|Program|PCBAY|Yes|2|0",
-                    "Yes|Program|MARKET|Yes|3|0", "Yes|Program|GPUTUNER|Yes|4|0", "Yes|Tool Upgrade|WATERSHOP|Yes|4|0", "Yes|Tool Upgrade|PERIPHERALSHOP|Yes|5|0" },
-        };
-
         // Two customers' builds (post-it jobs) and a repair whose PC comes by delivery: the tests' own, as the shipped story
-        // jobs start with one job of each kind, on client PCs these cut-down parts can't build.
+        // jobs start with no build job and their client PCs need part models this scene doesn't have.
         static readonly string s_jobs = Table(
             "Id|Type|Prerequisite|Min Kudos|Prereq Rating|Prereq Max Rating|Cash Labour|Kudos Reward|Star Rating|PreBuild Id|Objective/Limit",
             "TIDY|BUILD||0|0|5|100|10|3||Benchmark",
             "LATER|BUILD||0|0|5|100|10|3||Benchmark",
             "VIRUS|FIX||0|0|5|300|40|4|desk|Benchmark");
 
-        // The empty case a build job starts from, and the customer's PC of the repair: a case with a hard disk.
-        static readonly string s_preBuilds = Table("Id|Case|Storage 1", "empty||", "desk|CASE|HDD");
+        // The shipped prebuilds (the empty case a build job starts from), and the tests' own customer PC of the repair: a
+        // case with a hard disk, which this scene's case and disk models hold.
+        static TextAsset PreBuilds()
+        {
+            return new TextAsset(Resources.Load<TextAsset>("PreBuilds").text.Replace("</table>",
+                "<tr><td>desk</td><td>CASE</td><td></td><td></td><td></td><td></td><td>No</td><td></td><td></td><td>HDD</td></tr></table>"));
+        }
 
         static GameObject Obj(string name, Transform parent = null, bool active = true)
         {
@@ -124,6 +115,7 @@ namespace Game.Tests
             Host.Reset();
             Workshop w = Build(GameMode.CAREER, scene);
             Achievements.ResetAll();
+            // PCBay offers parts only: the scene has no part models to build whole PCs from
             CareerConstants.s_percentageOffersPCs = 0;
             Host.Frames(3);
             return w;
@@ -139,10 +131,7 @@ namespace Game.Tests
             w.game.loadIndicator = Ui<Image>("LoadIndicator", root.transform);
 
             PartsDatabase parts = root.AddComponent<PartsDatabase>();
-            parts.m_designConstants = Resources.Load<TextAsset>("DesignConstants");
-            parts.m_kudosLevelData = new TextAsset(Table("Level|Kudos start|Kudos end", "1|0|100", "2|100|200", "3|200|300", "4|300|400", "5|400|500"));
-            parts.m_html = s_parts.Select(t => new TextAsset(Table(t))).ToArray();
-            parts.m_sliBridges = new TextAsset(Table("Id"));
+            ShippedParts(parts);
             parts.m_placeholderPrefabs = PartPrefabs();
             parts.m_categoryIcons = new Sprite[25];
             parts.m_categoryColours = new Color[25];
@@ -150,7 +139,7 @@ namespace Game.Tests
 
             root.AddComponent<Achievements>().m_achievementDesc = Resources.Load<TextAsset>("Achievements");
             CareerDesc career = root.AddComponent<CareerDesc>();
-            career.m_preBuildData = new TextAsset(s_preBuilds);
+            career.m_preBuildData = PreBuilds();
             career.m_furnitureData = Resources.Load<TextAsset>("Furniture");
             career.m_storyJobData = new TextAsset(s_jobs);
             career.m_randomJobData = career.m_programRequirementsData = new TextAsset(Table("Id"));
@@ -245,8 +234,9 @@ namespace Game.Tests
             Transform t = canvas.transform;
             canvas.AddComponent<WorkshopUI>();
 
+            // The inventory's panel is its own object: hidden, it builds no item cards
             Inventory inv = Obj("Inventory", t, false).AddComponent<Inventory>();
-            inv.inventory = Obj("Panel", inv.transform);
+            inv.inventory = inv.gameObject;
             inv.m_panelSwitcher = Obj("PanelSwitcher", inv.transform, false).AddComponent<InventoryPanelSwitcher>();
             inv.m_panelSwitcher.gameObject.AddComponent<ToggleGroup>();
             inv.m_panelSwitcher.m_inventoryPanelData.toggle = Ui<Toggle>("InventoryToggle", inv.m_panelSwitcher.transform);
@@ -464,12 +454,16 @@ namespace Game.Tests
             return CommonUI.tutorialUI.gameObject.activeSelf && w.game.GetCurrentGameState() == PCBS.GameState.UI;
         }
 
-        // The intro tutorial the career start queues; the tutorial panel's button dismisses it.
+        // The tutorials the career start queues (the intro, then those of what level 1 unlocks), or the one shown since: the
+        // tutorial panel's button dismisses each, and the next queued one shows once walking resumes.
         static void DismissTutorial(Workshop w)
         {
             Assert.True(TutorialShown(w));
-            CommonUI.tutorialUI.Dismiss();
-            Host.Frame();
+            while (TutorialShown(w))
+            {
+                CommonUI.tutorialUI.Dismiss();
+                Host.Frame();
+            }
         }
 
         // A bench of the scene: its slot, and the post-it locator beside it (not under it: the slot's children are its PC).
@@ -566,7 +560,10 @@ namespace Game.Tests
             Assert.True(WorkshopUI.m_inventory.inventory.activeSelf);
             Assert.True(InputModule.IsCursorVisible());
 
+            // The first look in the inventory explains its water cooling tab (level 1 unlocks the water cooling shop)
             Host.Frame();
+            DismissTutorial(w);
+            Assert.True(WorkshopUI.m_inventory.inventory.activeSelf);
             w.game.GoBackExternal();
             Host.Frame();
             Assert.True(Walking(w));
@@ -862,8 +859,9 @@ namespace Game.Tests
             return WorkshopUI.m_inventory.m_itemList.content.GetComponentsInChildren<ItemDisplay>();
         }
 
-        // Job 20: the inventory shelf opens the inventory, which lists the parts (not the programs) by category and by
-        // name, sells a part at its resale value once the player agrees, and offers one on PCBay once PCBay is unlocked.
+        // Job 20: the inventory shelf opens the inventory, which lists the parts (not the programs or tools; the starting
+        // loose cable is a part) by category and by name, sells a part at its resale value once the player agrees, and
+        // offers one on PCBay once PCBay is unlocked.
         [Fact]
         public void InventoryListsPartsByCategoryAndNameAndSellsOrAuctionsThem()
         {
@@ -880,12 +878,12 @@ namespace Game.Tests
 
             Interact(shelf, WorldInteraction.Control.DEFAULT);
             Host.Frames(2);
-            Assert.Equal(new[] { PartDesc.ShopCategory.Storage, PartDesc.ShopCategory.CaseCooling }, Cards().Select(c => c.m_shopCategoryIcon.CategoryID).OrderBy(c => c));
+            Assert.Equal(new[] { PartDesc.ShopCategory.Storage, PartDesc.ShopCategory.Cables, PartDesc.ShopCategory.CaseCooling }, Cards().Select(c => c.m_shopCategoryIcon.CategoryID).OrderBy(c => c));
 
             // The parts tab's category buttons: All, CPU, Cooling, Motherboard, Memory, GPU, Storage (6), PSU, Cables, Case,
-            // Case cooling (10), Case parts
-            Button[] categories = inventory.categories.GetComponentsInChildren<Button>(true);
-            categories[10].onClick.Invoke();
+            // Case cooling (10), Case parts (made afresh each time the inventory shows)
+            Func<int, Button> category = i => inventory.categories.GetComponentsInChildren<Button>(true)[i];
+            category(10).onClick.Invoke();
             Host.Frames(2);
             ItemDisplay fanCard = Assert.Single(Cards());
             Assert.Equal(PartDesc.ShopCategory.CaseCooling, fanCard.m_shopCategoryIcon.CategoryID);
@@ -906,7 +904,7 @@ namespace Game.Tests
             Assert.DoesNotContain(fan, w.status.GetInventory());
             Assert.Empty(Cards());
 
-            categories[6].onClick.Invoke();
+            category(6).onClick.Invoke();
             Host.Frames(2);
             Assert.Single(Cards()).m_pcBayButton.onClick.Invoke();
             Host.Frames(2);
@@ -1194,7 +1192,7 @@ namespace Game.Tests
             Assert.Equal("HDD", first.GetComputer().storageSlots[0].GetPartId());
             Assert.Null(second.GetCaseInSlot());
             Assert.Equal(1000000, w.status.GetCash());
-            Assert.Equal(5, LevelProgression.GetLevel(w.status.GetKudos()));
+            Assert.Equal(15, LevelProgression.GetLevel(w.status.GetKudos()));
             Assert.Contains(w.status.GetInventory(), p => p.GetPartId() == "FAN");
             Assert.False(hud.gameObject.activeSelf);
             Assert.True(PCBSInput.m_isInputEnabled);
@@ -1205,10 +1203,12 @@ namespace Game.Tests
             Assert.True(w.status.SpendCash(1000));
             w.game.SetCurrentState(new UIState(WorkshopUI.m_freebuildOptions.gameObject, null));
             ToggleToolUpgrade[] tools = WorkshopUI.m_freebuildOptions.m_list.content.GetComponentsInChildren<ToggleToolUpgrade>();
-            Assert.Equal(2, tools.Length);
-            Toggle water = tools.Select(x => x.GetComponent<Toggle>()).First(x => x.isOn);
-            water.isOn = false;
-            Assert.Equal(1, w.status.GetInventory().Count(p => p.GetPart().m_type == PartDesc.Type.TOOL_UPGRADE));
+            int upgrades = PartsDatabase.GetAllParts().Count(p => p.m_type == PartDesc.Type.TOOL_UPGRADE);
+            Assert.Equal(upgrades, tools.Length);
+            Assert.Equal(upgrades, w.status.GetInventory().Count(p => p.GetPart().m_type == PartDesc.Type.TOOL_UPGRADE));
+            Toggle owned = tools.Select(x => x.GetComponent<Toggle>()).First(x => x.isOn);
+            owned.isOn = false;
+            Assert.Equal(upgrades - 1, w.status.GetInventory().Count(p => p.GetPart().m_type == PartDesc.Type.TOOL_UPGRADE));
 
             Workshop before = w;
             WorkshopUI.m_freebuildOptions.m_list.content.GetComponentInChildren<Button>().onClick.Invoke();
@@ -1216,7 +1216,7 @@ namespace Game.Tests
             Host.Frames(5);
             Assert.NotSame(before, w);
             Assert.Equal(1000000, w.status.GetCash());
-            Assert.Equal(2, w.status.GetInventory().Count(p => p.GetPart().m_type == PartDesc.Type.TOOL_UPGRADE));
+            Assert.Equal(upgrades, w.status.GetInventory().Count(p => p.GetPart().m_type == PartDesc.Type.TOOL_UPGRADE));
             Assert.Equal("HDD", first.GetComputer().storageSlots[0].GetPartId());
         });
 
@@ -1257,6 +1257,7 @@ namespace Game.Tests
             SceneManager.RegisterScene("Workshop_DLC1_Starter", workshop);
             w = Build(GameMode.CAREER, () => board = Whiteboard(1));
             Achievements.ResetAll();
+            CareerConstants.s_percentageOffersPCs = 0;
             Host.Frames(3);
             DismissTutorial(w);
             Job tidy = AcceptJob(w.status, "TIDY");
