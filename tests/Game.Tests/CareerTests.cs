@@ -233,16 +233,17 @@ namespace Game.Tests
             Assert.Contains(ComponentMarket.Trend.LowMarket, seen);
         }
 
-        // PCBayApp's sell button starts the auction; CareerStatus.AdvanceDay ends each day of every auction once PCBay is unlocked
-        // (not run here: its PCBay e-mail needs the "PCBayEmail" terms, which the language file lacks).
+        // PCBayApp's sell button starts the auction; CareerStatus.AdvanceDay ends each day of every auction once PCBay is
+        // unlocked, with the day's PCBay e-mail (JobTests runs it); here the auction's days are ended directly. A hard disk
+        // is sold: the bid follows the square of the time gone, so a cheap fan's first bid can round to nothing.
         [Fact]
         public void AuctionBidsRiseEachDayToAMarketPriceThatCollectingPays()
         {
             CareerStatus status = StartCareer();
-            PartInstance fan = new PartInstance("FAN");
-            status.AddItemToInventory(fan);
-            status.StartAuction(fan);
-            Auction auction = status.GetAuction(fan);
+            PartInstance disk = new PartInstance("HDD");
+            status.AddItemToInventory(disk);
+            status.StartAuction(disk);
+            Auction auction = status.GetAuction(disk);
             Assert.Equal(CareerConstants.s_daysForAuction, auction.m_daysToGo);
 
             auction.OnDayEnd();
@@ -256,7 +257,7 @@ namespace Game.Tests
                 auction.OnDayEnd();
             }
             Assert.Equal(0, auction.m_daysToGo);
-            int value = (int)(fan.GetResaleValue() * status.GetMarketValue(fan.GetPart().m_shopCategory.ToString()) / 100.0f * status.GetMarketValue("Acme") / 100.0f);
+            int value = (int)(disk.GetResaleValue() * status.GetMarketValue(disk.GetPart().m_shopCategory.ToString()) / 100.0f * status.GetMarketValue("Acme") / 100.0f);
             Assert.InRange(auction.m_bid, value * 80 / 100, value * 120 / 100);
             Assert.True(auction.m_bid > firstBid);
 
@@ -267,7 +268,7 @@ namespace Game.Tests
             int cash = status.GetCash();
             status.CollectAuction(auction);
             Assert.Equal(cash + bid, status.GetCash());
-            Assert.DoesNotContain(fan, status.GetInventory());
+            Assert.DoesNotContain(disk, status.GetInventory());
             Assert.Empty(status.GetAuctions());
         }
 

@@ -1157,8 +1157,15 @@ Assert.False(welcome.m_new[0].gameObject.activeSelf);
             entry.m_avatars = new Sprite[3];
         }
 
+        // A star rating's fill per star: full stars, the part-filled one, empty ones (a star's fill runs between its margins).
+        static float[] Fills(float rating)
+        {
+            return Enumerable.Range(0, 5).Select(i => Mathf.Clamp01(rating - i) * (1 - 2 * 0.185f) + 0.185f).ToArray();
+        }
+
         // Job 49: the Bongle reviews page shows the business's star rating over the last reviews and the reviews themselves,
-        // and a collected job's review appears on it at once.
+        // latest first (a new career has the seed reviews of its language file), and a collected job's review appears on
+        // it at once.
         [Fact]
         public void ReviewsPageShowsTheStarRatingAndACollectedJobsReview()
         {
@@ -1169,7 +1176,12 @@ Assert.False(welcome.m_new[0].gameObject.activeSelf);
             Assert.Equal("PC Fixers", app.m_companyName.text);
             Assert.Equal("www.bongle.com/PC Fixers/reviews", app.m_path.text);
             Assert.Equal("Based on the last " + CareerConstants.s_numberReviewsForStarRating + " reviews", app.m_nReviews.text);
-            Assert.Equal(1, app.m_reviewContainer.childCount);
+            string[] seeded = { "They found the fault the big shops missed.", "Good work on my upgrade. Would come back.",
+                "Took a while, but the machine runs quieter than ever.", "Fixed my PC the same day. Friendly and fair on price." };
+            Assert.Equal(seeded, app.m_reviewContainer.GetComponentsInChildren<ReviewEntry>().Select(x => x.m_body.text));
+            // Their stars: 4, 4, 3 and 3
+            Assert.Equal(3.5f, s.status.GetStarRating());
+            Assert.Equal(Fills(3.5f), app.m_starRating.m_stars.Select(x => x.fillAmount));
 
             Job virus = JobTests.JobFor(s.status, "VIRUS");
             virus.OnRead();
@@ -1179,13 +1191,15 @@ Assert.False(welcome.m_new[0].gameObject.activeSelf);
             virus.OnCollected();
             Host.Frame();
 
-            ReviewEntry review = Assert.Single(app.m_reviewContainer.GetComponentsInChildren<ReviewEntry>());
+            ReviewEntry[] reviews = app.m_reviewContainer.GetComponentsInChildren<ReviewEntry>();
+            Assert.Equal(seeded, reviews.Skip(1).Select(x => x.m_body.text));
+            ReviewEntry review = reviews[0];
             Assert.Equal("Sam", review.m_from.text);
             Assert.Equal("Clean as a whistle.", review.m_body.text);
-            Assert.Equal(4f, s.status.GetStarRating());
-            // Four full stars and an empty one (a star's fill runs between its margins)
-            Assert.Equal(new[] { 1 - 0.185f, 1 - 0.185f, 1 - 0.185f, 1 - 0.185f, 0.185f }, app.m_starRating.m_stars.Select(x => x.fillAmount));
-            Assert.Equal(app.m_starRating.m_stars.Select(x => x.fillAmount), review.m_rating.m_stars.Select(x => x.fillAmount));
+            // Four full stars and an empty one; the rating takes in the job's four stars
+            Assert.Equal(Fills(4f), review.m_rating.m_stars.Select(x => x.fillAmount));
+            Assert.Equal(3.6f, s.status.GetStarRating(), 4);
+            Assert.Equal(Fills(3.6f), app.m_starRating.m_stars.Select(x => x.fillAmount), (a, b) => Math.Abs(a - b) < 1e-4f);
         }
 
         static T ShopItem<T>(string name) where T : BaseShopItem
