@@ -13,16 +13,8 @@ namespace Game.Tests
         [Fact]
         public void PlayerBootsToTheMenuAndStartsANewClassicCareer()
         {
-            string folder = Directory.GetCurrentDirectory();
-            string own = Path.Combine(Path.GetTempPath(), "player-tests-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(own);
-            Directory.SetCurrentDirectory(own);
-            try
+            InPlayer(() =>
             {
-                Host.Reset();
-                PlayerPrefs.DeleteAll();
-                ConsolePlayer.Scenes.Register();
-                UnityEngine.SceneManagement.SceneManager.LoadScene(ConsolePlayer.Scenes.First);
                 Run("wait 150");
                 string[] menu = Screen();
                 Assert.Equal("Menu_V2", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
@@ -40,20 +32,32 @@ namespace Game.Tests
                 // The pause menu's save
                 Run("key Escape", "key Escape", "click save", "click New Save", "type enterSaveName My shop");
                 Assert.Contains(SaveLoadSystem.GetSaveGames(), s => s.m_header.m_saveName == "My shop" && s.m_header.m_gameMode == GameMode.CAREER);
-            }
-            finally
-            {
-                Host.Reset();
-                PlayerPrefs.DeleteAll();
-                Directory.SetCurrentDirectory(folder);
-                Directory.Delete(own, true);
-            }
+            });
         }
 
         // Once the add-on is owned (the GOG stand-in's test setter) and its files are there, its career starts the story
         // in its first workshop from the shipped eSports tables.
         [Fact]
         public void PlayerStartsTheEsportsStoryOnceTheAddOnIsOwned()
+        {
+            InPlayer(() =>
+            {
+                Run("wait 150", "click eSportsCareer", "click newGame", "wait 300");
+                Assert.Equal("Workshop_DLC1_Starter", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+                Assert.Equal(GameMode.DLC_ESPORTS, GameController.Get().m_gameMode);
+                EsportsStoryDLC story = SceneOnlySingleton<EsportsStoryDLC>.Instance;
+                Assert.Equal("LEAGUE_1", story.Progression.CurrentEvent.ID);
+                Assert.Equal("TEAM_A_1", story.Progression.CurrentTeam.ID);
+            }, () =>
+            {
+                File.WriteAllText(Path.Combine(Application.streamingAssetsPath, "esports.bundle"), "");
+                GogGalaxyManager.Instance.SetDlcInstalled(1000000002, true);
+            });
+        }
+
+        // Runs `body` on the player's scenes, from the first, in a fresh run folder; `before` (the DLC's ownership) runs
+        // before the first scene loads, and is taken back after.
+        static void InPlayer(Action body, Action before = null)
         {
             string folder = Directory.GetCurrentDirectory();
             string own = Path.Combine(Path.GetTempPath(), "player-tests-" + Guid.NewGuid().ToString("N"));
@@ -63,16 +67,10 @@ namespace Game.Tests
             {
                 Host.Reset();
                 PlayerPrefs.DeleteAll();
-                File.WriteAllText(Path.Combine(Application.streamingAssetsPath, "esports.bundle"), "");
-                GogGalaxyManager.Instance.SetDlcInstalled(1000000002, true);
+                before?.Invoke();
                 ConsolePlayer.Scenes.Register();
                 UnityEngine.SceneManagement.SceneManager.LoadScene(ConsolePlayer.Scenes.First);
-                Run("wait 150", "click eSportsCareer", "click newGame", "wait 300");
-                Assert.Equal("Workshop_DLC1_Starter", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-                Assert.Equal(GameMode.DLC_ESPORTS, GameController.Get().m_gameMode);
-                EsportsStoryDLC story = SceneOnlySingleton<EsportsStoryDLC>.Instance;
-                Assert.Equal("LEAGUE_1", story.Progression.CurrentEvent.ID);
-                Assert.Equal("TEAM_A_1", story.Progression.CurrentTeam.ID);
+                body();
             }
             finally
             {
