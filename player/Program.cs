@@ -21,6 +21,7 @@ namespace ConsolePlayer
         const string Usage = @"Commands, one a line:
   click NAME       click the active button or toggle named NAME (or showing the text NAME)
   key NAME         press a key for one frame (Escape, Tab, E, Left Mouse Button...)
+  hold NAME N      hold a key down for N frames (a long press)
   type NAME TEXT   type TEXT into an input field and end the edit (or pick a drop-down's option, set a slider)
   look NAME        put the crosshair on the object NAME (nothing: on nothing)
   wait N           run N frames (60 a second)
@@ -117,6 +118,12 @@ namespace ConsolePlayer
                 case "key":
                     Host.PressKey(rest);
                     Frame();
+                    Host.ReleaseKeys();
+                    break;
+                case "hold":
+                    string[] held = rest.Split(' ');
+                    Host.PressKey(string.Join(" ", held.Take(held.Length - 1)));
+                    Frame(int.TryParse(held[held.Length - 1], out int frames) ? frames : 1);
                     Host.ReleaseKeys();
                     break;
                 case "type":
