@@ -236,7 +236,13 @@ namespace ConsolePlayer
                     GameObject go = Obj(panel.Name, t, false);
                     Fill(go.AddComponent(panel));
                 }
-                Add<JobStatus>("JobStatus", t, j => j.gameObject.AddComponent<CanvasGroup>()).gameObject.SetActive(false);
+                Add<JobStatus>("JobStatus", t, j =>
+                {
+                    j.gameObject.AddComponent<CanvasGroup>();
+                    // The tabs: their labels are the texts of two buttons
+                    j.m_objectiveTabText = Button("objectivesTab", j.transform, j.ShowObjectives, "Objectives").GetComponentInChildren<Text>(true);
+                    j.m_partsTabText = Button("partsTab", j.transform, j.ShowParts, "Parts").GetComponentInChildren<Text>(true);
+                }).gameObject.SetActive(false);
                 Add<DaySummary>("daySummary", t, d =>
                 {
                     d.gameObject.SetActive(false);
@@ -304,26 +310,25 @@ namespace ConsolePlayer
             {
                 w.m_benchID = (PerifBenchID)1;
                 w.m_slot = Interactable(Add<BenchSlot>("slot", w.transform, s => s.m_type = BenchSlot.Type.SHOP_COMPUTER));
-                Add<InteractableComputer>("monitor", w.transform, m =>
-                {
-                    Interactable(m);
-                    m.m_pcCamera = Obj("camera", m.transform);
-                    m.m_pcCamera.AddComponent<Camera>();
-                    Ui(() => Monitor(m.transform));
-                });
+                PcMonitor("monitor", w.transform);
             });
-            foreach (string id in new[] { "WORKBENCH", "WORKBENCH_1", "WORKBENCH_2" })
+            desk.transform.position = new Vector3(-3f, 0f, 3f);
+            // The workbenches, each built as its furniture: the game fills the benches in the order of their roots' names,
+            // so theirs come before the delivery bench and the desk.
+            string[] ids = { "WORKBENCH", "WORKBENCH_1", "WORKBENCH_2" };
+            for (int i = 0; i < ids.Length; i++)
             {
-                GameObject target = Obj(id, null);
-                Bench("bench", BenchSlot.Type.WORKBENCH, target.transform);
+                string id = ids[i];
+                WorkStation target = Workbench("bench" + (i + 1), (PerifBenchID)(i + 2));
+                target.transform.position = new Vector3(2f * i, 0f, 4f);
                 Interactable(Add<BuildFurniture>(id == "WORKBENCH" ? "workbench" : id.ToLowerInvariant().Replace("_", ""), null, f =>
                 {
                     f.m_furnitureId = id;
-                    f.m_target = target;
+                    f.m_target = target.gameObject;
                     f.m_visuals = Obj("visuals", target.transform);
-                }));
+                })).transform.position = target.transform.position;
             }
-            Bench("deliveryBench", BenchSlot.Type.DELIVERY);
+            Bench("deliveryBench", BenchSlot.Type.DELIVERY).transform.parent.position = new Vector3(4f, 0f, -4f);
             GameObject board = Obj("whiteboard");
             for (int i = 0; i < 4; i++)
             {
@@ -334,6 +339,31 @@ namespace ConsolePlayer
             Interactable(Add<DeliveryBox>("deliveryBox"));
             Interactable(Add<WorkshopDoor>("door", null, d => d.m_entryPoint = Obj("entryPoint", d.transform).transform));
             Interactable(Add<LightSwitch>("lightSwitch", null, l => l.m_objectsToHide = new GameObject[0]));
+        }
+
+        // A workbench: its bench slot with the camera that orbits the PC on it, and its monitor.
+        static WorkStation Workbench(string name, PerifBenchID id)
+        {
+            return Add<WorkStation>(name, null, w =>
+            {
+                w.m_benchID = id;
+                w.m_slot = Bench("bench", BenchSlot.Type.WORKBENCH, w.transform);
+                w.m_slot.orbitCamera = Obj("orbitCamera", w.transform, false).AddComponent<Camera>();
+                w.m_slot.orbitCamera.gameObject.AddComponent<CameraOrbit>();
+                PcMonitor("monitor" + name.Substring(name.Length - 1), w.transform);
+            });
+        }
+
+        // A PC's monitor in the world: the player looks at it through its camera.
+        static void PcMonitor(string name, Transform parent)
+        {
+            Add<InteractableComputer>(name, parent, m =>
+            {
+                Interactable(m);
+                m.m_pcCamera = Obj("camera", m.transform);
+                m.m_pcCamera.AddComponent<Camera>();
+                Ui(() => Monitor(m.transform));
+            });
         }
 
         // A bench (its slot, and the post-it locator beside it).
