@@ -81,14 +81,14 @@ namespace ConsolePlayer
                     Slot(t, global::Slot.SlotType.PSU, "PSU");
                     Slot bay = Slot(t, global::Slot.SlotType.STORAGE, "3.5bay");
                     Slot(t, global::Slot.SlotType.STORAGE, "2.5bay");
-                    Pin panel = Add<Pin>("sidePanel", t, p =>
+                    Pin panel = Collide(Add<Pin>("sidePanel", t, p =>
                     {
                         p.m_uiName = PinName.Panel;
                         p.rend = p.gameObject.AddComponent<MeshRenderer>();
                         p.rotPoint = Obj("hinge", p.transform);
-                    });
+                    }));
                     bay.blockedBy.Add(panel);
-                    Add<PowerButton>("powerButton", t, b => b.cableConnector = Connector(t, "PWR_SW", PowerConnector.Type.START));
+                    Collide(Add<PowerButton>("powerButton", t, b => b.cableConnector = Connector(t, "PWR_SW", PowerConnector.Type.START)));
                     foreach (string[] ends in new[] { new[] { "007", "115" }, new[] { "012", "116" }, new[] { "0251", "117" }, new[] { "026", "SATA_PWR" },
                         new[] { "PWR_SW", "PWR_HDR" }, new[] { "028", "MB_FAN_CPU" } })
                     {
@@ -163,12 +163,13 @@ namespace ConsolePlayer
             });
         }
 
-        static PowerConnector Connector(Transform parent, string id, PowerConnector.Type type)
+        internal static PowerConnector Connector(Transform parent, string id, PowerConnector.Type type)
         {
             return Add<PowerConnector>(id, parent, c =>
             {
                 c.id = id;
                 c.m_type = type;
+                Collide(c);
                 Obj("mesh", c.transform).AddComponent<MeshRenderer>();
             });
         }

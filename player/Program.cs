@@ -19,7 +19,7 @@ namespace ConsolePlayer
         const float Step = 1f / 60f;
 
         const string Usage = @"Commands, one a line:
-  click NAME       click the active button or toggle named NAME (or showing the text NAME)
+  click NAME       click the active button or toggle named NAME (or showing the text NAME); ROW/NAME: the one in ROW
   key NAME         press a key for one frame (Escape, Tab, E, Left Mouse Button...)
   hold NAME N      hold a key down for N frames (a long press)
   type NAME TEXT   type TEXT into an input field and end the edit (or pick a drop-down's option, set a slider)
@@ -186,10 +186,16 @@ namespace ConsolePlayer
             return label != null && string.Equals(label, name, StringComparison.OrdinalIgnoreCase);
         }
 
-        // A mouse click: pointer down, up and click on the first object from the one named up that handles clicks.
+        // A mouse click: pointer down, up and click on the first object from the one named up that handles clicks. A name
+        // as ROW/NAME is the one inside the row named or labelled ROW.
         static void Click(string name)
         {
-            GameObject target = Live().LastOrDefault(go => go.GetComponent<IPointerClickHandler>() != null && Named(go, name));
+            int slash = name.IndexOf('/');
+            string row = slash > 0 ? name.Substring(0, slash) : null;
+            name = name.Substring(slash + 1);
+            // The last of those nearest to their row
+            GameObject target = Live().Where(go => go.GetComponent<IPointerClickHandler>() != null && Named(go, name) && RowDistance(go, row) >= 0)
+                .OrderByDescending(go => RowDistance(go, row)).LastOrDefault();
             if (!target)
             {
                 Console.WriteLine("No active button named " + name);
@@ -208,6 +214,20 @@ namespace ConsolePlayer
             {
                 h.OnPointerClick(data);
             }
+        }
+
+        // How many levels up the row named or labelled `row` is (0 without a row, -1 if none).
+        static int RowDistance(GameObject go, string row)
+        {
+            int distance = 1;
+            for (Transform t = go.transform.parent; row != null && t; t = t.parent, distance++)
+            {
+                if (Named(t.gameObject, row))
+                {
+                    return distance;
+                }
+            }
+            return row == null ? 0 : -1;
         }
 
         static void Type(string name, string text)
@@ -251,6 +271,11 @@ namespace ConsolePlayer
                 Console.WriteLine("Nothing to look at named " + name);
             }
             Host.LookedAt = collider;
+            // The mouse cursor on it too, where the view's camera shows it
+            if (collider && Camera.main)
+            {
+                InputModule.SetLocalCursorPos(Camera.main.WorldToScreenPoint(collider.bounds.center));
+            }
         }
 
         // The screen in text: the texts shown, buttons in brackets, toggles with their tick, fields with their value.

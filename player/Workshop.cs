@@ -173,13 +173,19 @@ namespace ConsolePlayer
         // The ids of the Program parts of the parts tables.
         static IEnumerable<string> ProgramIds(TextAsset[] tables)
         {
+            return PartsColumn(tables, "Program", "ID");
+        }
+
+        // A column of the parts tables' rows of one part type.
+        static IEnumerable<string> PartsColumn(TextAsset[] tables, string partType, string column)
+        {
             foreach (TextAsset table in tables)
             {
                 HTMLTableReader reader = new HTMLTableReader(table);
-                int type = reader.m_columns.IndexOf("Part Type"), id = reader.m_columns.IndexOf("ID");
+                int type = reader.m_columns.IndexOf("Part Type"), id = reader.m_columns.IndexOf(column);
                 while (type >= 0 && id >= 0 && reader.NextRow())
                 {
-                    if (reader.GetColumn(type) == "Program")
+                    if (reader.GetColumn(type) == partType)
                     {
                         yield return reader.GetColumn(id);
                     }
@@ -236,6 +242,14 @@ namespace ConsolePlayer
                     GameObject go = Obj(panel.Name, t, false);
                     Fill(go.AddComponent(panel));
                 }
+                // The invoice's OK; a tool upgrade's row is a toggle, and the reset button is labelled
+                JobResult result = t.GetComponentInChildren<JobResult>(true);
+                Button("ok", result.transform, result.OnOK, "OK");
+                FreebuildOptions tools = t.GetComponentInChildren<FreebuildOptions>(true);
+                Toggle toggle = tools.m_toolPrefab.gameObject.AddComponent<Toggle>();
+                toggle.targetGraphic = Add<Image>("background", toggle.transform);
+                toggle.graphic = Add<Image>("checkmark", toggle.transform);
+                tools.m_resetPrefab.GetComponentInChildren<Text>(true).text = I2.Loc.ScriptLocalization.OptionsMenu.ResetWorkshop;
                 Add<JobStatus>("JobStatus", t, j =>
                 {
                     j.gameObject.AddComponent<CanvasGroup>();
@@ -349,6 +363,7 @@ namespace ConsolePlayer
                 w.m_benchID = id;
                 w.m_slot = Bench("bench", BenchSlot.Type.WORKBENCH, w.transform);
                 w.m_slot.orbitCamera = Obj("orbitCamera", w.transform, false).AddComponent<Camera>();
+                w.m_slot.orbitCamera.nearClipPlane = 0.01f;
                 w.m_slot.orbitCamera.gameObject.AddComponent<CameraOrbit>();
                 PcMonitor("monitor" + name.Substring(name.Length - 1), w.transform);
             });
@@ -400,6 +415,27 @@ namespace ConsolePlayer
                 // The BIOS messages sit over the screens (their key icons find their labels while the BIOS screen is hidden)
                 vc.m_biosImage = Add<Image>("biosImage", monitor.transform);
                 vc.m_biosError = Text("biosError", monitor.transform);
+                // A BIOS for each board maker of the parts tables: its tabs, its settings (a row each: the setting's name,
+                // its value, and buttons to raise, lower or run it), the PC's stats and the prompt
+                foreach (string maker in PartsColumn(Tables("Parts"), "Motherboard", "Manufacturer").Distinct())
+                {
+                    Add<Bios>(Obj("bios " + maker, monitor.transform, false), b =>
+                    {
+                        b.m_manufacturer = maker;
+                        b.m_settingsContainer = Obj("settings", Add<ScrollRect>("settingsList", b.transform).transform);
+                        b.m_settingPrefab = Prefab<BiosSetting>("Prefabs/BiosSetting", row =>
+                        {
+                            row.m_name = Text("name", row.transform);
+                            row.m_plus = Button("plus", row.transform, null, "+");
+                            row.m_minus = Button("minus", row.transform, null, "-");
+                            row.m_click = Button("click", row.transform, null, "Select");
+                        });
+                        b.m_prompt = Obj("prompt", b.transform);
+                        b.m_promptText = Text("promptText", b.m_prompt.transform);
+                        b.m_promptYes = Button("promptYes", b.m_prompt.transform, null, "Yes");
+                        b.m_promptNo = Button("promptNo", b.m_prompt.transform, null, "No");
+                    });
+                }
                 vc.m_os = Add<OS>("OS", monitor.transform, os =>
                 {
                     ((RectTransform)os.transform).sizeDelta = new Vector2(1920, 1080);
@@ -437,15 +473,28 @@ namespace ConsolePlayer
                 {
                     w.m_benchID = (PerifBenchID)2;
                     w.m_rotator = Obj("rotator", w.transform).transform;
+                    // The bench's sockets for the keyboard, mouse, screen and mains, and the screen's cable to the graphics card
+                    foreach (string id in new[] { "KEYBOARD", "MOUSE", "HDMI", "POWER" })
+                    {
+                        PartPrefabs.Connector(w.transform, id, PowerConnector.Type.END);
+                    }
+                    Add<global::Cable>("cable HDMI", w.transform, c =>
+                    {
+                        Set(c, "originPoints", new List<string> { "HDMI1" });
+                        Set(c, "endPoints", new List<string> { "HDMI" });
+                    });
                 });
-                Camera camera = Obj("camera").AddComponent<Camera>();
+                Camera camera = Obj("camera", bench.transform).AddComponent<Camera>();
+                camera.nearClipPlane = 0.01f;
                 camera.gameObject.AddComponent<CameraOrbit>();
                 Add<HowToBuildAPC>("HowToBuildAPC", null, h =>
                 {
                     h.m_slot = bench;
                     h.m_camera = camera;
                     h.m_initialCameraPosition = Obj("initial", h.transform).transform;
+                    h.m_initialCameraPosition.position = new Vector3(0f, 0.3f, -0.6f);
                     h.m_finalCameraPosition = Obj("final", h.transform).transform;
+                    h.m_finalCameraPosition.position = new Vector3(0f, 0.5f, -1f);
                     // The tutorial's own parts (the tables' *_HTBAPC rows)
                     string[] parts = PartIds().Where(id => id.EndsWith("_HTBAPC")).ToArray();
                     h.m_caseID = parts.FirstOrDefault(id => id.StartsWith("Case_"));
@@ -460,6 +509,8 @@ namespace ConsolePlayer
                     };
                 });
             });
+            // The tutorial is no career: its scene holds no career status
+            Object.DestroyImmediate(Object.FindObjectOfType<CareerStatus>());
             Add<HBPCUI>("HBPCUI", null, ui =>
             {
                 Add<HBPCInstallUI>("install", ui.transform, i => i.m_installButton = Button("installButton", i.transform, null, "Install"));
