@@ -103,6 +103,12 @@ namespace I2.Loc
                 return false;
             }
             string text = s_current < texts.Length ? texts[s_current] : string.Empty;
+            // A language missing the translation falls back to the first language (a pseudo-language with no code,
+            // such as a blacklist column, keeps its empty cells).
+            if (string.IsNullOrEmpty(text) && s_current < s_codes.Count && s_codes[s_current].Length > 0)
+            {
+                text = texts[0];
+            }
             Translation = text == "---" ? string.Empty : text;
             return true;
         }

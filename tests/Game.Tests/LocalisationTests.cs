@@ -15,6 +15,8 @@ namespace Game.Tests
 
             LocalizationManager.CurrentLanguage = "French";
             Assert.Equal("Construction libre", ScriptLocalization.Menu.FreeBuild);
+            // A term with no French text falls back to the first language
+            Assert.Equal("Press a new key for {0}", ScriptLocalization.Input.PressNew);
 
             LocalizationManager.CurrentLanguage = "English (United Kingdom)";
         }
