@@ -40,6 +40,11 @@ namespace Rewired
             return m_elementMaps.FindAll(x => x.actionId == actionId);
         }
 
+        internal List<ActionElementMap> ElementMapsWithKey(string elementIdentifierName)
+        {
+            return m_elementMaps.FindAll(x => x.elementIdentifierName == elementIdentifierName);
+        }
+
         public ActionElementMap GetElementMap(int elementMapId)
         {
             return m_elementMaps.Find(x => x.id == elementMapId);

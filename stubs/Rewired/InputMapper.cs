@@ -1,6 +1,7 @@
-// Stand-in for Rewired's Rewired.InputMapper (while it listens, the next key pressed in Host replaces the context's binding).
+// Stand-in for Rewired's Rewired.InputMapper (while it listens, the next key pressed in Host replaces the context's binding; a key that another action of the map uses is first a conflict for the listener to answer).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Rewired
 {
@@ -37,6 +38,37 @@ namespace Rewired
             UnityEngine.Host.KeyPressed -= OnKeyPressed;
             Context context = m_context;
             m_context = null;
+            // A key that another action of the map already uses is a conflict: the listener answers, then or later.
+            List<ElementAssignmentConflictInfo> conflicts = context.controllerMap.ElementMapsWithKey(key).FindAll(x => x.actionId != context.actionId)
+                .ConvertAll(x => new ElementAssignmentConflictInfo { action = ReInput.mapping.Actions.First(a => a.id == x.actionId), elementMap = x });
+            if (conflicts.Count > 0 && ConflictFoundEvent != null)
+            {
+                ConflictFoundEvent(new ConflictFoundEventData(conflicts, response => OnConflictResponse(context, key, conflicts, response)));
+                return;
+            }
+            Map(context, key);
+        }
+
+        // Cancel maps nothing and stops; Replace removes the conflicting bindings, then maps the key.
+        private void OnConflictResponse(Context context, string key, List<ElementAssignmentConflictInfo> conflicts, ConflictResponse response)
+        {
+            if (response == ConflictResponse.Cancel)
+            {
+                if (StoppedEvent != null)
+                {
+                    StoppedEvent(new StoppedEventData());
+                }
+                return;
+            }
+            if (response == ConflictResponse.Replace)
+            {
+                conflicts.ForEach(x => x.elementMap.controllerMap.Remove(x.elementMap));
+            }
+            Map(context, key);
+        }
+
+        private void Map(Context context, string key)
+        {
             if (context.actionElementMapToReplace != null)
             {
                 context.controllerMap.Remove(context.actionElementMapToReplace);

@@ -357,7 +357,21 @@ namespace Game.Tests
             Assert.True(CommonUI.optionsMenu.gameObject.activeSelf);
             Assert.False(keys.gameObject.activeSelf);
 
+            // A key that another action uses brings up the rebind box: "no" keeps both bindings, "yes" moves the key.
             CommonUI.optionsMenu.OnKeyBindings();
+            inventory.OnRedefineKey();
+            Host.PressKey("Q");
+            Assert.Equal("Key already in use", hud.box.m_title.text);
+            hud.box.m_no.onClick.Invoke();
+            Assert.Equal("I", PCBSInput.m_inventory.GetCurrentMapping());
+            Assert.Equal("Q", PCBSInput.m_exit.GetCurrentMapping());
+            Host.ReleaseKeys();
+            inventory.OnRedefineKey();
+            Host.PressKey("Q");
+            hud.box.m_apply.onClick.Invoke();
+            Assert.Equal("Q", PCBSInput.m_inventory.GetCurrentMapping());
+            Assert.Equal("", PCBSInput.m_exit.GetCurrentMapping());
+            Host.ReleaseKeys();
             keys.OnReset();
             Host.Frame();
             Assert.Equal("Tab", ShownKey(inventory));
