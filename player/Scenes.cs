@@ -98,11 +98,11 @@ namespace ConsolePlayer
         // load and workshop-selection menus.
         static void Menu()
         {
-            GameController ctrl = Controller();
+            Controller();
             CommonUI hud = Hud(ui => Add<SaveLoadMenu>("loadMenu", ui, SaveLoadMenu));
             Add<Achievements>("Achievements", null, a => a.m_achievementDesc = Resources.Load<TextAsset>("Achievements"));
             GameObject root = Obj("MainMenu");
-            MainMenu menu = Add<MainMenu>(root, m =>
+            Add<MainMenu>(root, m =>
             {
                 m.hud = hud.gameObject;
                 m.workshopSelectionMenu = hud.GetComponentInChildren<WorkshopSelectionMenu>(true);

@@ -73,8 +73,8 @@ namespace ConsolePlayer
         static WorkshopController Workshop(GameMode mode, System.Action world = null, bool esports = false)
         {
             GameObject root = Obj("Workshop");
-            GameController game = Add<GameController>(root, g => g.m_gameMode = mode);
-            PartsDatabase parts = Add<PartsDatabase>(root, p =>
+            Add<GameController>(root, g => g.m_gameMode = mode);
+            Add<PartsDatabase>(root, p =>
             {
                 p.m_designConstants = Resources.Load<TextAsset>("DesignConstants");
                 p.m_kudosLevelData = Resources.Load<TextAsset>("KudosLevels");
@@ -300,7 +300,7 @@ namespace ConsolePlayer
         {
             // The desk PC: its bench slot (the office PC is put on it at the start), the monitor with its OS, and the
             // camera the player looks through at it.
-            WorkStation desk = Add<WorkStation>("deskPC", null, w =>
+            Add<WorkStation>("deskPC", null, w =>
             {
                 w.m_benchID = (PerifBenchID)1;
                 w.m_slot = Interactable(Add<BenchSlot>("slot", w.transform, s => s.m_type = BenchSlot.Type.SHOP_COMPUTER));
@@ -468,7 +468,7 @@ namespace ConsolePlayer
             {
                 WorldObjects();
                 Add<EsportsSpawnPosition>("spawn");
-                Ui(() => Story(null));
+                Ui(() => Story());
             }, true);
         }
 
@@ -479,11 +479,11 @@ namespace ConsolePlayer
             {
                 Add<ArenaManager>("ArenaManager");
                 Add<EsportsSpawnPosition>("spawn", null, p => Set(p, "m_spawnType", EsportsSpawnPosition.SpawnPosType.ARENA));
-                Ui(() => Story(null));
+                Ui(() => Story());
             }, true);
         }
 
-        static void Story(Transform unused)
+        static void Story()
         {
             Add<GenericAssetWrangler>("Assets");
             Add<EsportsStoryDLC>("EsportsStoryDLC", null, story =>

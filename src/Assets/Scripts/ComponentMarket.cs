@@ -39,7 +39,7 @@ public class ComponentMarket
         }
     }
 
-    // Tuning (chosen)
+    // The market value's daily walk around its normal level, and the days and moves that make a trend
     private const float s_normalValue = 100.0f;
     private const float s_maxDailyChange = 6.0f;
     private const float s_pullToNormal = 0.1f;

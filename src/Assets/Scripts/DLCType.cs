@@ -1,7 +1,7 @@
 namespace PCBS
 {
-	// The "isDlc" value of the workshop and career tables: 0 is the base game, 1 a bought DLC whose
-	// ownership is checked, 2 story content that comes with a career.
+	// The "isDlc" value of the workshop and career tables: None is the base game, StoryContent story content that
+	// comes with a career; any other value is an add-on whose ownership is checked.
 	public enum DLCType
 	{
 		None = 0,

@@ -4,10 +4,10 @@ using UnityEngine;
 [Serializable]
 public class Auction
 {
-	// How far the final bid can land from what the item is worth on the market, in percent (chosen)
+	// How far the final bid can land from what the item is worth on the market, in percent
 	private const int s_minFinalBidPercentage = 80;
 	private const int s_maxFinalBidPercentage = 120;
-	// New bids placed on a day the price goes up (chosen)
+	// New bids placed on a day the price goes up
 	private const int s_minBidsPerDay = 1;
 	private const int s_maxBidsPerDay = 4;
 

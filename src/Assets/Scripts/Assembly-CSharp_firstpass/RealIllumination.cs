@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 
 // Mirrors the game's lighting on the player's own RGB hardware through one implementation per lighting SDK.
-// No SDK ships with this build, so the only implementation is RealIlluminationImplStub, which is never available.
+// Its only implementation is RealIlluminationImplStub, which is never available.
 public static class RealIllumination
 {
 	public enum ID
