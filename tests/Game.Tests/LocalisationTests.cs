@@ -17,6 +17,9 @@ namespace Game.Tests
             Assert.Equal("Construction libre", ScriptLocalization.Menu.FreeBuild);
             // A term with no French text falls back to the first language
             Assert.Equal("Press a new key for {0}", ScriptLocalization.Input.PressNew);
+            // but the eSports blacklist, a pseudo-language, keeps its empty cells (RandomText takes the terms left empty)
+            LocalizationManager.CurrentLanguage = "EsportsBlacklist";
+            Assert.Equal("", ScriptLocalization.Get("RandomJob/Salutation_1"));
 
             LocalizationManager.CurrentLanguage = "English (United Kingdom)";
         }
