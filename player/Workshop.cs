@@ -198,6 +198,7 @@ namespace ConsolePlayer
                 walk.cam = camera.transform;
                 Set(p, "m_movement", walk);
                 Set(p, "m_camera", camera);
+                Set(p, "m_cameraFade", camera.gameObject.AddComponent<CameraFade>());
                 Set(p, "m_mouseLook", p.gameObject.AddComponent<MouseLook>());
             });
         }
@@ -236,6 +237,7 @@ namespace ConsolePlayer
                     GameObject go = Obj(panel.Name, t, false);
                     Fill(go.AddComponent(panel));
                 }
+                WorkshopPanels(t);
                 Add<JobStatus>("JobStatus", t, j => j.gameObject.AddComponent<CanvasGroup>()).gameObject.SetActive(false);
                 Add<DaySummary>("daySummary", t, d =>
                 {
@@ -292,6 +294,7 @@ namespace ConsolePlayer
                     tab.gameObject.AddComponent<Button>();
                     return tab;
                 }).ToArray());
+                InventoryTabs(inv);
             });
         }
 
@@ -334,6 +337,7 @@ namespace ConsolePlayer
             Interactable(Add<DeliveryBox>("deliveryBox"));
             Interactable(Add<WorkshopDoor>("door", null, d => d.m_entryPoint = Obj("entryPoint", d.transform).transform));
             Interactable(Add<LightSwitch>("lightSwitch", null, l => l.m_objectsToHide = new GameObject[0]));
+            Props();
         }
 
         // A bench (its slot, and the post-it locator beside it).
