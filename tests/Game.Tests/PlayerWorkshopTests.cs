@@ -21,7 +21,10 @@ namespace Game.Tests
                 Run("key Escape", "click save", "click New Save", "type enterSaveName My shop", "click back", "click mainMenu", "click yes", "wait 300");
                 Run("click continue", "wait 400", "click dismiss", "wait 5", "click dismiss", "wait 5", "look door");
                 Assert.Equal(GameMode.CAREER, GameController.Get().m_gameMode);
-                Assert.Contains("text: Leave the workshop", Screen());
+                // The door and the name plate waited for the loaded career's mode
+                string[] screen = Screen();
+                Assert.Contains("text: Leave the workshop", screen);
+                Assert.Contains("companyName: PC Fixers", screen);
                 Run("key Left Mouse Button", "wait 5", "click dismiss", "wait 5", "click endDay", "wait 300");
                 Assert.Equal(today + 1, CareerStatus.Get().GetToday());
                 Assert.Contains("[startWork: Start Work]", Screen());

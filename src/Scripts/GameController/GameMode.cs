@@ -1,8 +1,8 @@
 public enum GameMode
 {
 	NONE,
-	MENU,
-	CAREER,
+	MENU = NONE,
+	CAREER = 2,
 	FREEBUILD,
 	HOW_TO_BUILD_A_PC,
 	SANDBOX,
