@@ -102,6 +102,8 @@ namespace Game.Tests
                 Assert.Contains("text: Razer sign in", Screen());
                 Run("key Left Mouse Button", "wait 5");
                 Assert.Equal(PCBS.GameState.WebBrowsingState, GameController.Get().GetCurrentGameState());
+                Run("key Escape", "wait 5");
+                Assert.Equal(PCBS.GameState.WalkingState, GameController.Get().GetCurrentGameState());
             }, () =>
             {
                 File.WriteAllText(Path.Combine(Application.streamingAssetsPath, "workshop_razer.bundle"), "");
