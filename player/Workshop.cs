@@ -237,7 +237,6 @@ namespace ConsolePlayer
                     GameObject go = Obj(panel.Name, t, false);
                     Fill(go.AddComponent(panel));
                 }
-                WorkshopPanels(t);
                 Add<JobStatus>("JobStatus", t, j => j.gameObject.AddComponent<CanvasGroup>()).gameObject.SetActive(false);
                 Add<DaySummary>("daySummary", t, d =>
                 {
@@ -249,6 +248,7 @@ namespace ConsolePlayer
                     Button("skipWork", d.m_subsequentButtons.transform, d.OnSkipWork, "Skip Work");
                     Button("startWork", d.m_subsequentButtons.transform, d.OnStartWork, "Start Work");
                 });
+                WorkshopPanels(t);
                 credits = Credits(t);
             });
             return credits;
