@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.PlayerTests;
@@ -31,7 +32,7 @@ namespace Game.Tests
             });
         }
 
-        // Free Build has no door (a career's object); its delivery bench holds a PC.
+        // Free Build has no door (a career's object); its benches hold PCs.
         [Fact]
         public void FreeBuildPcIsStoredInTheCupboardAndTakenBackOut()
         {
@@ -39,13 +40,16 @@ namespace Game.Tests
             {
                 Run("wait 150", "click freePlay", "click Workshop_V2", "click confirm", "wait 300", "click dismiss", "wait 5", "look door");
                 Assert.Null(Host.LookedAt);
-                Run("look deliveryBench", "key Right Mouse Button", "wait 5", "look cupboard", "key Left Mouse Button", "wait 5");
-                Assert.Single(WorkshopController.Get().slsys.localSaveGame.computersInStorage);
+                SaveLoadSystem saves = WorkshopController.Get().slsys;
+                BenchSlot bench = saves.benchSlots.First(b => b.GetComputer() != null);
+                string pc = bench.GetComputer().caseID.GetPart().m_uiName;
+                Run("look " + bench.transform.root.name, "key Right Mouse Button", "wait 5", "look cupboard", "key Left Mouse Button", "wait 5");
+                Assert.Single(saves.localSaveGame.computersInStorage);
                 Run("key Left Mouse Button", "wait 5");
-                Assert.Contains("[StoredPC(Clone): Acme Vault M]", Screen());
-                Run("click Acme Vault M", "wait 5");
-                Assert.Empty(WorkshopController.Get().slsys.localSaveGame.computersInStorage);
-                Assert.Equal("CASE", WorkshopController.Get().GetCarriedComputer().caseID.GetPartId());
+                Assert.Contains("[StoredPC(Clone): " + pc + "]", Screen());
+                Run("click " + pc, "wait 5");
+                Assert.Empty(saves.localSaveGame.computersInStorage);
+                Assert.Equal(pc, WorkshopController.Get().GetCarriedComputer().caseID.GetPart().m_uiName);
             });
         }
 
