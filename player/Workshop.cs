@@ -204,6 +204,7 @@ namespace ConsolePlayer
                 walk.cam = camera.transform;
                 Set(p, "m_movement", walk);
                 Set(p, "m_camera", camera);
+                Set(p, "m_cameraFade", camera.gameObject.AddComponent<CameraFade>());
                 Set(p, "m_mouseLook", p.gameObject.AddComponent<MouseLook>());
             });
         }
@@ -267,6 +268,7 @@ namespace ConsolePlayer
                     Button("skipWork", d.m_subsequentButtons.transform, d.OnSkipWork, "Skip Work");
                     Button("startWork", d.m_subsequentButtons.transform, d.OnStartWork, "Start Work");
                 });
+                WorkshopPanels(t);
                 credits = Credits(t);
             });
             return credits;
@@ -312,6 +314,7 @@ namespace ConsolePlayer
                     tab.gameObject.AddComponent<Button>();
                     return tab;
                 }).ToArray());
+                InventoryTabs(inv);
             });
         }
 
@@ -353,6 +356,7 @@ namespace ConsolePlayer
             Interactable(Add<DeliveryBox>("deliveryBox"));
             Interactable(Add<WorkshopDoor>("door", null, d => d.m_entryPoint = Obj("entryPoint", d.transform).transform));
             Interactable(Add<LightSwitch>("lightSwitch", null, l => l.m_objectsToHide = new GameObject[0]));
+            Props();
         }
 
         // A workbench: its bench slot with the camera that orbits the PC on it, and its monitor.
