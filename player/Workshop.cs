@@ -323,7 +323,7 @@ namespace ConsolePlayer
         {
             // The desk PC: its bench slot (the office PC is put on it at the start), the monitor with its OS, and the
             // camera the player looks through at it.
-            Add<WorkStation>("deskPC", null, w =>
+            WorkStation desk = Add<WorkStation>("deskPC", null, w =>
             {
                 w.m_benchID = (PerifBenchID)1;
                 w.m_slot = Interactable(Add<BenchSlot>("slot", w.transform, s => s.m_type = BenchSlot.Type.SHOP_COMPUTER));
