@@ -35,7 +35,7 @@ namespace ConsolePlayer
             {
                 scenes.Add(workshops[i]["sceneName"]);
             }
-            foreach (string scene in scenes.Distinct().Where(s => !s.StartsWith("Workshop_DLC1")))
+            foreach (string scene in scenes.Distinct().Where(s => !s.StartsWith("Workshop_DLC1") && s != "EsportArena_DLC1"))
             {
                 SceneManager.RegisterScene(scene, () => Workshop(GameMode.UNDETERMINED));
             }

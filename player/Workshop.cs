@@ -102,6 +102,10 @@ namespace ConsolePlayer
                         });
                     });
                 }
+                if (esports)
+                {
+                    EsportsGames(p.m_programContainer.transform);
+                }
             });
             Add<Achievements>(root, a => a.m_achievementDesc = Resources.Load<TextAsset>("Achievements"));
             CareerDesc career = Add<CareerDesc>(root, c =>

@@ -78,8 +78,8 @@ namespace Game.Tests
             WorkshopManager workshops = MakeWorkshops();
             CareerModeManager careers = MakeCareers(out GameObject preview);
 
-            // The shipped catalogues: the base workshop, a DLC workshop, the eSports story workshops; classic and eSports careers
-            Assert.Equal(5, workshops.GetWorkshopsCount());
+            // The shipped catalogues: the base workshop, a DLC workshop, the eSports story workshops and arena; classic and eSports careers
+            Assert.Equal(6, workshops.GetWorkshopsCount());
             Assert.True(workshops.GetWorkshopDataByIndex(0).isValid);
             Assert.Equal(new Color(0x33 / 255f, 0x66 / 255f, 0x99 / 255f), workshops.GetWorkshopDataByIndex(0).color);
             Assert.False(workshops.GetWorkshopDataByIndex(1).isValid);

@@ -2192,6 +2192,7 @@ namespace ElraTor
         private void ShowEasyModeSettings_EasyMode()
         {
             Progression.EasyModeData.ExtraBudget = true;
+            StoryScheduler.BudgetCheatChanged();
             ShowEasyModeSettings();
         }
 

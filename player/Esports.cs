@@ -1,0 +1,293 @@
+using System.Linq;
+using System.Reflection;
+using ElraTor;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using static ConsolePlayer.Build;
+
+namespace ConsolePlayer
+{
+    // The eSports add-on's prefabs and scene objects beyond what the loader fills: the games among the programs, the
+    // scene visuals, the arena's stage, the screen fade, the phone's apps, the onboarding pop-up's button and the
+    // difficulty menu's toggles and Continue button.
+    internal static partial class Scenes
+    {
+        // The teams of a league table, the teams a league offers to join, a team's budget rating.
+        const int LeagueTeams = 8, TeamChoices = 3, BudgetIcons = 5, StageTables = 5;
+
+        // The games of the add-on's table as programs: each with its minimum specs (the `<id>_min` rows of the program
+        // requirements) and its window.
+        static void EsportsGames(Transform programs)
+        {
+            HTMLTableReader reader = new HTMLTableReader(Table("Esports/Games"));
+            int column = reader.m_columns.IndexOf("Id");
+            while (column >= 0 && reader.NextRow())
+            {
+                string id = reader.GetColumn(column);
+                Add<OSProgramDesc>(id, programs, d =>
+                {
+                    d.m_id = id;
+                    d.m_minSpecs = id + "_min";
+                    d.m_gbMem = 0.5f;
+                    d.m_installTime = 2;
+                    d.m_panel = Prefab("Prefabs/Apps/" + id, panel => Add<EsportsGameApp>(panel, app => Set(app, "m_gameID", id)));
+                });
+            }
+        }
+
+        // What the prefab of a component holds once the loader has filled it.
+        internal static void Filled(Component c)
+        {
+            switch (c)
+            {
+                case EsportsStoryDLC story:
+                    SceneVisuals(story, SceneManager.GetActiveScene().name == EsportsStoryDLC.c_arenaSceneName);
+                    // the HUD's cash and likes
+                    Add<LikesAndMoney>("likesAndMoney");
+                    break;
+                case ScreenFadeManager fade:
+                    // clear until a fade starts, then to black and back along a straight line
+                    ((CanvasGroup)Get(fade, "m_canvasGroup")).alpha = 0f;
+                    Set(fade, "m_fadeCurve", new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f)));
+                    break;
+                case MobilePhone phone:
+                    PhoneApps(phone);
+                    break;
+                case OnboardingUI popUp:
+                    popUp.gameObject.SetActive(false);
+                    Button("onboardingOK", popUp.transform, popUp.Dismiss, "OK");
+                    break;
+                case DifficultySettingsEntry entry:
+                    // the toggle named after its setting (timer, postage, budget, objectives)
+                    entry.m_toggle.name = entry.name.Replace("Setting", "");
+                    break;
+                case DifficultySettingsMenu menu:
+                    Button("continue", menu.transform, menu.OnContinuePressed, "Continue");
+                    break;
+            }
+        }
+
+        // The scene's visuals that the story sets up each day: the arena's (its stage tables, the rival's side, the
+        // full-time screen) or the workshop's, with blank materials.
+        static void SceneVisuals(EsportsStoryDLC story, bool arena)
+        {
+            SceneVisualsBase visuals;
+            if (arena)
+            {
+                ExtendedWorkStation[] tables = null;
+                World(() =>
+                {
+                    tables = Enumerable.Range(0, StageTables).Select(i => Add<ExtendedWorkStation>("stageTable" + (i + 1), null, w =>
+                    {
+                        w.m_benchID = PerifBenchID.ESportsDLC_StageTable1 + i;
+                        w.m_slot = Interactable(Add<BenchSlot>("slot", w.transform, s => s.m_type = BenchSlot.Type.WORKBENCH));
+                    })).ToArray();
+                    Add<EsportsSpawnPosition>("workshopSpawn");
+                });
+                Set(story, "m_stageWorkstations", tables);
+                visuals = Add<ArenaSceneVisuals>("ArenaSceneVisuals", null, v =>
+                {
+                    Transform[] rivals = Enumerable.Range(0, StageTables).Select(i => Obj("rivalTable" + (i + 1), v.transform).transform).ToArray();
+                    Add<ArenaStageTableSetUp>(v.gameObject, s =>
+                    {
+                        // for n players the first n tables of each side stand on the stage
+                        s.m_otherTeamTables = rivals;
+                        s.m_tableLocatorsPerCompetitorCount = Locators(v.transform, "ours");
+                        s.m_otherTeamTableLocatorsPerCompetitorCount = Locators(v.transform, "theirs");
+                        Set(v, "m_setupTables", s);
+                    });
+                    Set(v, "m_fullTimeAnimation", Add<ArenaFullTimeAnimation>("fullTime", v.transform, f =>
+                    {
+                        Set(f, "m_leagueTable", LeagueTable("leagueTable", f.transform));
+                        Set(f, "m_podiumLogos", Enumerable.Range(0, 3).Select(i => Add<RawImage>("podiumLogo" + (i + 1), f.transform)).ToArray());
+                        Set(f, "m_podiumTexts", Enumerable.Range(0, 3).Select(i => Text("podium" + (i + 1), f.transform)).ToArray());
+                        Set(f, "m_arenaParticles", Add<ArenaParticles>("particles", f.transform, p => Sounds(p)));
+                        Sounds(f);
+                    }));
+                    Set(v, "m_backstageScreens", new[] { Add<ArenaBackstageScreen>("backstageScreen", v.transform) });
+                });
+            }
+            else
+            {
+                visuals = Add<WorkshopSceneVisuals>("WorkshopSceneVisuals");
+            }
+            foreach (FieldInfo f in visuals.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                .Concat(typeof(SceneVisualsBase).GetFields(BindingFlags.Instance | BindingFlags.NonPublic)).Where(f => f.FieldType == typeof(Material)))
+            {
+                f.SetValue(visuals, new Material((Shader)null) { name = f.Name });
+            }
+            Set(story, "m_sceneVisuals", visuals);
+        }
+
+        static ArenaStageTableSetUp.TableLocators[] Locators(Transform parent, string side)
+        {
+            return Enumerable.Range(1, StageTables).Select(n =>
+            {
+                Transform[] spots = Enumerable.Range(0, StageTables).Select(i => i < n ? Obj(side + n + "_" + (i + 1), parent).transform : null).ToArray();
+                return new ArenaStageTableSetUp.TableLocators { m_table1 = spots[0], m_table2 = spots[1], m_table3 = spots[2], m_table4 = spots[3], m_table5 = spots[4] };
+            }).ToArray();
+        }
+
+        // Every sound of a component: one blank sound.
+        static void Sounds(Component c)
+        {
+            Transform sound = Obj("sound", c.transform).transform;
+            Obj("source", sound).AddComponent<AudioSource>();
+            foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Where(f => f.FieldType == typeof(Transform)))
+            {
+                f.SetValue(c, sound);
+            }
+        }
+
+        static MobilePhoneAppSportsLeagueTable LeagueTable(string name, Transform parent)
+        {
+            return Add<MobilePhoneAppSportsLeagueTable>(name, parent, t =>
+            {
+                Set(t, "m_leagueTableEntries", Enumerable.Range(0, LeagueTeams).Select(i => Add<MobilePhoneAppSportsLeagueTableEntry>("row" + (i + 1), t.transform)).ToArray());
+                Button("previousLeague", Obj("prevButtonRoot", t.transform).transform, t.OnPrevButton, "Previous");
+                Button("nextLeague", Obj("nextButtonRoot", t.transform).transform, t.OnNextButton, "Next");
+                Set(t, "m_prevButtonRoot", t.transform.Find("prevButtonRoot").gameObject);
+                Set(t, "m_nextButtonRoot", t.transform.Find("nextButtonRoot").gameObject);
+            });
+        }
+
+        // The phone's home screen: an icon per app (Messenger, LikedIn, Sports, Settings), the home and back buttons.
+        static void PhoneApps(MobilePhone phone)
+        {
+            Transform t = phone.transform;
+            MobilePhoneAppBase[] apps = { Messenger(t), LikedIn(t), Sports(t), App<MobilePhoneAppSettings>("Settings", t, (app, ui) =>
+            {
+                app.m_phoneMuteToggle = Add<Toggle>("sound", ui);
+                app.m_phoneMuteToggle.onValueChanged.AddListener(app.OnMuteChange);
+                app.m_phoneVibrateToggle = Add<Toggle>("vibrate", ui);
+                app.m_phoneVibrateToggle.onValueChanged.AddListener(app.OnVibrateChange);
+            }) };
+            Set(phone, "m_apps", apps);
+            for (int i = 0; i < apps.Length; i++)
+            {
+                int index = i;
+                Button(apps[i].name.Replace("App", ""), t, () => phone.OnAppIconPressed(index));
+            }
+            Button("home", t, phone.OnHomeButtonPressed, "Home");
+            Set(phone, "m_backButtonRoots", new[] { Button("phoneBack", t, phone.OnBackButtonPressed, "Back").gameObject });
+        }
+
+        // An app: its page (shown while it is open) and its badge on the home screen.
+        static T App<T>(string name, Transform phone, System.Action<T, Transform> page) where T : MobilePhoneAppBase
+        {
+            return Add<T>(name + "App", phone, app =>
+            {
+                GameObject ui = Obj(name + "Page", app.transform, false);
+                Set(app, "m_uiRoot", ui);
+                page(app, ui.transform);
+            });
+        }
+
+        static MobilePhoneAppMessenger Messenger(Transform phone)
+        {
+            return App<MobilePhoneAppMessenger>("Messenger", phone, (app, ui) =>
+            {
+                Set(app, "m_emojiSprites", new Sprite[3]);
+                Set(app, "m_conversationList", Add<MobilePhoneAppMessengerConversationList>("conversations", ui, list =>
+                {
+                    GameObject root = Obj("uiRoot", list.transform);
+                    Set(list, "m_uiRoot", root);
+                    ScrollRect scroll = Add<ScrollRect>("scrollRect", root.transform);
+                    Set(list, "m_scrollRect", scroll);
+                    Set(list, "m_contentRoot", scroll.content);
+                    Set(list, "m_conversationListPrefab", Prefab<MobilePhoneAppMessengerConversationListEntry>("Prefabs/ConversationListEntry", e =>
+                    {
+                        // the thread's title first (a click on it opens the conversation)
+                        Set(e, "m_participantsLabel", Text("participants", e.transform));
+                        Set(e, "m_thumbsIcons", new[] { Add<Image>("thumb", e.transform) });
+                        OnClick(Add<Button>(e.gameObject), e.OnOpenButtonClicked);
+                    }));
+                }));
+                Set(app, "m_singleConversation", Add<MobilePhoneAppMessengerSingleConversation>("conversation", ui, conversation =>
+                {
+                    Transform c = Obj("uiRoot", conversation.transform).transform;
+                    Set(conversation, "m_uiRoot", c.gameObject);
+                    Set(conversation, "m_otherPersonTypingRoot", Add<MobilePhoneAppMessengerSingleConversationTypingIndicator>("typing", c));
+                    Set(conversation, "m_conversationItemPrefab", Prefab<MobilePhoneAppMessengerSingleConversationItem>("Prefabs/ConversationItem", item =>
+                    {
+                        Set(item, "m_otherPersonName", Text("from", item.transform));
+                        Set(item, "m_thumbsIcons", new[] { Add<Image>("thumb", item.transform) });
+                    }));
+                    ScrollRect scroll = Add<ScrollRect>("messages", c);
+                    scroll.viewport = (RectTransform)Obj("viewport", scroll.transform).transform;
+                    scroll.content = (RectTransform)Obj("content", scroll.viewport).transform;
+                    Set(conversation, "m_scrollRect", scroll);
+                    Set(conversation, "m_contentRoot", scroll.content);
+                    // the player's answers (an emoji each)
+                    GameObject replies = Obj("replies", c);
+                    Set(conversation, "m_replyButtonsRoot", replies);
+                    for (int i = 0; i < 3; i++)
+                    {
+                        int index = i;
+                        Button("reply" + (i + 1), replies.transform, () => conversation.OnReplyButtonPressed(index), "Reply " + (i + 1));
+                    }
+                }));
+            });
+        }
+
+        static MobilePhoneLikedIn LikedIn(Transform phone)
+        {
+            return App<MobilePhoneLikedIn>("LikedIn", phone, (app, ui) =>
+            {
+                app.m_leagueLikes = Text("leagueLikes", ui);
+                app.m_totalLikes = Text("totalLikes", ui);
+                foreach (string banner in new[] { "bannerInProgress", "bannerChooseTeam", "popUpNoChoice", "popUpFinalLeague" })
+                {
+                    Set(app, "m_" + banner, Obj(banner, ui));
+                }
+                app.m_teamEntries = Enumerable.Range(0, TeamChoices).Select(i => Add<MobilePhoneLikedInTeamEntry>("team" + (i + 1), ui, e =>
+                {
+                    // the team's name on the button that picks it
+                    Button select = Button("select", e.transform, e.OnSelectClick, "");
+                    Set(e, "m_selectButton", select);
+                    Set(e, "m_teamName", select.GetComponentInChildren<Text>(true));
+                    Set(e, "m_budgetIcons", Enumerable.Range(0, BudgetIcons).Select(b => Obj("budget" + (b + 1), e.transform)).ToArray());
+                })).ToArray();
+                Set(app, "m_chooseTeam", Add<MobilePhoneLikedInChooseTeam>("chooseTeam", ui, choose =>
+                {
+                    Button("accept", choose.transform, choose.OnAcceptPressed, "Accept");
+                    Button("decline", choose.transform, choose.OnDeclinePressed, "Decline");
+                }));
+                // the welcome to the new team, with its button that confirms the move
+                Animator welcome = Add<Animator>("acceptAnim", ui);
+                welcome.gameObject.SetActive(false);
+                Set(app, "m_acceptAnimAnimator", welcome);
+                Set(app, "m_acceptAnimLogo", Add<RawImage>("logo", welcome.transform));
+                Button("finalAccept", welcome.transform, app.OnFinalAcceptButton, "Join");
+            });
+        }
+
+        static MobilePhoneAppSports Sports(Transform phone)
+        {
+            return App<MobilePhoneAppSports>("Sports", phone, (app, ui) =>
+            {
+                GameObject home = Obj("sportsHome", ui);
+                Set(app, "m_homeScreen", home);
+                Button("teams", home.transform, app.OnTeamsButtonPressed, "Teams");
+                Button("leagues", home.transform, app.OnLeaguesButtonPressed, "Leagues");
+                Button("games", home.transform, app.OnGamesButtonPressed, "Games");
+                Set(app, "m_leagueScreen", LeagueTable("league", ui));
+                Set(app, "m_teamsScreen", Add<MobilePhoneAppSportsTeamList>("teamList", ui, list =>
+                {
+                    Set(list, "m_teamEntry", Add<MobilePhoneAppSportsTeamEntry>("team", list.transform));
+                    Set(list, "m_prevButton", Button("previousTeam", list.transform, list.OnPrevButtonPress, "Previous").gameObject);
+                    Set(list, "m_nextButton", Button("nextTeam", list.transform, list.OnNextButtonPress, "Next").gameObject);
+                    Set(list, "m_pageIndicator", Add<MobilePhoneAppPageIndicator>("pages", list.transform));
+                }));
+                Set(app, "m_gamesScreen", Add<MobilePhoneAppSportsGameList>("gameList", ui, list =>
+                {
+                    Set(list, "m_gameEntry", Add<MobilePhoneAppSportsGameEntry>("game", list.transform));
+                    Set(list, "m_prevButton", Button("previousGame", list.transform, list.OnPrevButtonPress, "Previous").gameObject);
+                    Set(list, "m_nextButton", Button("nextGame", list.transform, list.OnNextButtonPress, "Next").gameObject);
+                    Set(list, "m_pageIndicator", Add<MobilePhoneAppPageIndicator>("pages", list.transform));
+                }));
+            });
+        }
+    }
+}
