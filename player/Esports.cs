@@ -46,6 +46,9 @@ namespace ConsolePlayer
                     // the HUD's cash and likes
                     Add<LikesAndMoney>("likesAndMoney");
                     break;
+                case ArenaManager arena:
+                    arena.m_arenaLitterRootObject = Obj("litter", arena.transform);
+                    break;
                 case ScreenFadeManager fade:
                     // clear until a fade starts, then to black and back along a straight line
                     ((CanvasGroup)Get(fade, "m_canvasGroup")).alpha = 0f;
@@ -97,15 +100,29 @@ namespace ConsolePlayer
                         s.m_otherTeamTableLocatorsPerCompetitorCount = Locators(v.transform, "theirs");
                         Set(v, "m_setupTables", s);
                     });
+                    // the full-time screen (shown at full time): the score, the league table and its podium
                     Set(v, "m_fullTimeAnimation", Add<ArenaFullTimeAnimation>("fullTime", v.transform, f =>
                     {
-                        Set(f, "m_leagueTable", LeagueTable("leagueTable", f.transform));
-                        Set(f, "m_podiumLogos", Enumerable.Range(0, 3).Select(i => Add<RawImage>("podiumLogo" + (i + 1), f.transform)).ToArray());
-                        Set(f, "m_podiumTexts", Enumerable.Range(0, 3).Select(i => Text("podium" + (i + 1), f.transform)).ToArray());
+                        Transform shown = Obj("animationRoot", f.transform, false).transform;
+                        Set(f, "m_animationRoot", shown.gameObject);
+                        Set(f, "m_ourTeamName", Text("ourTeam", shown));
+                        Set(f, "m_score", Text("score", shown));
+                        Set(f, "m_rivalName", Text("rival", shown));
+                        Set(f, "m_leagueTable", LeagueTable("leagueTable", shown));
+                        Set(f, "m_podiumLogos", Enumerable.Range(0, 3).Select(i => Add<RawImage>("podiumLogo" + (i + 1), shown)).ToArray());
+                        Set(f, "m_podiumTexts", Enumerable.Range(0, 3).Select(i => Text("podium" + (i + 1), shown)).ToArray());
+                        Set(f, "m_nextWeekRoot", Obj("nextWeekRoot", shown, false));
                         Set(f, "m_arenaParticles", Add<ArenaParticles>("particles", f.transform, p => Sounds(p)));
                         Sounds(f);
                     }));
                     Set(v, "m_backstageScreens", new[] { Add<ArenaBackstageScreen>("backstageScreen", v.transform) });
+                    Set(story, "m_arenaFullTimeAnimation", Get(v, "m_fullTimeAnimation"));
+                    // the backstage at half time
+                    Set(story, "m_arenaHalfTimeBackstageAnimation", Add<ArenaHalfTimeBackstageAnimation>("interval", v.transform, a =>
+                    {
+                        Set(a, "m_root", Obj("root", a.transform));
+                        Text("text", ((GameObject)Get(a, "m_root")).transform, "Interval");
+                    }));
                 });
             }
             else

@@ -48,16 +48,19 @@ namespace Game.Tests
                 EsportsStoryDLC story = SceneOnlySingleton<EsportsStoryDLC>.Instance;
                 Assert.Equal("LEAGUE_1", story.Progression.CurrentEvent.ID);
                 Assert.Equal("TEAM_A_1", story.Progression.CurrentTeam.ID);
-            }, () =>
-            {
-                File.WriteAllText(Path.Combine(Application.streamingAssetsPath, "esports.bundle"), "");
-                GogGalaxyManager.Instance.SetDlcInstalled(1000000002, true);
-            });
+            }, OwnTheAddOn);
+        }
+
+        // The add-on owned (the GOG stand-in's test setter) and its files there.
+        internal static void OwnTheAddOn()
+        {
+            File.WriteAllText(Path.Combine(Application.streamingAssetsPath, "esports.bundle"), "");
+            GogGalaxyManager.Instance.SetDlcInstalled(1000000002, true);
         }
 
         // Runs `body` on the player's scenes, from the first, in a fresh run folder; `before` (the DLC's ownership) runs
         // before the first scene loads, and is taken back after.
-        static void InPlayer(Action body, Action before = null)
+        internal static void InPlayer(Action body, Action before = null)
         {
             string folder = Directory.GetCurrentDirectory();
             string own = Path.Combine(Path.GetTempPath(), "player-tests-" + Guid.NewGuid().ToString("N"));
@@ -82,7 +85,7 @@ namespace Game.Tests
             }
         }
 
-        static void Run(params string[] lines)
+        internal static void Run(params string[] lines)
         {
             foreach (string line in lines)
             {
@@ -90,7 +93,7 @@ namespace Game.Tests
             }
         }
 
-        static string[] Screen()
+        internal static string[] Screen()
         {
             ConsolePlayer.Program.Screen(out string[] lines);
             return lines;
