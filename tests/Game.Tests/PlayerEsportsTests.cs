@@ -39,7 +39,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void EasyModeGivesTheEasyBudgetAndThePhoneHasItsApps()
+        public void EasyModeGivesTheEasyBudgetThePhoneHasItsAppsAndTheGamesInstall()
         {
             InEsports(() =>
             {
@@ -64,9 +64,13 @@ namespace Game.Tests
                 Run("click home", "click Settings", "click sound");
                 Assert.True(story.Progression.EasyModeData.m_phoneMuted);
 
-                // the games are programs to install
-                Run("key F", "wait 5", "look monitor", "key Left Mouse Button", "wait 5", "click Add or remove programs", "click Add or remove programs");
-                Assert.Contains("[ListIcon(Clone): Lane Legends]", Screen());
+                // the games are programs: Lane Legends installed on the desk PC (which meets its minimum specs) opens its window
+                Run("key F", "wait 5", "look monitor", "key Left Mouse Button", "wait 5", "click Add or remove programs", "click Add or remove programs",
+                    "click Lane Legends", "click Lane Legends", "wait 300", "click restartYes", "wait 900", "click Lane Legends", "click Lane Legends", "wait 5");
+                Assert.Contains("title: Lane Legends", Screen());
+                Assert.NotNull(UnityEngine.Object.FindObjectOfType<EsportsGameApp>());
+                ComputerSave desk = UnityEngine.Object.FindObjectsOfType<BenchSlot>().First(b => b.m_type == BenchSlot.Type.SHOP_COMPUTER).GetCaseInSlot().m_computer;
+                Assert.True(CareerDesc.GetProgramRequirements("GAME_1_min").Assess(desk));
             });
         }
 
