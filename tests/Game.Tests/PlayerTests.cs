@@ -48,11 +48,14 @@ namespace Game.Tests
                 EsportsStoryDLC story = SceneOnlySingleton<EsportsStoryDLC>.Instance;
                 Assert.Equal("LEAGUE_1", story.Progression.CurrentEvent.ID);
                 Assert.Equal("TEAM_A_1", story.Progression.CurrentTeam.ID);
-            }, () =>
-            {
-                File.WriteAllText(Path.Combine(Application.streamingAssetsPath, "esports.bundle"), "");
-                GogGalaxyManager.Instance.SetDlcInstalled(1000000002, true);
-            });
+            }, OwnTheAddOn);
+        }
+
+        // The add-on owned (the GOG stand-in's test setter) and its files there.
+        internal static void OwnTheAddOn()
+        {
+            File.WriteAllText(Path.Combine(Application.streamingAssetsPath, "esports.bundle"), "");
+            GogGalaxyManager.Instance.SetDlcInstalled(1000000002, true);
         }
 
         // Runs `body` on the player's scenes, from the first, in a fresh run folder; `before` (the DLC's ownership) runs
