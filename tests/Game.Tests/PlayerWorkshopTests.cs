@@ -120,11 +120,8 @@ namespace Game.Tests
         {
             InPlayer(() =>
             {
-                Run("wait 150", "click eSportsCareer", "click newGame", "wait 300", "click yes", "wait 5");
-                // The difficulty settings' continue button (not built yet, the eSports story's part), as its click would
-                Object.FindObjectOfType<ElraTor.DifficultySettingsMenu>().OnContinuePressed();
-                Run("wait 5");
-                Run("click ok", "wait 5", "look videoWall");
+                Run("wait 150", "click eSportsCareer", "click newGame", "wait 300", "click yes", "wait 5", "click continue", "wait 5", "click ok", "wait 60");
+                Run("click OK", "click OK", "wait 5", "look videoWall");
                 Assert.Contains("text: Use video wall", Screen());
                 Run("key Left Mouse Button", "wait 5");
                 Assert.Equal(0, WorkshopController.Get().VideoWallWallpaperIndex);
