@@ -9,6 +9,8 @@ namespace ConsolePlayer
     // is not registered gets the generic model of its type.
     internal static class PartPrefabs
     {
+        const int PartLayer = 19;
+
         static string Path(PartDesc.Type type)
         {
             return "Prefabs/Generic/" + type;
@@ -88,6 +90,8 @@ namespace ConsolePlayer
                         p.rotPoint = Obj("hinge", p.transform);
                     }));
                     bay.blockedBy.Add(panel);
+                    // The side panel, a part of the case in the slot it must fill: taken off, the case is open
+                    Collide(Add<ComponentPC>("SidePanel", Slot(t, global::Slot.SlotType.CASE_PART_REQUIRED, "SidePanel").transform, p => p.Type = "SidePanel"));
                     Collide(Add<PowerButton>("powerButton", t, b => b.cableConnector = Connector(t, "PWR_SW", PowerConnector.Type.START)));
                     foreach (string[] ends in new[] { new[] { "007", "115" }, new[] { "012", "116" }, new[] { "0251", "117" }, new[] { "026", "SATA_PWR" },
                         new[] { "PWR_SW", "PWR_HDR" }, new[] { "028", "MB_FAN_CPU" } })
@@ -147,9 +151,11 @@ namespace ConsolePlayer
             }
         }
 
+        // A part's collider, on the layer of PC parts (the rays at the bench look for it).
         static T Collide<T>(T c) where T : Component
         {
             c.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.01f, 0.02f, 0.01f);
+            c.gameObject.layer = PartLayer;
             return c;
         }
 

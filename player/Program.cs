@@ -23,7 +23,7 @@ namespace ConsolePlayer
   key NAME         press a key for one frame (Escape, Tab, E, Left Mouse Button...)
   hold NAME N      hold a key down for N frames (a long press)
   type NAME TEXT   type TEXT into an input field and end the edit (or pick a drop-down's option, set a slider)
-  look NAME        put the crosshair on the object NAME (nothing: on nothing)
+  look NAME        put the crosshair on the object NAME (nothing: on nothing); ROW/NAME: the one in ROW
   wait N           run N frames (60 a second)
   screen           print the texts on screen
   quit             leave";
@@ -261,10 +261,14 @@ namespace ConsolePlayer
             }
         }
 
+        // The object named NAME (ROW/NAME: the one inside ROW).
         static void Look(string name)
         {
+            int slash = name.IndexOf('/');
+            string row = slash > 0 ? name.Substring(0, slash) : null;
+            string named = name.Substring(slash + 1);
             Collider collider = name.Length == 0 ? null
-                : Live().Where(go => string.Equals(go.name, name, StringComparison.OrdinalIgnoreCase))
+                : Live().Where(go => string.Equals(go.name, named, StringComparison.OrdinalIgnoreCase) && RowDistance(go, row) >= 0)
                     .Select(go => go.GetComponentInChildren<Collider>()).LastOrDefault(c => c != null);
             if (name.Length > 0 && collider == null)
             {

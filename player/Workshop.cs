@@ -374,6 +374,12 @@ namespace ConsolePlayer
                 w.m_slot.orbitCamera.nearClipPlane = 0.01f;
                 w.m_slot.orbitCamera.gameObject.AddComponent<CameraOrbit>();
                 PcMonitor("monitor" + name.Substring(name.Length - 1), w.transform);
+                // Its keyboard and mouse (the plain ones of the parts tables), which can be swapped for others
+                w.m_peripheralSlots = new PeripheralSlot[]
+                {
+                    Interactable(Add<KeyboardPerifSlot>("keyboard", w.transform, k => Set(k, "m_peripheralToSpawnPath", "Prefabs/Keyboard"))),
+                    Interactable(Add<MousePerifSlot>("mouse", w.transform, m => Set(m, "m_peripheralToSpawnPath", "Prefabs/Mouse"))),
+                };
             });
         }
 
