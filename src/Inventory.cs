@@ -49,7 +49,7 @@ public class Inventory : MonoBehaviour
         PartDesc.ShopCategory.All,
         PartDesc.ShopCategory.CPU, PartDesc.ShopCategory.Cooling, PartDesc.ShopCategory.Motherboard, PartDesc.ShopCategory.Memory,
         PartDesc.ShopCategory.GPU, PartDesc.ShopCategory.Storage, PartDesc.ShopCategory.PSU, PartDesc.ShopCategory.Cables, PartDesc.ShopCategory.Case,
-        PartDesc.ShopCategory.CaseCooling, PartDesc.ShopCategory.CaseParts
+        PartDesc.ShopCategory.CaseCooling, PartDesc.ShopCategory.CaseParts, PartDesc.ShopCategory.Misc
     };
 
     static PartDesc.ShopCategory[] s_waterCategories = new PartDesc.ShopCategory[]
