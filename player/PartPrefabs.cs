@@ -6,9 +6,12 @@ namespace ConsolePlayer
 {
     // The part models, as blank placeholders: one generic model per part type with the game's components and the
     // slots, connectors, screws and pins its code looks up (the art is not here). Every part of the tables whose model
-    // is not registered gets the generic model of its type.
+    // is not registered gets the generic model of its type, with a light if the table gives it one.
     internal static class PartPrefabs
     {
+        // The layer of the parts and what can be picked on them (the bench's ray looks for it).
+        const int PartLayer = 19;
+
         static string Path(PartDesc.Type type)
         {
             return "Prefabs/Generic/" + type;
@@ -24,6 +27,7 @@ namespace ConsolePlayer
             Screw pciScrew = null;
             Prefab("CodeReferenced/GenericPCIScrews", go => pciScrew = Collide(Add<Screw>("screw", go.transform)));
             Prefab<PowerConnector>("CodeReferenced/PowerConnector", c => c.m_type = PowerConnector.Type.START);
+            Prefab("Prefabs/Generic/WaterConnectorHighlight", go => go.AddComponent<MeshRenderer>());
             // The SLI/CrossFire bridges that the bridges table names
             TextAsset bridges = Resources.Load<TextAsset>("SLIBridges");
             HTMLTableReader reader = bridges ? new HTMLTableReader(bridges) : null;
@@ -36,17 +40,53 @@ namespace ConsolePlayer
             return Enumerable.Range(0, PartDesc.s_typeNames.Length).Select(i => Path((PartDesc.Type)i)).ToArray();
         }
 
-        // The parts' own model paths, once the tables are read: each is its type's generic model.
+        // The parts' own model paths, once the tables are read: each is its type's generic model, or a copy of it with a
+        // light for a part whose table names its lighting.
         internal static void RegisterParts()
         {
             foreach (PartDesc part in PartsDatabase.GetAllParts())
             {
                 if (!string.IsNullOrEmpty(part.m_assetPath) && !Resources.Load<GameObject>(part.m_assetPath) && part.m_type < PartDesc.Type.COUNT)
                 {
-                    Resources.Register(part.m_assetPath, Resources.Load<GameObject>(Path(part.m_type)));
+                    if (string.IsNullOrEmpty(part.m_componentLighting))
+                    {
+                        Resources.Register(part.m_assetPath, Resources.Load<GameObject>(Path(part.m_type)));
+                    }
+                    else
+                    {
+                        World(() => Prefab(part.m_assetPath, go =>
+                        {
+                            Model(part.m_type, go);
+                            Led(go, part.m_componentLighting);
+                        }));
+                    }
                 }
             }
             CacheResources.ClearCache();
+        }
+
+        // The pipes' empty material and the colours of pipes and coolants (Opaque: the alphas of opaque coolants), which
+        // the parts database finds among its own components.
+        internal static void Pipes(PartsDatabase parts)
+        {
+            parts.m_emptyPipe = new Material(Shader.Find("Pipe")) { name = "emptyPipe" };
+            Add<ColourLib>(parts.gameObject, lib =>
+            {
+                lib.m_name = "Pipe Colours";
+                lib.m_colours = new[]
+                {
+                    Colours("Clear", new Color(1f, 1f, 1f, 0.25f), new Color(1f, 1f, 1f, 0.25f)),
+                    Colours("Black", new Color(0.05f, 0.05f, 0.05f), new Color(0.05f, 0.05f, 0.05f)),
+                    Colours("Blue", new Color(0f, 0.3f, 1f, 0.6f), new Color(0f, 0.2f, 0.8f, 0.6f)),
+                    Colours("Dark Grey", new Color(0.25f, 0.25f, 0.25f, 0.6f), new Color(0.2f, 0.2f, 0.2f, 0.6f)),
+                    Colours("Opaque", new Color(1f, 1f, 1f, 0.95f), new Color(1f, 1f, 1f, 0.9f)),
+                };
+            });
+        }
+
+        static ColourLib.NamedColour Colours(string name, params Color[] colours)
+        {
+            return new ColourLib.NamedColour { m_name = name, m_colours = colours };
         }
 
         // Cables of any kind between any connectors.
@@ -63,12 +103,33 @@ namespace ConsolePlayer
                 go.AddComponent<MeshRenderer>();
                 return;
             }
+            // Pipes, fittings and coolant are no parts of the PC: what a pipe is made of, the fittings, the coolant's look
+            if (type == PartDesc.Type.PIPES)
+            {
+                PipeDesc pipe = go.AddComponent<PipeDesc>();
+                pipe.m_radius = 0.006f;
+                pipe.m_liquidRadius = 0.005f;
+                Set(pipe, "m_material", new Material(Shader.Find("Standard")) { name = "pipe" });
+                return;
+            }
+            if (type == PartDesc.Type.PIPE_CONNECTORS)
+            {
+                go.AddComponent<PipeConnectorDesc>();
+                return;
+            }
+            if (type == PartDesc.Type.PIPE_COOLANT)
+            {
+                Set(go.AddComponent<WaterCoolant>(), "m_material", new Material(Shader.Find("Coolant")) { name = "coolant" });
+                return;
+            }
             ComponentPC part = go.AddComponent<ComponentPC>();
             part.Type = type switch
             {
                 PartDesc.Type.MOTHERBOARD => "MB", PartDesc.Type.PSU => "PSU", PartDesc.Type.CPU => "CPU", PartDesc.Type.RAM => "RAM",
                 PartDesc.Type.AIR_COOLER or PartDesc.Type.LIQUID_COOLER => "Cooler", PartDesc.Type.GPU => "PCI", PartDesc.Type.HDD => "3.5bay",
-                PartDesc.Type.SSD => "2.5bay", PartDesc.Type.M2 => "M2", PartDesc.Type.USB_DRIVE => "USB", PartDesc.Type.CASE_FAN => "Fan", _ => "",
+                PartDesc.Type.SSD => "2.5bay", PartDesc.Type.M2 => "M2", PartDesc.Type.USB_DRIVE => "USB", PartDesc.Type.CASE_FAN => "Fan",
+                PartDesc.Type.RESERVOIR => "Reservoir", PartDesc.Type.CPU_BLOCK => "Cooler", PartDesc.Type.WATER_COOLED_GPU => "PCI",
+                PartDesc.Type.RADIATOR => "Radiator120mm", _ => "",
             };
             Collide(part);
             go.AddComponent<MeshRenderer>();
@@ -80,17 +141,23 @@ namespace ConsolePlayer
                     Slot(t, global::Slot.SlotType.MOTHERBOARD, "MB");
                     Slot(t, global::Slot.SlotType.PSU, "PSU");
                     Slot bay = Slot(t, global::Slot.SlotType.STORAGE, "3.5bay");
-                    Slot(t, global::Slot.SlotType.STORAGE, "2.5bay");
-                    Pin panel = Add<Pin>("sidePanel", t, p =>
+                    // The second drive's power connector takes the slot's number (0261)
+                    Slot(t, global::Slot.SlotType.STORAGE, "2.5bay").slotOrderNumber = 1;
+                    Pin panel = Collide(Add<Pin>("sidePanel", t, p =>
                     {
                         p.m_uiName = PinName.Panel;
                         p.rend = p.gameObject.AddComponent<MeshRenderer>();
                         p.rotPoint = Obj("hinge", p.transform);
-                    });
+                    }));
                     bay.blockedBy.Add(panel);
-                    Add<PowerButton>("powerButton", t, b => b.cableConnector = Connector(t, "PWR_SW", PowerConnector.Type.START));
+                    Collide(Add<PowerButton>("powerButton", t, b => b.cableConnector = Connector(t, "PWR_SW", PowerConnector.Type.START)));
+                    // The dust that gathers on the parts inside
+                    Add<DustVolume>("dustVolume", t);
+                    // The water loop: the pump-reservoir's slot and the grid the pipes are laid along
+                    Slot(t, global::Slot.SlotType.RESERVOIR, "Reservoir").transform.localPosition = new Vector3(0.1f, 0.1f, 0f);
+                    Add<PipePathing>("pipeGrid", t, g => g.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.48f, 0.48f, 0.24f));
                     foreach (string[] ends in new[] { new[] { "007", "115" }, new[] { "012", "116" }, new[] { "0251", "117" }, new[] { "026", "SATA_PWR" },
-                        new[] { "PWR_SW", "PWR_HDR" }, new[] { "028", "MB_FAN_CPU" } })
+                        new[] { "0261", "SATA_PWR1" }, new[] { "PWR_SW", "PWR_HDR" }, new[] { "028", "MB_FAN_CPU" } })
                     {
                         Add<global::Cable>("cable " + ends[0] + "-" + ends[1], t, c =>
                         {
@@ -134,12 +201,27 @@ namespace ConsolePlayer
                     Connector(t, "0251", PowerConnector.Type.START);
                     Connector(t, "HDMI1", PowerConnector.Type.START);
                     break;
+                case PartDesc.Type.WATER_COOLED_GPU:
+                    Connector(t, "0251", PowerConnector.Type.START);
+                    Connector(t, "HDMI1", PowerConnector.Type.START);
+                    Water(go, "gpuBlock");
+                    break;
+                case PartDesc.Type.RESERVOIR:
+                    Water(go, "reservoir");
+                    break;
+                case PartDesc.Type.CPU_BLOCK:
+                    Water(go, "cpuBlock");
+                    break;
+                case PartDesc.Type.RADIATOR:
+                    go.AddComponent<Radiator>();
+                    Water(go, "radiator");
+                    break;
                 case PartDesc.Type.HDD:
                 case PartDesc.Type.SSD:
                     Connector(t, "026", PowerConnector.Type.START);
                     break;
                 case PartDesc.Type.PSU:
-                    foreach (string id in new[] { "115", "116", "117", "SATA_PWR" })
+                    foreach (string id in new[] { "115", "116", "117", "SATA_PWR", "SATA_PWR1" })
                     {
                         Connector(t, id, PowerConnector.Type.END);
                     }
@@ -150,7 +232,34 @@ namespace ConsolePlayer
         static T Collide<T>(T c) where T : Component
         {
             c.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.01f, 0.02f, 0.01f);
+            c.gameObject.layer = PartLayer;
             return c;
+        }
+
+        // A water-cooling part: what it holds of the loop, and its two fittings (`name` + In, Out) the pipes are laid from.
+        static void Water(GameObject go, string name)
+        {
+            go.GetComponent<BoxCollider>().size = new Vector3(0.04f, 0.04f, 0.04f);
+            go.AddComponent<WaterComponent>().m_capacity = 0.5f;
+            Collide(Add<WaterConnector>(name + "In", go.transform)).transform.localPosition = new Vector3(0f, 0.03f, -0.03f);
+            Collide(Add<WaterConnector>(name + "Out", go.transform)).transform.localPosition = new Vector3(0f, -0.03f, -0.03f);
+        }
+
+        // A light on a part, as the parts table names it: RGB lights take the PC's colours and effects, a coloured one
+        // keeps its colour.
+        static void Led(GameObject go, string lighting)
+        {
+            bool rgb = lighting == "RGB" || lighting == "Razer Chroma";
+            Material glow = new Material(Shader.Find("Standard")) { name = "led" };
+            glow.SetColor("_EmissionColor", Color.white);
+            MeshRenderer light = Obj("led", go.transform).AddComponent<MeshRenderer>();
+            light.sharedMaterials = new[] { glow };
+            LED led = go.AddComponent<LED>();
+            led.m_renderers = new System.Collections.Generic.List<Renderer> { light };
+            led.m_onlyAffectMaterials = new Material[0];
+            led.m_lightColor = !rgb && ColorUtility.TryParseHtmlString(lighting, out Color colour) ? colour : Color.white;
+            led.m_defaultEffect = LEDEffect.STATIC;
+            led.m_allowRecolour = led.m_allowEffects = rgb;
         }
 
         static Slot Slot(Transform parent, Slot.SlotType type, string partType, string name = null)
@@ -170,6 +279,7 @@ namespace ConsolePlayer
                 c.id = id;
                 c.m_type = type;
                 Obj("mesh", c.transform).AddComponent<MeshRenderer>();
+                Collide(c);
             });
         }
     }

@@ -81,6 +81,7 @@ namespace ConsolePlayer
                 p.m_html = Tables("Parts");
                 p.m_sliBridges = Resources.Load<TextAsset>("SLIBridges") ?? new TextAsset("<table><tr><td>Id</td></tr></table>");
                 World(() => p.m_placeholderPrefabs = PartPrefabs.Generic());
+                PartPrefabs.Pipes(p);
                 p.m_categoryIcons = new Sprite[25];
                 p.m_categoryColours = new Color[25];
                 p.m_cableDescs = new[] { PartPrefabs.AnyCable(root.transform) };

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Collider, BoxCollider and MeshCollider (shapes that hold their settings; bounds are real, raycasts hit nothing).
+// Stand-in for Unity's UnityEngine.Collider, BoxCollider and MeshCollider (shapes that hold their settings; bounds are real; a raycast hits the collider when Host.LookedAt names it, whatever the ray).
 namespace UnityEngine
 {
     public class Collider : Component
@@ -46,8 +46,9 @@ namespace UnityEngine
 
         public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {
-            hitInfo = new RaycastHit();
-            return false;
+            bool hit = Host.LookedAt == this && enabled && gameObject.activeInHierarchy;
+            hitInfo = hit ? new RaycastHit(this) : new RaycastHit();
+            return hit;
         }
     }
 
