@@ -143,13 +143,17 @@ namespace ConsolePlayer
                     Slot bay = Slot(t, global::Slot.SlotType.STORAGE, "3.5bay");
                     // The second drive's power connector takes the slot's number (0261)
                     Slot(t, global::Slot.SlotType.STORAGE, "2.5bay").slotOrderNumber = 1;
-                    Pin panel = Collide(Add<Pin>("sidePanel", t, p =>
+                    // The side panel, a part of the case: taken off (it is left beside the case), the case is open
+                    Slot side = Slot(t, global::Slot.SlotType.CASE_PART_REQUIRED, "SidePanel", "sidePanelSlot");
+                    side.m_uninstallDirection = global::Slot.Direction.LEFT;
+                    side.leaveAttachedWhenRemoved = true;
+                    Collide(Add<ComponentPC>("sidePanel", side.transform, p =>
                     {
-                        p.m_uiName = PinName.Panel;
-                        p.rend = p.gameObject.AddComponent<MeshRenderer>();
-                        p.rotPoint = Obj("hinge", p.transform);
+                        p.Type = "SidePanel";
+                        p.UIName = CasePartName.SidePanel;
+                        p.gameObject.AddComponent<MeshRenderer>();
                     }));
-                    bay.blockedBy.Add(panel);
+                    bay.blockedBy.Add(side);
                     Collide(Add<PowerButton>("powerButton", t, b => b.cableConnector = Connector(t, "PWR_SW", PowerConnector.Type.START)));
                     // The dust that gathers on the parts inside
                     Add<DustVolume>("dustVolume", t);
@@ -157,7 +161,8 @@ namespace ConsolePlayer
                     Slot(t, global::Slot.SlotType.RESERVOIR, "Reservoir").transform.localPosition = new Vector3(0.1f, 0.1f, 0f);
                     Add<PipePathing>("pipeGrid", t, g => g.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.48f, 0.48f, 0.24f));
                     foreach (string[] ends in new[] { new[] { "007", "115" }, new[] { "012", "116" }, new[] { "0251", "117" }, new[] { "026", "SATA_PWR" },
-                        new[] { "0261", "SATA_PWR1" }, new[] { "PWR_SW", "PWR_HDR" }, new[] { "028", "MB_FAN_CPU" } })
+                        new[] { "0261", "SATA_PWR1" }, new[] { "PWR_SW", "PWR_HDR" }, new[] { "028", "MB_FAN_CPU" },
+                        new[] { "PUMP", "MB_PUMP" } })
                     {
                         Add<global::Cable>("cable " + ends[0] + "-" + ends[1], t, c =>
                         {
@@ -182,6 +187,7 @@ namespace ConsolePlayer
                     board.cpuPowerCable = Connector(t, "012", PowerConnector.Type.START);
                     Connector(t, "PWR_HDR", PowerConnector.Type.END);
                     Connector(t, "MB_FAN_CPU", PowerConnector.Type.END);
+                    Connector(t, "MB_PUMP", PowerConnector.Type.END);
                     break;
                 case PartDesc.Type.CABLE:
                     CableVisuals visuals = go.AddComponent<CableVisuals>();
@@ -207,6 +213,8 @@ namespace ConsolePlayer
                     Water(go, "gpuBlock");
                     break;
                 case PartDesc.Type.RESERVOIR:
+                    // The pump's power, from its header on the motherboard
+                    Connector(t, "PUMP", PowerConnector.Type.START);
                     Water(go, "reservoir");
                     break;
                 case PartDesc.Type.CPU_BLOCK:
