@@ -161,7 +161,7 @@ namespace ConsolePlayer
                     Slot(t, global::Slot.SlotType.RESERVOIR, "Reservoir").transform.localPosition = new Vector3(0.1f, 0.1f, 0f);
                     Add<PipePathing>("pipeGrid", t, g => g.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.48f, 0.48f, 0.24f));
                     foreach (string[] ends in new[] { new[] { "007", "115" }, new[] { "012", "116" }, new[] { "0251", "117" }, new[] { "026", "SATA_PWR" },
-                        new[] { "0261", "SATA_PWR1" }, new[] { "PWR_SW", "PWR_HDR" }, new[] { "028", "MB_FAN_CPU" },
+                        new[] { "0261", "SATA_PWR1" }, new[] { "02511", "118" }, new[] { "PWR_SW", "PWR_HDR" }, new[] { "028", "MB_FAN_CPU" },
                         new[] { "PUMP", "MB_PUMP" } })
                     {
                         Add<global::Cable>("cable " + ends[0] + "-" + ends[1], t, c =>
@@ -229,7 +229,7 @@ namespace ConsolePlayer
                     Connector(t, "026", PowerConnector.Type.START);
                     break;
                 case PartDesc.Type.PSU:
-                    foreach (string id in new[] { "115", "116", "117", "SATA_PWR", "SATA_PWR1" })
+                    foreach (string id in new[] { "115", "116", "117", "118", "SATA_PWR", "SATA_PWR1" })
                     {
                         Connector(t, id, PowerConnector.Type.END);
                     }
