@@ -159,6 +159,14 @@ namespace ConsolePlayer
                     Add<DustVolume>("dustVolume", t);
                     // The water loop: the pump-reservoir's slot and the grid the pipes are laid along
                     Slot(t, global::Slot.SlotType.RESERVOIR, "Reservoir").transform.localPosition = new Vector3(0.1f, 0.1f, 0f);
+                    // Two fan mounts side by side (12 cm apart) that take a 240 radiator
+                    for (int i = 0; i < 2; i++)
+                    {
+                        Slot mount = Slot(t, global::Slot.SlotType.RADIATOR, "Radiator", "radiator" + i);
+                        mount.slotOrderNumber = i;
+                        mount.maxPartThicknessAllowed = 60f;
+                        mount.transform.localPosition = new Vector3(-0.06f + 0.12f * i, 0.15f, 0f);
+                    }
                     Add<PipePathing>("pipeGrid", t, g => g.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.48f, 0.48f, 0.24f));
                     foreach (string[] ends in new[] { new[] { "007", "115" }, new[] { "012", "116" }, new[] { "0251", "117" }, new[] { "026", "SATA_PWR" },
                         new[] { "0261", "SATA_PWR1" }, new[] { "02511", "118" }, new[] { "PWR_SW", "PWR_HDR" }, new[] { "028", "MB_FAN_CPU" },
@@ -222,6 +230,7 @@ namespace ConsolePlayer
                     break;
                 case PartDesc.Type.RADIATOR:
                     go.AddComponent<Radiator>();
+                    go.GetComponent<ComponentPC>().numberOfSlotsOccupied = 2;
                     Water(go, "radiator");
                     break;
                 case PartDesc.Type.HDD:
