@@ -9,7 +9,6 @@ namespace ConsolePlayer
     // is not registered gets the generic model of its type, with a light if the table gives it one.
     internal static class PartPrefabs
     {
-        // The layer of the parts and what can be picked on them (the bench's ray looks for it).
         const int PartLayer = 19;
 
         static string Path(PartDesc.Type type)
@@ -246,6 +245,7 @@ namespace ConsolePlayer
             }
         }
 
+        // A part's collider, on the layer of PC parts (the rays at the bench look for it).
         static T Collide<T>(T c) where T : Component
         {
             c.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.01f, 0.02f, 0.01f);
@@ -289,14 +289,14 @@ namespace ConsolePlayer
             });
         }
 
-        static PowerConnector Connector(Transform parent, string id, PowerConnector.Type type)
+        internal static PowerConnector Connector(Transform parent, string id, PowerConnector.Type type)
         {
             return Add<PowerConnector>(id, parent, c =>
             {
                 c.id = id;
                 c.m_type = type;
-                Obj("mesh", c.transform).AddComponent<MeshRenderer>();
                 Collide(c);
+                Obj("mesh", c.transform).AddComponent<MeshRenderer>();
             });
         }
     }
