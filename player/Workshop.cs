@@ -256,6 +256,8 @@ namespace ConsolePlayer
                 toggle.targetGraphic = Add<Image>("background", toggle.transform);
                 toggle.graphic = Add<Image>("checkmark", toggle.transform);
                 tools.m_resetPrefab.GetComponentInChildren<Text>(true).text = I2.Loc.ScriptLocalization.OptionsMenu.ResetWorkshop;
+                // The bench's warning that a part has nowhere to go, in words
+                Text("text", t.GetComponentInChildren<WorkingOnPC>(true).noSpaceWarning.transform);
                 Add<JobStatus>("JobStatus", t, j =>
                 {
                     j.gameObject.AddComponent<CanvasGroup>();
