@@ -183,7 +183,8 @@ namespace ConsolePlayer
                 return true;
             }
             string label = go.GetComponentsInChildren<Text>().Select(t => t.text.Trim()).FirstOrDefault(t => t.Length > 0);
-            return label != null && string.Equals(label, name, StringComparison.OrdinalIgnoreCase);
+            // (a non-breaking space, as between a number and its unit, is typed as a space)
+            return label != null && string.Equals(label.Replace('\u00A0', ' '), name, StringComparison.OrdinalIgnoreCase);
         }
 
         // A mouse click: pointer down, up and click on the first object from the one named up that handles clicks.
@@ -213,7 +214,7 @@ namespace ConsolePlayer
         static void Type(string name, string text)
         {
             GameObject target = Live().LastOrDefault(go => string.Equals(go.name, name, StringComparison.OrdinalIgnoreCase)
-                && (go.GetComponent<InputField>() || go.GetComponent<Dropdown>() || go.GetComponent<Slider>()));
+                && (go.GetComponent<InputField>() || go.GetComponent<Dropdown>() || go.GetComponent<Slider>() || go.GetComponent<TMPro.TMP_InputField>()));
             if (!target)
             {
                 Console.WriteLine("No active input field named " + name);
@@ -222,6 +223,12 @@ namespace ConsolePlayer
             {
                 input.text = text;
                 input.onEndEdit.Invoke(input.text);
+            }
+            else if (target.GetComponent<TMPro.TMP_InputField>() is TMPro.TMP_InputField tmp)
+            {
+                tmp.ActivateInputField();
+                tmp.text = text;
+                tmp.DeactivateInputField();
             }
             else if (target.GetComponent<Dropdown>() is Dropdown dropdown)
             {
@@ -297,6 +304,10 @@ namespace ConsolePlayer
             {
                 return go.name + ": [" + input.text + "]";
             }
+            if (go.GetComponent<TMPro.TMP_InputField>() is TMPro.TMP_InputField tmp)
+            {
+                return go.name + ": [" + tmp.text + "]";
+            }
             if (go.GetComponent<Dropdown>() is Dropdown dropdown)
             {
                 return go.name + ": <" + (dropdown.value < dropdown.options.Count ? dropdown.options[dropdown.value].text : "") + ">";
@@ -309,10 +320,17 @@ namespace ConsolePlayer
             {
                 return "[" + named + "]" + (button.interactable ? "" : " (disabled)");
             }
-            if (go.GetComponent<Text>() is Text text && text.enabled && text.text.Trim().Length > 0
-                && !go.GetComponentInParent<Selectable>() && !go.transform.parent.GetComponent<Button>())
+            // A text under a button or toggle is shown unless it is the label; under a field, drop-down or slider, never
+            Selectable owner = go.GetComponentInParent<Selectable>();
+            if (go.GetComponent<Text>() is Text text && text.enabled && text.text.Trim().Length > 0 && !(owner is Button || owner is Toggle
+                ? owner.GetComponentsInChildren<Text>().FirstOrDefault(t => t.text.Trim().Length > 0) == text : owner is InputField || owner is Dropdown || owner is Slider))
             {
                 return go.name == "Text" || go.name == "label" ? text.text.Trim() : go.name + ": " + text.text.Trim();
+            }
+            // A picture by its name, and how full it is when partly filled (a star, a bar)
+            if (go.GetComponent<Image>() is Image image && ((image.sprite && !string.IsNullOrEmpty(image.sprite.name)) || image.fillAmount < 1))
+            {
+                return go.name + ":" + (image.sprite ? " " + image.sprite.name : "") + (image.fillAmount < 1 ? " " + image.fillAmount.ToString("0%", CultureInfo.InvariantCulture) : "");
             }
             return null;
         }

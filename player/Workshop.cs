@@ -15,8 +15,8 @@ namespace ConsolePlayer
         const int InteractableLayer = 8;
 
         // The app each program's window holds, with its buttons wired as the app's prefab has them (a program not named
-        // here gets an empty window).
-        static readonly Dictionary<string, System.Action<GameObject>> s_apps = new Dictionary<string, System.Action<GameObject>>
+        // here or in Apps.cs gets an empty window).
+        static readonly Dictionary<string, System.Action<GameObject>> s_apps = MoreApps(new Dictionary<string, System.Action<GameObject>>
         {
             ["EMAIL"] = panel => Add<EmailApp>(panel, app =>
             {
@@ -40,8 +40,7 @@ namespace ConsolePlayer
                 Button("restartYes", app.m_restartPopup.transform, app.OnRestartYes, "Yes");
                 Button("restartNo", app.m_restartPopup.transform, app.OnRestartNo, "No");
             }),
-            ["NOTESAPP"] = panel => Add<NotesApp>(panel),
-        };
+        });
 
         // An e-mail's row: its subject first (a click on it opens the e-mail).
         static EmailRow EmailRow(string path)
@@ -85,7 +84,7 @@ namespace ConsolePlayer
                 p.m_categoryColours = new Color[25];
                 p.m_cableDescs = new[] { PartPrefabs.AnyCable(root.transform) };
                 p.m_programContainer = Obj("programs", root.transform);
-                foreach (string id in new[] { "ADDPROGRAM", "EMAIL" }.Concat(ProgramIds(p.m_html)).Distinct())
+                foreach (string id in new[] { "ADDPROGRAM", "EMAIL" }.Concat(ProgramIds(p.m_html)).Concat(s_apps.Keys).Distinct())
                 {
                     Add<OSProgramDesc>(id, p.m_programContainer.transform, d =>
                     {
@@ -129,7 +128,8 @@ namespace ConsolePlayer
             });
             Add<NotesAppCloud>(root, n =>
             {
-                n.m_defaultNoteTitle = "NotesApp/NEW_NOTE";
+                n.m_defaultNoteTitle = "NotesApp/DefaultNoteTitle";
+                n.m_defaultNoteText = "NotesApp/DefaultNoteText";
                 n.m_noteColours = new List<NotesAppCloud.NamedColour> { new NotesAppCloud.NamedColour { name = "Yellow", colour = Color.yellow } };
             });
             Add<FreebuildConfig>(root, f => f.m_computers = new[] { "client_1", "client_2" });
@@ -387,6 +387,8 @@ namespace ConsolePlayer
                         item.m_name = Text("name", item.transform);
                         OnClick(Add<Button>(item.gameObject), item.OnClick);
                     }));
+                    // The start button and menu, the desktop's pictures
+                    StartButton(os);
                 });
             });
         }

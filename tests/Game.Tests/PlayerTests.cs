@@ -57,7 +57,7 @@ namespace Game.Tests
 
         // Runs `body` on the player's scenes, from the first, in a fresh run folder; `before` (the DLC's ownership) runs
         // before the first scene loads, and is taken back after.
-        static void InPlayer(Action body, Action before = null)
+        internal static void InPlayer(Action body, Action before = null)
         {
             string folder = Directory.GetCurrentDirectory();
             string own = Path.Combine(Path.GetTempPath(), "player-tests-" + Guid.NewGuid().ToString("N"));
@@ -82,7 +82,7 @@ namespace Game.Tests
             }
         }
 
-        static void Run(params string[] lines)
+        internal static void Run(params string[] lines)
         {
             foreach (string line in lines)
             {
@@ -90,7 +90,7 @@ namespace Game.Tests
             }
         }
 
-        static string[] Screen()
+        internal static string[] Screen()
         {
             ConsolePlayer.Program.Screen(out string[] lines);
             return lines;

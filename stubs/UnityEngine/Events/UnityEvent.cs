@@ -32,6 +32,17 @@ namespace UnityEngine.Events
 
             [SerializeField]
             internal bool m_BoolArgument;
+
+            // The inspector's constant argument, for a method that takes an int.
+            [SerializeField]
+            internal bool m_HasIntArgument;
+
+            [SerializeField]
+            internal int m_IntArgument;
+
+            // A method without parameters on an event that has some (the inspector's "void" call).
+            [SerializeField]
+            internal bool m_Void;
         }
 
         [SerializeField]
@@ -40,12 +51,17 @@ namespace UnityEngine.Events
         // Not Unity's runtime API: what wiring the event in the inspector does (the call's target must be an Object).
         public void AddPersistentListener(Delegate call)
         {
-            m_PersistentCalls.Add(new PersistentCall { m_Target = (Object)call.Target, m_MethodName = call.Method.Name });
+            m_PersistentCalls.Add(new PersistentCall { m_Target = (Object)call.Target, m_MethodName = call.Method.Name, m_Void = call.Method.GetParameters().Length == 0 });
         }
 
         public void AddPersistentListener(Object target, string methodName, bool argument)
         {
             m_PersistentCalls.Add(new PersistentCall { m_Target = target, m_MethodName = methodName, m_HasBoolArgument = true, m_BoolArgument = argument });
+        }
+
+        public void AddPersistentListener(Object target, string methodName, int argument)
+        {
+            m_PersistentCalls.Add(new PersistentCall { m_Target = target, m_MethodName = methodName, m_HasIntArgument = true, m_IntArgument = argument });
         }
 
         internal void InvokePersistent(params object[] args)
@@ -56,7 +72,8 @@ namespace UnityEngine.Events
                 {
                     continue;
                 }
-                object[] callArgs = call.m_HasBoolArgument ? new object[] { call.m_BoolArgument } : args;
+                object[] callArgs = call.m_HasBoolArgument ? new object[] { call.m_BoolArgument } : call.m_HasIntArgument ? new object[] { call.m_IntArgument }
+                    : call.m_Void ? new object[0] : args;
                 MethodInfo method = call.m_Target.GetType().GetMethod(call.m_MethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null,
                     Array.ConvertAll(callArgs, a => a.GetType()), null);
                 try
@@ -142,6 +159,7 @@ namespace UnityEngine.Events
 
         public void Invoke(T0 arg0)
         {
+            InvokePersistent(arg0);
             foreach (Delegate call in GetCalls())
             {
                 ((UnityAction<T0>)call)(arg0);

@@ -1,0 +1,192 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.PlayerTests;
+
+namespace Game.Tests
+{
+    // The desk PC's apps (JOBS.md E) from the player: installed with Add Programs and used through the player's input lines.
+    public class PlayerAppsTests
+    {
+        // A new career (at `kudos`, its tutorials dismissed) at the desk PC, with Add/Remove Programs open.
+        static void DeskPc(int kudos = 0)
+        {
+            Run("wait 150", "click newGame", "click Workshop_V2", "click confirm", "wait 300");
+            CareerStatus.Get().AddKudos(kudos);
+            Dismiss();
+            Run("look monitor", "key Left Mouse Button", "wait 5", "click Add or remove programs", "click Add or remove programs");
+        }
+
+        // Dismisses the tutorials that have popped up.
+        static void Dismiss()
+        {
+            while (Screen().Contains("[dismiss: OK]"))
+            {
+                Run("click dismiss", "wait 2");
+            }
+        }
+
+        // Clicks, dismissing the tutorials that pop up first.
+        static void Click(params string[] names)
+        {
+            foreach (string name in names)
+            {
+                Dismiss();
+                Run("click " + name, "wait 2");
+            }
+        }
+
+        // Installs the programs with Add Programs (a double click on each), then restarts the PC.
+        static void Install(params string[] programs)
+        {
+            foreach (string program in programs)
+            {
+                Run("click " + program, "click " + program, "wait 300", program == programs.Last() ? "click restartYes" : "click restartNo");
+            }
+            Run("wait 900");
+        }
+
+        // Opens a program from its desktop icon (a double click).
+        static void Open(string program)
+        {
+            Run("click close", "click " + program, "click " + program, "wait 5");
+        }
+
+        static ComputerSave Desk()
+        {
+            return UnityEngine.Object.FindObjectOfType<VirtualComputer>().GetComputer();
+        }
+
+        static bool Owns(string id)
+        {
+            return CareerStatus.Get().GetInventory().Any(x => x.GetPartId() == id);
+        }
+
+        // The key bindings' rows name their actions; then at level 1 the shop refuses an order beyond the bank's limit and
+        // sells two parts for next-day delivery (they arrive the day after) and two programs; 3DMark scores the desk PC, HW
+        // Monitor shows its temperatures, Will It Run and Rank list their results, notes are added, edited and deleted, the
+        // music player plays, skips and lists the radio, a wallpaper is set, and the start menu opens the e-mail, whose text shows.
+        [Fact]
+        public void DeskPcAppsAreInstalledAndUsedAtTheFirstLevel()
+        {
+            InPlayer(() =>
+            {
+                Run("wait 150", "click options", "click keyBindings");
+                Assert.Contains("action: Inventory", Screen());
+                Run("click back", "click back");
+                DeskPc();
+                Install("E-mail", "Notes", "HW Info", "Shop", "3DMark", "Music player", "Wallpaper");
+
+                Open("Shop");
+                Click("Graphics cards", "Acme GX 1070", "addToCart", "checkout", "+", "+", "+", "+", "+", "+", "+", "buy");
+                Assert.Contains("message: Purchase failed: not enough money", Screen());
+                Assert.Equal(1000, CareerStatus.Get().GetCash());
+                Click("checkout", "remove", "Memory", "Acme Value 8 GB 2400 MHz", "addToCart", "Storage", "Acme Spin 1TB", "addToCart",
+                    "Miscellaneous", "Rank", "addToCart", "back", "Will It Run?", "addToCart", "checkout", "delivery1", "buy");
+                Assert.Equal(1000 - 50 - 60 - 50 - 100, CareerStatus.Get().GetCash());
+                Assert.True(Owns("RANK") && Owns("WILL_IT_RUN") && !Owns("RAM"));
+                Open("Add or remove programs");
+                Install("Rank", "Will It Run?");
+
+                Open("Rank");
+                Run("type search gx", "click next");
+                Assert.Contains("resultCount: 2 / 2", Screen());
+                Open("Will It Run?");
+                Click("Space Raiders", "Recommended");
+                Assert.Contains("gameName: Space Raiders", Screen());
+                Assert.Contains("needs: Acme GX 1070", Screen());
+                Open("3DMark");
+                Run("click run", "wait 2400");
+                Assert.Contains("score: " + Desk().Get3dMarkScore().ToString("## ###"), Screen());
+                Assert.True(Desk().m_status.ranBenchMark);
+                Open("HW Info");
+                Assert.Contains("name: Core #1", Screen());
+
+                Open("Notes");
+                Run("click addNote", "type noteTitle Parts to order", "type noteText A fan");
+                NotesAppCloud notes = WorkshopController.Get().NotesAppCloud;
+                Assert.Equal(new[] { "New note", "Parts to order" }, notes.Notes.Select(n => n.Title));
+                Assert.Equal("A fan", notes.Notes[1].Text);
+                Run("click deleteNote", "click yes");
+                Assert.Single(notes.Notes);
+
+                Open("Music player");
+                MusicManager music = MusicManager.Get();
+                Run("click pause");
+                Assert.False(music.IsPlaying());
+                Run("click play", "click radio", "click 1. SomaFM Groove Salad", "click next");
+                Assert.True(music.IsPlaying());
+                Assert.Contains("[MusicPlayerTrackRow(Clone): 2. SomaFM DEF CON Radio]", Screen());
+                Open("Wallpaper");
+                Run("click WallpaperItem(Clone)");
+                Assert.Contains("desktop: Abstract", Screen());
+                Assert.Equal("Wallpapers/Abstract", Desk().m_software.m_wallpaper);
+
+                Run("click close", "click start", "click E-mail", "click Welcome to your workshop");
+                Assert.Contains("body: Welcome to your new workshop! Check your e-mail for jobs, accept one and get building.", Screen());
+
+                Run("key Escape", "look door", "key Left Mouse Button", "wait 5");
+                Dismiss();
+                Run("key Left Mouse Button", "wait 5", "click endDay", "wait 600", "click startWork", "wait 5");
+                Dismiss();
+                Run("look deliveryBox", "key Left Mouse Button", "wait 5");
+                Assert.True(Owns("RAM") && Owns("HDD"));
+            }, () => File.Copy(Path.Combine(AppContext.BaseDirectory, "Data", "radios.txt"), Path.Combine(Directory.CreateDirectory("Data").FullName, "radios.txt")));
+        }
+
+        // At level 4, on an infected desk PC: the later levels' programs are bought in the shop with a part for same-day
+        // delivery; PCBay buys an offer, the reviews show the stars, OCCT marks the PC tested, GPU Tuner applies and
+        // resets, the virus scan finds and clears the threats, and the part, collected and offered on PCBay, is listed there.
+        [Fact]
+        public void LaterLevelsProgramsAreBoughtInstalledAndUsed()
+        {
+            InPlayer(() =>
+            {
+                DeskPc(300);
+                Desk().GetBiosConfig().GetBootDrive().m_software.m_needsScan = true;
+                Install("Shop", "Virus scan");
+                Open("Shop");
+                Click("Miscellaneous", "PC Bay", "addToCart", "back", "Bongle", "addToCart", "back", "OCCT", "addToCart", "back", "GPU Tuner", "addToCart",
+                    "Memory", "Acme Value 8 GB 2400 MHz", "addToCart", "checkout", "buy");
+                Assert.True(Owns("PCBAY") && Owns("BONGLE") && Owns("OCCT") && Owns("GPUTUNER"));
+                Open("Add or remove programs");
+                Install("PC Bay", "Bongle", "OCCT", "GPU Tuner");
+
+                Open("PC Bay");
+                Offer offer = CareerStatus.Get().GetTodaysOffers().Where(o => o.m_computer == null).OrderBy(o => o.m_cost).First();
+                int cash = CareerStatus.Get().GetCash();
+                Click(PartsDatabase.GetDesc(offer.m_id).m_uiName, "buy");
+                Assert.Equal(cash - offer.m_cost, CareerStatus.Get().GetCash());
+                Assert.Contains("messageText: Delivery in " + offer.m_delivery + " working days", Screen());
+
+                Open("Bongle");
+                // 3.5 stars: three full, a half, an empty one (a star's fill runs between its margins)
+                Assert.Equal(new[] { "star1: 82%", "star2: 82%", "star3: 82%", "star4: 50%", "star5: 19%" }, Screen().Where(l => l.StartsWith("star")).Take(5));
+                Open("OCCT");
+                Run("click on", "wait 1700");
+                Assert.True(Desk().m_status.ranOCCT);
+                Open("GPU Tuner");
+                Run("type slider 5500", "click apply");
+                Assert.Equal(5500, Desk().GetBiosConfig().m_gpuMemClock);
+                Run("click reset");
+                Assert.Equal(5000, Desk().GetBiosConfig().m_gpuMemClock);
+                Open("Virus scan");
+                Run("click button", "wait 600");
+                Assert.Contains("title: Threats found", Screen());
+                Run("click button");
+                Assert.False(Desk().GetBiosConfig().GetBootDrive().m_software.m_needsScan);
+
+                Run("click close", "key Escape");
+                Dismiss();
+                Run("look deliveryBox", "key Left Mouse Button", "wait 5", "key Escape", "wait 2", "key Tab", "wait 5");
+                Click("pcBayButton", "back");
+                Dismiss();
+                Run("look monitor", "key Left Mouse Button", "wait 5", "click PC Bay", "click PC Bay", "wait 2", "click sellTab");
+                Assert.Single(CareerStatus.Get().GetAuctions());
+                Assert.Contains("remaining: <b>" + CareerConstants.s_daysForAuction + "</b> days left", Screen());
+            });
+        }
+    }
+}
