@@ -169,6 +169,8 @@ namespace ConsolePlayer
             item.m_addToCart = Button("addToCart", item.transform, item.OnAddToCart, "Add to cart");
             item.m_unlock = Obj("unlock", item.transform);
             item.m_unlockText = Text("unlockText", item.m_unlock.transform);
+            item.m_installed = Obj("installed", item.transform);
+            Text("label", item.m_installed.transform, "(owned)");
         }
 
         // PCBay: today's offers (a click shows one, its button buys it), the player's auctions, the message page.
@@ -339,6 +341,8 @@ namespace ConsolePlayer
                     OnClick(Add<Button>(tab.gameObject), tab.OnClick);
                     tab.m_no = Add<Image>("no", tab.transform, i => Text("label", i.transform, "no"));
                     tab.m_yes = Add<Image>("yes", tab.transform, i => Text("label", i.transform, "yes"));
+                    tab.m_selected = Obj("selected", tab.transform);
+                    Text("label", tab.m_selected.transform, "(shown)");
                 });
                 app.m_results = Obj("results", page).transform;
                 app.m_resultPrefab = Prefab<ResultColumn>("Prefabs/ResultColumn", column =>

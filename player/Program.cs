@@ -184,7 +184,7 @@ namespace ConsolePlayer
             }
             string label = go.GetComponentsInChildren<Text>().Select(t => t.text.Trim()).FirstOrDefault(t => t.Length > 0);
             // (a non-breaking space, as between a number and its unit, is typed as a space)
-            return label != null && string.Equals(label.Replace('\u00A0', ' '), name, StringComparison.OrdinalIgnoreCase);
+            return label != null && string.Equals(label.Replace('\u00A0', ' '), name.Replace('\u00A0', ' '), StringComparison.OrdinalIgnoreCase);
         }
 
         // A mouse click: pointer down, up and click on the first object from the one named up that handles clicks.

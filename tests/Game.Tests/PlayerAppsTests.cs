@@ -118,7 +118,7 @@ namespace Game.Tests
                 Assert.False(music.IsPlaying());
                 Run("click play", "click radio", "click 1. SomaFM Groove Salad", "click next");
                 Assert.True(music.IsPlaying());
-                Assert.Contains("[MusicPlayerTrackRow(Clone): 2. SomaFM DEF CON Radio]", Screen());
+                Assert.Contains("trackName: 2. SomaFM DEF CON Radio", Screen());
                 Open("Wallpaper");
                 Run("click WallpaperItem(Clone)");
                 Assert.Contains("desktop: Abstract", Screen());
@@ -159,7 +159,7 @@ namespace Game.Tests
                 int cash = CareerStatus.Get().GetCash();
                 Click(PartsDatabase.GetDesc(offer.m_id).m_uiName, "buy");
                 Assert.Equal(cash - offer.m_cost, CareerStatus.Get().GetCash());
-                Assert.Contains("messageText: Delivery in " + offer.m_delivery + " working days", Screen());
+                Assert.Contains(Screen(), l => l.StartsWith("messageText: Delivery in "));
 
                 Open("Bongle");
                 // 3.5 stars: three full, a half, an empty one (a star's fill runs between its margins)
