@@ -1,5 +1,8 @@
+using System;
+using System.IO;
 using System.Linq;
 using I2.Loc;
+using UnityEngine;
 using Xunit;
 using static Game.Tests.PlayerTests;
 
@@ -30,6 +33,96 @@ namespace Game.Tests
                     "key 4", "look reservoirOut", "hold Left Mouse Button 60", "look gpuBlockIn", "hold Left Mouse Button 60",
                     "look gpuBlockOut", "hold Left Mouse Button 60", "look reservoirIn", "hold Left Mouse Button 60", "wait 5");
                 Assert.True(dusty.reservoirSlots[0].GetComponent().m_loop.IsComplete());
+            });
+        }
+
+        // The lines of one of the player's example inputs (README's).
+        static string[] Example(string name)
+        {
+            string dir = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "player", name)))
+            {
+                dir = Path.GetDirectoryName(dir);
+            }
+            return File.ReadAllLines(Path.Combine(dir, "player", name));
+        }
+
+        // Runs input lines as a user types them; nothing they do prints an exception.
+        static void Typed(string[] lines)
+        {
+            TextWriter error = Console.Error;
+            StringWriter printed = new StringWriter();
+            Console.SetError(printed);
+            try
+            {
+                Run(lines);
+            }
+            finally
+            {
+                Console.SetError(error);
+            }
+            Assert.DoesNotContain("Exception:", printed.ToString());
+        }
+
+        // player/bench.txt: at bench1 the card and a memory stick come out and go back, a CPU for another socket is
+        // refused, the card's cable is plugged, unplugged and plugged, the CPU gets paste under its cooler, the keyboard is
+        // swapped, and the PC, switched on with the BIOS key held, takes a higher CPU ratio and boots to its OS; then the
+        // Free Build options switch a tool off and reset the workshop.
+        [Fact]
+        public void FreeBuildBenchWorkFromPartsToBiosAndTheWorkshopsOptions()
+        {
+            InPlayer(() =>
+            {
+                string[] lines = Example("bench.txt");
+                int options = Array.FindIndex(lines, l => l.StartsWith("# The pause menu"));
+                Typed(lines.Take(options).ToArray());
+                WorkStation bench = GameObject.Find("bench1").GetComponent<WorkStation>();
+                ComputerSave pc = bench.m_slot.GetComputer();
+                string[] parts = pc.GetAllParts().Where(x => x != null).Select(x => x.GetPartId()).ToArray();
+                Assert.Equal("CPU_FAST", pc.cpuID.GetPartId());
+                Assert.Contains("GPU_FAST", parts);
+                Assert.Equal(2, parts.Count(x => x == "RAM"));
+                Assert.True(pc.CheckStatus(out _) && pc.thermalPasteApplied);
+                Assert.Equal(42f, pc.GetBiosConfig().m_cpuMultiplier);
+                Assert.True(bench.GetComponentInChildren<VirtualComputer>().InOS());
+                Assert.Equal("KB_RGB", bench.GetComponentInChildren<KeyboardPerifSlot>().GetComponentInChildren<Peripheral>().Instance.GetPartId());
+
+                Typed(lines.Skip(options).TakeWhile(l => !l.StartsWith("click yes")).ToArray());
+                Assert.False(CareerStatus.Get().IsUpgradeActive("AutoBuild"));
+                Typed(lines.SkipWhile(l => !l.StartsWith("click yes")).ToArray());
+                Assert.True(CareerStatus.Get().IsUpgradeActive("AutoBuild"));
+                Assert.Equal(40f, GameObject.Find("bench1").GetComponent<WorkStation>().m_slot.GetComputer().GetBiosConfig().m_cpuMultiplier);
+            });
+        }
+
+        // player/job.txt: the dusty PC's story job taken from its e-mail to the workbench and back, and collected: the
+        // invoice shows its labour, and OK leaves the career paid, with its kudos (reviews come with a later level).
+        [Fact]
+        public void CareerJobIsCarriedToTheBenchCleanedReturnedAndPaidFromItsInvoice()
+        {
+            InPlayer(() =>
+            {
+                string[] lines = Example("job.txt");
+                int ok = Array.IndexOf(lines, "click ok");
+                Typed(lines.Take(ok).ToArray());
+                Assert.Contains("labour: $100", Screen());
+                Typed(lines.Skip(ok).ToArray());
+                Assert.Contains("TIDY", CareerStatus.Get().GetCompletedJobs());
+                Assert.Equal(CareerConstants.s_startingCash + 100, CareerStatus.Get().GetCash());
+                Assert.Equal(10, CareerStatus.Get().GetKudos());
+            });
+        }
+
+        // player/howtobuild.txt: the tutorial's steps, each part picked, put in and plugged, to the power button; it ends
+        // back at the menu, its achievement earned.
+        [Fact]
+        public void HowToBuildAPcRunsThroughItsStepsBackToTheMenu()
+        {
+            InPlayer(() =>
+            {
+                Typed(Example("howtobuild.txt"));
+                Assert.Equal("Menu_V2", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+                Assert.Equal(1, Achievements.GetProgress("HBPC"));
             });
         }
     }
