@@ -12,8 +12,8 @@ namespace Game.Tests
     public class PlayerBenchTests
     {
         // Free Build's prebuilds on the workbenches: the one with two drives is complete; at the dusty one the side panel
-        // comes off (the parts carry their dust), a water-cooled GPU and a pump-reservoir go in, and two pipes laid
-        // between their fittings close the loop.
+        // comes off (the parts carry their dust), a water-cooled GPU, a pump-reservoir and a radiator go in, pipes laid
+        // between their fittings close the loop, and coolant fills it and drains.
         [Fact]
         public void FreeBuildPrebuildsAreCompleteAndTakeACustomWaterLoop()
         {
@@ -30,9 +30,17 @@ namespace Game.Tests
                 Run("look GPU_SLOW", "hold Left Mouse Button 60", "wait 120",
                     "key 1", "type searchBar Hydro", "wait 20", "click installBtn", "look GPU_FAST_WC", "hold Left Mouse Button 60", "wait 200",
                     "key 1", "type searchBar Pump", "wait 20", "click installBtn", "look WC_RESERVOIR", "hold Left Mouse Button 60", "wait 200",
+                    "key 1", "type searchBar Rad", "wait 20", "click installBtn", "wait 10", "look WC_RADIATOR_240", "hold Left Mouse Button 60", "wait 200",
                     "key 4", "look reservoirOut", "hold Left Mouse Button 60", "look gpuBlockIn", "hold Left Mouse Button 60",
-                    "look gpuBlockOut", "hold Left Mouse Button 60", "look reservoirIn", "hold Left Mouse Button 60", "wait 5");
-                Assert.True(dusty.reservoirSlots[0].GetComponent().m_loop.IsComplete());
+                    "look gpuBlockOut", "hold Left Mouse Button 60", "look radiatorIn", "hold Left Mouse Button 60",
+                    "look radiatorOut", "hold Left Mouse Button 60", "look reservoirIn", "hold Left Mouse Button 60", "wait 5");
+                WaterLoop loop = dusty.reservoirSlots[0].GetComponent().m_loop;
+                Assert.True(loop.IsComplete());
+                // Coolant poured in at the reservoir fills the loop; in disassembly mode a click on the reservoir drains it
+                Run("key 1", "type searchBar Coolant", "wait 20", "click Clear Coolant/installBtn", "wait 60", "look WC_RESERVOIR", "hold Left Mouse Button 3200", "wait 2000");
+                Assert.True(loop.IsFull());
+                Run("key 2", "look WC_RESERVOIR", "key Left Mouse Button", "wait 3000");
+                Assert.False(loop.IsFull());
             });
         }
 
