@@ -74,7 +74,8 @@ namespace Game.Tests
 
         // player/bench.txt: at bench1 the card and a memory stick come out and go back, a CPU for another socket is
         // refused, the card's cable is plugged, unplugged and plugged, the CPU gets paste under its cooler, the keyboard is
-        // swapped, and the PC, switched on with the BIOS key held, takes a higher CPU ratio and boots to its OS; then the
+        // swapped, and the PC, switched on with the BIOS key held, takes a higher CPU ratio, boots to its OS and shows its
+        // temperatures and wattage in HW Monitor; then the
         // Free Build options switch a tool off and reset the workshop.
         [Fact]
         public void FreeBuildBenchWorkFromPartsToBiosAndTheWorkshopsOptions()
@@ -82,8 +83,10 @@ namespace Game.Tests
             InPlayer(() =>
             {
                 string[] lines = Example("bench.txt");
+                int keyboard = Array.FindIndex(lines, l => l.StartsWith("# The bench's keyboard"));
                 int options = Array.FindIndex(lines, l => l.StartsWith("# The pause menu"));
-                Typed(lines.Take(options).ToArray());
+                Typed(lines.Take(keyboard).ToArray());
+                Assert.Contains("name: Power draw", Screen());
                 WorkStation bench = GameObject.Find("bench1").GetComponent<WorkStation>();
                 ComputerSave pc = bench.m_slot.GetComputer();
                 string[] parts = pc.GetAllParts().Where(x => x != null).Select(x => x.GetPartId()).ToArray();
@@ -93,6 +96,7 @@ namespace Game.Tests
                 Assert.True(pc.CheckStatus(out _) && pc.thermalPasteApplied);
                 Assert.Equal(42f, pc.GetBiosConfig().m_cpuMultiplier);
                 Assert.True(bench.GetComponentInChildren<VirtualComputer>().InOS());
+                Typed(lines.Skip(keyboard).Take(options - keyboard).ToArray());
                 Assert.Equal("KB_RGB", bench.GetComponentInChildren<KeyboardPerifSlot>().GetComponentInChildren<Peripheral>().Instance.GetPartId());
 
                 Typed(lines.Skip(options).TakeWhile(l => !l.StartsWith("click yes")).ToArray());
@@ -115,6 +119,7 @@ namespace Game.Tests
                 Typed(lines.Take(ok).ToArray());
                 Assert.Contains("labour: $100", Screen());
                 Typed(lines.Skip(ok).ToArray());
+                Assert.False(WorkshopUI.m_jobResult.gameObject.activeSelf);
                 Assert.Contains("TIDY", CareerStatus.Get().GetCompletedJobs());
                 Assert.Equal(CareerConstants.s_startingCash + 100, CareerStatus.Get().GetCash());
                 Assert.Equal(10, CareerStatus.Get().GetKudos());
