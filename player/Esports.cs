@@ -13,8 +13,9 @@ namespace ConsolePlayer
     // difficulty menu's toggles and Continue button.
     internal static partial class Scenes
     {
-        // The teams of a league table, the teams a league offers to join, a team's budget rating.
-        const int LeagueTeams = 8, TeamChoices = 3, BudgetIcons = 5, StageTables = 5;
+        // The teams of a league table, the teams a league offers to join, a team's budget rating, the stage's tables, the
+        // eSports workshop's delivery benches.
+        const int LeagueTeams = 8, TeamChoices = 3, BudgetIcons = 5, StageTables = 5, DeliveryBenches = 3;
 
         // The games of the add-on's table as programs: each with its minimum specs (the `<id>_min` rows of the program
         // requirements) and its window.
@@ -33,6 +34,16 @@ namespace ConsolePlayer
                     d.m_installTime = 2;
                     d.m_panel = Prefab("Prefabs/Apps/" + id, panel => Add<EsportsGameApp>(panel, app => Set(app, "m_gameID", id)));
                 });
+            }
+        }
+
+        // The eSports workshop's further delivery benches: the players' finished PCs stay on theirs until the week ends,
+        // so each of the week's PCs (the two players' and a side job's) has its own.
+        static void EsportsDeliveryBenches()
+        {
+            for (int i = 2; i <= DeliveryBenches; i++)
+            {
+                Bench("deliveryBench" + i, BenchSlot.Type.DELIVERY).transform.parent.position = new Vector3(4f + 1.5f * (i - 1), 0f, -4f);
             }
         }
 
@@ -81,11 +92,8 @@ namespace ConsolePlayer
                 ExtendedWorkStation[] tables = null;
                 World(() =>
                 {
-                    tables = Enumerable.Range(0, StageTables).Select(i => Add<ExtendedWorkStation>("stageTable" + (i + 1), null, w =>
-                    {
-                        w.m_benchID = PerifBenchID.ESportsDLC_StageTable1 + i;
-                        w.m_slot = Interactable(Add<BenchSlot>("slot", w.transform, s => s.m_type = BenchSlot.Type.WORKBENCH));
-                    })).ToArray();
+                    // the stage's tables, each a workbench with its monitor
+                    tables = Enumerable.Range(0, StageTables).Select(i => StageTable(i)).ToArray();
                     Add<EsportsSpawnPosition>("workshopSpawn");
                 });
                 Set(story, "m_stageWorkstations", tables);
@@ -135,6 +143,29 @@ namespace ConsolePlayer
                 f.SetValue(visuals, new Material((Shader)null) { name = f.Name });
             }
             Set(story, "m_sceneVisuals", visuals);
+        }
+
+        // A stage table: a workbench built as its furniture (the story builds all of a scene's furniture each day). The
+        // saves keep the benches' PCs and the furniture by their place in the order of their names, so the stage's come
+        // after the backstage's, which are as in the workshop.
+        static ExtendedWorkStation StageTable(int i)
+        {
+            ExtendedWorkStation table = Workbench<ExtendedWorkStation>("stageTable" + (i + 1), PerifBenchID.ESportsDLC_StageTable1 + i);
+            // a spilled drink on the desk (mopped up with the sponge), shrinking as it is cleaned, and where it lands
+            Set(table, "m_cleanPrefab", Prefab<ClickToCleanObject>("Prefabs/Spill", spill =>
+            {
+                spill.gameObject.AddComponent<BoxCollider>();
+                Set(spill, "m_scaleRoot", Obj("puddle", spill.transform).transform);
+                Set(spill, "m_scaleCurve", new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f)));
+            }));
+            Set(table, "m_cleanUpSpawnTransform", Obj("spill", table.transform).transform);
+            Add<BuildFurniture>("workbench" + (i + 3), null, f =>
+            {
+                f.m_furnitureId = "WORKBENCH";
+                f.m_target = table.gameObject;
+                f.m_visuals = Obj("visuals", table.transform);
+            });
+            return table;
         }
 
         static ArenaStageTableSetUp.TableLocators[] Locators(Transform parent, string side)

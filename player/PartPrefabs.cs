@@ -136,7 +136,8 @@ namespace ConsolePlayer
             switch (type)
             {
                 case PartDesc.Type.CASE:
-                    go.AddComponent<Case>();
+                    // its slots held by the case itself
+                    go.AddComponent<Case>().slotsHolder = t;
                     Slot(t, global::Slot.SlotType.MOTHERBOARD, "MB");
                     Slot(t, global::Slot.SlotType.PSU, "PSU");
                     Slot bay = Slot(t, global::Slot.SlotType.STORAGE, "3.5bay");

@@ -366,10 +366,16 @@ namespace ConsolePlayer
             Props();
         }
 
-        // A workbench: its bench slot with the camera that orbits the PC on it, and its monitor.
+        // A workbench (or a work station of the kind T): its bench slot with the camera that orbits the PC on it, and its
+        // monitor.
         static WorkStation Workbench(string name, PerifBenchID id)
         {
-            return Add<WorkStation>(name, null, w =>
+            return Workbench<WorkStation>(name, id);
+        }
+
+        static T Workbench<T>(string name, PerifBenchID id) where T : WorkStation
+        {
+            return Add<T>(name, null, w =>
             {
                 w.m_benchID = id;
                 w.m_slot = Bench("bench", BenchSlot.Type.WORKBENCH, w.transform);
@@ -567,16 +573,20 @@ namespace ConsolePlayer
             Workshop(GameMode.UNDETERMINED, () =>
             {
                 WorldObjects();
+                EsportsDeliveryBenches();
                 Add<EsportsSpawnPosition>("spawn");
                 Ui(() => Story());
             }, true);
         }
 
-        // The arena of match days: the story object, the stage's workstations and the arena's manager.
+        // The arena of match days: backstage as the eSports workshop (where the players' PCs arrive), the story object,
+        // the stage's workstations and the arena's manager.
         static void Arena()
         {
             Workshop(GameMode.UNDETERMINED, () =>
             {
+                WorldObjects();
+                EsportsDeliveryBenches();
                 Add<ArenaManager>("ArenaManager");
                 Add<EsportsSpawnPosition>("spawn", null, p => Set(p, "m_spawnType", EsportsSpawnPosition.SpawnPosType.ARENA));
                 Ui(() => Story());

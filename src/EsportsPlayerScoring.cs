@@ -257,6 +257,7 @@ namespace ElraTor
             if (managerInfo.m_numObjectivesAvailable > 0)
             {
                 SceneOnlySingleton<EsportsStoryDLC>.Instance.Conversations.CreateTeamJobCompleteMessage("Team/GENERIC_MANAGER_LIKES", team, managerInfo);
+                progression.IncrementLikes(managerInfo.m_numObjectivesCompleted);
             }
 
             var currentSponsor = progression.CurrentSponsor;
@@ -264,6 +265,7 @@ namespace ElraTor
             if (sponsorInfo.m_numObjectivesAvailable > 0)
             {
                 SceneOnlySingleton<EsportsStoryDLC>.Instance.Conversations.CreateSponsorJobCompleteMessage("Team/GENERIC_SPONSOR_LIKES", currentSponsor, sponsorInfo);
+                progression.IncrementLikes(sponsorInfo.m_numObjectivesCompleted);
             }
         }
 

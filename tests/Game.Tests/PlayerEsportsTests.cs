@@ -74,49 +74,114 @@ namespace Game.Tests
             });
         }
 
-        // The first match day. Its critical jobs need bench work, so the test ends Friday as the day's end does (the
-        // story's scene change); the arena then loads from the save, the stage is set, the interval and full time show
-        // the score, and the day's end leads back to the workshop on Monday.
+        // The day's end at the door, and the next day's start.
+        static readonly string[] EndDay = { "look door", "key Left Mouse Button", "wait 5", "click endDay", "wait 300", "click startWork", "wait 300" };
+
+        // A PC carried from one bench to another.
+        static string[] Carry(string from, string to)
+        {
+            return new[] { "look " + from, "key Right Mouse Button", "wait 5", "look " + to, "key Left Mouse Button", "wait 5" };
+        }
+
+        // At bench1, with the PC off: the USB drive in, the PC on, Lane Legends installed from its monitor, the drive out.
+        static readonly string[] InstallLaneLegends =
+        {
+            "key 1", "wait 5", "click Miscellaneous", "wait 5", "click OS Installer USB Drive/installBtn", "wait 5", "look bench1/USB",
+            "hold Left Mouse Button 90", "wait 30", "key P", "wait 900", "key Escape", "wait 5", "look monitor1", "key Left Mouse Button", "wait 5",
+            "click Add or remove programs", "click Add or remove programs", "wait 5", "click Lane Legends", "click Lane Legends", "wait 300",
+            "click restartYes", "wait 900", "key Escape", "wait 5", "look bench1", "key Left Mouse Button", "wait 5", "key 2", "wait 5",
+            "look USBDrive", "hold Left Mouse Button 60", "wait 60", "key Escape", "wait 5",
+        };
+
+        // The first league played: the week's e-mail jobs done at the bench (Lane Legends installed on Alex's PC, which
+        // meets its specs, and on Beth's, which is cleaned), the first match day's phone jobs on stage to the interval (a
+        // spill mopped up) and full time; the second week's job and match day, then LikedIn's offer taken for another
+        // team, whose workshop opens on Monday; saved, back to the menu and continued.
         [Fact]
-        public void ArenaDayRunsToFullTimeAndBackToTheWorkshop()
+        public void FirstLeagueIsPlayedToATeamSwitchSavedAndContinued()
         {
             InEsports(() =>
             {
-                NewCareer("yes");
-                CareerStatus.GetState().m_calendar.SetToday(5);
-                SceneOnlySingleton<EsportsStoryDLC>.Instance.Progression.HasNewDayBeenSetUp = false;
-                SceneOnlySingleton<EsportsStoryDLC>.Instance.DoSceneChange();
-                Run("wait 400");
-                Assert.Equal(EsportsStoryDLC.c_arenaSceneName, SceneManager.GetActiveScene().name);
+                NewCareer("no");
                 EsportsStoryDLC story = SceneOnlySingleton<EsportsStoryDLC>.Instance;
-                Assert.Equal(5, story.StageWorkStations.Count);
-                Assert.Contains("title: The arena", Screen());
+                Run("look monitor", "key Left Mouse Button", "wait 5", "click Add or remove programs", "click Add or remove programs", "wait 5",
+                    "click E-mail", "click E-mail", "wait 300", "click restartYes", "wait 900", "click E-mail", "click E-mail", "wait 5",
+                    "click My PC before the first match", "wait 5", "click positive", "wait 5", "key Escape", "wait 5");
+                Run(EndDay);
+                Run(Carry("deliveryBench", "bench1"));
+                Run("key Left Mouse Button", "wait 5");
+                Run(InstallLaneLegends);
+                Run(Carry("bench1", "deliveryBench"));
+                Job alex = CareerStatus.Get().GetJobs().First(j => j.GetDesc().m_id == "ALEX_PC");
+                Assert.True(alex.IsFinished());
+                Assert.Contains(alex.GetObjectives(), o => o is EsportsInstalledAndPlayableObjective);
+                Assert.All(alex.GetObjectives(), o => Assert.True(o.IsSatisified()));
 
-                Run("click OK", "wait 3600", "key Return", "wait 5", "click yes", "wait 600");
+                Run("look monitor", "key Left Mouse Button", "wait 5", "click My PC keeps crashing", "wait 5", "click positive", "wait 5", "key Escape", "wait 5");
+                Run(EndDay);
+                Run(Carry("deliveryBench2", "bench1"));
+                Run("key Left Mouse Button", "wait 5", "key 2", "look bench1/sidePanel", "hold Left Mouse Button 60", "wait 120", "key 1", "wait 5",
+                    "click Miscellaneous", "wait 5", "click Vacuum Cleaner/installBtn", "wait 5", "look bench1/MB", "hold Left Mouse Button 1300", "wait 5",
+                    "key 2", "wait 5", "look bench1/sidePanel", "hold Left Mouse Button 60", "wait 200");
+                Run(InstallLaneLegends);
+                Run(Carry("bench1", "deliveryBench2"));
+                Run(EndDay);
+                Run(EndDay);
+
+                // Friday ends: the arena, where the players' PCs arrive backstage and go on stage
+                Run("look door", "key Left Mouse Button", "wait 5", "click endDay", "wait 300");
+                Assert.Equal(EsportsStoryDLC.c_arenaSceneName, SceneManager.GetActiveScene().name);
+                Assert.Equal(5, CareerStatus.Get().GetToday());
+                Assert.Contains("title: The arena", Screen());
+                story = SceneOnlySingleton<EsportsStoryDLC>.Instance;
+                Run("click OK", "wait 5");
+                Run(Carry("deliveryBench", "stageTable1"));
+                Run(Carry("deliveryBench2", "stageTable2"));
+                Run("look stageTable1", "key P", "wait 5", "look stageTable2", "key P", "wait 900", "wait 2500", "key Return", "wait 5", "click yes", "wait 600");
                 Assert.Contains("text: Interval", Screen());
-                Run("wait 3600");
+                Run("wait 900", "click OK", "wait 5", "click OK", "wait 5", "look stageTable2", "key Left Mouse Button", "wait 5", "key 1", "wait 5",
+                    "click Miscellaneous", "wait 5", "click Sponge/installBtn", "wait 5", "look stageTable2/Spill(Clone)", "hold Left Mouse Button 200", "wait 5",
+                    "key Escape", "wait 5", "key Return", "wait 5", "click yes", "wait 1200");
+                Assert.True(story.Progression.OurArenaScore > story.Progression.RivalArenaScore);
                 Assert.Contains($"score: {story.Progression.OurArenaScore}-{story.Progression.RivalArenaScore}", Screen());
                 Assert.Contains("podium1: " + story.Progression.EventResults.Last().GetTeamInPosition(0).GetLocalisedName(), Screen());
-
                 Run("key Return", "wait 900");
                 Assert.Equal("Workshop_DLC1_Starter", SceneManager.GetActiveScene().name);
                 Assert.Equal(7, CareerStatus.Get().GetToday());
-            });
-        }
 
-        [Fact]
-        public void EsportsCareerSavesAndContinues()
-        {
-            InEsports(() =>
-            {
-                NewCareer("yes");
-                Run("key Escape", "click save", "click New Save", "type enterSaveName My team", "click back", "click mainMenu", "click yes", "wait 300");
+                // the second week: Alex's upgrade, and the second match day
+                Run("click yes", "wait 5");
+                Run(EndDay);
+                Run("look monitor", "key Left Mouse Button", "wait 5", "click E-mail", "click E-mail", "wait 5", "click More power for round two", "wait 5",
+                    "click positive", "wait 5", "key Escape", "wait 5");
+                Run(EndDay);
+                Run(Carry("deliveryBench", "bench1"));
+                Run("key P", "wait 900");
+                Run(Carry("bench1", "deliveryBench"));
+                Run(EndDay);
+                Run(EndDay);
+                Run("look door", "key Left Mouse Button", "wait 5", "click endDay", "wait 300");
+                story = SceneOnlySingleton<EsportsStoryDLC>.Instance;
+                Run(Carry("deliveryBench", "stageTable1"));
+                Run(Carry("deliveryBench2", "stageTable2"));
+                Run("look stageTable1", "key P", "wait 5", "look stageTable2", "key P", "wait 900", "key Return", "wait 5", "click yes", "wait 600",
+                    "key Return", "wait 5", "click yes", "wait 1500");
+                Assert.Contains($"score: {story.Progression.OurArenaScore}-{story.Progression.RivalArenaScore}", Screen());
+
+                // the league's likes earn LikedIn's offers: another team taken, with its workshop
+                Run("key Return", "wait 30", "click LikedIn", "wait 30");
+                Assert.Contains("leagueLikes: " + story.Progression.LeagueLikes, Screen());
+                Assert.True(story.Progression.LeagueLikes >= 10);
+                Run("click Blue Comets", "wait 30", "click accept", "wait 60", "click finalAccept", "wait 60", "key F", "wait 30", "key Return", "wait 900");
+                Assert.Equal("Workshop_DLC1_Office", SceneManager.GetActiveScene().name);
+                Assert.Equal("TEAM_B_2", SceneOnlySingleton<EsportsStoryDLC>.Instance.Progression.CurrentTeam.ID);
+
+                Run("click OK", "wait 5", "key Escape", "click save", "click New Save", "type enterSaveName My team", "click back", "click mainMenu", "click yes", "wait 300");
                 Assert.Equal("Menu_V2", SceneManager.GetActiveScene().name);
-
                 Run("click eSportsCareer", "click continue", "wait 400");
-                Assert.Equal("Workshop_DLC1_Starter", SceneManager.GetActiveScene().name);
+                Assert.Equal("Workshop_DLC1_Office", SceneManager.GetActiveScene().name);
                 Assert.Equal(GameMode.DLC_ESPORTS, GameController.Get().m_gameMode);
-                Assert.Equal("TEAM_A_1", SceneOnlySingleton<EsportsStoryDLC>.Instance.Progression.CurrentTeam.ID);
+                Assert.Equal("TEAM_B_2", SceneOnlySingleton<EsportsStoryDLC>.Instance.Progression.CurrentTeam.ID);
                 Run("key Escape", "wait 5");
                 Assert.Contains("[save]", Screen());
             });
