@@ -137,7 +137,7 @@ namespace Game.Tests
                 Run("click OK", "wait 5");
                 Run(Carry("deliveryBench", "stageTable1"));
                 Run(Carry("deliveryBench2", "stageTable2"));
-                Run("look stageTable1", "key P", "wait 5", "look stageTable2", "key P", "wait 900", "wait 2500", "key Return", "wait 5", "click yes", "wait 600");
+                Run("look stageTable1", "key P", "wait 5", "look stageTable2", "key P", "wait 3400", "key Return", "wait 5", "click yes", "wait 600");
                 Assert.Contains("text: Interval", Screen());
                 Run("wait 900", "click OK", "wait 5", "click OK", "wait 5", "look stageTable2", "key Left Mouse Button", "wait 5", "key 1", "wait 5",
                     "click Miscellaneous", "wait 5", "click Sponge/installBtn", "wait 5", "look stageTable2/Spill(Clone)", "hold Left Mouse Button 200", "wait 5",
@@ -176,7 +176,7 @@ namespace Game.Tests
                 Assert.Equal("Workshop_DLC1_Office", SceneManager.GetActiveScene().name);
                 Assert.Equal("TEAM_B_2", SceneOnlySingleton<EsportsStoryDLC>.Instance.Progression.CurrentTeam.ID);
 
-                Run("click OK", "wait 5", "key Escape", "click save", "click New Save", "type enterSaveName My team", "click back", "click mainMenu", "click yes", "wait 300");
+                Run("click OK", "wait 5", "key Escape", "click save", "click New Save", "type enterSaveName My team", "click back", "click mainMenu", "wait 300");
                 Assert.Equal("Menu_V2", SceneManager.GetActiveScene().name);
                 Run("click eSportsCareer", "click continue", "wait 400");
                 Assert.Equal("Workshop_DLC1_Office", SceneManager.GetActiveScene().name);
