@@ -35,6 +35,11 @@ namespace ConsolePlayer
                 app.m_removeButton = Button("remove", panel.transform, null, "Remove Programs");
                 app.m_removeButton.onClick.AddPersistentListener(app, nameof(app.SetMode), false);
                 app.programIconPrefab = Icon("Prefabs/ListIcon");
+                // The install popup: what is being done to which program, and its progress bar
+                app.m_installPopup = Obj("installPopup", panel.transform, false);
+                app.m_actionName = Text("actionName", app.m_installPopup.transform);
+                app.m_installProgramName = Text("installProgramName", app.m_installPopup.transform);
+                app.m_installProgress = Add<Image>("installProgress", app.m_installPopup.transform);
                 app.m_restartPopup = Obj("restartPopup", panel.transform, false);
                 Text("restart", app.m_restartPopup.transform, "Restart now?");
                 Button("restartYes", app.m_restartPopup.transform, app.OnRestartYes, "Yes");
