@@ -411,6 +411,8 @@ namespace ConsolePlayer
             {
                 s.m_type = type;
                 s.m_postItLocator = Interactable(Add<PostItSlot>("postIt", root.transform));
+                // Where the player stands to work at it (the e-mail's Go to workbench takes them there)
+                s.PlayerResetPosition = Obj("playerResetPosition", root.transform);
             }));
         }
 
