@@ -159,7 +159,16 @@ namespace ConsolePlayer
         {
             GameController ctrl = root ? root.GetComponent<GameController>() : Add<GameController>("GameController");
             Add<InputModule>(Add<EventSystem>("EventSystem").gameObject);
-            Add<ToolTips>("ToolTips");
+            // The tooltip: its texts inside it, so that they go when it is hidden
+            Add<ToolTips>("ToolTips", null, t =>
+            {
+                t.m_toolTip = Obj("toolTip", t.transform);
+                t.m_title = Text("title", t.m_toolTip.transform);
+                t.m_divider1 = Obj("divider1", t.m_toolTip.transform);
+                t.m_subject = Text("subject", t.m_toolTip.transform);
+                t.m_divider2 = Obj("divider2", t.m_toolTip.transform);
+                t.m_info = Text("info", t.m_toolTip.transform);
+            });
             Add<SoundPlayer>("SoundPlayer", null, p =>
             {
                 Transform sound = Obj("sound", p.transform).transform;
