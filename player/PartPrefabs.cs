@@ -88,10 +88,14 @@ namespace ConsolePlayer
             return new ColourLib.NamedColour { m_name = name, m_colours = colours };
         }
 
-        // Cables of any kind between any connectors.
+        // Cables of any kind between any connectors, with their plugs (a plug is pulled out to take a cable off).
         internal static CableDesc AnyCable(Transform parent)
         {
-            return Add<CableDesc>("cableDesc", parent, c => c.m_fromId = c.m_toId = global::Cable.GenericId.Any);
+            return Add<CableDesc>("cableDesc", parent, c =>
+            {
+                c.m_fromId = c.m_toId = global::Cable.GenericId.Any;
+                c.m_start = c.m_end = Prefab<Plug>("Prefabs/Plug", plug => Collide(plug));
+            });
         }
 
         static void Model(PartDesc.Type type, GameObject go)
