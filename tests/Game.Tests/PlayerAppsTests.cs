@@ -188,5 +188,40 @@ namespace Game.Tests
                 Assert.Contains("remaining: <b>" + CareerConstants.s_daysForAuction + "</b> days left", Screen());
             });
         }
+
+        // The classic story job VIRUS: its PC (infected) on the first workbench takes the USB drive, Add Programs on the
+        // bench's monitor installs the virus scan from it, and the scan finds the threats and clears the customer's PC.
+        [Fact]
+        public void VirusScanClearsTheThreatsOfTheCustomersPcOnTheBench()
+        {
+            InPlayer(() =>
+            {
+                DeskPc();
+                Install("E-mail");
+                Open("E-mail");
+                Click("My PC is acting strangely", "positive", "close");
+                Run("key Escape", "look door", "key Left Mouse Button", "wait 5");
+                Click("endDay");
+                Run("wait 300");
+                Click("startWork");
+                Run("wait 300", "look deliveryBench", "key Right Mouse Button", "wait 5", "look bench1", "key Left Mouse Button", "wait 5",
+                    "key Left Mouse Button", "wait 5");
+                Dismiss();
+                Run("key 1", "wait 5");
+                Click("Miscellaneous", "OS Installer USB Drive/installBtn");
+                Run("look bench1/USB", "hold Left Mouse Button 300", "wait 30");
+                Dismiss();
+                Run("key P", "wait 900", "key Escape", "wait 5", "look monitor1", "key Left Mouse Button", "wait 5");
+                Click("Add or remove programs", "Add or remove programs");
+                Install("Virus scan");
+
+                ComputerSoftware software = UnityEngine.GameObject.Find("bench1").GetComponentInChildren<VirtualComputer>().GetComputer().m_software;
+                Assert.True(software.m_needsScan && software.m_wallpaper == "Wallpapers/City");
+                Run("click Virus scan", "click Virus scan", "wait 5", "click button", "wait 600");
+                Assert.Contains("title: Threats found", Screen());
+                Run("click button");
+                Assert.False(software.m_needsScan);
+            });
+        }
     }
 }
