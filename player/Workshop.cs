@@ -83,7 +83,7 @@ namespace ConsolePlayer
                 p.m_designConstants = Resources.Load<TextAsset>("DesignConstants");
                 p.m_kudosLevelData = Resources.Load<TextAsset>("KudosLevels");
                 p.m_html = Tables("Parts");
-                p.m_sliBridges = Resources.Load<TextAsset>("SLIBridges") ?? new TextAsset("<table><tr><td>Id</td></tr></table>");
+                p.m_sliBridges = Table("SLIBridges");
                 World(() => p.m_placeholderPrefabs = PartPrefabs.Generic());
                 PartPrefabs.Pipes(p);
                 p.m_categoryIcons = new Sprite[25];
@@ -186,7 +186,7 @@ namespace ConsolePlayer
             return PartsColumn(tables, "Program", "ID");
         }
 
-        // A column of the parts tables' rows of one part type.
+        // A column of the parts tables' rows of one part type (null: of every type).
         static IEnumerable<string> PartsColumn(TextAsset[] tables, string partType, string column)
         {
             foreach (TextAsset table in tables)
@@ -195,7 +195,7 @@ namespace ConsolePlayer
                 int type = reader.m_columns.IndexOf("Part Type"), id = reader.m_columns.IndexOf(column);
                 while (type >= 0 && id >= 0 && reader.NextRow())
                 {
-                    if (reader.GetColumn(type) == partType)
+                    if (partType == null || reader.GetColumn(type) == partType)
                     {
                         yield return reader.GetColumn(id);
                     }
@@ -562,15 +562,7 @@ namespace ConsolePlayer
         // The ids of the parts tables.
         static IEnumerable<string> PartIds()
         {
-            foreach (TextAsset table in Tables("Parts"))
-            {
-                HTMLTableReader reader = new HTMLTableReader(table);
-                int id = reader.m_columns.IndexOf("ID");
-                while (id >= 0 && reader.NextRow())
-                {
-                    yield return reader.GetColumn(id);
-                }
-            }
+            return PartsColumn(Tables("Parts"), null, "ID");
         }
 
         // An eSports workshop (Workshop_DLC1_Starter and the add-on's other workshops): a workshop whose story object
