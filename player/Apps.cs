@@ -3,6 +3,7 @@ using System.Linq;
 using PCBS.FileExplorer;
 using TMPro;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 using static ConsolePlayer.Build;
 
@@ -157,16 +158,7 @@ namespace ConsolePlayer
         // A part of the shop: in the list (a click opens its page) or the item page (with its way back).
         static void ShopItemFields(ShopItem item, bool page)
         {
-            item.m_name = Text("name", item.transform);
-            if (page)
-            {
-                Button("back", item.transform, item.OnBack, "Back");
-            }
-            else
-            {
-                OnClick(Add<Button>(item.gameObject), item.OnClick);
-            }
-            item.m_addToCart = Button("addToCart", item.transform, item.OnAddToCart, "Add to cart");
+            item.m_addToCart = ItemFields(item, page, item.OnBack, item.OnClick, item.OnAddToCart, "addToCart", "Add to cart");
             item.m_unlock = Obj("unlock", item.transform);
             item.m_unlockText = Text("unlockText", item.m_unlock.transform);
             item.m_installed = Obj("installed", item.transform);
@@ -184,8 +176,8 @@ namespace ConsolePlayer
                 app.m_balance = Text("balance", t);
                 app.m_buyPage = Obj("buyPage", t);
                 app.m_buyItems = Scroll("buyItems", app.m_buyPage.transform);
-                app.m_buyItemPrefab = Prefab<PCBayItem>("Prefabs/PCBayItem", item => PCBayItemFields(item, false));
-                app.m_itemInfoPage = Add<PCBayItem>("itemInfoPage", t, item => PCBayItemFields(item, true));
+                app.m_buyItemPrefab = Prefab<PCBayItem>("Prefabs/PCBayItem", item => item.m_addToCart = ItemFields(item, false, item.OnBack, item.OnClick, item.OnAddToCart, "buy", "Buy"));
+                app.m_itemInfoPage = Add<PCBayItem>("itemInfoPage", t, item => item.m_addToCart = ItemFields(item, true, item.OnBack, item.OnClick, item.OnAddToCart, "buy", "Buy"));
                 app.m_sellItems = Scroll("sellItems", t);
                 app.m_auctionStatusPrefab = Prefab<PCBayAuction>("Prefabs/PCBayAuction", auction =>
                 {
@@ -198,18 +190,20 @@ namespace ConsolePlayer
             });
         }
 
-        static void PCBayItemFields(PCBayItem item, bool page)
+        // An item of the shop or of PCBay: in the list (a click opens its page) or the item page (with its way back); its
+        // button to buy it.
+        static Button ItemFields(BaseShopItem item, bool page, UnityAction back, UnityAction click, UnityAction buy, string name, string label)
         {
             item.m_name = Text("name", item.transform);
             if (page)
             {
-                Button("back", item.transform, item.OnBack, "Back");
+                Button("back", item.transform, back, "Back");
             }
             else
             {
-                OnClick(Add<Button>(item.gameObject), item.OnClick);
+                OnClick(Add<Button>(item.gameObject), click);
             }
-            item.m_addToCart = Button("buy", item.transform, item.OnAddToCart, "Buy");
+            return Button(name, item.transform, buy, label);
         }
 
         // 3DMark: the start page, the benchmark's video page (three blank clips: the CPU test and the two GPU tests) with

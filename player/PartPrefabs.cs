@@ -300,8 +300,8 @@ namespace ConsolePlayer
             {
                 c.id = id;
                 c.m_type = type;
-                Collide(c);
                 Obj("mesh", c.transform).AddComponent<MeshRenderer>();
+                Collide(c);
             });
         }
     }

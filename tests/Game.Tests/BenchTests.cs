@@ -11,7 +11,7 @@ using static Game.Tests.SceneData;
 
 namespace Game.Tests
 {
-    // Bench work (JOBS.md D, jobs 25-28, 32, 33 and 36): a career workshop with one work bench, a PC on it built from
+    // Bench work (parts in and out, cables, peripherals, lighting, boot and OS install): a career workshop with one work bench, a PC on it built from
     // small part prefabs, and the bench UI the workshop scene holds.
     public class BenchTests : IDisposable
     {

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // The How To Build A PC tutorial (JOBS.md job 14): the tutorial scene's HowToBuildAPC, its HBPC UI (install button,
+    // The How To Build A PC tutorial: the tutorial scene's HowToBuildAPC, its HBPC UI (install button,
     // part inspection, check list, message box), the visual inventory and a bench, on top of the bench test's parts.
     public class HowToBuildTests : IDisposable
     {

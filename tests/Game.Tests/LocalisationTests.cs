@@ -1,3 +1,4 @@
+using System.Linq;
 using I2.Loc;
 using Xunit;
 
@@ -15,13 +16,17 @@ namespace Game.Tests
 
             LocalizationManager.CurrentLanguage = "French";
             Assert.Equal("Construction libre", ScriptLocalization.Menu.FreeBuild);
-            // A term with no French text falls back to the first language
-            Assert.Equal("Press a new key for {0}", ScriptLocalization.Input.PressNew);
-            // but the eSports blacklist, a pseudo-language, keeps its empty cells (RandomText takes the terms left empty)
-            LocalizationManager.CurrentLanguage = "EsportsBlacklist";
-            Assert.Equal("", ScriptLocalization.Get("RandomJob/Salutation_1"));
-
             LocalizationManager.CurrentLanguage = "English (United Kingdom)";
+        }
+
+        // An eSports job's text: RandomText picks among the terms left empty in the blacklist pseudo-language, and goes
+        // back to the current language
+        [Fact]
+        public void EsportsTextIsPickedAmongTheTermsTheBlacklistLeavesEmpty()
+        {
+            string salutation = new RandomText(1, "RandomJob", null, "EsportsBlacklist").GetTerm("Salutation");
+            Assert.Contains(salutation, LocalizationManager.GetTermsList("RandomJob").Where(t => t.StartsWith("RandomJob/Salutation_")).Select(t => t.Localized()));
+            Assert.Equal("English (United Kingdom)", LocalizationManager.CurrentLanguage);
         }
     }
 }

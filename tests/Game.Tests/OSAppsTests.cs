@@ -8,7 +8,7 @@ using static Game.Tests.SceneData;
 
 namespace Game.Tests
 {
-    // The in-game OS and its apps (JOBS.md E, jobs 37-53) on the office PC, which boots into the OS of the "office" prebuild.
+    // The in-game OS and its apps on the office PC, which boots into the OS of the "office" prebuild.
     public class OSAppsTests
     {
         static GameObject Obj(string name, Transform parent = null, bool active = true)

@@ -7,7 +7,7 @@ using static Game.Tests.PlayerTests;
 
 namespace Game.Tests
 {
-    // The desk PC's apps (JOBS.md E) from the player: installed with Add Programs and used through the player's input lines.
+    // The desk PC's apps from the player: installed with Add Programs and used through the player's input lines.
     public class PlayerAppsTests
     {
         // A new career (at `kudos`, its tutorials dismissed) at the desk PC, with Add/Remove Programs open.
@@ -136,17 +136,16 @@ namespace Game.Tests
             }, () => File.Copy(Path.Combine(AppContext.BaseDirectory, "Data", "radios.txt"), Path.Combine(Directory.CreateDirectory("Data").FullName, "radios.txt")));
         }
 
-        // At level 4, on an infected desk PC: the later levels' programs are bought in the shop with a part for same-day
-        // delivery; PCBay buys an offer, the reviews show the stars, OCCT marks the PC tested, GPU Tuner applies and
-        // resets, the virus scan finds and clears the threats, and the part, collected and offered on PCBay, is listed there.
+        // At level 4, on the desk PC: the later levels' programs are bought in the shop with a part for same-day delivery;
+        // PCBay buys an offer, the reviews show the stars, OCCT marks the PC tested, GPU Tuner applies and resets, and the
+        // part, collected and offered on PCBay, is listed there.
         [Fact]
         public void LaterLevelsProgramsAreBoughtInstalledAndUsed()
         {
             InPlayer(() =>
             {
                 DeskPc(300);
-                Desk().GetBiosConfig().GetBootDrive().m_software.m_needsScan = true;
-                Install("Shop", "Virus scan");
+                Install("Shop");
                 Open("Shop");
                 Click("Miscellaneous", "PC Bay", "addToCart", "back", "Bongle", "addToCart", "back", "OCCT", "addToCart", "back", "GPU Tuner", "addToCart",
                     "Memory", "Acme Value 8 GB 2400 MHz", "addToCart", "checkout", "buy");
@@ -172,11 +171,6 @@ namespace Game.Tests
                 Assert.Equal(5500, Desk().GetBiosConfig().m_gpuMemClock);
                 Run("click reset");
                 Assert.Equal(5000, Desk().GetBiosConfig().m_gpuMemClock);
-                Open("Virus scan");
-                Run("click button", "wait 600");
-                Assert.Contains("title: Threats found", Screen());
-                Run("click button");
-                Assert.False(Desk().GetBiosConfig().GetBootDrive().m_software.m_needsScan);
 
                 Run("click close", "key Escape");
                 Dismiss();

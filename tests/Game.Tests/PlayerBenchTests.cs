@@ -75,8 +75,7 @@ namespace Game.Tests
         // player/bench.txt: at bench1 the card and a memory stick come out and go back, a CPU for another socket is
         // refused, the card's cable is plugged, unplugged and plugged, the CPU gets paste under its cooler, the keyboard is
         // swapped, and the PC, switched on with the BIOS key held, takes a higher CPU ratio, boots to its OS and shows its
-        // temperatures and wattage in HW Monitor; then the
-        // Free Build options switch a tool off and reset the workshop.
+        // temperatures and wattage in HW Monitor; then the Free Build options switch a tool off and reset the workshop.
         [Fact]
         public void FreeBuildBenchWorkFromPartsToBiosAndTheWorkshopsOptions()
         {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // The parts shop (JOBS.md E, job 39) in the career workshop BenchTests builds: its RAM, programs and tools are for sale.
+    // The parts shop in the career workshop BenchTests builds: its RAM, programs and tools are for sale.
     public class ShopTests : IDisposable
     {
         readonly System.IO.TextWriter m_oldError = Console.Error;

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Start-up, menus, the state stack, input options, catalogues, save files and achievements (issue 4, JOBS.md A and B).
+    // Start-up, menus, the state stack, input options, catalogues, save files and achievements.
     public class StatesTests : IDisposable
     {
         readonly string m_oldDirectory = Directory.GetCurrentDirectory();

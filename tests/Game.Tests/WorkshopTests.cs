@@ -10,9 +10,8 @@ using static Game.Tests.SceneData;
 
 namespace Game.Tests
 {
-    // The career workshop's world (JOBS.md C, jobs 16-24): walking, the whiteboard, benches and cupboard, deliveries,
-    // the inventory, furniture, lights and decorations, the name plate and the HUD; plus the credits (job 7), Free Build
-    // (job 13) and changing workshop (job 15).
+    // The career workshop's world: walking, the whiteboard, benches and cupboard, deliveries, the inventory, furniture,
+    // lights and decorations, the name plate and the HUD; plus the credits, Free Build and changing workshop.
     public class WorkshopTests
     {
         // Two customers' builds (post-it jobs) and a repair whose PC comes by delivery: the tests' own, as the shipped story
