@@ -55,23 +55,6 @@ namespace Game.Tests
             return File.ReadAllLines(Path.Combine(dir, "player", name));
         }
 
-        // Runs input lines as a user types them; nothing they do prints an exception.
-        static void Typed(string[] lines)
-        {
-            TextWriter error = Console.Error;
-            StringWriter printed = new StringWriter();
-            Console.SetError(printed);
-            try
-            {
-                Run(lines);
-            }
-            finally
-            {
-                Console.SetError(error);
-            }
-            Assert.DoesNotContain("Exception:", printed.ToString());
-        }
-
         // player/bench.txt: at bench1 the card and a memory stick come out and go back, a CPU for another socket is
         // refused, the card's cable is plugged, unplugged and plugged, the CPU gets paste under its cooler, the keyboard is
         // swapped, and the PC, switched on with the BIOS key held, takes a higher CPU ratio, boots to its OS and shows its
@@ -84,7 +67,7 @@ namespace Game.Tests
                 string[] lines = Example("bench.txt");
                 int keyboard = Array.FindIndex(lines, l => l.StartsWith("# The bench's keyboard"));
                 int options = Array.FindIndex(lines, l => l.StartsWith("# The pause menu"));
-                Typed(lines.Take(keyboard).ToArray());
+                Run(lines.Take(keyboard).ToArray());
                 Assert.Contains("name: Power draw", Screen());
                 WorkStation bench = GameObject.Find("bench1").GetComponent<WorkStation>();
                 ComputerSave pc = bench.m_slot.GetComputer();
@@ -95,12 +78,12 @@ namespace Game.Tests
                 Assert.True(pc.CheckStatus(out _) && pc.thermalPasteApplied);
                 Assert.Equal(42f, pc.GetBiosConfig().m_cpuMultiplier);
                 Assert.True(bench.GetComponentInChildren<VirtualComputer>().InOS());
-                Typed(lines.Skip(keyboard).Take(options - keyboard).ToArray());
+                Run(lines.Skip(keyboard).Take(options - keyboard).ToArray());
                 Assert.Equal("KB_RGB", bench.GetComponentInChildren<KeyboardPerifSlot>().GetComponentInChildren<Peripheral>().Instance.GetPartId());
 
-                Typed(lines.Skip(options).TakeWhile(l => !l.StartsWith("click yes")).ToArray());
+                Run(lines.Skip(options).TakeWhile(l => !l.StartsWith("click yes")).ToArray());
                 Assert.False(CareerStatus.Get().IsUpgradeActive("AutoBuild"));
-                Typed(lines.SkipWhile(l => !l.StartsWith("click yes")).ToArray());
+                Run(lines.SkipWhile(l => !l.StartsWith("click yes")).ToArray());
                 Assert.True(CareerStatus.Get().IsUpgradeActive("AutoBuild"));
                 Assert.Equal(40f, GameObject.Find("bench1").GetComponent<WorkStation>().m_slot.GetComputer().GetBiosConfig().m_cpuMultiplier);
             });
@@ -115,9 +98,9 @@ namespace Game.Tests
             {
                 string[] lines = Example("job.txt");
                 int ok = Array.IndexOf(lines, "click ok");
-                Typed(lines.Take(ok).ToArray());
+                Run(lines.Take(ok).ToArray());
                 Assert.Contains("labour: $100", Screen());
-                Typed(lines.Skip(ok).ToArray());
+                Run(lines.Skip(ok).ToArray());
                 Assert.False(WorkshopUI.m_jobResult.gameObject.activeSelf);
                 Assert.Contains("TIDY", CareerStatus.Get().GetCompletedJobs());
                 Assert.Equal(CareerConstants.s_startingCash + 100, CareerStatus.Get().GetCash());
@@ -132,7 +115,7 @@ namespace Game.Tests
         {
             InPlayer(() =>
             {
-                Typed(Example("howtobuild.txt"));
+                Run(Example("howtobuild.txt"));
                 Assert.Equal("Menu_V2", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
                 Assert.Equal(1, Achievements.GetProgress("HBPC"));
             });

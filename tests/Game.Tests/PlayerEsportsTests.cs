@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using ElraTor;
 using UnityEngine.SceneManagement;
@@ -12,7 +10,7 @@ namespace Game.Tests
     public class PlayerEsportsTests
     {
         // A new career, its difficulty menu (`no`: new to the game, the easy budget) continued and its first pop-ups dismissed.
-        static void NewCareer(string playedBefore)
+        internal static void NewCareer(string playedBefore)
         {
             Run("wait 150", "click eSportsCareer", "click newGame", "wait 300", "click " + playedBefore, "wait 5");
             Assert.Contains("[continue]", Screen());
@@ -21,27 +19,10 @@ namespace Game.Tests
             Run("click OK", "click OK", "wait 5");
         }
 
-        // `body` in the player with the add-on owned; no exception is printed.
-        static void InEsports(Action body)
-        {
-            TextWriter error = Console.Error;
-            StringWriter printed = new StringWriter();
-            Console.SetError(printed);
-            try
-            {
-                InPlayer(body, OwnTheAddOn);
-            }
-            finally
-            {
-                Console.SetError(error);
-            }
-            Assert.DoesNotContain("Exception:", printed.ToString());
-        }
-
         [Fact]
         public void EasyModeGivesTheEasyBudgetThePhoneHasItsAppsAndTheGamesInstall()
         {
-            InEsports(() =>
+            InPlayer(() =>
             {
                 NewCareer("no");
                 EsportsStoryDLC story = SceneOnlySingleton<EsportsStoryDLC>.Instance;
@@ -71,7 +52,7 @@ namespace Game.Tests
                 Assert.NotNull(UnityEngine.Object.FindObjectOfType<EsportsGameApp>());
                 ComputerSave desk = UnityEngine.Object.FindObjectsOfType<BenchSlot>().First(b => b.m_type == BenchSlot.Type.SHOP_COMPUTER).GetCaseInSlot().m_computer;
                 Assert.True(CareerDesc.GetProgramRequirements("GAME_1_min").Assess(desk));
-            });
+            }, OwnTheAddOn);
         }
 
         // The day's end at the door, and the next day's start.
@@ -100,7 +81,7 @@ namespace Game.Tests
         [Fact]
         public void FirstLeagueIsPlayedToATeamSwitchSavedAndContinued()
         {
-            InEsports(() =>
+            InPlayer(() =>
             {
                 NewCareer("no");
                 EsportsStoryDLC story = SceneOnlySingleton<EsportsStoryDLC>.Instance;
@@ -184,7 +165,7 @@ namespace Game.Tests
                 Assert.Equal("TEAM_B_2", SceneOnlySingleton<EsportsStoryDLC>.Instance.Progression.CurrentTeam.ID);
                 Run("key Escape", "wait 5");
                 Assert.Contains("[save]", Screen());
-            });
+            }, OwnTheAddOn);
         }
     }
 }

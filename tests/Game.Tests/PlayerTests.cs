@@ -59,13 +59,17 @@ namespace Game.Tests
         }
 
         // Runs `body` on the player's scenes, from the first, in a fresh run folder; `before` (the DLC's ownership) runs
-        // before the first scene loads, and is taken back after.
+        // before the first scene loads, and is taken back after. Nothing the run does throws (a warning may quote a caught
+        // exception).
         internal static void InPlayer(Action body, Action before = null)
         {
             string folder = Directory.GetCurrentDirectory();
             string own = Path.Combine(Path.GetTempPath(), "player-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(own);
             Directory.SetCurrentDirectory(own);
+            TextWriter error = Console.Error;
+            StringWriter printed = new StringWriter();
+            Console.SetError(printed);
             try
             {
                 Host.Reset();
@@ -83,7 +87,9 @@ namespace Game.Tests
                 PlayerPrefs.DeleteAll();
                 Directory.SetCurrentDirectory(folder);
                 Directory.Delete(own, true);
+                Console.SetError(error);
             }
+            Assert.DoesNotContain(printed.ToString().Split('\n'), l => l.StartsWith("Exception:"));
         }
 
         internal static void Run(params string[] lines)

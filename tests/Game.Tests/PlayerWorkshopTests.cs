@@ -120,8 +120,8 @@ namespace Game.Tests
         {
             InPlayer(() =>
             {
-                Run("wait 150", "click eSportsCareer", "click newGame", "wait 300", "click yes", "wait 5", "click continue", "wait 5", "click ok", "wait 60");
-                Run("click OK", "click OK", "wait 5", "look videoWall");
+                PlayerEsportsTests.NewCareer("yes");
+                Run("look videoWall");
                 Assert.Contains("text: Use video wall", Screen());
                 Run("key Left Mouse Button", "wait 5");
                 Assert.Equal(0, WorkshopController.Get().VideoWallWallpaperIndex);
@@ -133,11 +133,7 @@ namespace Game.Tests
                 Assert.Contains("text: Use elevator", Screen());
                 Run("key Left Mouse Button", "wait 150");
                 Assert.Equal(3.5f, WorkshopController.Get().PlayerController.transform.position.y);
-            }, () =>
-            {
-                File.WriteAllText(Path.Combine(Application.streamingAssetsPath, "esports.bundle"), "");
-                GogGalaxyManager.Instance.SetDlcInstalled(1000000002, true);
-            });
+            }, OwnTheAddOn);
         }
     }
 }
