@@ -161,8 +161,8 @@ namespace ConsolePlayer
             {
                 yield break;
             }
-            // A screen in the world (a PC's monitor) is read only while the player looks at it.
-            if (t.parent && t.GetComponent<Canvas>() && !(GameController.Get() && GameController.Get().GetCurrentGameState() == PCBS.GameState.LookingAtMonitorState))
+            // A screen in the world (a PC's monitor: a canvas under no UI) is read only while the player looks at it.
+            if (t.parent && !(t.parent is RectTransform) && t.GetComponent<Canvas>() && !(GameController.Get() && GameController.Get().GetCurrentGameState() == PCBS.GameState.LookingAtMonitorState))
             {
                 yield break;
             }

@@ -546,7 +546,7 @@ namespace ConsolePlayer
             Add<HBPCUI>("HBPCUI", null, ui =>
             {
                 Add<HBPCInstallUI>("install", ui.transform, i => i.m_installButton = Button("installButton", i.transform, null, "Install"));
-                Add<HBPCInspectionUI>("inspection", ui.transform);
+                Add<HBPCInspectionUI>("inspection", ui.transform, i => i.gameObject.AddComponent<GraphicRaycaster>());
                 Add<HBPCCheckList>("checkList", ui.transform, c => c.m_itemPrefab = Prefab<HBPCCheckListItem>("Prefabs/CheckListItem", item =>
                     item.m_background = new[] { Obj("incomplete", item.transform), Obj("current", item.transform), Obj("complete", item.transform) }));
                 Add<TutorialUI>("message", ui.transform, m => Button("ok", m.transform, m.Dismiss, "OK"));
