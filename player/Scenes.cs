@@ -62,7 +62,8 @@ namespace ConsolePlayer
                 Button("close", preview.transform, () => m.ShowCareerPreview(false));
                 GameObject box = Obj("messageBox", m.transform, false);
                 Set(m, "m_messageBox", box);
-                Set(m, "m_localizationText", Add<Localize>("text", box.transform));
+                // The box's text as its prefab holds it (the game sets a translation as the term, which leaves the text be)
+                Set(m, "m_localizationText", Add<Localize>(Text("text", box.transform, ScriptLocalization.Menu.ESPORTS_DLC_POPUP_LINKED).gameObject));
                 Set(m, "m_messageBoxYesBtn", Button("yes", box.transform));
                 Set(m, "m_messageBoxNoBtn", Button("no", box.transform));
             });
@@ -107,7 +108,9 @@ namespace ConsolePlayer
                 m.hud = hud.gameObject;
                 m.workshopSelectionMenu = hud.GetComponentInChildren<WorkshopSelectionMenu>(true);
                 m.freePlay = Button("freePlay", m.transform, null, "Free Build");
+                Add<Localize>(m.freePlay.transform.GetChild(0).gameObject, l => l.mTerm = "Menu/FreeBuild");
                 m.howToBuildAPC = Button("howToBuildAPC", m.transform, null, "How To Build A PC");
+                Add<Localize>(m.howToBuildAPC.transform.GetChild(0).gameObject, l => l.mTerm = "Menu/HowToBuildAPC");
                 MenuContext[] contexts = { MenuTheme(CareerID.Classic, m.transform), MenuTheme(CareerID.eSports, m.transform) };
                 m.m_context = contexts[0];
                 Add<MenuContextManager>(m.gameObject, c =>
@@ -292,6 +295,7 @@ namespace ConsolePlayer
             {
                 m.gameObject.SetActive(false);
                 m.gameObject.AddComponent<CanvasGroup>();
+                Set(m, "m_previewAnimationDuration", 0.3f);
                 GameObject screen = Obj("screen", m.transform);
                 Set(m, "m_screenContainer", screen);
                 Set(m, "m_pageIndicator", Add<MultiNotchIndicator>("pageIndicator", m.transform, n =>
@@ -301,7 +305,7 @@ namespace ConsolePlayer
                 }));
                 GameObject box = Obj("messageBox", m.transform, false);
                 Set(m, "m_messageBox", box);
-                Set(m, "m_messageBoxText", Add<Localize>("text", box.transform));
+                Set(m, "m_messageBoxText", Add<Localize>(Text("text", box.transform, ScriptLocalization.Menu.SCENE_BLOCKED_LINK).gameObject));
                 Set(m, "m_messageBoxButtonYes", Button("yes", box.transform, null, "Yes"));
                 Set(m, "m_messageBoxButtonNo", Button("no", box.transform, m.CloseMessageBox, "No"));
                 WorkshopSelectionPage page = Add<WorkshopSelectionPage>("page", screen.transform);

@@ -22,6 +22,16 @@ namespace Game.Tests
                 Assert.Contains("[newGame: New Game]", menu);
                 Assert.DoesNotContain(menu, l => l.StartsWith("[newGameHard"));
                 Assert.Contains("locked: (locked: not owned)", menu);
+                Run("click options", "type language Français", "click apply", "key Escape");
+                string[] french = Screen();
+                Run("click options", "type language English", "click apply", "key Escape");
+                Assert.Contains("[freePlay: Construction libre]", french);
+                Assert.Contains("[howToBuildAPC: Comment monter un PC]", french);
+                // A workshop not owned says why; Back goes from a workshop to the list, then to the menu
+                Run("click newGame", "click Workshop_Razer", "click confirm");
+                Assert.Contains("text: " + I2.Loc.ScriptLocalization.Menu.SCENE_BLOCKED_LINK, Screen());
+                Run("click no", "click back", "wait 30", "click back", "wait 30");
+                Assert.Contains("[newGame: New Game]", Screen());
 
                 Run("click newGame", "click Workshop_V2", "click confirm", "wait 300");
                 Assert.Equal("Workshop_V2", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
