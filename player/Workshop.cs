@@ -142,7 +142,7 @@ namespace ConsolePlayer
                 n.m_defaultNoteText = "NotesApp/DefaultNoteText";
                 n.m_noteColours = new List<NotesAppCloud.NamedColour> { new NotesAppCloud.NamedColour { name = "Yellow", colour = Color.yellow } };
             });
-            Add<FreebuildConfig>(root, f => f.m_computers = new[] { "client_1", "client_2" });
+            Add<FreebuildConfig>(root, f => f.m_computers = new[] { "client_1", "client_2", "client_3" });
             PlayerController player = Player();
             WorkshopController ctrl = Add<WorkshopController>(root, w =>
             {

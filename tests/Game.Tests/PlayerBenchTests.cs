@@ -11,8 +11,8 @@ namespace Game.Tests
     // Bench work on the player's part models.
     public class PlayerBenchTests
     {
-        // Free Build's prebuilds on the workbenches: the one with two drives is complete; at the dusty one the side panel
-        // comes off (the parts carry their dust), a water-cooled GPU, a pump-reservoir and a radiator go in, pipes laid
+        // Free Build's prebuilds on the three workbenches: the one with two drives is complete; at the dusty one the side
+        // panel comes off (the parts carry their dust), a water-cooled GPU, a pump-reservoir and a radiator go in, pipes laid
         // between their fittings close the loop, and coolant fills it and drains.
         [Fact]
         public void FreeBuildPrebuildsAreCompleteAndTakeACustomWaterLoop()
@@ -21,13 +21,14 @@ namespace Game.Tests
             {
                 Run("wait 150", "click freePlay", "click Workshop_V2", "click confirm", "wait 300", "click dismiss");
                 WorkStation[] benches = UnityEngine.Object.FindObjectsOfType<WorkStation>().Where(w => w.name.StartsWith("bench")).OrderBy(w => w.name).ToArray();
+                Assert.All(benches, b => Assert.NotNull(b.m_slot.GetComputer()));
                 Assert.True(benches[0].m_slot.GetComputer().CheckStatus(out _));
                 Case dusty = benches[1].m_slot.GetCaseInSlot();
-                Run("look bench2", "key Left Mouse Button", "key 2", "look sidePanel", "hold Left Mouse Button 60", "wait 120");
+                Run("look bench2", "key Left Mouse Button", "key 2", "look bench2/sidePanel", "hold Left Mouse Button 60", "wait 120");
                 Assert.Contains("text: " + ScriptLocalization.PCStatus.INCOMPLETE_CASE, Screen());
                 Assert.Contains(dusty.GetComponentsInChildren<ComponentDust>(), d => d.GetPartInstance().GetFilth() > 0f);
 
-                Run("look GPU_SLOW", "hold Left Mouse Button 60", "wait 120",
+                Run("look bench2/GPU_SLOW", "hold Left Mouse Button 60", "wait 120",
                     "key 1", "type searchBar Hydro", "wait 20", "click installBtn", "look GPU_FAST_WC", "hold Left Mouse Button 60", "wait 200",
                     "key 1", "type searchBar Pump", "wait 20", "click installBtn", "look WC_RESERVOIR", "hold Left Mouse Button 60", "wait 200",
                     "key 1", "type searchBar Rad", "wait 20", "click installBtn", "wait 10", "look WC_RADIATOR_240", "hold Left Mouse Button 60", "wait 200",
