@@ -442,9 +442,12 @@ namespace ConsolePlayer
             monitor.AddComponent<GraphicRaycaster>();
             return Add<VirtualComputer>(monitor, vc =>
             {
-                // The BIOS messages sit over the screens (their key icons find their labels while the BIOS screen is hidden)
-                vc.m_biosImage = Add<Image>("biosImage", monitor.transform);
+                // The start-up screen with the board maker's splash, and the BIOS messages drawn over it and shown with it
+                // (beside it, so that their key icons find their labels while it is hidden)
+                vc.m_biosStartUp = Obj("biosStartUp", monitor.transform);
+                vc.m_biosImage = Add<Image>("biosImage", vc.m_biosStartUp.transform);
                 vc.m_biosError = Text("biosError", monitor.transform);
+                ShownWith(vc.m_biosError.gameObject, vc.m_biosStartUp);
                 // A BIOS for each board maker of the parts tables: its tabs, its settings (a row each: the setting's name,
                 // its value, and buttons to raise, lower or run it), the PC's stats and the prompt
                 foreach (string maker in PartsColumn(Tables("Parts"), "Motherboard", "Manufacturer").Distinct())

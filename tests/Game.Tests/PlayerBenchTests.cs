@@ -88,6 +88,8 @@ namespace Game.Tests
                 int options = Array.FindIndex(lines, l => l.StartsWith("# The pause menu"));
                 Typed(lines.Take(keyboard).ToArray());
                 Assert.Contains("name: Power draw", Screen());
+                // The BIOS hint went with the start-up screen
+                Assert.DoesNotContain(Screen(), l => l.StartsWith("biosError"));
                 WorkStation bench = GameObject.Find("bench1").GetComponent<WorkStation>();
                 ComputerSave pc = bench.m_slot.GetComputer();
                 string[] parts = pc.GetAllParts().Where(x => x != null).Select(x => x.GetPartId()).ToArray();
