@@ -479,6 +479,7 @@ namespace ConsolePlayer
                         f.m_title = Text("title", f.transform);
                         Button("close", f.transform, f.OnClose, "Close");
                         Button("minimise", f.transform, f.OnMinimise, "Minimise");
+                        Button("maximise", f.transform, f.OnMaximise, "Maximise");
                     });
                     os.m_programIconPrefab = Icon("Prefabs/ProgramIcon");
                     os.m_taskBar = Add<TaskBar>("taskBar", os.transform, bar => bar.m_itemPrefab = Prefab<TaskBarItem>("Prefabs/TaskBarItem", item =>

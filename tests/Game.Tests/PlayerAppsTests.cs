@@ -103,6 +103,11 @@ namespace Game.Tests
                 Assert.True(Desk().m_status.ranBenchMark);
                 Open("HW Info");
                 Assert.Contains("name: Core #1", Screen());
+                WindowFrame frame = UnityEngine.Object.FindObjectOfType<WindowFrame>();
+                Run("click maximise");
+                Assert.True(frame.IsMaximised);
+                Run("click maximise");
+                Assert.False(frame.IsMaximised);
 
                 Open("Notes");
                 Run("click addNote", "type noteTitle Parts to order", "type noteText A fan");
