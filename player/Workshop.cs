@@ -145,7 +145,7 @@ namespace ConsolePlayer
                 n.m_defaultNoteText = "NotesApp/DefaultNoteText";
                 n.m_noteColours = new List<NotesAppCloud.NamedColour> { new NotesAppCloud.NamedColour { name = "Yellow", colour = Color.yellow } };
             });
-            Add<FreebuildConfig>(root, f => f.m_computers = new[] { "client_1", "client_2" });
+            Add<FreebuildConfig>(root, f => f.m_computers = new[] { "client_1", "client_2", "client_3" });
             PlayerController player = Player();
             WorkshopController ctrl = Add<WorkshopController>(root, w =>
             {
@@ -445,9 +445,12 @@ namespace ConsolePlayer
             monitor.AddComponent<GraphicRaycaster>();
             return Add<VirtualComputer>(monitor, vc =>
             {
-                // The BIOS messages sit over the screens (their key icons find their labels while the BIOS screen is hidden)
-                vc.m_biosImage = Add<Image>("biosImage", monitor.transform);
+                // The start-up screen with the board maker's splash, and the BIOS messages drawn over it and shown with it
+                // (beside it, so that their key icons find their labels while it is hidden)
+                vc.m_biosStartUp = Obj("biosStartUp", monitor.transform);
+                vc.m_biosImage = Add<Image>("biosImage", vc.m_biosStartUp.transform);
                 vc.m_biosError = Text("biosError", monitor.transform);
+                ShownWith(vc.m_biosError.gameObject, vc.m_biosStartUp);
                 // A BIOS for each board maker of the parts tables: its tabs, its settings (a row each: the setting's name,
                 // its value, and buttons to raise, lower or run it), the PC's stats and the prompt
                 foreach (string maker in PartsColumn(Tables("Parts"), "Motherboard", "Manufacturer").Distinct())
@@ -479,6 +482,7 @@ namespace ConsolePlayer
                         f.m_title = Text("title", f.transform);
                         Button("close", f.transform, f.OnClose, "Close");
                         Button("minimise", f.transform, f.OnMinimise, "Minimise");
+                        Button("maximise", f.transform, f.OnMaximise, "Maximise");
                     });
                     os.m_programIconPrefab = Icon("Prefabs/ProgramIcon");
                     os.m_taskBar = Add<TaskBar>("taskBar", os.transform, bar => bar.m_itemPrefab = Prefab<TaskBarItem>("Prefabs/TaskBarItem", item =>
@@ -547,7 +551,7 @@ namespace ConsolePlayer
             Add<HBPCUI>("HBPCUI", null, ui =>
             {
                 Add<HBPCInstallUI>("install", ui.transform, i => i.m_installButton = Button("installButton", i.transform, null, "Install"));
-                Add<HBPCInspectionUI>("inspection", ui.transform);
+                Add<HBPCInspectionUI>("inspection", ui.transform, i => i.gameObject.AddComponent<GraphicRaycaster>());
                 Add<HBPCCheckList>("checkList", ui.transform, c => c.m_itemPrefab = Prefab<HBPCCheckListItem>("Prefabs/CheckListItem", item =>
                     item.m_background = new[] { Obj("incomplete", item.transform), Obj("current", item.transform), Obj("complete", item.transform) }));
                 Add<TutorialUI>("message", ui.transform, m => Button("ok", m.transform, m.Dismiss, "OK"));
