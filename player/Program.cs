@@ -182,9 +182,16 @@ namespace ConsolePlayer
             {
                 return true;
             }
-            string label = go.GetComponentsInChildren<Text>().Select(t => t.text.Trim()).FirstOrDefault(t => t.Length > 0);
+            string label = Label(go);
             // (a non-breaking space, as between a number and its unit, is typed as a space)
             return label != null && string.Equals(label.Replace('\u00A0', ' '), name.Replace('\u00A0', ' '), StringComparison.OrdinalIgnoreCase);
+        }
+
+        // The first text inside, or without one the first picture's name (a wallpaper's)
+        static string Label(GameObject go)
+        {
+            return go.GetComponentsInChildren<Text>().Select(t => t.text.Trim()).FirstOrDefault(t => t.Length > 0)
+                ?? go.GetComponentsInChildren<Image>().Select(i => i.sprite ? i.sprite.name : "").FirstOrDefault(n => n.Length > 0);
         }
 
         // A mouse click: pointer down, up and click on the first object from the one named up that handles clicks. A name
@@ -193,7 +200,8 @@ namespace ConsolePlayer
         {
             int slash = name.IndexOf('/');
             string row = slash > 0 ? name.Substring(0, slash) : null;
-            name = name.Substring(slash + 1);
+            // (a leading / is part of the name: a folder's row)
+            name = name.Substring(slash > 0 ? slash + 1 : 0);
             // The last of those nearest to their row
             GameObject target = Live().Where(go => go.GetComponent<IPointerClickHandler>() != null && Named(go, name) && RowDistance(go, row) >= 0)
                 .OrderByDescending(go => RowDistance(go, row)).LastOrDefault();
@@ -323,7 +331,7 @@ namespace ConsolePlayer
 
         static string Shown(GameObject go)
         {
-            string label = go.GetComponentsInChildren<Text>().Select(t => t.text.Trim()).FirstOrDefault(t => t.Length > 0);
+            string label = Label(go);
             string named = label == null || string.Equals(label, go.name, StringComparison.OrdinalIgnoreCase) ? go.name : go.name + ": " + label;
             if (go.GetComponent<Toggle>() is Toggle toggle)
             {

@@ -67,7 +67,8 @@ namespace Game.Tests
         // The key bindings' rows name their actions; then at level 1 the shop refuses an order beyond the bank's limit and
         // sells two parts for next-day delivery (they arrive the day after) and two programs; 3DMark scores the desk PC, HW
         // Monitor shows its temperatures, Will It Run and Rank list their results, notes are added, edited and deleted, the
-        // music player plays, skips and lists the radio, a wallpaper is set, and the start menu opens the e-mail, whose text shows.
+        // music player shows its soundtrack, plays, skips and lists the radio, two wallpapers are set in turn and a picture
+        // through the file explorer, and the start menu opens the e-mail, whose text shows.
         [Fact]
         public void DeskPcAppsAreInstalledAndUsedAtTheFirstLevel()
         {
@@ -116,13 +117,22 @@ namespace Game.Tests
                 MusicManager music = MusicManager.Get();
                 Run("click pause");
                 Assert.False(music.IsPlaying());
+                Run("click soundtrack");
+                Assert.Contains("trackName: 1. PC Building Simulator - Main Theme", Screen());
                 Run("click play", "click radio", "click 1. SomaFM Groove Salad", "click next");
                 Assert.True(music.IsPlaying());
                 Assert.Contains("trackName: 2. SomaFM DEF CON Radio", Screen());
                 Open("Wallpaper");
-                Run("click WallpaperItem(Clone)");
-                Assert.Contains("desktop: Abstract", Screen());
+                Run("click City");
+                Assert.Contains("desktop: City", Screen());
+                Run("click Abstract");
                 Assert.Equal("Wallpapers/Abstract", Desk().m_software.m_wallpaper);
+                // A picture of the run folder, through the explorer's folders from the root
+                File.WriteAllBytes("cat.png", new Texture2D(2, 2).EncodeToPNG());
+                Run("click Custom", "click /");
+                Run(Directory.GetCurrentDirectory().Split('/', StringSplitOptions.RemoveEmptyEntries).Select(d => "click /" + d).ToArray());
+                Run("click cat.png", "click Apply");
+                Assert.Equal(Path.GetFullPath("cat.png"), Desk().m_software.m_wallpaper);
 
                 Run("click close", "click start", "click E-mail", "click Welcome to your workshop");
                 Assert.Contains("body: Welcome to your new workshop! Check your e-mail for jobs, accept one and get building.", Screen());
