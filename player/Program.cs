@@ -161,8 +161,9 @@ namespace ConsolePlayer
             {
                 yield break;
             }
-            // A screen in the world (a PC's monitor) is read only while the player looks at it.
-            if (t.parent && t.GetComponent<Canvas>() && !(GameController.Get() && GameController.Get().GetCurrentGameState() == PCBS.GameState.LookingAtMonitorState))
+            // A screen in the world (a PC's monitor) is read only while the player looks at it (through its camera).
+            if (t.parent && t.GetComponent<Canvas>() is Canvas canvas && !(GameController.Get() && GameController.Get().GetCurrentGameState() == PCBS.GameState.LookingAtMonitorState
+                && canvas.worldCamera && canvas.worldCamera.gameObject.activeInHierarchy))
             {
                 yield break;
             }

@@ -223,6 +223,8 @@ namespace Game.Tests
                 Dismiss();
                 Run("key P", "wait 900", "key Escape", "wait 5", "look monitor1", "key Left Mouse Button", "wait 5");
                 Click("Add or remove programs", "Add or remove programs");
+                // The screen shows the bench's monitor only, not the desk PC's
+                Assert.Equal(new[] { "desktop: City" }, Screen().Where(l => l.StartsWith("desktop:")));
                 Install("Virus scan");
 
                 ComputerSoftware software = UnityEngine.GameObject.Find("bench1").GetComponentInChildren<VirtualComputer>().GetComputer().m_software;
