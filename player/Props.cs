@@ -10,8 +10,8 @@ using static ConsolePlayer.Build;
 namespace ConsolePlayer
 {
     // What the workshop's prefabs add to the loader's panels (the cupboard's PC cards, the rename form's buttons, the
-    // inventory's tabs), and the props of each workshop: the company's name plate, the seasonal decorations, Razer's
-    // sign-in and the eSports sponsors' props.
+    // inventory's tabs), and the props of each workshop: the company's name plate, the wall calendar, the seasonal
+    // decorations, Razer's sign-in and the eSports sponsors' props.
     internal static partial class Scenes
     {
         // A stored PC's card is a button that takes the PC out; the rename form applies the name or goes back.
@@ -49,7 +49,7 @@ namespace ConsolePlayer
         }
 
         // The props of the workshop being loaded: the eSports workshops have their sponsors' props; the others the name
-        // plate, with the decorations in the first workshop and the sign-in in Razer's.
+        // plate and the wall calendar, with the decorations in the first workshop and the sign-in in Razer's.
         static void Props()
         {
             string scene = SceneManager.GetActiveScene().name;
@@ -59,6 +59,7 @@ namespace ConsolePlayer
                 return;
             }
             NamePlate();
+            WallCalendar();
             if (scene == LevelLoadPersistency.kDefaultWorkshopSceneName)
             {
                 Decorations();
@@ -82,6 +83,16 @@ namespace ConsolePlayer
                 p.m_textCamera = Obj("textCamera", p.transform).AddComponent<Camera>();
                 p.m_nameMesh = Obj("mesh", p.transform).AddComponent<MeshRenderer>();
                 p.m_nameMesh.sharedMaterial = new Material(Shader.Find("Standard"));
+            }));
+        }
+
+        // The wall calendar: the player looks at its page, the career's calendar, through its camera.
+        static void WallCalendar()
+        {
+            Interactable(Add<CalendarInteraction>("wallCalendar", null, c =>
+            {
+                c.m_camera = Obj("camera", c.transform).AddComponent<Camera>().gameObject;
+                Ui(() => Unset(typeof(CalendarWidget), "page", Obj("screen", c.transform).AddComponent<Canvas>().transform, null));
             }));
         }
 

@@ -7,7 +7,7 @@ using static Game.Tests.PlayerTests;
 namespace Game.Tests
 {
     // The workshop from the player's input lines: the door of a continued career, the cupboard, the inventory's tabs, the
-    // name plate and decorations, and the props of the add-ons' workshops.
+    // name plate, decorations and wall calendar, and the props of the add-ons' workshops.
     public class PlayerWorkshopTests
     {
         static readonly string[] s_newCareer = { "wait 150", "click newGame", "click Workshop_V2", "click confirm", "wait 300", "click dismiss", "wait 5" };
@@ -72,7 +72,7 @@ namespace Game.Tests
 
         // The shares a new career can't reach in minutes are bought as accepting the offers' e-mails does.
         [Fact]
-        public void NamePlateRenamesTheCompanyWithEnoughSharesAndDecorationsGoUpAndAway()
+        public void NamePlateRenamesTheCompanyWithEnoughSharesDecorationsGoUpAndAwayAndTheCalendarOpens()
         {
             InPlayer(() =>
             {
@@ -92,6 +92,9 @@ namespace Game.Tests
                 Assert.True(GameObject.Find("christmasDecorations") && !GameObject.Find("everydayDecorations"));
                 Run("key Left Mouse Button", "wait 5");
                 Assert.True(!GameObject.Find("christmasDecorations") && GameObject.Find("everydayDecorations"));
+
+                Run("look wallCalendar", "key Left Mouse Button", "wait 5");
+                Assert.Contains("monthYear: January 2018", Screen());
             });
         }
 
