@@ -363,6 +363,9 @@ namespace ConsolePlayer
             {
                 Interactable(Add<PostItSlot>("postIt" + (i + 1), board.transform));
             }
+            // PC Bay's post-its, shown once PC Bay is unlocked: one put on a bench puts its PC up for auction
+            GameObject pcBay = Resources.FindObjectsOfTypeAll<WorkshopController>().Last().m_pcBayPostIts = Obj("pcBayPostIts", board.transform, false);
+            Interactable(Add<PostItSlot>("pcBay", pcBay.transform, s => s.m_isAuctionSlot = true));
             Interactable(Add<InWorldInventory>("shelf"));
             Interactable(Add<Cupboard>("cupboard"));
             Interactable(Add<DeliveryBox>("deliveryBox"));

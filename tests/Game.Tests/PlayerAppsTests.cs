@@ -199,6 +199,31 @@ namespace Game.Tests
             });
         }
 
+        // At level 2, PC Bay's post-it from the whiteboard puts the desk PC, carried to the first workbench, up for auction;
+        // the next morning its first bids are in.
+        [Fact]
+        public void PcOnAWorkbenchIsPutUpOnPcBayWithThePostIt()
+        {
+            InPlayer(() =>
+            {
+                DeskPc(100);
+                Run("key Escape", "wait 5");
+                Dismiss();
+                Run("look deskPC/slot", "key Right Mouse Button", "wait 5", "look bench1", "key Left Mouse Button", "wait 5");
+                Dismiss();
+                Run("look pcBay", "key Left Mouse Button", "wait 5", "look bench1/postIt", "key Left Mouse Button", "wait 5");
+                Auction auction = Assert.Single(CareerStatus.Get().GetAuctions());
+                Dismiss();
+                Run("look door", "key Left Mouse Button", "wait 5");
+                Click("endDay");
+                Run("wait 300");
+                Click("startWork");
+                Dismiss();
+                Assert.True(auction.m_bid > 0 && auction.m_numberBids > 0);
+                Assert.Contains("from: Current bid: " + auction.m_bid.ToCash(), Screen());
+            });
+        }
+
         // The classic story job VIRUS: its PC (infected) on the first workbench takes the USB drive, Add Programs on the
         // bench's monitor installs the virus scan from it, and the scan finds the threats and clears the customer's PC.
         [Fact]
