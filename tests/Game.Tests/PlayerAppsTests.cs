@@ -67,7 +67,8 @@ namespace Game.Tests
         // The key bindings' rows name their actions; then at level 1 the shop refuses an order beyond the bank's limit and
         // sells two parts for next-day delivery (they arrive the day after) and two programs; 3DMark scores the desk PC, HW
         // Monitor shows its temperatures, Will It Run and Rank list their results, notes are added, edited and deleted, the
-        // music player plays, skips and lists the radio, a wallpaper is set, and the start menu opens the e-mail, whose text shows.
+        // music player shows its soundtrack, plays, skips and lists the radio, two wallpapers are set in turn and a picture
+        // through the file explorer, and the start menu opens the e-mail, whose text shows.
         [Fact]
         public void DeskPcAppsAreInstalledAndUsedAtTheFirstLevel()
         {
@@ -121,13 +122,22 @@ namespace Game.Tests
                 MusicManager music = MusicManager.Get();
                 Run("click pause");
                 Assert.False(music.IsPlaying());
+                Run("click soundtrack");
+                Assert.Contains("trackName: 1. PC Building Simulator - Main Theme", Screen());
                 Run("click play", "click radio", "click 1. SomaFM Groove Salad", "click next");
                 Assert.True(music.IsPlaying());
                 Assert.Contains("trackName: 2. SomaFM DEF CON Radio", Screen());
                 Open("Wallpaper");
-                Run("click WallpaperItem(Clone)");
-                Assert.Contains("desktop: Abstract", Screen());
+                Run("click City");
+                Assert.Contains("desktop: City", Screen());
+                Run("click Abstract");
                 Assert.Equal("Wallpapers/Abstract", Desk().m_software.m_wallpaper);
+                // A picture of the run folder, through the explorer's folders from the root
+                File.WriteAllBytes("cat.png", new Texture2D(2, 2).EncodeToPNG());
+                Run("click Custom", "click /");
+                Run(Directory.GetCurrentDirectory().Split('/', StringSplitOptions.RemoveEmptyEntries).Select(d => "click /" + d).ToArray());
+                Run("click cat.png", "click Apply");
+                Assert.Equal(Path.GetFullPath("cat.png"), Desk().m_software.m_wallpaper);
 
                 Run("click close", "click start", "click E-mail", "click Welcome to your workshop");
                 Assert.Contains("body: Welcome to your new workshop! Check your e-mail for jobs, accept one and get building.", Screen());
@@ -188,6 +198,31 @@ namespace Game.Tests
             });
         }
 
+        // At level 2, PC Bay's post-it from the whiteboard puts the desk PC, carried to the first workbench, up for auction;
+        // the next morning its first bids are in.
+        [Fact]
+        public void PcOnAWorkbenchIsPutUpOnPcBayWithThePostIt()
+        {
+            InPlayer(() =>
+            {
+                DeskPc(100);
+                Run("key Escape", "wait 5");
+                Dismiss();
+                Run("look deskPC/slot", "key Right Mouse Button", "wait 5", "look bench1", "key Left Mouse Button", "wait 5");
+                Dismiss();
+                Run("look pcBay", "key Left Mouse Button", "wait 5", "look bench1/postIt", "key Left Mouse Button", "wait 5");
+                Auction auction = Assert.Single(CareerStatus.Get().GetAuctions());
+                Dismiss();
+                Run("look door", "key Left Mouse Button", "wait 5");
+                Click("endDay");
+                Run("wait 300");
+                Click("startWork");
+                Dismiss();
+                Assert.True(auction.m_bid > 0 && auction.m_numberBids > 0);
+                Assert.Contains("from: Current bid: " + auction.m_bid.ToCash(), Screen());
+            });
+        }
+
         // The classic story job VIRUS: its PC (infected) on the first workbench takes the USB drive, Add Programs on the
         // bench's monitor installs the virus scan from it, and the scan finds the threats and clears the customer's PC.
         [Fact]
@@ -212,6 +247,8 @@ namespace Game.Tests
                 Dismiss();
                 Run("key P", "wait 900", "key Escape", "wait 5", "look monitor1", "key Left Mouse Button", "wait 5");
                 Click("Add or remove programs", "Add or remove programs");
+                // The screen shows the bench's monitor only, not the desk PC's
+                Assert.Equal(new[] { "desktop: City" }, Screen().Where(l => l.StartsWith("desktop:")));
                 Install("Virus scan");
 
                 ComputerSoftware software = UnityEngine.GameObject.Find("bench1").GetComponentInChildren<VirtualComputer>().GetComputer().m_software;
