@@ -149,8 +149,14 @@ namespace Game.Tests
                 Assert.Equal("Workshop_DLC1_Starter", SceneManager.GetActiveScene().name);
                 Assert.Equal(7, CareerStatus.Get().GetToday());
 
+                // Messenger's threads (loaded with the save on the way back) keep their names: Beth's is answered
+                Run("click yes", "wait 5", "key F", "wait 30", "click Messenger", "wait 30");
+                Assert.Contains("[ConversationListEntry(Clone): Apex Foxes]", Screen());
+                Run("click Beth", "wait 30", "click reply1", "wait 200", "click phoneBack", "click phoneBack", "key F", "wait 30");
+                story = SceneOnlySingleton<EsportsStoryDLC>.Instance;
+                Assert.Contains(story.Progression.ActiveMessageLists.First(l => l.m_threadTitle == "Beth").PreviousMessages, m => m is MobilePhoneConversationManager.PlayerEmojiSinglePhoneMessage);
+
                 // the second week: Alex's upgrade, and the second match day
-                Run("click yes", "wait 5");
                 Run(EndDay);
                 Run("look monitor", "key Left Mouse Button", "wait 5", "click E-mail", "click E-mail", "wait 5", "click More power for round two", "wait 5",
                     "click positive", "wait 5", "key Escape", "wait 5");

@@ -698,6 +698,7 @@ namespace ElraTor
 
                 m_giftLookUpDictionary.UpdateAfterDeserialization();
 
+                m_activeMessageLists.OnDeserialization(sender);
                 foreach (var messageList in m_activeMessageLists)
                 {
                     messageList.FixUpPostDeserialization();
