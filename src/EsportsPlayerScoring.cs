@@ -252,12 +252,12 @@ namespace ElraTor
         private void SendManagerAndSponsorLikeMessages()
         {
             var progression = SceneOnlySingleton<EsportsStoryDLC>.Instance.Progression;
+            progression.IncrementLikes(progression.GetUpcomingLikes());
             var team = progression.CurrentTeam;
             var managerInfo = progression.GetManagerObjectiveScoresForWeek();
             if (managerInfo.m_numObjectivesAvailable > 0)
             {
                 SceneOnlySingleton<EsportsStoryDLC>.Instance.Conversations.CreateTeamJobCompleteMessage("Team/GENERIC_MANAGER_LIKES", team, managerInfo);
-                progression.IncrementLikes(managerInfo.m_numObjectivesCompleted);
             }
 
             var currentSponsor = progression.CurrentSponsor;
@@ -265,7 +265,6 @@ namespace ElraTor
             if (sponsorInfo.m_numObjectivesAvailable > 0)
             {
                 SceneOnlySingleton<EsportsStoryDLC>.Instance.Conversations.CreateSponsorJobCompleteMessage("Team/GENERIC_SPONSOR_LIKES", currentSponsor, sponsorInfo);
-                progression.IncrementLikes(sponsorInfo.m_numObjectivesCompleted);
             }
         }
 

@@ -145,6 +145,8 @@ namespace Game.Tests
                 Assert.True(story.Progression.OurArenaScore > story.Progression.RivalArenaScore);
                 Assert.Contains($"score: {story.Progression.OurArenaScore}-{story.Progression.RivalArenaScore}", Screen());
                 Assert.Contains("podium1: " + story.Progression.EventResults.Last().GetTeamInPosition(0).GetLocalisedName(), Screen());
+                // the week's likes: its objectives, each times its multiplier
+                Assert.Equal(story.Progression.GetUpcomingLikes(), story.Progression.LeagueLikes);
                 Run("key Return", "wait 900");
                 Assert.Equal("Workshop_DLC1_Starter", SceneManager.GetActiveScene().name);
                 Assert.Equal(7, CareerStatus.Get().GetToday());
