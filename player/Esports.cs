@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using ElraTor;
@@ -135,7 +136,9 @@ namespace ConsolePlayer
             }
             else
             {
-                visuals = Add<WorkshopSceneVisuals>("WorkshopSceneVisuals");
+                GiftDisplayCase displayCase = null;
+                World(() => displayCase = DisplayCase());
+                visuals = Add<WorkshopSceneVisuals>("WorkshopSceneVisuals", null, v => v.m_displayCase = displayCase);
             }
             foreach (FieldInfo f in visuals.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
                 .Concat(typeof(SceneVisualsBase).GetFields(BindingFlags.Instance | BindingFlags.NonPublic)).Where(f => f.FieldType == typeof(Material)))
@@ -166,6 +169,40 @@ namespace ConsolePlayer
                 f.m_visuals = Obj("visuals", table.transform);
             });
             return table;
+        }
+
+        // The workshop's display case of the gifts: one for each competitor of the table (`<id>_Gift`, the name it is
+        // known by), and the bronze, silver and gold watches of each of the last league's managers; each shows once
+        // given.
+        static GiftDisplayCase DisplayCase()
+        {
+            return Add<GiftDisplayCase>("displayCase", null, c =>
+            {
+                HTMLTableReader reader = new HTMLTableReader(Table("Esports/Competitors"));
+                int column = reader.m_columns.IndexOf("Id");
+                List<EsportsGift> gifts = new List<EsportsGift>();
+                while (column >= 0 && reader.NextRow())
+                {
+                    gifts.Add(Interactable(Add<EsportsGift>(reader.GetColumn(column) + "_Gift", c.transform, g =>
+                    {
+                        MeshRenderer model = g.gameObject.AddComponent<MeshRenderer>();
+                        model.sharedMaterial = new Material(Shader.Find("Standard"));
+                        Set(g, "m_renderer", model);
+                        g.m_interactionVisuals = g.gameObject;
+                    })));
+                }
+                Set(c, "m_allCompetitorGifts", gifts.ToArray());
+                foreach (string team in new[] { "A", "B", "C", "D", "E" })
+                {
+                    Set(c, "m_watchesTeam" + team, Add<EsportsGiftWatchesForTeam>("watchesTeam" + team, c.transform, w =>
+                    {
+                        foreach (string watch in new[] { "bronze", "silver", "gold" })
+                        {
+                            Set(w, "m_" + watch + "Watch", Interactable(Add<EsportsGiftWatch>(watch + "Watch", w.transform, x => x.m_interactionVisuals = x.gameObject)));
+                        }
+                    }));
+                }
+            });
         }
 
         static ArenaStageTableSetUp.TableLocators[] Locators(Transform parent, string side)
