@@ -148,9 +148,10 @@ namespace ConsolePlayer
             Set(story, "m_sceneVisuals", visuals);
         }
 
-        // A stage table: a workbench built as its furniture (the story builds all of a scene's furniture each day). The
-        // saves keep the benches' PCs and the furniture by their place in the order of their names, so the stage's come
-        // after the backstage's, which are as in the workshop.
+        // A stage table: a workbench whose bench is built as its furniture (the story builds all of a scene's furniture
+        // each day), while the table and its peripherals stand from the start, where a save's peripherals find them.
+        // The saves keep the benches' PCs and the furniture by their place in the order of their names, so the stage's
+        // come after the backstage's, which are as in the workshop.
         static ExtendedWorkStation StageTable(int i)
         {
             ExtendedWorkStation table = Workbench<ExtendedWorkStation>("stageTable" + (i + 1), PerifBenchID.ESportsDLC_StageTable1 + i);
@@ -165,7 +166,7 @@ namespace ConsolePlayer
             Add<BuildFurniture>("workbench" + (i + 3), null, f =>
             {
                 f.m_furnitureId = "WORKBENCH";
-                f.m_target = table.gameObject;
+                f.m_target = table.m_slot.transform.parent.gameObject;
                 f.m_visuals = Obj("visuals", table.transform);
             });
             return table;
