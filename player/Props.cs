@@ -48,14 +48,18 @@ namespace ConsolePlayer
             }
         }
 
-        // The props of the workshop being loaded: the eSports workshops have their sponsors' props; the others the name
-        // plate, with the decorations in the first workshop and the sign-in in Razer's.
+        // The props of the workshop being loaded: the eSports workshops have their sponsors' props, the arena none; the
+        // others the name plate, with the decorations in the first workshop and the sign-in in Razer's.
         static void Props()
         {
             string scene = SceneManager.GetActiveScene().name;
             if (scene.StartsWith("Workshop_DLC1"))
             {
                 SponsorProps();
+                return;
+            }
+            if (scene == ElraTor.EsportsStoryDLC.c_arenaSceneName)
+            {
                 return;
             }
             NamePlate();
