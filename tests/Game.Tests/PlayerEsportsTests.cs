@@ -126,12 +126,20 @@ namespace Game.Tests
                 Assert.True(story.Progression.OurArenaScore > story.Progression.RivalArenaScore);
                 Assert.Contains($"score: {story.Progression.OurArenaScore}-{story.Progression.RivalArenaScore}", Screen());
                 Assert.Contains("podium1: " + story.Progression.EventResults.Last().GetTeamInPosition(0).GetLocalisedName(), Screen());
+                // the week's likes: its objectives, each times its multiplier
+                Assert.Equal(story.Progression.GetUpcomingLikes(), story.Progression.LeagueLikes);
                 Run("key Return", "wait 900");
                 Assert.Equal("Workshop_DLC1_Starter", SceneManager.GetActiveScene().name);
                 Assert.Equal(7, CareerStatus.Get().GetToday());
 
+                // Messenger's threads (loaded with the save on the way back) keep their names: Beth's is answered
+                Run("click yes", "wait 5", "key F", "wait 30", "click Messenger", "wait 30");
+                Assert.Contains("[ConversationListEntry(Clone): Apex Foxes]", Screen());
+                Run("click Beth", "wait 30", "click reply1", "wait 200", "click phoneBack", "click phoneBack", "key F", "wait 30");
+                story = SceneOnlySingleton<EsportsStoryDLC>.Instance;
+                Assert.Contains(story.Progression.ActiveMessageLists.First(l => l.m_threadTitle == "Beth").PreviousMessages, m => m is MobilePhoneConversationManager.PlayerEmojiSinglePhoneMessage);
+
                 // the second week: Alex's upgrade, and the second match day
-                Run("click yes", "wait 5");
                 Run(EndDay);
                 Run("look monitor", "key Left Mouse Button", "wait 5", "click E-mail", "click E-mail", "wait 5", "click More power for round two", "wait 5",
                     "click positive", "wait 5", "key Escape", "wait 5");
