@@ -73,8 +73,8 @@ namespace ConsolePlayer
 
         // A workshop: the career's tables and managers, the player, the HUD and the workshop's UI, the desk PC, the
         // bench, the whiteboard, the shelf, the cupboard, the door and the delivery bench. `mode` is the game mode the
-        // scene starts in (LevelLoadPersistency sets it once loaded). A tutorial is no career: its scene holds no career status.
-        static WorkshopController Workshop(GameMode mode, System.Action world = null, bool esports = false, bool tutorial = false)
+        // scene starts in (LevelLoadPersistency sets it once loaded).
+        static WorkshopController Workshop(GameMode mode, System.Action world = null, bool esports = false)
         {
             GameObject root = Obj("Workshop");
             Add<GameController>(root, g => g.m_gameMode = mode);
@@ -130,10 +130,7 @@ namespace ConsolePlayer
                 }
                 c.m_jobIcons = new Sprite[System.Enum.GetValues(typeof(JobDesc.Type)).Length];
             });
-            if (!tutorial)
-            {
-                Add<CareerStatus>(root, s => s.m_career = career);
-            }
+            Add<CareerStatus>(root, s => s.m_career = career);
             Add<SaveLoadSystem>(root, s =>
             {
                 s.savingText = Text("saving", root.transform, "Saving...").gameObject;
@@ -550,7 +547,10 @@ namespace ConsolePlayer
                         Step(HowToBuildAPC.HBPCStepType.INSTALL, "INSTALL_HDD", "3.5bay"), Step(HowToBuildAPC.HBPCStepType.TURN_ON, "TURN_ON_PC"),
                     };
                 });
-            }, tutorial: true);
+            });
+            // The tutorial is no career: its scene holds no career status once built (the inventory, enabled as it is built,
+            // reads its tabs' unlocks from one)
+            Object.DestroyImmediate(Object.FindObjectOfType<CareerStatus>());
             Add<HBPCUI>("HBPCUI", null, ui =>
             {
                 Add<HBPCInstallUI>("install", ui.transform, i => i.m_installButton = Button("installButton", i.transform, null, "Install"));
