@@ -185,8 +185,15 @@ namespace ConsolePlayer
                     break;
                 case PartDesc.Type.MOTHERBOARD:
                     Motherboard board = go.AddComponent<Motherboard>();
-                    Slot(t, global::Slot.SlotType.CPU, "CPU");
-                    Slot(t, global::Slot.SlotType.CPU_COOLER, "Cooler");
+                    Slot socket = Slot(t, global::Slot.SlotType.CPU, "CPU");
+                    Slot cooler = Slot(t, global::Slot.SlotType.CPU_COOLER, "Cooler");
+                    // The socket's handle (held down by a cooler) lifts before its shield opens and goes down after it
+                    // closes; closed, they hold the CPU in, and open, they keep a cooler out
+                    Pin handle = Pin(t, PinName.CPUHandle, cooler);
+                    Pin shield = Pin(t, PinName.CPUShield, handle);
+                    handle.m_BlockedByOpenPins = new CBlocker[] { shield };
+                    socket.blockedBy.AddRange(new CBlocker[] { handle, shield });
+                    cooler.closePins = new CPin[] { handle, shield };
                     for (int i = 0; i < 4; i++)
                     {
                         Slot(t, global::Slot.SlotType.RAM, "RAM", "RAM" + i).slotOrderNumber = i;
@@ -282,6 +289,17 @@ namespace ConsolePlayer
             led.m_lightColor = !rgb && ColorUtility.TryParseHtmlString(lighting, out Color colour) ? colour : Color.white;
             led.m_defaultEffect = LEDEffect.STATIC;
             led.m_allowRecolour = led.m_allowEffects = rgb;
+        }
+
+        static Pin Pin(Transform parent, PinName name, CBlocker blocker)
+        {
+            return Collide(Add<Pin>(name.ToString(), parent, p =>
+            {
+                p.m_uiName = name;
+                p.rotPoint = p.gameObject;
+                p.blockedBy = new[] { blocker };
+                p.gameObject.AddComponent<MeshRenderer>();
+            }));
         }
 
         static Slot Slot(Transform parent, Slot.SlotType type, string partType, string name = null)

@@ -107,6 +107,28 @@ namespace Game.Tests
             });
         }
 
+        // player/bench.txt: the CPU stays in its socket while the lever and bracket are closed; they open in turn, the CPU
+        // comes out and goes back in, and they close.
+        [Fact]
+        public void CpuComesOutOfItsSocketOnlyWithTheLeverAndBracketOpen()
+        {
+            InPlayer(() =>
+            {
+                string[] lines = Example("bench.txt");
+                int open = Array.IndexOf(lines, "look bench1/CPUHandle");
+                int back = Array.IndexOf(lines, "key 1", open);
+                int closed = Array.IndexOf(lines, "screen", back) + 1;
+                Typed(lines.Take(open).ToArray());
+                Slot socket = GameObject.Find("bench1").GetComponentsInChildren<Slot>().First(s => s.m_slotType == Slot.SlotType.CPU);
+                Assert.NotNull(socket.GetComponent());
+                Typed(lines.Skip(open).Take(back - open).ToArray());
+                Assert.Null(socket.GetComponent());
+                Typed(lines.Skip(back).Take(closed - back).ToArray());
+                Assert.Equal("CPU_FAST", socket.GetComponent().GetPartInstance().GetPartId());
+                Assert.All(socket.blockedBy, p => Assert.True(p.IsBlocking(socket)));
+            });
+        }
+
         // player/job.txt: the dusty PC's story job taken from its e-mail to the workbench and back, and collected: the
         // invoice shows its labour, and OK leaves the career paid, with its kudos (reviews come with a later level).
         [Fact]
