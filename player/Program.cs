@@ -314,6 +314,18 @@ namespace ConsolePlayer
                     sb.Append(new string(' ', 2 * Math.Min(depth, 8))).Append(shown.Replace("\n", "\n" + new string(' ', 2 * Math.Min(depth, 8) + 2))).Append('\n');
                 }
             }
+            // The lit LEDs of the PC at hand (at its bench, or looked at) in the colour the view shows them
+            Component pc = UnityEngine.Object.FindObjectsOfType<WorkStation>().FirstOrDefault(w => w.m_slot && w.m_slot.orbitCamera && w.m_slot.orbitCamera.isActiveAndEnabled)
+                ?? (Host.LookedAt ? (Component)Host.LookedAt.GetComponentInParent<WorkStation>() ?? Host.LookedAt.GetComponentInParent<Case>() : null);
+            foreach (LED led in pc ? pc.GetComponentsInChildren<LED>() : new LED[0])
+            {
+                foreach (Material lit in led.m_renderers.Where(r => r).SelectMany(r => r.sharedMaterials).Where(m => m && m.IsKeywordEnabled("_EMISSION")))
+                {
+                    Color glow = lit.GetColor("_EmissionColor");
+                    Color32 colour = glow / new[] { 1f, glow.r, glow.g, glow.b }.Max();
+                    sb.AppendFormat("(light: {0} #{1:X2}{2:X2}{3:X2})\n", led.name, colour.r, colour.g, colour.b);
+                }
+            }
             if (Host.LookedAt)
             {
                 sb.Append("(looking at ").Append(Host.LookedAt.name).Append(")\n");

@@ -13,7 +13,7 @@ namespace Game.Tests
     {
         // Free Build's prebuilds on the workbenches: the one with two drives is complete; at the dusty one the side panel
         // comes off (the parts carry their dust), a water-cooled GPU, a pump-reservoir and a radiator go in, pipes laid
-        // between their fittings close the loop, and coolant fills it and drains.
+        // between their fittings close the loop, the pump's light shows while the PC is on, and coolant fills it and drains.
         [Fact]
         public void FreeBuildPrebuildsAreCompleteAndTakeACustomWaterLoop()
         {
@@ -36,6 +36,11 @@ namespace Game.Tests
                     "look radiatorOut", "hold Left Mouse Button 60", "look reservoirIn", "hold Left Mouse Button 60", "wait 5");
                 WaterLoop loop = dusty.reservoirSlots[0].GetComponent().m_loop;
                 Assert.True(loop.IsComplete());
+                // Switched on, the pump-reservoir's light shows in its colour; off, no light
+                Run("key P", "wait 60");
+                Assert.Contains("(light: WC_RESERVOIR #FFFFFF)", Screen());
+                Run("key P", "wait 60");
+                Assert.DoesNotContain("(light:", Screen());
                 // Coolant poured in at the reservoir fills the loop; in disassembly mode a click on the reservoir drains it
                 Run("key 1", "type searchBar Coolant", "wait 20", "click Clear Coolant/installBtn", "wait 60", "look WC_RESERVOIR", "hold Left Mouse Button 3200", "wait 2000");
                 Assert.True(loop.IsFull());
