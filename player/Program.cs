@@ -277,15 +277,44 @@ namespace ConsolePlayer
             Collider collider = name.Length == 0 ? null
                 : Live().Where(go => string.Equals(go.name, named, StringComparison.OrdinalIgnoreCase) && RowDistance(go, row) >= 0)
                     .Select(go => go.GetComponentInChildren<Collider>()).LastOrDefault(c => c != null);
-            if (name.Length > 0 && collider == null)
+            // else the pointer on a UI element
+            GameObject element = name.Length == 0 || collider ? null : Live().Where(go => go.transform is RectTransform && Named(go, named) && RowDistance(go, row) >= 0)
+                .OrderByDescending(go => RowDistance(go, row)).LastOrDefault();
+            if (name.Length > 0 && collider == null && element == null)
             {
                 Console.WriteLine("Nothing to look at named " + name);
             }
+            Hover(element);
             Host.LookedAt = collider;
             // The mouse cursor on it too, where the view's camera shows it
             if (collider && Camera.main)
             {
                 InputModule.SetLocalCursorPos(Camera.main.WorldToScreenPoint(collider.bounds.center));
+            }
+        }
+
+        static GameObject s_hovered;
+
+        // The pointer leaves the element it was on (exit, on it and its parents) and enters the new one.
+        static void Hover(GameObject element)
+        {
+            PointerEventData data = new PointerEventData(EventSystem.current);
+            foreach (IPointerExitHandler h in Up(s_hovered).SelectMany(go => go.GetComponents<IPointerExitHandler>()))
+            {
+                h.OnPointerExit(data);
+            }
+            s_hovered = element;
+            foreach (IPointerEnterHandler h in Up(element).SelectMany(go => go.GetComponents<IPointerEnterHandler>()))
+            {
+                h.OnPointerEnter(data);
+            }
+        }
+
+        static System.Collections.Generic.IEnumerable<GameObject> Up(GameObject go)
+        {
+            for (Transform t = go ? go.transform : null; t; t = t.parent)
+            {
+                yield return t.gameObject;
             }
         }
 

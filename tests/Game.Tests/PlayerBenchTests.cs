@@ -13,7 +13,8 @@ namespace Game.Tests
     {
         // Free Build's prebuilds on the workbenches: the one with two drives is complete; at the dusty one the side panel
         // comes off (the parts carry their dust), a water-cooled GPU, a pump-reservoir and a radiator go in, pipes laid
-        // between their fittings close the loop, the pump's light shows while the PC is on, and coolant fills it and drains.
+        // between their fittings close the loop, the pump's light shows while the PC is on, and coolant fills the loop and
+        // drains.
         [Fact]
         public void FreeBuildPrebuildsAreCompleteAndTakeACustomWaterLoop()
         {
@@ -78,10 +79,10 @@ namespace Game.Tests
         }
 
         // player/bench.txt: at bench1 the card and a memory stick come out and go back, a CPU for another socket is
-        // refused, the card's cable is plugged, unplugged and plugged, the CPU gets paste under its cooler, the keyboard is
-        // swapped, and the PC, switched on with the BIOS key held, takes a higher CPU ratio, boots to its OS and shows its
-        // temperatures and wattage in HW Monitor; then the
-        // Free Build options switch a tool off and reset the workshop.
+        // refused (pointed at, its card says why), the card's cable is plugged, unplugged and plugged, the CPU gets paste
+        // under its cooler, the keyboard is swapped, and the PC, switched on with the BIOS key held, takes a higher CPU
+        // ratio, boots to its OS and shows its temperatures and wattage in HW Monitor; then the Free Build options switch a
+        // tool off and reset the workshop.
         [Fact]
         public void FreeBuildBenchWorkFromPartsToBiosAndTheWorkshopsOptions()
         {
@@ -90,7 +91,10 @@ namespace Game.Tests
                 string[] lines = Example("bench.txt");
                 int keyboard = Array.FindIndex(lines, l => l.StartsWith("# The bench's keyboard"));
                 int options = Array.FindIndex(lines, l => l.StartsWith("# The pause menu"));
-                Typed(lines.Take(keyboard).ToArray());
+                int card = Array.IndexOf(lines, "look Mortoni R5 1600/incompatible") + 1;
+                Typed(lines.Take(card).ToArray());
+                Assert.Contains("title: Mortoni R5 1600 needs a AM4 socket", Screen());
+                Typed(lines.Skip(card).Take(keyboard - card).ToArray());
                 Assert.Contains("name: Power draw", Screen());
                 WorkStation bench = GameObject.Find("bench1").GetComponent<WorkStation>();
                 ComputerSave pc = bench.m_slot.GetComputer();
