@@ -286,15 +286,44 @@ namespace ConsolePlayer
             Collider collider = name.Length == 0 ? null
                 : Live().Where(go => string.Equals(go.name, named, StringComparison.OrdinalIgnoreCase) && RowDistance(go, row) >= 0)
                     .Select(go => go.GetComponentInChildren<Collider>()).LastOrDefault(c => c != null);
-            if (name.Length > 0 && collider == null)
+            // else the pointer on a UI element
+            GameObject element = name.Length == 0 || collider ? null : Live().Where(go => go.transform is RectTransform && Named(go, named) && RowDistance(go, row) >= 0)
+                .OrderByDescending(go => RowDistance(go, row)).LastOrDefault();
+            if (name.Length > 0 && collider == null && element == null)
             {
                 Console.WriteLine("Nothing to look at named " + name);
             }
+            Hover(element);
             Host.LookedAt = collider;
             // The mouse cursor on it too, where the view's camera shows it
             if (collider && Camera.main)
             {
                 InputModule.SetLocalCursorPos(Camera.main.WorldToScreenPoint(collider.bounds.center));
+            }
+        }
+
+        static GameObject s_hovered;
+
+        // The pointer leaves the element it was on (exit, on it and its parents) and enters the new one.
+        static void Hover(GameObject element)
+        {
+            PointerEventData data = new PointerEventData(EventSystem.current);
+            foreach (IPointerExitHandler h in Up(s_hovered).SelectMany(go => go.GetComponents<IPointerExitHandler>()))
+            {
+                h.OnPointerExit(data);
+            }
+            s_hovered = element;
+            foreach (IPointerEnterHandler h in Up(element).SelectMany(go => go.GetComponents<IPointerEnterHandler>()))
+            {
+                h.OnPointerEnter(data);
+            }
+        }
+
+        static System.Collections.Generic.IEnumerable<GameObject> Up(GameObject go)
+        {
+            for (Transform t = go ? go.transform : null; t; t = t.parent)
+            {
+                yield return t.gameObject;
             }
         }
 
@@ -321,6 +350,18 @@ namespace ConsolePlayer
                         depth++;
                     }
                     sb.Append(new string(' ', 2 * Math.Min(depth, 8))).Append(shown.Replace("\n", "\n" + new string(' ', 2 * Math.Min(depth, 8) + 2))).Append('\n');
+                }
+            }
+            // The lit LEDs of the PC at hand (at its bench, or looked at) in the colour the view shows them
+            Component pc = UnityEngine.Object.FindObjectsOfType<WorkStation>().FirstOrDefault(w => w.m_slot && w.m_slot.orbitCamera && w.m_slot.orbitCamera.isActiveAndEnabled)
+                ?? (Host.LookedAt ? (Component)Host.LookedAt.GetComponentInParent<WorkStation>() ?? Host.LookedAt.GetComponentInParent<Case>() : null);
+            foreach (LED led in pc ? pc.GetComponentsInChildren<LED>() : new LED[0])
+            {
+                foreach (Material lit in led.m_renderers.Where(r => r).SelectMany(r => r.sharedMaterials).Where(m => m && m.IsKeywordEnabled("_EMISSION")))
+                {
+                    Color glow = lit.GetColor("_EmissionColor");
+                    Color32 colour = glow / new[] { 1f, glow.r, glow.g, glow.b }.Max();
+                    sb.AppendFormat("(light: {0} #{1:X2}{2:X2}{3:X2})\n", led.name, colour.r, colour.g, colour.b);
                 }
             }
             if (Host.LookedAt)

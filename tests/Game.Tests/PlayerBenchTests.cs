@@ -12,8 +12,9 @@ namespace Game.Tests
     public class PlayerBenchTests
     {
         // Free Build's prebuilds on the three workbenches: the one with two drives is complete; at the dusty one the side
-        // panel comes off (the parts carry their dust), a water-cooled GPU, a pump-reservoir and a radiator go in, pipes laid
-        // between their fittings close the loop, and coolant fills it and drains.
+        // panel comes off (the parts carry their dust), a water-cooled GPU, a pump-reservoir and a radiator go in, pipes
+        // laid between their fittings close the loop, the pump's light shows while the PC is on, and coolant fills the loop
+        // and drains.
         [Fact]
         public void FreeBuildPrebuildsAreCompleteAndTakeACustomWaterLoop()
         {
@@ -37,6 +38,11 @@ namespace Game.Tests
                     "look radiatorOut", "hold Left Mouse Button 60", "look reservoirIn", "hold Left Mouse Button 60", "wait 5");
                 WaterLoop loop = dusty.reservoirSlots[0].GetComponent().m_loop;
                 Assert.True(loop.IsComplete());
+                // Switched on, the pump-reservoir's light shows in its colour; off, no light
+                Run("key P", "wait 60");
+                Assert.Contains("(light: WC_RESERVOIR #FFFFFF)", Screen());
+                Run("key P", "wait 60");
+                Assert.DoesNotContain("(light:", Screen());
                 // Coolant poured in at the reservoir fills the loop; in disassembly mode a click on the reservoir drains it
                 Run("key 1", "type searchBar Coolant", "wait 20", "click Clear Coolant/installBtn", "wait 60", "look WC_RESERVOIR", "hold Left Mouse Button 3200", "wait 2000");
                 Assert.True(loop.IsFull());
@@ -57,9 +63,10 @@ namespace Game.Tests
         }
 
         // player/bench.txt: at bench1 the card and a memory stick come out and go back, a CPU for another socket is
-        // refused, the card's cable is plugged, unplugged and plugged, the CPU gets paste under its cooler, the keyboard is
-        // swapped, and the PC, switched on with the BIOS key held, takes a higher CPU ratio, boots to its OS and shows its
-        // temperatures and wattage in HW Monitor; then the Free Build options switch a tool off and reset the workshop.
+        // refused (pointed at, its card says why), the card's cable is plugged, unplugged and plugged, the CPU gets paste
+        // under its cooler, the keyboard is swapped, and the PC, switched on with the BIOS key held, takes a higher CPU
+        // ratio, boots to its OS and shows its temperatures and wattage in HW Monitor; then the Free Build options switch a
+        // tool off and reset the workshop.
         [Fact]
         public void FreeBuildBenchWorkFromPartsToBiosAndTheWorkshopsOptions()
         {
@@ -68,7 +75,10 @@ namespace Game.Tests
                 string[] lines = Example("bench.txt");
                 int keyboard = Array.FindIndex(lines, l => l.StartsWith("# The bench's keyboard"));
                 int options = Array.FindIndex(lines, l => l.StartsWith("# The pause menu"));
-                Run(lines.Take(keyboard).ToArray());
+                int card = Array.IndexOf(lines, "look Mortoni R5 1600/incompatible") + 1;
+                Run(lines.Take(card).ToArray());
+                Assert.Contains("title: Mortoni R5 1600 needs a AM4 socket", Screen());
+                Run(lines.Skip(card).Take(keyboard - card).ToArray());
                 Assert.Contains("name: Power draw", Screen());
                 // The BIOS hint went with the start-up screen
                 Assert.DoesNotContain(Screen(), l => l.StartsWith("biosError"));
@@ -89,6 +99,28 @@ namespace Game.Tests
                 Run(lines.SkipWhile(l => !l.StartsWith("click yes")).ToArray());
                 Assert.True(CareerStatus.Get().IsUpgradeActive("AutoBuild"));
                 Assert.Equal(40f, GameObject.Find("bench1").GetComponent<WorkStation>().m_slot.GetComputer().GetBiosConfig().m_cpuMultiplier);
+            });
+        }
+
+        // player/bench.txt: the CPU stays in its socket while the lever and bracket are closed; they open in turn, the CPU
+        // comes out and goes back in, and they close.
+        [Fact]
+        public void CpuComesOutOfItsSocketOnlyWithTheLeverAndBracketOpen()
+        {
+            InPlayer(() =>
+            {
+                string[] lines = Example("bench.txt");
+                int open = Array.IndexOf(lines, "look bench1/CPUHandle");
+                int back = Array.IndexOf(lines, "key 1", open);
+                int closed = Array.IndexOf(lines, "screen", back) + 1;
+                Run(lines.Take(open).ToArray());
+                Slot socket = GameObject.Find("bench1").GetComponentsInChildren<Slot>().First(s => s.m_slotType == Slot.SlotType.CPU);
+                Assert.NotNull(socket.GetComponent());
+                Run(lines.Skip(open).Take(back - open).ToArray());
+                Assert.Null(socket.GetComponent());
+                Run(lines.Skip(back).Take(closed - back).ToArray());
+                Assert.Equal("CPU_FAST", socket.GetComponent().GetPartInstance().GetPartId());
+                Assert.All(socket.blockedBy, p => Assert.True(p.IsBlocking(socket)));
             });
         }
 
