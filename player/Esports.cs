@@ -22,11 +22,8 @@ namespace ConsolePlayer
         // requirements) and its window.
         static void EsportsGames(Transform programs)
         {
-            HTMLTableReader reader = new HTMLTableReader(Table("Esports/Games"));
-            int column = reader.m_columns.IndexOf("Id");
-            while (column >= 0 && reader.NextRow())
+            foreach (string id in Ids("Esports/Games"))
             {
-                string id = reader.GetColumn(column);
                 Add<OSProgramDesc>(id, programs, d =>
                 {
                     d.m_id = id;
@@ -35,6 +32,17 @@ namespace ConsolePlayer
                     d.m_installTime = 2;
                     d.m_panel = Prefab("Prefabs/Apps/" + id, panel => Add<EsportsGameApp>(panel, app => Set(app, "m_gameID", id)));
                 });
+            }
+        }
+
+        // The ids of one of the add-on's tables.
+        static IEnumerable<string> Ids(string table)
+        {
+            HTMLTableReader reader = new HTMLTableReader(Table(table));
+            int column = reader.m_columns.IndexOf("Id");
+            while (column >= 0 && reader.NextRow())
+            {
+                yield return reader.GetColumn(column);
             }
         }
 
@@ -179,20 +187,13 @@ namespace ConsolePlayer
         {
             return Add<GiftDisplayCase>("displayCase", null, c =>
             {
-                HTMLTableReader reader = new HTMLTableReader(Table("Esports/Competitors"));
-                int column = reader.m_columns.IndexOf("Id");
-                List<EsportsGift> gifts = new List<EsportsGift>();
-                while (column >= 0 && reader.NextRow())
+                Set(c, "m_allCompetitorGifts", Ids("Esports/Competitors").Select(id => Interactable(Add<EsportsGift>(id + "_Gift", c.transform, g =>
                 {
-                    gifts.Add(Interactable(Add<EsportsGift>(reader.GetColumn(column) + "_Gift", c.transform, g =>
-                    {
-                        MeshRenderer model = g.gameObject.AddComponent<MeshRenderer>();
-                        model.sharedMaterial = new Material(Shader.Find("Standard"));
-                        Set(g, "m_renderer", model);
-                        g.m_interactionVisuals = g.gameObject;
-                    })));
-                }
-                Set(c, "m_allCompetitorGifts", gifts.ToArray());
+                    MeshRenderer model = g.gameObject.AddComponent<MeshRenderer>();
+                    model.sharedMaterial = new Material(Shader.Find("Standard"));
+                    Set(g, "m_renderer", model);
+                    g.m_interactionVisuals = g.gameObject;
+                }))).ToArray());
                 foreach (string team in new[] { "A", "B", "C", "D", "E" })
                 {
                     Set(c, "m_watchesTeam" + team, Add<EsportsGiftWatchesForTeam>("watchesTeam" + team, c.transform, w =>
