@@ -512,6 +512,7 @@ namespace UnityEngine
                 RunUpdates(m => m.Update);
                 RunCoroutines(false);
                 RunUpdates(m => m.LateUpdate);
+                ProcessDestroys();
                 RunCoroutines(true);
                 ProcessDestroys();
                 for (int guard = 0; guard < 100 && s_endOfFrame.Count > 0; guard++)
