@@ -269,7 +269,7 @@ namespace ConsolePlayer
                     // The tabs: their labels are the texts of two buttons
                     j.m_objectiveTabText = Button("objectivesTab", j.transform, j.ShowObjectives, "Objectives").GetComponentInChildren<Text>(true);
                     j.m_partsTabText = Button("partsTab", j.transform, j.ShowParts, "Parts").GetComponentInChildren<Text>(true);
-                }).gameObject.SetActive(false);
+                });
                 Add<DaySummary>("daySummary", t, d =>
                 {
                     d.gameObject.SetActive(false);
