@@ -406,10 +406,11 @@ namespace ConsolePlayer
             {
                 return go.name == "Text" || go.name == "label" ? text.text.Trim() : go.name + ": " + text.text.Trim();
             }
-            // A picture by its name, and how full it is when partly filled (a star, a bar)
-            if (go.GetComponent<Image>() is Image image && ((image.sprite && !string.IsNullOrEmpty(image.sprite.name)) || image.fillAmount < 1))
+            // A picture by its name (one made from a file, unnamed, by its size), and how full it is when partly filled (a star, a bar)
+            if (go.GetComponent<Image>() is Image image && (image.sprite || image.fillAmount < 1))
             {
-                return go.name + ":" + (image.sprite ? " " + image.sprite.name : "") + (image.fillAmount < 1 ? " " + image.fillAmount.ToString("0%", CultureInfo.InvariantCulture) : "");
+                string picture = !image.sprite ? "" : string.IsNullOrEmpty(image.sprite.name) ? $" (picture {image.sprite.rect.width}x{image.sprite.rect.height})" : " " + image.sprite.name;
+                return go.name + ":" + picture + (image.fillAmount < 1 ? " " + image.fillAmount.ToString("0%", CultureInfo.InvariantCulture) : "");
             }
             return null;
         }

@@ -64,10 +64,13 @@ namespace Game.Tests
             return CareerStatus.Get().GetInventory().Any(x => x.GetPartId() == id);
         }
 
+        // A grey 3x2 JPEG picture.
+        const string Jpeg3x2 = "/9j/2wBDAAEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQH/wAALCAACAAMBAREA/8QAJgABAAAAAAAAAAAAAAAAAAAAABABAAAAAAAAAAAAAAAAAAAAAP/aAAgBAQAAPwA//9k=";
+
         // The key bindings' rows name their actions; then at level 1 the shop refuses an order beyond the bank's limit and
         // sells two parts for next-day delivery (they arrive the day after) and two programs; 3DMark scores the desk PC, HW
         // Monitor shows its temperatures, Will It Run and Rank list their results, notes are added, edited and deleted, the
-        // music player shows its soundtrack, plays, skips and lists the radio, two wallpapers are set in turn and a picture
+        // music player shows its soundtrack, plays, skips and lists the radio, a wallpaper is set, then a PNG and a JPEG
         // through the file explorer, and the start menu opens the e-mail, whose text shows.
         [Fact]
         public void DeskPcAppsAreInstalledAndUsedAtTheFirstLevel()
@@ -130,14 +133,16 @@ namespace Game.Tests
                 Open("Wallpaper");
                 Run("click City");
                 Assert.Contains("desktop: City", Screen());
-                Run("click Abstract");
-                Assert.Equal("Wallpapers/Abstract", Desk().m_software.m_wallpaper);
-                // A picture of the run folder, through the explorer's folders from the root
+                // A PNG and a JPEG of the run folder, through the explorer's folders from the root
                 File.WriteAllBytes("cat.png", new Texture2D(2, 2).EncodeToPNG());
+                File.WriteAllBytes("dog.jpg", Convert.FromBase64String(Jpeg3x2));
                 Run("click Custom", "click /");
                 Run(Directory.GetCurrentDirectory().Split('/', StringSplitOptions.RemoveEmptyEntries).Select(d => "click /" + d).ToArray());
                 Run("click cat.png", "click Apply");
                 Assert.Equal(Path.GetFullPath("cat.png"), Desk().m_software.m_wallpaper);
+                Assert.Contains("desktop: (picture 2x2)", Screen());
+                Run("click dog.jpg", "click Apply");
+                Assert.Contains("desktop: (picture 3x2)", Screen());
 
                 Run("click close", "click start", "click E-mail", "click Welcome to your workshop");
                 Assert.Contains("body: Welcome to your new workshop! Check your e-mail for jobs, accept one and get building.", Screen());

@@ -1,7 +1,8 @@
-// Stand-in for Unity's UnityEngine.ImageConversion (Texture2D.LoadImage / EncodeToPNG): real for 8-bit PNG, no other format is read.
+// Stand-in for Unity's UnityEngine.ImageConversion (Texture2D.LoadImage / EncodeToPNG): LoadImage reads PNG and JPEG through StbImageSharp; EncodeToPNG writes 8-bit RGBA PNG.
 using System;
 using System.IO;
 using System.IO.Compression;
+using StbImageSharp;
 
 namespace UnityEngine
 {
@@ -9,24 +10,34 @@ namespace UnityEngine
     {
         private static readonly byte[] s_signature = { 137, 80, 78, 71, 13, 10, 26, 10 };
 
-        // Decodes a non-interlaced 8-bit PNG into the texture; returns false (texture untouched) for anything else.
+        // Decodes a PNG or JPEG into the texture, bottom row first as Unity keeps it; returns false (texture untouched) for anything else.
         public static bool LoadImage(this Texture2D tex, byte[] data, bool markNonReadable = false)
         {
-            if (tex == null || data == null || data.Length < 8)
+            if (tex == null || data == null)
                 return false;
-            for (int i = 0; i < 8; i++)
-            {
-                if (data[i] != s_signature[i])
-                    return false;
-            }
+            ImageResult image;
             try
             {
-                return DecodePng(tex, data);
+                image = ImageResult.FromMemory(data, ColorComponents.RedGreenBlueAlpha);
             }
-            catch (Exception e) when (e is InvalidDataException || e is IndexOutOfRangeException || e is ArgumentException || e is EndOfStreamException)
+            catch (Exception e) when (e is InvalidOperationException || e is IndexOutOfRangeException || e is ArgumentException)
             {
                 return false;
             }
+            int width = image.Width, height = image.Height;
+            tex.SetFormat(image.SourceComp == ColorComponents.RedGreenBlueAlpha || image.SourceComp == ColorComponents.GreyAlpha ? TextureFormat.RGBA32 : TextureFormat.RGB24);
+            tex.Reinitialize(width, height);
+            Color[] pixels = new Color[width * height];
+            for (int y = 0; y < height; y++)
+            {
+                for (int x = 0; x < width; x++)
+                {
+                    int p = (y * width + x) * 4;
+                    pixels[(height - 1 - y) * width + x] = new Color32(image.Data[p], image.Data[p + 1], image.Data[p + 2], image.Data[p + 3]);
+                }
+            }
+            tex.SetPixels(pixels);
+            return true;
         }
 
         public static byte[] EncodeToPNG(this Texture2D tex)
@@ -62,133 +73,6 @@ namespace UnityEngine
             WriteChunk(png, "IDAT", raw.ToArray());
             WriteChunk(png, "IEND", new byte[0]);
             return png.ToArray();
-        }
-
-        private static bool DecodePng(Texture2D tex, byte[] data)
-        {
-            int pos = 8;
-            int width = 0, height = 0, colorType = -1;
-            byte[] palette = null;
-            byte[] paletteAlpha = null;
-            MemoryStream idat = new MemoryStream();
-            while (pos + 8 <= data.Length)
-            {
-                int length = ReadInt(data, pos);
-                string type = System.Text.Encoding.ASCII.GetString(data, pos + 4, 4);
-                int start = pos + 8;
-                if (length < 0 || start + length > data.Length)
-                    return false;
-                if (type == "IHDR")
-                {
-                    width = ReadInt(data, start);
-                    height = ReadInt(data, start + 4);
-                    colorType = data[start + 9];
-                    if (data[start + 8] != 8 || data[start + 12] != 0)
-                        return false;
-                }
-                else if (type == "PLTE")
-                {
-                    palette = new byte[length];
-                    Array.Copy(data, start, palette, 0, length);
-                }
-                else if (type == "tRNS")
-                {
-                    paletteAlpha = new byte[length];
-                    Array.Copy(data, start, paletteAlpha, 0, length);
-                }
-                else if (type == "IDAT")
-                {
-                    idat.Write(data, start, length);
-                }
-                else if (type == "IEND")
-                {
-                    break;
-                }
-                pos = start + length + 4;
-            }
-            int channels = colorType == 0 ? 1 : colorType == 2 ? 3 : colorType == 3 ? 1 : colorType == 4 ? 2 : colorType == 6 ? 4 : 0;
-            if (width <= 0 || height <= 0 || channels == 0 || (colorType == 3 && palette == null))
-                return false;
-
-            int stride = width * channels;
-            byte[] image = new byte[stride * height];
-            idat.Position = 0;
-            using (ZLibStream z = new ZLibStream(idat, CompressionMode.Decompress))
-            {
-                byte[] prev = new byte[stride];
-                byte[] cur = new byte[stride];
-                for (int y = 0; y < height; y++)
-                {
-                    int filter = z.ReadByte();
-                    if (filter < 0)
-                        return false;
-                    z.ReadExactly(cur, 0, stride);
-                    Unfilter(filter, cur, prev, channels);
-                    Array.Copy(cur, 0, image, y * stride, stride);
-                    byte[] swap = prev;
-                    prev = cur;
-                    cur = swap;
-                }
-            }
-
-            bool hasAlpha = colorType == 4 || colorType == 6 || (colorType == 3 && paletteAlpha != null);
-            tex.SetFormat(hasAlpha ? TextureFormat.RGBA32 : TextureFormat.RGB24);
-            tex.Reinitialize(width, height);
-            Color[] pixels = new Color[width * height];
-            for (int y = 0; y < height; y++)
-            {
-                int row = y * stride;
-                for (int x = 0; x < width; x++)
-                {
-                    int p = row + x * channels;
-                    byte r, g, b, a = 255;
-                    switch (colorType)
-                    {
-                        case 0: r = g = b = image[p]; break;
-                        case 2: r = image[p]; g = image[p + 1]; b = image[p + 2]; break;
-                        case 3:
-                            int index = image[p];
-                            r = palette[index * 3]; g = palette[index * 3 + 1]; b = palette[index * 3 + 2];
-                            if (paletteAlpha != null && index < paletteAlpha.Length)
-                                a = paletteAlpha[index];
-                            break;
-                        case 4: r = g = b = image[p]; a = image[p + 1]; break;
-                        default: r = image[p]; g = image[p + 1]; b = image[p + 2]; a = image[p + 3]; break;
-                    }
-                    pixels[(height - 1 - y) * width + x] = new Color32(r, g, b, a);
-                }
-            }
-            tex.SetPixels(pixels);
-            return true;
-        }
-
-        private static void Unfilter(int filter, byte[] cur, byte[] prev, int bpp)
-        {
-            for (int i = 0; i < cur.Length; i++)
-            {
-                int left = i >= bpp ? cur[i - bpp] : 0;
-                int up = prev[i];
-                int upLeft = i >= bpp ? prev[i - bpp] : 0;
-                int add;
-                switch (filter)
-                {
-                    case 0: add = 0; break;
-                    case 1: add = left; break;
-                    case 2: add = up; break;
-                    case 3: add = (left + up) / 2; break;
-                    case 4:
-                        int pa = Math.Abs(up - upLeft), pb = Math.Abs(left - upLeft), pc = Math.Abs(left + up - 2 * upLeft);
-                        add = pa <= pb && pa <= pc ? left : pb <= pc ? up : upLeft;
-                        break;
-                    default: throw new InvalidDataException("PNG filter " + filter);
-                }
-                cur[i] = (byte)(cur[i] + add);
-            }
-        }
-
-        private static int ReadInt(byte[] data, int pos)
-        {
-            return (data[pos] << 24) | (data[pos + 1] << 16) | (data[pos + 2] << 8) | data[pos + 3];
         }
 
         private static void WriteInt(byte[] data, int pos, int value)
