@@ -11,8 +11,8 @@ using static Game.Tests.SceneData;
 
 namespace Game.Tests
 {
-    // Bench work (parts in and out, cables, peripherals, lighting, boot and OS install): a career workshop with one work bench, a PC on it built from
-    // small part prefabs, and the bench UI the workshop scene holds.
+    // Bench work (parts in and out, cables, peripherals, lighting, boot and OS install): a career workshop with one
+    // work bench, a PC on it built from small part prefabs, and the bench UI the workshop scene holds.
     public class BenchTests : IDisposable
     {
         readonly System.IO.TextWriter m_oldError = Console.Error;

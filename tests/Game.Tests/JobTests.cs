@@ -6,7 +6,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Career jobs (generated, accepted and tracked, completed and paid) from the shipped story jobs and objectives, on the scene OSAppsTests sets up.
+    // Career jobs (generated, accepted and tracked, completed and paid) from the shipped story jobs and objectives, on
+    // the scene OSAppsTests sets up.
     // The first story jobs: VIRUS (a fix of client_3 with a virus scan, a deadline and one of two optional objectives)
     // and TIDY (a clean of client_1); LATER (an upgrade of client_2 with a budget) needs VIRUS done first.
     public class JobTests

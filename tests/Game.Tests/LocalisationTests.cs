@@ -19,14 +19,15 @@ namespace Game.Tests
             LocalizationManager.CurrentLanguage = "English (United Kingdom)";
         }
 
-        // An eSports job's text: RandomText picks among the terms left empty in the blacklist pseudo-language, and goes
-        // back to the current language
+        // An eSports job's text: RandomText picks it from the sheet's terms in the blacklist pseudo-language, and the
+        // language in force before is back after it
         [Fact]
-        public void EsportsTextIsPickedAmongTheTermsTheBlacklistLeavesEmpty()
+        public void EsportsTextIsPickedFromTheSheetsTermsAndTheLanguageIsBackAfter()
         {
+            string language = LocalizationManager.CurrentLanguage;
             string salutation = new RandomText(1, "RandomJob", null, "EsportsBlacklist").GetTerm("Salutation");
             Assert.Contains(salutation, LocalizationManager.GetTermsList("RandomJob").Where(t => t.StartsWith("RandomJob/Salutation_")).Select(t => t.Localized()));
-            Assert.Equal("English (United Kingdom)", LocalizationManager.CurrentLanguage);
+            Assert.Equal(language, LocalizationManager.CurrentLanguage);
         }
     }
 }

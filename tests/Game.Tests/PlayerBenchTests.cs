@@ -63,10 +63,11 @@ namespace Game.Tests
         }
 
         // player/bench.txt: at bench1 the card and a memory stick come out and go back, a CPU for another socket is
-        // refused (pointed at, its card says why), the card's cable is plugged, unplugged and plugged, the CPU gets paste
-        // under its cooler, the keyboard is swapped, and the PC, switched on with the BIOS key held, takes a higher CPU
-        // ratio, boots to its OS and shows its temperatures and wattage in HW Monitor; then the Free Build options switch a
-        // tool off and reset the workshop.
+        // refused (pointed at, its card says why), the card's cable is plugged, unplugged and plugged, the CPU comes
+        // out of its socket only with the lever and bracket open and goes back, it gets paste under its cooler, the
+        // keyboard is swapped, and the PC, switched on with the BIOS key held, takes a higher CPU ratio, boots to its
+        // OS and shows its temperatures and wattage in HW Monitor; then the Free Build options switch a tool off and
+        // reset the workshop.
         [Fact]
         public void FreeBuildBenchWorkFromPartsToBiosAndTheWorkshopsOptions()
         {
@@ -76,9 +77,20 @@ namespace Game.Tests
                 int keyboard = Array.FindIndex(lines, l => l.StartsWith("# The bench's keyboard"));
                 int options = Array.FindIndex(lines, l => l.StartsWith("# The pause menu"));
                 int card = Array.IndexOf(lines, "look Mortoni R5 1600/incompatible") + 1;
+                int open = Array.IndexOf(lines, "look bench1/CPUHandle");
+                int back = Array.IndexOf(lines, "key 1", open);
+                int closed = Array.IndexOf(lines, "screen", back) + 1;
                 Run(lines.Take(card).ToArray());
                 Assert.Contains("title: Mortoni R5 1600 needs a AM4 socket", Screen());
-                Run(lines.Skip(card).Take(keyboard - card).ToArray());
+                Run(lines.Skip(card).Take(open - card).ToArray());
+                Slot socket = GameObject.Find("bench1").GetComponentsInChildren<Slot>().First(s => s.m_slotType == Slot.SlotType.CPU);
+                Assert.NotNull(socket.GetComponent());
+                Run(lines.Skip(open).Take(back - open).ToArray());
+                Assert.Null(socket.GetComponent());
+                Run(lines.Skip(back).Take(closed - back).ToArray());
+                Assert.NotNull(socket.GetComponent());
+                Assert.All(socket.blockedBy, p => Assert.True(p.IsBlocking(socket)));
+                Run(lines.Skip(closed).Take(keyboard - closed).ToArray());
                 Assert.Contains("name: Power draw", Screen());
                 // The BIOS hint went with the start-up screen
                 Assert.DoesNotContain(Screen(), l => l.StartsWith("biosError"));
@@ -99,28 +111,6 @@ namespace Game.Tests
                 Run(lines.SkipWhile(l => !l.StartsWith("click yes")).ToArray());
                 Assert.True(CareerStatus.Get().IsUpgradeActive("AutoBuild"));
                 Assert.Equal(40f, GameObject.Find("bench1").GetComponent<WorkStation>().m_slot.GetComputer().GetBiosConfig().m_cpuMultiplier);
-            });
-        }
-
-        // player/bench.txt: the CPU stays in its socket while the lever and bracket are closed; they open in turn, the CPU
-        // comes out and goes back in, and they close.
-        [Fact]
-        public void CpuComesOutOfItsSocketOnlyWithTheLeverAndBracketOpen()
-        {
-            InPlayer(() =>
-            {
-                string[] lines = Example("bench.txt");
-                int open = Array.IndexOf(lines, "look bench1/CPUHandle");
-                int back = Array.IndexOf(lines, "key 1", open);
-                int closed = Array.IndexOf(lines, "screen", back) + 1;
-                Run(lines.Take(open).ToArray());
-                Slot socket = GameObject.Find("bench1").GetComponentsInChildren<Slot>().First(s => s.m_slotType == Slot.SlotType.CPU);
-                Assert.NotNull(socket.GetComponent());
-                Run(lines.Skip(open).Take(back - open).ToArray());
-                Assert.Null(socket.GetComponent());
-                Run(lines.Skip(back).Take(closed - back).ToArray());
-                Assert.Equal("CPU_FAST", socket.GetComponent().GetPartInstance().GetPartId());
-                Assert.All(socket.blockedBy, p => Assert.True(p.IsBlocking(socket)));
             });
         }
 

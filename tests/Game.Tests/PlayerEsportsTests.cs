@@ -114,6 +114,7 @@ namespace Game.Tests
                 Assert.Equal(EsportsStoryDLC.c_arenaSceneName, SceneManager.GetActiveScene().name);
                 Assert.Equal(5, CareerStatus.Get().GetToday());
                 Assert.Contains("title: The arena", Screen());
+                Assert.Null(UnityEngine.Object.FindObjectOfType<CompanyNamePlate>());
                 story = SceneOnlySingleton<EsportsStoryDLC>.Instance;
                 Run("click OK", "wait 5");
                 Run(Carry("deliveryBench", "stageTable1"));
@@ -164,6 +165,10 @@ namespace Game.Tests
                 Run("click Blue Comets", "wait 30", "click accept", "wait 60", "click finalAccept", "wait 60", "key F", "wait 30", "key Return", "wait 900");
                 Assert.Equal("Workshop_DLC1_Office", SceneManager.GetActiveScene().name);
                 Assert.Equal("TEAM_B_2", SceneOnlySingleton<EsportsStoryDLC>.Instance.Progression.CurrentTeam.ID);
+                // the display case shows the gifts given to the competitors, and no other
+                EsportsGift[] gifts = UnityEngine.Object.FindObjectOfType<GiftDisplayCase>().GetComponentsInChildren<EsportsGift>(true);
+                Assert.Contains(gifts, g => g.gameObject.activeSelf);
+                Assert.All(gifts, g => Assert.Equal(SceneOnlySingleton<EsportsStoryDLC>.Instance.Progression.GetGiftForCompetitorOrManager(g.name.Replace("_Gift", "")) != EsportsGift.GiftLevel.NONE, g.gameObject.activeSelf));
 
                 Run("click OK", "wait 5", "key Escape", "click save", "click New Save", "type enterSaveName My team", "click back", "click mainMenu", "wait 300");
                 Assert.Equal("Menu_V2", SceneManager.GetActiveScene().name);
@@ -173,6 +178,8 @@ namespace Game.Tests
                 Assert.Equal("TEAM_B_2", SceneOnlySingleton<EsportsStoryDLC>.Instance.Progression.CurrentTeam.ID);
                 Run("key Escape", "wait 5");
                 Assert.Contains("[save]", Screen());
+                // every load found the stage tables the save's peripherals stand on, and the PCs put back on them their cables
+                Assert.DoesNotContain(s_printed.ToString().Split('\n'), l => l.Contains("Unable to find this benchID") || l.Contains("Ignored this cable"));
             }, OwnTheAddOn);
         }
     }

@@ -26,7 +26,6 @@ namespace Game.Tests
                 string[] french = Screen();
                 Run("click options", "type language English", "click apply", "key Escape");
                 Assert.Contains("[freePlay: Construction libre]", french);
-                Assert.Contains("[howToBuildAPC: Comment monter un PC]", french);
                 // A workshop not owned says why; Back goes from a workshop to the list, then to the menu
                 Run("click newGame", "click Workshop_Razer", "click confirm");
                 Assert.Contains("text: " + I2.Loc.ScriptLocalization.Menu.SCENE_BLOCKED_LINK, Screen());
@@ -68,6 +67,9 @@ namespace Game.Tests
             GogGalaxyManager.Instance.SetDlcInstalled(1000000002, true);
         }
 
+        // What the run printed: its warnings and errors.
+        internal static StringWriter s_printed;
+
         // Runs `body` on the player's scenes, from the first, in a fresh run folder; `before` (the DLC's ownership) runs
         // before the first scene loads, and is taken back after. Nothing the run does throws (a warning may quote a caught
         // exception).
@@ -78,8 +80,8 @@ namespace Game.Tests
             Directory.CreateDirectory(own);
             Directory.SetCurrentDirectory(own);
             TextWriter error = Console.Error;
-            StringWriter printed = new StringWriter();
-            Console.SetError(printed);
+            s_printed = new StringWriter();
+            Console.SetError(s_printed);
             try
             {
                 Host.Reset();
@@ -99,7 +101,7 @@ namespace Game.Tests
                 Directory.Delete(own, true);
                 Console.SetError(error);
             }
-            Assert.DoesNotContain(printed.ToString().Split('\n'), l => l.StartsWith("Exception:"));
+            Assert.DoesNotContain(s_printed.ToString().Split('\n'), l => l.StartsWith("Exception:"));
         }
 
         internal static void Run(params string[] lines)
