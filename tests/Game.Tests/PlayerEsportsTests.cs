@@ -33,6 +33,7 @@ namespace Game.Tests
                 // Messenger: the first conversation, and a reply
                 Run("key F", "wait 30", "click Messenger", "wait 30", "click Alex", "wait 30");
                 Assert.Contains("otherPersonMessage: Hi! I'm Alex. Welcome to the team!", Screen());
+                Assert.DoesNotContain(Screen(), l => l.Contains("ConversationListEntry"));
                 Run("click reply1", "wait 200");
                 Assert.Contains(story.Progression.ActiveMessageLists.SelectMany(l => l.PreviousMessages), m => m is MobilePhoneConversationManager.PlayerEmojiSinglePhoneMessage);
                 // LikedIn's teams to join, Sports' league table and games, Settings' sound
