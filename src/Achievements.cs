@@ -231,7 +231,7 @@ public class Achievements : MonoBehaviour
 		foreach (AchievementDesc desc in GetAchievements(Trigger.PC))
 		{
 			if (!desc.m_incompletePC && !complete)
-				return;
+				continue;
 
             //if achievement can only apply to office chassis and this isn't one, skip it
             if (desc.m_officePCOnly && !officePC)
@@ -251,7 +251,7 @@ public class Achievements : MonoBehaviour
         foreach (AchievementDesc desc in GetAchievements(Trigger.TURN_ON_PC))
         {
             if (!desc.m_incompletePC && !complete)
-                return;
+                continue;
 
             //if achievement can only apply to office chassis and this isn't one, skip it
             if (desc.m_officePCOnly && !officePC)
