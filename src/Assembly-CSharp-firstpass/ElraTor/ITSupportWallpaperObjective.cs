@@ -31,7 +31,7 @@ namespace ElraTor
             }
             // we need to split the objectives where there is a , 
             // eg. if objective is MossFront,SmogMod then those will be two separate objectives
-            wallpaperSet = m_objective.Split(',').ToList();
+            wallpaperSet = m_wallpaperSetKey.Split(',').ToList();
 
         }
 
