@@ -32,7 +32,7 @@ namespace ElraTor
 			{
 				if (_checkVal <= (float)achievementDesc.m_intParam)
 				{
-					ESportsAchievements.TriggerOneShotAchievement(_trigger);
+					Achievements.DLCSetProgress(achievementDesc, 1);
 				}
 			}
 		}
@@ -44,7 +44,7 @@ namespace ElraTor
 			{
 				if (_checkVal >= (float)achievementDesc.m_intParam)
 				{
-					ESportsAchievements.TriggerOneShotAchievement(_trigger);
+					Achievements.DLCSetProgress(achievementDesc, 1);
 				}
 			}
 		}
@@ -133,9 +133,9 @@ namespace ElraTor
 				}
 				else
 				{
-					flag = (int)keyValuePair.Value >= 0;
-					flag2 = (int)keyValuePair.Value >= 1;
-					flag3 = (int)keyValuePair.Value >= 2;
+					flag |= (int)keyValuePair.Value >= 0;
+					flag2 |= (int)keyValuePair.Value >= 1;
+					flag3 |= (int)keyValuePair.Value >= 2;
 				}
 			}
 			ESportsAchievements.UpdateCountAchievement(Achievements.Trigger.DLC_ESPORTS_GIFT, num);
