@@ -100,7 +100,7 @@ public static class StringExt
     public static string InColour(this string str, Color col)
     {
         uint colour = (uint)(col.r * 255) << 16 | (uint)(col.g * 255) << 8 | (uint)(col.b * 255);
-        return string.Format("<color=#{1}>{0}</color>", str, colour.ToString("X"));
+        return string.Format("<color=#{1}>{0}</color>", str, colour.ToString("X6"));
     }
     
     public static string AtSize(this string str, int size)
