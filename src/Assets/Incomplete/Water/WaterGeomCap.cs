@@ -267,6 +267,10 @@ public class WaterGeomCap : MonoBehaviour
         mesh.normals = nml;
         mesh.uv = uvs;
         mesh.SetIndices(inds, MeshTopology.Triangles, 0);
+        if (m_meshFilter.sharedMesh != null)
+        {
+            Destroy(m_meshFilter.sharedMesh);
+        }
         m_meshFilter.sharedMesh = null;
         m_meshFilter.sharedMesh = mesh;
         m_meshRenderer.enabled = true;
