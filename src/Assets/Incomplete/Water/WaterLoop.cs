@@ -385,7 +385,7 @@ public class WaterLoop
         }
         save.m_components = components.ToArray();
         save.m_coolant = m_coolant == null ? string.Empty : m_coolant.m_id;
-        IEnumerable<PartDesc.Type> types = m_components.Select(x => x.GetPartInstance().GetPart().m_type);
+        IEnumerable<PartDesc.Type> types = components.Select(x => x.GetPart().m_type);
         save.m_complete = m_complete && types.Any(x => x == PartDesc.Type.RADIATOR) && types.Any(x => x == PartDesc.Type.CPU_BLOCK || x == PartDesc.Type.WATER_COOLED_GPU);
         return save;
     }
