@@ -267,7 +267,7 @@ public class Pin : CPin
 	public override void PopOpen()
 	{
 		duration = totalDuration;
-		IEnumerator animation = PinAnimation(false);
+		IEnumerator animation = PinAnimation(true);
 		while (animation.MoveNext())
 		{
 		}
