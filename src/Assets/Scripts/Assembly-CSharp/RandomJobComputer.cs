@@ -558,7 +558,10 @@ public static class RandomJobComputer
         }
         FilterParts(compMax);
 
-        InternalUpgradeToRun(compMax, d);
+        if (!InternalUpgradeToRun(compMax, d))
+        {
+            return false;
+        }
 
         save = compMax;
         return true;
@@ -571,7 +574,12 @@ public static class RandomJobComputer
             var cpu = save.cpuID.GetPart() as PartDescCPU;
             if (cpu.Test() < d.m_cpu.Test())
             {
-                save.cpuID = SelectFirst(save.cpuID, PartDesc.Type.CPU, x => (x as PartDescCPU).Test() > d.m_cpu.Test());
+                var newCpu = SelectFirst(save.cpuID, PartDesc.Type.CPU, x => (x as PartDescCPU).Test() > d.m_cpu.Test());
+                if (newCpu == null)
+                {
+                    return false;
+                }
+                save.cpuID = newCpu;
             }
         }
 
@@ -580,7 +588,12 @@ public static class RandomJobComputer
             var gpu = save.pciSlots[0].GetPart() as PartDescGPU;
             if (gpu.Test() < d.m_gpu.Test() || gpu.m_vramGb < d.m_gpu.m_vramGb)
             {
-                save.pciSlots[0] = SelectFirst(save.pciSlots[0], PartDesc.Type.GPU, x => (x as PartDescGPU).Test() > d.m_gpu.Test() && (x as PartDescGPU).m_vramGb >= d.m_gpu.m_vramGb);
+                var newGpu = SelectFirst(save.pciSlots[0], PartDesc.Type.GPU, x => (x as PartDescGPU).Test() > d.m_gpu.Test() && (x as PartDescGPU).m_vramGb >= d.m_gpu.m_vramGb);
+                if (newGpu == null)
+                {
+                    return false;
+                }
+                save.pciSlots[0] = newGpu;
             }
         }
 
@@ -612,7 +625,12 @@ public static class RandomJobComputer
 
         if (save.GetStorage() < d.m_storage)
         {
-            save.storageSlots[0] = SelectFirst(save.ramSlots[0], PartDesc.Type.HDD, x => (x as PartDescStorage).m_sizeGb > d.m_storage);
+            var newStorage = SelectFirst(save.ramSlots[0], PartDesc.Type.HDD, x => (x as PartDescStorage).m_sizeGb > d.m_storage);
+            if (newStorage == null)
+            {
+                return false;
+            }
+            save.storageSlots[0] = newStorage;
         }
 
         if(save.cpuID == null || save.pciSlots[0] == null || save.ramSlots[0] == null || save.storageSlots[0] == null)
