@@ -236,6 +236,7 @@ public class Shop : MonoBehaviour
     public void OnSelectCategory( PartDesc.ShopCategory cat )
     {
         m_type = cat;
+        m_manufacturer = string.Empty;
         m_searchFiltersPanel.SearchFilters.Clear();
         m_searchFiltersPanel.CollapseAllCategories();
         ConstructItems( true );
@@ -508,7 +509,7 @@ public class Shop : MonoBehaviour
         }
 
         // move the content's bottom edge down to fit all the rows.
-        m_landingCategories.content.offsetMin = m_landingCategories.content.offsetMin.WithY( -( ( ( m_shopCategories.Length - 1 ) / COLUMNS ) + 1 ) * ( max_height + 10 ) );
+        m_landingCategories.content.offsetMin = m_landingCategories.content.offsetMin.WithY( -( ( ( m_shopCategories.Length + m_fauxCategories.Length - 1 ) / COLUMNS ) + 1 ) * ( max_height + 10 ) );
 
         SetLocation( string.Empty );
         m_categories.GetChild( 0 ).GetComponent<Button>().interactable = false;
