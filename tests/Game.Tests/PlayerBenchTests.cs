@@ -92,6 +92,7 @@ namespace Game.Tests
                 Assert.All(socket.blockedBy, p => Assert.True(p.IsBlocking(socket)));
                 Run(lines.Skip(closed).Take(keyboard - closed).ToArray());
                 Assert.Contains("name: Power draw", Screen());
+                Assert.Contains("name: PSU wattage", Screen());
                 // The BIOS hint went with the start-up screen
                 Assert.DoesNotContain(Screen(), l => l.StartsWith("biosError"));
                 WorkStation bench = GameObject.Find("bench1").GetComponent<WorkStation>();

@@ -20,7 +20,7 @@ public class HWMonitor : MonoBehaviour
 
         if (m_countersPerColumn > 5)
         {
-            m_countersPerColumn /= 3;
+            m_countersPerColumn = (m_countersPerColumn + 2) / 3;
         }
 
         for (int i = 0; i < cpu.m_cores; ++i)
