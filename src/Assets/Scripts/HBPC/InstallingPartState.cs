@@ -468,7 +468,7 @@ public class InstallingPartState : WorkingOnComputerStateBase {
 			{
 				m_degrees = Mathf.MoveTowards(m_degrees, 0, 10);
 			}
-			if(m_accept && (m_degrees == 0 || m_degrees == 180))
+			if(m_accept && (m_degrees == 0 || Mathf.Abs(m_degrees) == 180))
 			{
 				if(m_degrees < -90 || m_degrees > 90)
 				{
@@ -811,7 +811,7 @@ public class InstallingPartState : WorkingOnComputerStateBase {
 			}
 			else
 			{
-				if(m_screws.Count == 0)
+				if(from != m_standOffs)
 				{
 					StartSecondaryAnimationStep();
 				}
