@@ -116,6 +116,7 @@ public class InputIcon: MonoBehaviour {
         var xPos = 0f;
         foreach (var map in mapping) {
             var icon = CreateForCurrent(map, container.transform);
+            if (!icon) continue;
             (icon.transform as RectTransform).localPosition = (icon.transform as RectTransform).localPosition.WithX(xPos + (icon.transform as RectTransform).rect.center.x);
             xPos += (icon.transform as RectTransform).rect.width;
         }
