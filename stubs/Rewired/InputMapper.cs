@@ -33,6 +33,20 @@ namespace Rewired
             return true;
         }
 
+        public void Stop()
+        {
+            if (m_context == null)
+            {
+                return;
+            }
+            UnityEngine.Host.KeyPressed -= OnKeyPressed;
+            m_context = null;
+            if (StoppedEvent != null)
+            {
+                StoppedEvent(new StoppedEventData());
+            }
+        }
+
         private void OnKeyPressed(string key)
         {
             UnityEngine.Host.KeyPressed -= OnKeyPressed;

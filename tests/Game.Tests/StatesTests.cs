@@ -378,6 +378,13 @@ namespace Game.Tests
             keys.OnApply();
             PCBSInput.ReadPrefs();
             Assert.Equal("Tab", PCBSInput.m_inventory.GetCurrentMapping());
+
+            // Back while a key is awaited ends the wait: the next key binds nothing.
+            inventory.OnRedefineKey();
+            keys.OnBack();
+            Host.PressKey("K");
+            Assert.Equal("Tab", PCBSInput.m_inventory.GetCurrentMapping());
+            Host.ReleaseKeys();
         }
 
         [Fact]

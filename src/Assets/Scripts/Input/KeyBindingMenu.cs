@@ -153,6 +153,7 @@ public class KeyBindingMenu : MonoBehaviour {
     public void OnBack() {
         if (m_redefineControl != null) {
             if (!PCBSInput.m_exit.IsDown()) {
+                m_inputMapper.Stop();
                 m_redefinePrompt.SetActive(false);
                 m_redefineControl = null;
             }
