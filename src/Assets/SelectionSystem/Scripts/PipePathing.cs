@@ -510,8 +510,8 @@ public class PipePathing : MonoBehaviour
 
 	private bool CanTravel(IntVector3 start, IntVector3 end)
 	{
-		Vector3 a = start.ToVector3() + NODE_SIZE_VEC / 2f;
-		Vector3 b = end.ToVector3() + NODE_SIZE_VEC / 2f;
+		Vector3 a = start.ToVector3() + Vector3.one * 0.5f;
+		Vector3 b = end.ToVector3() + Vector3.one * 0.5f;
 		Vector3 vector = b - a;
 		int num = (int)(vector.magnitude / 0.012f);
 		for (float num2 = 0f; num2 <= (float)num; num2 += 1f)
