@@ -267,7 +267,7 @@ public class WorkshopController : MonoBehaviour
     public void StoreCarriedCase()
     {
         slsys.AddComputerToStorage(m_carryingCase, m_carryingStatus);
-        Destroy(m_carryingCase);
+        Destroy(m_carryingCase.gameObject);
         m_carryingCase = null;
     }
 
