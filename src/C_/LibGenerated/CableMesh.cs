@@ -227,6 +227,7 @@ public class CableMesh : UnityEngine.MonoBehaviour
 
 				if (!materials[p1])
 				{
+					nextId += totalSegmentsForPins * m_radialPoints;
 					continue;
 				}
 
@@ -374,10 +375,12 @@ public class CableMesh : UnityEngine.MonoBehaviour
 					maxRad = new UnityEngine.Vector2(m_desc.m_sleeveRadius, m_desc.m_sleeveRadius);
 				}
 
-				for (int j = 0; j < m_pinConnect.Length; ++j)
+				int pinSeg = (m_bundle == CableVisuals.Bundle.PartialSleeved) ? i - m_segmentsInSubCurve[0] : i;
+
+				for (int j = 0; j < m_pinConnect.Length && pinSeg >= 0 && pinSeg < totalSegmentsForPins; ++j)
 				{
-					maxRad.x = UnityEngine.Mathf.Max(maxRad.x, UnityEngine.Mathf.Abs(m_pinOffsets[j, i].x));
-					maxRad.y = UnityEngine.Mathf.Max(maxRad.y, UnityEngine.Mathf.Abs(m_pinOffsets[j, i].y));
+					maxRad.x = UnityEngine.Mathf.Max(maxRad.x, UnityEngine.Mathf.Abs(m_pinOffsets[j, pinSeg].x));
+					maxRad.y = UnityEngine.Mathf.Max(maxRad.y, UnityEngine.Mathf.Abs(m_pinOffsets[j, pinSeg].y));
 				}
 
 				bc.size = new UnityEngine.Vector3(maxRad.x, maxRad.y, 0.0f) * 2.0f / transform.parent.lossyScale.x;
@@ -448,7 +451,7 @@ public class CableMesh : UnityEngine.MonoBehaviour
 			UnityEngine.Vector3 lastCup = UnityEngine.Vector3.zero;
 			UnityEngine.Vector3 lastCright = UnityEngine.Vector3.zero;
 
-			for( float i = 0.0f; i < RIGHT_HAND_RULE_TEST_STEPS; i += 1.0f / RIGHT_HAND_RULE_TEST_STEPS )
+			for( float i = 0.0f; i < 1.0f; i += 1.0f / RIGHT_HAND_RULE_TEST_STEPS )
 			{
 				UnityEngine.Vector3 cfwd   = c.At(i + (1.0f / RIGHT_HAND_RULE_TEST_STEPS)) - c.At(i);
 				UnityEngine.Vector3 cup    = UnityEngine.Vector3.Slerp(m_transforms[s    ].up  , m_transforms[s + 1].up   , i);
