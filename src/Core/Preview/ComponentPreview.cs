@@ -77,9 +77,11 @@ public class ComponentPreview : MonoBehaviour
     public static Sprite RefreshPreview(PartDesc part, bool customSetting, Vector3 rot, float zoom)
     {
         GetPreview(part, true);
+        string partId = part.m_subPart == null ? part.m_id : part.m_id + "/" + part.m_subPart;
         while (m_requests.Count > 0)
         {
-            var it = s_instance.TakeAShot(customSetting, rot, zoom);
+            bool isPart = m_requests.Peek().m_id == partId;
+            var it = s_instance.TakeAShot(customSetting && isPart, rot, zoom);
             do
             {
 
@@ -87,9 +89,9 @@ public class ComponentPreview : MonoBehaviour
             while (it.MoveNext()) ;
         }
 
-        if (m_generated.ContainsKey(part.m_id))
+        if (m_generated.ContainsKey(partId))
         {
-            return m_generated[part.m_id];
+            return m_generated[partId];
         }
         else
         {
