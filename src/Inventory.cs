@@ -313,7 +313,7 @@ public class Inventory : MonoBehaviour
         // Filter down based on item type:
         if (m_currentCategory != PartDesc.ShopCategory.All)
         {
-            if (m_currentCategory == PartDesc.ShopCategory.CaseParts && m_forCase.m_computer.m_status.jobID != 0)
+            if (m_currentCategory == PartDesc.ShopCategory.CaseParts && m_forCase != null && m_forCase.m_computer.m_status.jobID != 0)
             {
                 instances = instances.Where(x => x.GetPart().m_shopCategory == m_currentCategory ||
                                             x.GetJobId() == m_forCase.m_computer.m_status.jobID);
