@@ -67,7 +67,7 @@ public class LED : MonoBehaviour
         {
             // Automatically add any child renderers, filtering out hidden ones
             m_renderers.AddRange(GetComponentsInChildren<Renderer>().Where(
-                (x, i) => x && i < x.sharedMaterials.Length && x.sharedMaterials[i] && !x.sharedMaterials[i].HasProperty("_Drain")));
+                x => x && x.sharedMaterials.Any(m => m && !m.HasProperty("_Drain"))));
         }
 
         // Need to make a copy of all emissive materials so we turn off just this instance
