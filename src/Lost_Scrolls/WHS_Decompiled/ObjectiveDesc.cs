@@ -47,7 +47,7 @@ public class ObjectiveDesc : HTMLTableReadable
 		{
 			return list.ChooseRandom<string>();
 		}
-		invalid = false;
+		invalid = this.m_params.Count > 0;
 		return string.Empty;
 	}
 
