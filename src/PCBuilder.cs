@@ -717,8 +717,7 @@ public class PCBuilder : MonoBehaviour
         {
             if (parts[i] != null && !parts[i].IsProxy())
             {
-                ++output;
-                if (output >= max)
+                if (output++ >= max)
                 {
                     Debug.LogWarningFormat("Prebuild format cannot include {0} in slot {1}", parts[i].GetPartId(), i);
                 }
