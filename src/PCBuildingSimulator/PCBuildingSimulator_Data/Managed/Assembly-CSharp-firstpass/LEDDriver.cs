@@ -54,7 +54,10 @@ public class LEDDriver
 				// WS for Peripherals
 				m_workStation = caseC.GetComponentInParent<WorkStation>();
 				RegisterPerifLEDs(m_workStation);
-				m_workStation.m_configChange += OnConfigChange;
+				if (m_workStation != null)
+				{
+					m_workStation.m_configChange += OnConfigChange;
+				}
 			}
 		}
 
