@@ -67,7 +67,7 @@ public class MouseDrag : MonoBehaviour
 		//if dragObj is held, calculate the destination position along the ray.
 		//set isKinematic to false to interact the object with other objects
 
-		Ray ray = Camera.main.ViewportPointToRay(new Vector3(0.5f, 0.5f, 0.0f) * 0.2f);
+		Ray ray = Camera.main.ViewportPointToRay(new Vector3(0.5f, 0.5f, 0.0f));
 
 
 		if (!dragObj)
