@@ -26,7 +26,10 @@ public class HBPCInspectionLabel : MonoBehaviour
 	
 	void Awake()
 	{
-		SetSelected( false);
+		if( m_lines != null)
+		{
+			SetSelected( false);
+		}
 	}
 	public void OnSelect()
 	{
@@ -90,6 +93,7 @@ public class HBPCInspectionLabel : MonoBehaviour
 			il.m_targets[ii] = trans;
 			il.m_targetRets[ii] = Instantiate<HBPCInspectionTarget>( this.m_targetPrefab, parent);		
 		}
+		il.SetSelected( false);
 	}
 	public Vector3 GetLabelWorldPosition() 
 	{
