@@ -52,8 +52,8 @@ public class PipeDepthHint : MonoBehaviour
         DoNode(m_prev, m_prevNodeIndicator, m_prevAligned);
         DoNode(m_next, m_nextNodeIndicator, m_nextAligned);
 
-        Vector3 nodePrev = transform.InverseTransformPoint(m_prev.position);
-        Vector3 nodeNext = transform.InverseTransformPoint(m_next.position);
+        Vector3 nodePrev = m_prev != null ? transform.InverseTransformPoint(m_prev.position) : Vector3.zero;
+        Vector3 nodeNext = m_next != null ? transform.InverseTransformPoint(m_next.position) : Vector3.zero;
 
         m_xPos.SetActive(xPos || xna);
         m_xNeg.SetActive(xNeg || xnb);
@@ -69,6 +69,9 @@ public class PipeDepthHint : MonoBehaviour
 
     private void SetGuides(Transform node, ref bool xPos, ref bool xNeg, ref bool yPos, ref bool yNeg, ref bool xy, ref Vector3 snapTo)
     {
+        if (node == null)
+            return;
+
         Vector3 offset = transform.InverseTransformPoint(node.position);
 
         float snapAmount = 0.2f;
