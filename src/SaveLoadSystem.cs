@@ -1044,8 +1044,8 @@ public partial class SaveLoadSystem : MonoBehaviour
             }
             int foundSlot = -1;
 
-            bool slotFitsPart = destinationSlots[i].FitsSlot(part.GetPart());
-            if ( GameController.IsElratorDLC() && !slotFitsPart )
+            bool slotFitsPart = destinationSlots[i] != null && destinationSlots[i].FitsSlot(part.GetPart());
+            if ( GameController.IsElratorDLC() && !slotFitsPart && destinationSlots[i] != null )
             {
                 // This would imply a wrong set up that would break the lesson.
                 Debug.LogErrorFormat( "SaveLoadSystem:InstallSlots:This part [{0}] does not fit the slot [{1}] index [{2}], strange things will happen. MUST FIX.", part.GetPartId(), destinationSlots[i].m_slotType, i );
@@ -1109,7 +1109,8 @@ public partial class SaveLoadSystem : MonoBehaviour
         // Asks for any slot of the same type.
         for (int j = 0; j < destinationSlots.Length; ++j)
         {
-            if (destinationSlots[j].GetComponent() == null
+            if (destinationSlots[j] != null
+                && destinationSlots[j].GetComponent() == null
                 && destinationSlots[j].FitsSlot(part.GetPart()))
             {
                 destinationSlots[j].InstantiatePart(part, false);
