@@ -435,7 +435,7 @@ public class BenchSlot : MonoInteractable
     public void SetComputer(ComputerSave pc, bool showPackedObjectIfApplicable)
     {
         m_save = pc;
-        m_status = pc.m_status;
+        m_status = pc != null ? pc.m_status : new ComputerCareerStatus();
         IsSlotAvailable = pc == null;
         if (showPackedObjectIfApplicable && m_packedObject != null)
         {
