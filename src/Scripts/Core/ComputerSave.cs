@@ -1871,7 +1871,7 @@ public class ComputerSave : ISerializationCallbackReceiver
             return;
         }
 
-        if (RemovePartInPrefabSlot(slot, prefab.gpuSlots, radiatorSlots))
+        if (RemovePartInPrefabSlot(slot, prefab.gpuSlots, pciSlots))
         {
             return;
         }
