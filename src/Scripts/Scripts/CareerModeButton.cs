@@ -132,7 +132,10 @@ public class CareerModeButton : MonoBehaviour
 
     private void ShowOptions(bool active)
     {
-        CareerModeManager.Instance.CareerModeToLoad = (int)m_id;
+        if (active)
+        {
+            CareerModeManager.Instance.CareerModeToLoad = (int)m_id;
+        }
         m_optionsParent.SetActive(active);
     }
 
