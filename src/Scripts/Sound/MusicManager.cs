@@ -171,6 +171,10 @@ public class MusicManager : MonoBehaviour
 		Array.Resize<AudioClip>(ref this.m_tunes, this.m_tunes.Length + 1);
 		Array.Resize<bool>(ref this.m_enabledSoundTrack, this.m_enabledSoundTrack.Length + 1);
 		this.m_enabledSoundTrack[num] = true;
+		if (this.m_musicSource == MusicManager.MusicSource.SoundTrack)
+		{
+			this.m_enabled = this.m_enabledSoundTrack;
+		}
 		this.m_tunes[num] = clip;
 		Action onTrackListChange = this.m_onTrackListChange;
 		if (onTrackListChange == null)
@@ -191,6 +195,10 @@ public class MusicManager : MonoBehaviour
 			{
 				Array.Resize<bool>(ref this.m_enabledSoundTrack, this.m_enabledSoundTrack.Length + 1);
 				this.m_enabledSoundTrack[num] = true;
+			}
+			if (this.m_musicSource == MusicManager.MusicSource.SoundTrack)
+			{
+				this.m_enabled = this.m_enabledSoundTrack;
 			}
 			this.m_tunes[num] = clip;
 			Action onTrackListChange = this.m_onTrackListChange;
@@ -215,6 +223,10 @@ public class MusicManager : MonoBehaviour
 		}
 		CSharpExt.RemoveAt<AudioClip>(ref this.m_tunes, index);
 		CSharpExt.RemoveAt<bool>(ref this.m_enabledSoundTrack, index);
+		if (this.m_musicSource == MusicManager.MusicSource.SoundTrack)
+		{
+			this.m_enabled = this.m_enabledSoundTrack;
+		}
 		Action onTrackListChange = this.m_onTrackListChange;
 		if (onTrackListChange != null)
 		{
@@ -482,6 +494,10 @@ public class MusicManager : MonoBehaviour
 		{
 			this.m_enabledFiles[i] = true;
 		}
+		if (this.m_musicSource == MusicManager.MusicSource.UserFiles)
+		{
+			this.m_enabled = this.m_enabledFiles;
+		}
 		PlayerPrefs.SetString(MusicManager.UserPath, this.m_userPath);
 	}
 
@@ -491,7 +507,7 @@ public class MusicManager : MonoBehaviour
 		if (File.Exists("Data/radios.txt"))
 		{
 			string text = File.ReadAllText("Data/radios.txt");
-			string[] array = text.Split(new char[]{'\n'});
+			string[] array = text.Split(new char[]{'\n', '\r'});
 			string[] array2 = array;
 			for (int i = 0; i < array2.Length; i++)
 			{
