@@ -26,8 +26,11 @@ public class SoundPlayer : MonoBehaviour
 	public AudioSource Play2DSoundAtVolume(Transform sound, float volume = 1f)
 	{
 		AudioSource component = sound.GetChild(UnityEngine.Random.Range(0, sound.childCount - 1)).GetComponent<AudioSource>();
+		float templateVolume = component.volume;
 		component.volume = volume;
-		return this.PlaySoundAtSource(sound, base.transform);
+		AudioSource result = this.PlaySoundAtSource(component, base.transform);
+		component.volume = templateVolume;
+		return result;
 	}
 
 	public AudioSource Play2DSound(Transform sound)
