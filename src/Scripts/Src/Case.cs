@@ -590,7 +590,7 @@ public class Case : CBlocker {
 
         ComponentPC power = psuSlot.GetComponentInChildren<ComponentPC>();
         //Don't turn on If there is no PSU Power
-        if (power.GetPartInstance().IsBroken())
+        if (!power || power.GetPartInstance().IsBroken())
             return false;
 
         BenchSlot bs = GetComponentInParent<BenchSlot>();
@@ -621,7 +621,7 @@ public class Case : CBlocker {
 
             foreach (var led in m_leds)
             {
-                led.SetOn(true);
+                if (led) led.SetOn(true);
             }
 
 
