@@ -83,7 +83,7 @@ public class HTMLTableReader {
 		if (value == string.Empty) return 0;
 
 		float f;
-		if (float.TryParse(value, out f)) {
+		if (float.TryParse(value, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out f)) {
 			return f;
 		} else {
 			Debug.LogErrorFormat("{0} is not a float in {1}", value, errorStack());
