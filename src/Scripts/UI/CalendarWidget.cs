@@ -73,7 +73,7 @@ public class CalendarWidget : MonoBehaviour
         var startDate = firstOfMonth.AddDays(-(int)firstOfMonth.DayOfWeek);
         var firstDayIndex = m_focusDay - (focus - startDate).Days;
 
-        for (int i = 0; i < 35; i++)
+        for (int i = 0; i < ((int)firstOfMonth.DayOfWeek + DateTime.DaysInMonth(focus.Year, focus.Month) + 6) / 7 * 7; i++)
         {
             var day = Instantiate(m_calendarCellPrefab, m_calendarContainer).Init(calendar, firstDayIndex + i, focus.Month);
             int clickDay = firstDayIndex + i;
