@@ -178,7 +178,8 @@ public class GameController : MonoBehaviour {
     {
         if ( m_pipeConnectorType == null )
         {
-            m_pipeConnectorType = CareerStatus.Get().GetInventory().First( ( PartInstance x ) => { return x.GetPart().m_type == PartDesc.Type.PIPE_CONNECTORS; } ).GetPart();
+            PartInstance connector = CareerStatus.Get().GetInventory().FirstOrDefault( ( PartInstance x ) => { return x.GetPart().m_type == PartDesc.Type.PIPE_CONNECTORS; } );
+            m_pipeConnectorType = connector != null ? connector.GetPart() : PartsDatabase.GetAllParts().First( ( PartDesc x ) => { return x.m_type == PartDesc.Type.PIPE_CONNECTORS; } );
         }
         return m_pipeConnectorType;
     }
