@@ -66,7 +66,11 @@ internal class PartDescCase : PartDesc
             case "PSU size":
                 foreach (String split in value.Split(','))
                 {
-                    m_PSUSize.Add((PSUSize)HTMLTableReader.GetEnumFromString(errorStack, PSUSizeExt.s_names, split));
+                    String psu = split.Trim();
+                    if (psu.Length > 0)
+                    {
+                        m_PSUSize.Add((PSUSize)HTMLTableReader.GetEnumFromString(errorStack, PSUSizeExt.s_names, psu));
+                    }
                 }
                 return true;
             case "Is Open Bench":
