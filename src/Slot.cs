@@ -1267,15 +1267,15 @@ public class Slot : CBlocker
 
                     if (best)
                     {
+                        Quaternion bridgeRot = lowL.transform.rotation;
                         if (m_case.m_SliBehindGpus)
                         {
-                            lowL.transform.localEulerAngles = new Vector3(lowL.transform.localEulerAngles.x, lowL.transform.localEulerAngles.y,
-                                lowL.transform.localEulerAngles.z + 180);
+                            bridgeRot *= Quaternion.Euler(0f, 0f, 180f);
                         }
                         var bridge = Instantiate(best);
                         bridge.transform.parent = m_component.transform;
                         bridge.transform.position = lowL.transform.position;
-                        bridge.transform.rotation = lowL.transform.rotation;
+                        bridge.transform.rotation = bridgeRot;
                         bridge.SetBottomTransform(topL.transform, lowL.m_arc, m_case.m_SliBehindGpus);
                         m_component.RefreshRenderables();
                     }
