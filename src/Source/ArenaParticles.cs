@@ -43,6 +43,8 @@ namespace ElraTor
 
         private float m_prevBackTime = float.MaxValue;
         private float m_prevSideTime = float.MaxValue;
+        private float[] m_prevBackTimes = null;
+        private float[] m_prevSideTimes = null;
 
         [SerializeField]
         private float m_confettiSoundDelay = 0.75f;
@@ -83,17 +85,36 @@ namespace ElraTor
             }
         }
 
+        private static float[] NewPrevTimes(int _count)
+        {
+            float[] times = new float[_count];
+            for (int i = 0; i < _count; i++)
+            {
+                times[i] = float.MaxValue;
+            }
+            return times;
+        }
+
         private void TickEmitterCheck()
         {
+            if (m_prevBackTimes == null || m_prevBackTimes.Length != m_checkBackEmitters.Length)
+            {
+                m_prevBackTimes = NewPrevTimes(m_checkBackEmitters.Length);
+            }
+            if (m_prevSideTimes == null || m_prevSideTimes.Length != m_checkSideEmitters.Length)
+            {
+                m_prevSideTimes = NewPrevTimes(m_checkSideEmitters.Length);
+            }
+
             for (int i = 0; i < m_checkBackEmitters.Length; i++)
             {
                 if (m_checkBackEmitters[i].gameObject.activeInHierarchy && m_checkBackEmitters[i].isEmitting )
                 {
-                    if( m_prevBackTime > m_checkBackEmitters[i].time ) // restart - firework change, play sound
+                    if( m_prevBackTimes[i] > m_checkBackEmitters[i].time ) // restart - firework change, play sound
                     {
                         SoundPlayer.Get().Play2DSound(m_backFireworkSound);
                     }
-                    m_prevBackTime = m_checkBackEmitters[i].time;
+                    m_prevBackTimes[i] = m_checkBackEmitters[i].time;
                 }
             }
 
@@ -101,11 +122,11 @@ namespace ElraTor
             {
                 if (m_checkSideEmitters[i].gameObject.activeInHierarchy && m_checkSideEmitters[i].isEmitting)
                 {
-                    if (m_prevSideTime > m_checkSideEmitters[i].time) // restart - firework change, play sound
+                    if (m_prevSideTimes[i] > m_checkSideEmitters[i].time) // restart - firework change, play sound
                     {
                         SoundPlayer.Get().Play2DSound(m_sideFireworkSound);
                     }
-                    m_prevSideTime = m_checkSideEmitters[i].time;
+                    m_prevSideTimes[i] = m_checkSideEmitters[i].time;
                 }
             }
         }
