@@ -989,7 +989,7 @@ namespace ElraTor
         // for each new day, everything to prepare for that day occurs.
         public void StartNewDay(int _day)
         {
-            Debug.LogWarningFormat("******************** Starting new day: ({0}) currLeague={1} currTeam={2}", _day, SceneOnlySingleton<EsportsStoryDLC>.Instance.Progression.CurrentEvent.ID, SceneOnlySingleton<EsportsStoryDLC>.Instance.Progression.CurrentTeam.ID);
+            Debug.LogWarningFormat("******************** Starting new day: ({0}) currLeague={1} currTeam={2}", _day, SceneOnlySingleton<EsportsStoryDLC>.Instance.Progression.CurrentEvent != null ? SceneOnlySingleton<EsportsStoryDLC>.Instance.Progression.CurrentEvent.ID : "none", SceneOnlySingleton<EsportsStoryDLC>.Instance.Progression.CurrentTeam != null ? SceneOnlySingleton<EsportsStoryDLC>.Instance.Progression.CurrentTeam.ID : "none");
 
             // Send End Week messages (do this since we no longer show the post-event popup).
             if (IsSaturday(_day))
