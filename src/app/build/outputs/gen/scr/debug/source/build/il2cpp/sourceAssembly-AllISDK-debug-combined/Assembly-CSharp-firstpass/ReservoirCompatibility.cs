@@ -61,7 +61,10 @@ public class ReservoirCompatibility : FauxCategoryPage
 		if (this.Populating != null)
 		{
 			base.StopCoroutine(this.Populating);
-			UnityEngine.Object.DestroyImmediate(this.m_physicalCase);
+			if (this.m_physicalCase != null)
+			{
+				UnityEngine.Object.DestroyImmediate(this.m_physicalCase.gameObject);
+			}
 		}
 		this.Populating = base.StartCoroutine(this.PopulateReservoirs(casePart));
 	}
@@ -101,7 +104,7 @@ public class ReservoirCompatibility : FauxCategoryPage
 				}
 			}
 		}
-		UnityEngine.Object.DestroyImmediate(this.m_physicalCase);
+		UnityEngine.Object.DestroyImmediate(this.m_physicalCase.gameObject);
 		this.m_noneSupported.SetActive(none);
 	}
 
