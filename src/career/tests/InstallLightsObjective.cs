@@ -83,6 +83,14 @@ public class InstallLightsObjective : Objective
                     continue;
                 }
             }
+            else
+            {
+                foreach (LEDConfig config in save.m_software.m_LEDConfig.GetConfig(instance))
+                {
+                    gotConfig = true;
+                    break;
+                }
+            }
 
             if (!gotConfig)
             {
