@@ -109,7 +109,7 @@ public class OverclockObjective : Objective
 			}
 			int percentage = -m_targetClockspeed;
 			float factor = 1.0f + ((float)percentage / 100.0f);
-			m_targetClockspeed = GetType() == Objective.Type.OVERCLOCK_CPU ? 
+			m_targetClockspeed = IsForCPU(this) ? 
 				CalculateTargetCPUSpeed( computer, factor ) : CalculateTargetGPUSpeed( computer, factor ) ;
 		}
 
