@@ -23,7 +23,7 @@ public class StorageObjective : Objective {
 		}
 	}
 	public override void DeriveRandomTarget(ComputerSave finish) {
-		m_target = finish.GetRAM();
+		m_target = finish.GetStorage();
 	}
 	
 	public override string GetTagContents (Job job)
