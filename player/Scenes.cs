@@ -288,7 +288,7 @@ namespace ConsolePlayer
             });
         }
 
-        // The workshop selection: one page with a button per workshop of the catalogue after the first.
+        // The workshop selection: one page with a button per workshop of the catalogue, less the story content ones.
         static void WorkshopSelection(Transform parent)
         {
             Add<WorkshopSelectionMenu>("workshopSelection", parent, m =>
