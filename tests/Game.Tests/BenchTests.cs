@@ -655,7 +655,7 @@ namespace Game.Tests
             return b.Case.GetComponentsInChildren<ComponentPC>().Where(x => x.m_isPlaceholder).ToArray();
         }
 
-        // Job 25: the bench's "work on PC" takes the player off the floor to the bench's orbit camera and the bench UI; a
+        // The bench's "work on PC" takes the player off the floor to the bench's orbit camera and the bench UI; a
         // new career starts in cabling mode (its tutorial asks for it), the mode buttons switch modes, power switches the
         // PC, and back returns to walking where the player was.
         [Fact]
@@ -693,7 +693,7 @@ namespace Game.Tests
             Assert.Equal(standing, b.player.transform.position);
         }
 
-        // Job 26: in assembly mode the inventory offers the parts; the one picked gets a placeholder in each free slot it
+        // In assembly mode the inventory offers the parts; the one picked gets a placeholder in each free slot it
         // fits, and installing it into one (what clicking the placeholder does) lays the stand-offs, lowers the part in and
         // drives its screws (all by themselves with the auto-build tools), then the bench is back with the part installed.
         [Fact]
@@ -739,7 +739,7 @@ namespace Game.Tests
             Assert.Equal("MB", b.slot.GetComputer().motherboardID.GetPartId());
         }
 
-        // Job 26: placeholders go only into the free slots the picked part fits; with none free the bench says so; and
+        // Placeholders go only into the free slots the picked part fits; with none free the bench says so; and
         // backing out of an install takes the part out again and back to the inventory.
         [Fact]
         public void PlaceholdersMarkOnlyFreeFittingSlotsAndBackingOutOfAnInstallReturnsThePart()
@@ -776,7 +776,7 @@ namespace Game.Tests
             Assert.Null(b.slot.GetComputer().ramSlots[1]);
         }
 
-        // Job 27: a part that can come out (the cooler) is unscrewed and lifted out by the uninstall state, which turns the
+        // A part that can come out (the cooler) is unscrewed and lifted out by the uninstall state, which turns the
         // PC off, puts the part back in the inventory and wipes the paste off the CPU it sat on.
         [Fact]
         public void UninstallingTheCoolerReturnsItToTheInventoryAndWipesTheCpuPaste()
@@ -812,7 +812,7 @@ namespace Game.Tests
             return b.Case.GetComponentsInChildren<Pin>().Single(x => x.m_uiName == PinName.Panel);
         }
 
-        // Job 27: the drive bay is blocked while the side panel is shut; opening the panel (its pin) takes a second of
+        // The drive bay is blocked while the side panel is shut; opening the panel (its pin) takes a second of
         // animation, unblocks the bay, and the open panel is kept with the PC and comes back open when it is loaded.
         [Fact]
         public void TheShutSidePanelBlocksTheDriveUntilItsPinIsOpenedAndStaysOpenInTheSave()
@@ -862,7 +862,7 @@ namespace Game.Tests
             return connector.transform.GetChild(0).GetComponent<cakeslice.CustomOutline>().enabled;
         }
 
-        // Job 28: in cabling mode the free connectors that can take a cable light up (those inside the case only once its
+        // In cabling mode the free connectors that can take a cable light up (those inside the case only once its
         // side panel is open); the cable state started on one lights up where it can go; laying the cable connects both
         // ends and makes the PC ready, and the PC keeps the cable; unplugging it takes the cable out of the PC again.
         [Fact]
@@ -910,7 +910,7 @@ namespace Game.Tests
             Assert.False(pc.CheckStatus(out _));
         }
 
-        // Job 36: switched on, the monitor shows the BIOS screen for four seconds; with no OS and no installer it stops
+        // Switched on, the monitor shows the BIOS screen for four seconds; with no OS and no installer it stops
         // there saying so; with the OS installer's USB drive in, it installs the OS onto the boot drive, loads it and
         // starts the desktop, and the PC counts as booted.
         [Fact]
@@ -942,7 +942,7 @@ namespace Game.Tests
             Assert.Equal(new[] { "ADDPROGRAM" }, pc.m_software.m_programs);
         }
 
-        // Job 36: the BIOS names the first thing missing (memory before the OS); with memory and an OS on the boot drive
+        // The BIOS names the first thing missing (memory before the OS); with memory and an OS on the boot drive
         // it skips the install and goes through the loading screen to the desktop.
         [Fact]
         public void BiosNamesTheFirstThingMissingAndAnInstalledOsLoadsStraightToTheDesktop()
@@ -965,7 +965,7 @@ namespace Game.Tests
             Assert.True(b.slot.GetComputer().m_status.bootedToOS);
         }
 
-        // Job 32: the bench's keyboard can be swapped once the peripheral shop's level is reached; the swap shows the
+        // The bench's keyboard can be swapped once the peripheral shop's level is reached; the swap shows the
         // keyboards of the inventory only, and the one picked replaces the keyboard on the bench.
         [Fact]
         public void SwappingThePeripheralUnlocksWithItsShopAndPutsThePickedKeyboardOnTheBench()
@@ -999,7 +999,7 @@ namespace Game.Tests
             return part.transform.Find(light).GetComponent<Renderer>().sharedMaterials[0].GetColor("_EmissionColor");
         }
 
-        // Job 33: switched on, a PC with its OS drives its parts' LEDs from its lighting set-up: the GPU's ring flashes
+        // Switched on, a PC with its OS drives its parts' LEDs from its lighting set-up: the GPU's ring flashes
         // (full, then half brightness each second); a new colour and effect for the PC (what the lighting editor sets)
         // take over at once except on a light that can't be recoloured; switched off, the lights go out.
         [Fact]
@@ -1028,7 +1028,7 @@ namespace Game.Tests
             Assert.False(ring.IsKeywordEnabled("_EMISSION"));
         }
 
-        // Job 31: in piping mode, a pipe laid from the pump-reservoir's outlet to the CPU block (what a long press on the
+        // In piping mode, a pipe laid from the pump-reservoir's outlet to the CPU block (what a long press on the
         // other fitting does in the pipe state) runs through the case's pipe grid, built on the way for a fresh case; a
         // second pipe back closes the loop, which then fills with coolant and drains again.
         [Fact]

@@ -144,7 +144,7 @@ namespace Game.Tests
             return Items().Where(x => x.m_background[(int)state].activeSelf).Select(x => x.m_step.text).ToArray();
         }
 
-        // Job 14: the tutorial opens with its message; once read and the camera has moved in, the install step shows its
+        // The tutorial opens with its message; once read and the camera has moved in, the install step shows its
         // message, then its check list asks for the part from the inventory; the part picked there is used, the side
         // panel that blocks its bay is opened, and the part goes in, each ticking its item off and making the next current.
         [Fact]

@@ -59,7 +59,7 @@ namespace Game.Tests
             pc.m_status.inDelivery = true;
         }
 
-        // Job 54: starting a career generates the story jobs whose prerequisites are met through CareerDesc.GenerateJob:
+        // Starting a career generates the story jobs whose prerequisites are met through CareerDesc.GenerateJob:
         // each gets the boot objective, its own objectives and half of its optional ones, its rewards, and its PC built from
         // its prebuild, locked to the job and made to need what the objectives ask (here a virus scan, and a clean or thermal paste).
         [Fact]
@@ -104,7 +104,7 @@ namespace Game.Tests
             Assert.Equal(2, status.GetJobs().Count());
         }
 
-        // Job 55: accepting a job (the e-mail's positive button) sends for its PC, due the next working day, and sets its
+        // Accepting a job (the e-mail's positive button) sends for its PC, due the next working day, and sets its
         // deadline; once delivered, its objectives follow the PC until all are met, then it must go back on the delivery bench
         // before it can be collected. Rejecting removes a job, and a job left unanswered expires.
         [Fact]
@@ -166,7 +166,7 @@ namespace Game.Tests
             Assert.Equal(Job.Status.EXPIRED, tidy.GetStatus());
         }
 
-        // Job 56: collecting a finished job pays its labour and kudos, adds its review to the star rating once reviews are
+        // Collecting a finished job pays its labour and kudos, adds its review to the star rating once reviews are
         // unlocked, marks it completed (which lets the job that needs it come) and takes it off the job list. Unmet
         // objectives earn one star.
         [Fact]

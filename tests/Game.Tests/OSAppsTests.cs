@@ -245,7 +245,7 @@ namespace Game.Tests
             return s.os.GetComponentsInChildren<WindowFrame>().Single(x => x.GetProgramDesc().m_id == id);
         }
 
-        // Job 37: the office PC boots to a desktop with an icon per installed program (Add Programs last); a double-click
+        // The office PC boots to a desktop with an icon per installed program (Add Programs last); a double-click
         // opens the program's window with a task bar entry and its memory, a second launch only brings it back, and closing frees it.
         [Fact]
         public void DesktopIconsOpenOneWindowPerProgramWithItsTaskBarEntryAndMemory()
@@ -331,7 +331,7 @@ namespace Game.Tests
             target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
         }
 
-        // Job 42: 3DMark runs its CPU test and two GPU tests under load, then shows the PC's score and records it on the PC;
+        // 3DMark runs its CPU test and two GPU tests under load, then shows the PC's score and records it on the PC;
         // the score weighs the GPU tests 85% and the CPU test 15%, and skipping the video goes back without a result.
         [Fact]
         public void ThreeDMarkRunsItsTestsUnderLoadAndRecordsTheScore()
@@ -383,7 +383,7 @@ namespace Game.Tests
             param.m_slider = Ui<Slider>("Slider", param.transform);
         }
 
-        // Job 44: the GPU tuner's sliders start at the BIOS settings; Apply writes the core clock, memory clock and voltage to
+        // The GPU tuner's sliders start at the BIOS settings; Apply writes the core clock, memory clock and voltage to
         // the BIOS (and the GPU tests speed up), Reset puts the GPU's stock settings back.
         [Fact]
         public void GpuTunerAppliesItsSlidersToTheBiosAndResetRestoresStock()
@@ -427,7 +427,7 @@ namespace Game.Tests
             row.m_value = Ui<Text>("Value", row.transform);
         }
 
-        // Job 45: HW Monitor shows a temperature per CPU core and per GPU, the wattage and the PSU's maximum, spread over its
+        // HW Monitor shows a temperature per CPU core and per GPU, the wattage and the PSU's maximum, spread over its
         // columns, and the values follow the running PC.
         [Fact]
         public void HWMonitorShowsCoreAndGpuTemperaturesAndWattageFollowingThePc()
@@ -465,7 +465,7 @@ namespace Game.Tests
             app.m_progress = Ui<Image>("Progress", app.m_progressBar.transform);
         }
 
-        // Job 46: a scan goes through the PC's files; on an infected PC it finds threats and a second press cleans them,
+        // A scan goes through the PC's files; on an infected PC it finds threats and a second press cleans them,
         // which clears the software's need for a scan; a clean PC comes out clean at once.
         [Fact]
         public void VirusScanFindsThreatsOnAnInfectedPcAndCleaningClearsItsNeedForAScan()
@@ -530,7 +530,7 @@ namespace Game.Tests
             return root.GetComponentsInChildren<ResultColumn>().Select(c => c.m_yes.gameObject.activeSelf).ToArray();
         }
 
-        // Job 47: Will It Run lists each program of the shipped table once, by name; a program's page has a tab per spec
+        // Will It Run lists each program of the shipped table once, by name; a program's page has a tab per spec
         // (minimum, recommended) that passes only when RAM, VRAM, storage, CPU and GPU all meet it, and each category shows
         // whether this PC (the office PC: slow CPU and GPU, 16 GB of RAM, a 1000 GB disk) meets it.
         [Fact]
@@ -587,7 +587,7 @@ namespace Game.Tests
             app.m_results = Obj("Results", panel.transform);
         }
 
-        // Job 48: the rank app ranks the GPUs, then the CPUs, that the shop sells at the player's level by their test score,
+        // The rank app ranks the GPUs, then the CPUs, that the shop sells at the player's level by their test score,
         // each bar against the best; a search highlights its matches one at a time.
         [Fact]
         public void RankAppRanksTheShopsGpusAndCpusByScoreAndSearchHighlightsMatches()
@@ -631,7 +631,7 @@ namespace Game.Tests
             app.m_messageBox = Ui<NotesAppMessageBox>("MessageBox", panel.transform);
         }
 
-        // Job 50: the notes app writes its welcome note only the first time, shows the board when its window is maximised and
+        // The notes app writes its welcome note only the first time, shows the board when its window is maximised and
         // the compact view otherwise; the workshop's notes cloud adds notes in the first colour, moves and removes them.
         [Fact]
         public void NotesAppWelcomesOnceFollowsItsWindowAndTheCloudKeepsTheNotesInOrder()
@@ -710,7 +710,7 @@ namespace Game.Tests
             return music;
         }
 
-        // Job 51: the music player drives the music manager: next and previous, the next track when one ends (the same one
+        // The music player drives the music manager: next and previous, the next track when one ends (the same one
         // when looping, never a disabled one), pause, mute and volume; its settings come back from PlayerPrefs.
         [Fact]
         public void MusicPlayerStepsThroughEnabledTracksLoopsMutesAndKeepsItsSettings()
@@ -782,7 +782,7 @@ namespace Game.Tests
             PlayerPrefs.DeleteAll();
         }
 
-        // Job 52: the wallpaper app offers the PC's own wallpaper, the default one and the prebuilds' wallpapers, each once
+        // The wallpaper app offers the PC's own wallpaper, the default one and the prebuilds' wallpapers, each once
         // (an option without a picture is hidden); choosing one shows it on the desktop and keeps it in the PC's software,
         // so the next boot shows it too; a custom picture keeps its path and aspect setting.
         [Fact]
@@ -880,7 +880,7 @@ namespace Game.Tests
             return app.m_inbox.content.GetComponentsInChildren<EmailRow>();
         }
 
-        // Job 38: the e-mail app lists the inbox, newest first, opens one (marking it read, which clears the desktop badge),
+        // The e-mail app lists the inbox, newest first, opens one (marking it read, which clears the desktop badge),
         // adds e-mails as they arrive, and the open e-mail's button carries out its action: a share offer that is paid leaves the inbox.
         [Fact]
         public void EmailAppListsTheInboxReadsAnEmailAndItsButtonCarriesOutTheOffer()
@@ -953,7 +953,7 @@ Assert.False(welcome.m_new[0].gameObject.activeSelf);
             icon.OnClick();
         }
 
-        // Job 41: Add/Remove Programs removes an installed program; adding needs the USB drive and lists only the programs
+        // Add/Remove Programs removes an installed program; adding needs the USB drive and lists only the programs
         // the player owns that aren't installed; either way the PC's program list changes and a restart is offered.
         [Fact]
         public void AddRemoveProgramsChangesTheInstalledProgramsOfOwnedOnesWithTheUsbDrive()
@@ -1026,7 +1026,7 @@ Assert.False(welcome.m_new[0].gameObject.activeSelf);
             app.m_automatic = Ui<Button>("Automatic", panel.transform);
         }
 
-        // Job 43: OCCT's automatic test waits 5 s, loads the CPU and GPU for 20 s and marks the PC as tested once it has run
+        // OCCT's automatic test waits 5 s, loads the CPU and GPU for 20 s and marks the PC as tested once it has run
         // long enough; stopping it early drops the load without the mark. Its sensors follow the PC and the CPU tab its clocks.
         [Fact]
         public void OcctLoadsThePcForTwentySecondsAndMarksItTestedUnlessStopped()
@@ -1094,7 +1094,7 @@ Assert.False(welcome.m_new[0].gameObject.activeSelf);
             return widget.m_calendarContainer.GetComponentsInChildren<CalendarDay>();
         }
 
-        // Job 53: the calendar shows five weeks around the focused month from Sunday, today marked, weekends off and the
+        // The calendar shows five weeks around the focused month from Sunday, today marked, weekends off and the
         // month's bills; it pages by month, and the end of a day moves today on.
         [Fact]
         public void CalendarShowsTheMonthWithTodayWeekendsAndBillsAndFollowsTheDays()
@@ -1163,7 +1163,7 @@ Assert.False(welcome.m_new[0].gameObject.activeSelf);
             return Enumerable.Range(0, 5).Select(i => Mathf.Clamp01(rating - i) * (1 - 2 * 0.185f) + 0.185f).ToArray();
         }
 
-        // Job 49: the Bongle reviews page shows the business's star rating over the last reviews and the reviews themselves,
+        // The Bongle reviews page shows the business's star rating over the last reviews and the reviews themselves,
         // latest first (a new career has the seed reviews of its language file), and a collected job's review appears on
         // it at once.
         [Fact]
@@ -1241,7 +1241,7 @@ Assert.False(welcome.m_new[0].gameObject.activeSelf);
             Ui<Text>("Text", status.m_action.transform);
         }
 
-        // Job 40: PCBay lists today's offers (which marks them seen); buying one pays for it, takes it off the list and books
+        // PCBay lists today's offers (which marks them seen); buying one pays for it, takes it off the list and books
         // its delivery in its working days, unless the bank refuses; the sell tab shows the player's auctions and removes one.
         [Fact]
         public void PCBayBuysTodaysOffersForDeliveryAndShowsTheAuctions()
@@ -1298,7 +1298,7 @@ Assert.False(welcome.m_new[0].gameObject.activeSelf);
             return component;
         }
 
-        // Job 53: the workshop door's day summary shows today; ending the day shows the "advancing" screen, puts the player
+        // The workshop door's day summary shows today; ending the day shows the "advancing" screen, puts the player
         // back at the door, holds the input and runs CareerStatus.AdvanceDay. (The day's closing autosave needs the workshop's
         // save scene, which is not in the repo, so the summary's return to its buttons is not reached.)
         [Fact]

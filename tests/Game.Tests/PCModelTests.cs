@@ -67,7 +67,7 @@ namespace Game.Tests
                 .Where(f => !f.IsLiteral && !f.IsInitOnly).ToArray();
         }
 
-        // Issue 3: the design-constants table ships in data/ and PartsDatabase.Load fills every constant from it.
+        // The design-constants table ships in data/ and PartsDatabase.Load fills every constant from it.
         [Fact]
         public void PartsDatabaseLoadFillsEveryDesignConstantFromTheShippedTable()
         {
@@ -90,7 +90,7 @@ namespace Game.Tests
                 delivery => Assert.False(string.IsNullOrEmpty(delivery.m_name.mTerm) || string.IsNullOrEmpty(delivery.m_message.mTerm)));
         }
 
-        // Job 26: a CPU fits only a motherboard of its socket; Kaby Lake and Skylake LGA 1151 parts take each other's boards.
+        // A CPU fits only a motherboard of its socket; Kaby Lake and Skylake LGA 1151 parts take each other's boards.
         [Fact]
         public void CpuFitsOnlyAMotherboardOfItsSocketWithKabyAndSkyLakeInterchangeable()
         {
@@ -109,7 +109,7 @@ namespace Game.Tests
             Assert.Equal(Compatibility.COMPATIBLE, Fit("CPU_LATER", pc));
         }
 
-        // Job 26: the inventory offers only the parts that suit the case, the motherboard and the RAM already fitted.
+        // The inventory offers only the parts that suit the case, the motherboard and the RAM already fitted.
         [Fact]
         public void PartsMustSuitTheCaseTheMotherboardAndTheRamFitted()
         {
@@ -153,7 +153,7 @@ namespace Game.Tests
             return slot;
         }
 
-        // Job 29: paste put on the CPU shows as a blob, spreads once a cooler sits on it, and goes when the CPU is re-seated;
+        // Paste put on the CPU shows as a blob, spreads once a cooler sits on it, and goes when the CPU is re-seated;
         // without it the CPU runs hotter under load.
         [Fact]
         public void ThermalPasteShowsSpreadsUnderTheCoolerAndCoolsTheCpu()
@@ -191,7 +191,7 @@ namespace Game.Tests
             Assert.True(pc.GetCPULoadInternalTemp() > withPaste);
         }
 
-        // Job 30: the case's dust volume puts dust on the parts inside it; the vacuum takes it off the spot it points at.
+        // The case's dust volume puts dust on the parts inside it; the vacuum takes it off the spot it points at.
         [Fact]
         public void CaseDustsThePartsInItsVolumeAndTheVacuumCleansThem()
         {
@@ -281,7 +281,7 @@ namespace Game.Tests
             Assert.False(psu.IsPowered() || gpu.IsPowered());
         }
 
-        // Job 34: switched on, the simulation starts the CPU at its idle heat, warms it under load towards the heat the
+        // Switched on, the simulation starts the CPU at its idle heat, warms it under load towards the heat the
         // build's cooling allows, and shuts the PC down when a CPU without paste or cooler overheats.
         [Fact]
         public void RunningPcWarmsUnderLoadAndShutsDownWhenTheCpuOverheats()
@@ -317,7 +317,7 @@ namespace Game.Tests
             Assert.False(sim.IsRunning());
         }
 
-        // Job 35: the BIOS starts at the parts' stock settings; a CPU overclock needs more voltage or the PC fails under load,
+        // The BIOS starts at the parts' stock settings; a CPU overclock needs more voltage or the PC fails under load,
         // too much voltage bricks the CPU, and a board that can't overclock refuses.
         [Fact]
         public void BiosOverclockNeedsVoltageAndTooMuchBricksTheCpu()
@@ -357,7 +357,7 @@ namespace Game.Tests
             Assert.Equal(4000, bios.GetCPUSpeed());
         }
 
-        // Job 31: a filled, closed custom loop shares its radiators' air flow between the blocks it cools; an open or
+        // A filled, closed custom loop shares its radiators' air flow between the blocks it cools; an open or
         // drained loop cools nothing, and the CPU block on it then leaves the CPU hotter.
         [Fact]
         public void WaterLoopSharesRadiatorAirflowOnlyWhenClosedAndFilled()

@@ -163,7 +163,7 @@ namespace Game.Tests
             Host.Frames(10);
         }
 
-        // Job 39: the shop opens on its landing page; a category lists its unlocked parts (programs and tools show before
+        // The shop opens on its landing page; a category lists its unlocked parts (programs and tools show before
         // their level, locked); parts go in the cart, a one-off purchase only once; the checkout adds the chosen delivery;
         // buying pays, gives tools at once and schedules the parts, which arrive on the delivery day.
         [Fact]
@@ -223,7 +223,7 @@ namespace Game.Tests
             return shop.m_checkoutList.content.GetComponentInChildren<CheckoutFinalRow>();
         }
 
-        // Job 39: the same-day delivery the shop starts with costs extra and brings the parts at once; a purchase the bank
+        // The same-day delivery the shop starts with costs extra and brings the parts at once; a purchase the bank
         // refuses (the account is frozen) buys nothing and keeps the cart.
         [Fact]
         public void SameDayDeliveryBringsThePartsAtOnceAndARefusedPurchaseKeepsTheCart()

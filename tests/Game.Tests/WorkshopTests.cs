@@ -540,7 +540,7 @@ namespace Game.Tests
             return job;
         }
 
-        // Job 16: the workshop controller's start puts the player in the walking state, which hands the player, camera and
+        // The workshop controller's start puts the player in the walking state, which hands the player, camera and
         // crosshair to the state an interaction opens (here the inventory shelf) and takes them back when that state ends.
         [Fact]
         public void WorkshopStartsWalkingAndAnInteractionHandsOverUntilBack()
@@ -571,7 +571,7 @@ namespace Game.Tests
             Assert.False(InputModule.IsCursorVisible());
         }
 
-        // Job 16, what the walking state does with the object under the crosshair (its raycast hits nothing here): the
+        // What the walking state does with the object under the crosshair (its raycast hits nothing here): the
         // selected object is outlined (its visuals, or a box per collider), a highlighted one keeps a dimmer outline, and
         // the prompt row shows the object's interactions with their input icons and hides the rest.
         [Fact]
@@ -617,7 +617,7 @@ namespace Game.Tests
             Assert.All(CommonUI.actions, a => Assert.False(a.gameObject.activeSelf));
         }
 
-        // Job 24: career tutorials go through the tutorial panel once each: the intro at the start, and the end-of-day hint
+        // Career tutorials go through the tutorial panel once each: the intro at the start, and the end-of-day hint
         // after 20 seconds of walking once a job has been completed. In hard mode the parts hint (on coming back to the
         // workshop with deliveries waiting) is passed over unseen.
         [Fact]
@@ -651,7 +651,7 @@ namespace Game.Tests
             Assert.False(CommonUI.tutorialUI.gameObject.activeSelf);
         }
 
-        // Job 17: accepting a build job pins its post-it on the whiteboard; the player carries it to a bench, which takes
+        // Accepting a build job pins its post-it on the whiteboard; the player carries it to a bench, which takes
         // the job, then takes it back off the bench and stores it on the board again. A full board refuses build jobs.
         [Fact]
         public void BuildJobPostItGoesFromTheWhiteboardToABenchAndBack()
@@ -694,7 +694,7 @@ namespace Game.Tests
             Assert.True(w.ctrl.AreHandsFree());
         }
 
-        // Job 18: PCs that arrive on the delivery benches are picked up, placed on a free bench, swapped with the PC on a
+        // PCs that arrive on the delivery benches are picked up, placed on a free bench, swapped with the PC on a
         // bench, stored in the cupboard, and taken back out of it from the storage room.
         [Fact]
         public void PcsArePickedUpPlacedSwappedAndStoredInTheCupboard()
@@ -749,7 +749,7 @@ namespace Game.Tests
             Assert.Equal("HDD", w.ctrl.GetCarriedComputer().storageSlots[0].GetPartId());
         }
 
-        // Job 19: what the shop and PCBay order arrives on the calendar's morning: parts wait in the delivery box until
+        // What the shop and PCBay order arrives on the calendar's morning: parts wait in the delivery box until
         // collected into the inventory through the manifest, cases and a job's PC are put on free delivery benches, and
         // what finds no free bench is missed (an e-mail says so) and comes the next day instead.
         [Fact]
@@ -858,7 +858,7 @@ namespace Game.Tests
             return WorkshopUI.m_inventory.m_itemList.content.GetComponentsInChildren<ItemDisplay>();
         }
 
-        // Job 20: the inventory shelf opens the inventory, which lists the parts (not the programs or tools; the starting
+        // The inventory shelf opens the inventory, which lists the parts (not the programs or tools; the starting
         // loose cable is a part) by category and by name, sells a part at its resale value once the player agrees, and
         // offers one on PCBay once PCBay is unlocked.
         [Fact]
@@ -911,7 +911,7 @@ namespace Game.Tests
             Assert.NotNull(Assert.Single(Cards()).GetComponentInChildren<AuctionStatus>());
         }
 
-        // Job 21: a piece of furniture can't be built below its level; at its level holding the action pays for it and
+        // A piece of furniture can't be built below its level; at its level holding the action pays for it and
         // builds it, and a workbench it builds joins the benches. Without the money nothing is built. (The first workbench
         // is built for free when the career starts.)
         [Fact]
@@ -960,7 +960,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 22: the light switch turns the lights and the lamps off and on, which sets the day's electricity and the
+        // The light switch turns the lights and the lamps off and on, which sets the day's electricity and the
         // camera's look; a decoration switch puts its decoration up (taking down another one) with its own look, and the
         // saved decoration is put back through the workshop controller. The video wall steps through its wallpapers.
         [Fact]
@@ -1042,7 +1042,7 @@ namespace Game.Tests
             Assert.True(wall.videoPlayer.gameObject.activeSelf);
         }
 
-        // Job 23: the name plate shows the company's name; owning enough shares lets the player rename the company in the
+        // The name plate shows the company's name; owning enough shares lets the player rename the company in the
         // rename form, which keeps the old name when left empty, and the plate follows the new name.
         [Fact]
         public void CompanyIsRenamedFromTheNamePlateOnceEnoughSharesAreOwned()
@@ -1080,7 +1080,7 @@ namespace Game.Tests
             Assert.True(Walking(w));
         }
 
-        // Job 24: the HUD's player status shows the cash in the locale's format, the level with the share of it done, and
+        // The HUD's player status shows the cash in the locale's format, the level with the share of it done, and
         // the star rating once reviews are unlocked. Tooltips show their title and subject at once and their more-info
         // line after two seconds, unless the tooltip option or hard mode turns them off.
         [Fact]
@@ -1136,7 +1136,7 @@ namespace Game.Tests
             Assert.True(tips.m_toolTip.activeSelf);
         }
 
-        // Job 7: the options' credits button rolls the credits: the list starts below the screen and scrolls up with the
+        // The options' credits button rolls the credits: the list starts below the screen and scrolls up with the
         // video, and the credits end with it. Buying the company's last shares rolls them too.
         [Fact]
         public void CreditsScrollWithTheirVideoAndEndWithIt()
@@ -1165,7 +1165,7 @@ namespace Game.Tests
             Assert.True(credits.gameObject.activeSelf);
         }
 
-        // Job 13: starting Free Build loads the workshop and configures it once loaded: every piece of furniture built, the
+        // Starting Free Build loads the workshop and configures it once loaded: every piece of furniture built, the
         // prebuilds on the benches, a million in cash, the top level and the Free Build inventory, without the career HUD.
         // Its options switch tool upgrades on and off, and resetting the workshop loads it afresh.
         [Fact]
@@ -1243,7 +1243,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 15: the pause menu's change workshop lists the workshops; an unowned DLC workshop offers its store page
+        // The pause menu's change workshop lists the workshops; an unowned DLC workshop offers its store page
         // instead, and another one saves the career and loads it again in the chosen workshop.
         [Fact]
         public void ChangingWorkshopSavesTheCareerAndLoadsItInTheChosenWorkshop() => InOwnFolder(() =>
