@@ -111,7 +111,7 @@ public class ComputerSave : ISerializationCallbackReceiver
 
     public int GetMinRAMRating()
     {
-        int num = 0;
+        int minSpeedMhz = 0;
         for (int i = 0; i < ramSlots.Length; i++)
         {
             if (ramSlots[i] != null)
@@ -120,15 +120,15 @@ public class ComputerSave : ISerializationCallbackReceiver
                 if (part != null && part is PartDescRAM)
                 {
                     PartDescRAM partDescRAM = part as PartDescRAM;
-                    if (num == 0 || partDescRAM.m_speedMhz < num)
+                    if (minSpeedMhz == 0 || partDescRAM.m_speedMhz < minSpeedMhz)
                     {
-                        num = partDescRAM.m_speedMhz;
+                        minSpeedMhz = partDescRAM.m_speedMhz;
                     }
                 }
             }
         }
 
-        return num;
+        return minSpeedMhz;
     }
 
     public int GetStorage()
@@ -138,10 +138,10 @@ public class ComputerSave : ISerializationCallbackReceiver
 
     public int GetVRAM()
     {
-        PartInstance gPU = GetGPU();
-        if (gPU != null)
+        PartInstance gpu = GetGPU();
+        if (gpu != null)
         {
-            return (gPU.GetPart() as PartDescGPU).m_vramGb;
+            return (gpu.GetPart() as PartDescGPU).m_vramGb;
         }
 
         return 0;
@@ -180,35 +180,35 @@ public class ComputerSave : ISerializationCallbackReceiver
 
     public PartInstance GetBaseRAMInstance()
     {
-        PartInstance lhs = null;
-        int num = int.MaxValue;
-        PartInstance[] array = ramSlots;
-        foreach (PartInstance partInstance in array)
+        PartInstance slowestRam = null;
+        int lowestSpeedMhz = int.MaxValue;
+        PartInstance[] ramParts = ramSlots;
+        foreach (PartInstance partInstance in ramParts)
         {
             if (partInstance != null && partInstance.IsActive())
             {
                 PartDescRAM partDescRAM = partInstance.GetPart() as PartDescRAM;
-                if (partDescRAM.m_speedMhz < num)
+                if (partDescRAM.m_speedMhz < lowestSpeedMhz)
                 {
-                    lhs = partInstance;
-                    num = partDescRAM.m_speedMhz;
+                    slowestRam = partInstance;
+                    lowestSpeedMhz = partDescRAM.m_speedMhz;
                 }
             }
         }
 
-        return lhs;
+        return slowestRam;
     }
 
     public static PartInstance FindPartWithLowestQuality(PartInstance[] partInstances)
     {
         PartInstance result = null;
-        float num = float.MaxValue;
+        float lowestQuality = float.MaxValue;
         foreach (PartInstance partInstance in partInstances)
         {
-            if (partInstance != null && partInstance.IsActive() && partInstance.GetPart().GetQuality() < num)
+            if (partInstance != null && partInstance.IsActive() && partInstance.GetPart().GetQuality() < lowestQuality)
             {
                 result = partInstance;
-                num = partInstance.GetPart().GetQuality();
+                lowestQuality = partInstance.GetPart().GetQuality();
             }
         }
 
@@ -239,9 +239,9 @@ public class ComputerSave : ISerializationCallbackReceiver
 
     public int Get3dMarkGPUScore()
     {
-        float num = 1f / Get3dMarkGPUTestScore(1);
-        float num2 = 1f / Get3dMarkGPUTestScore(2);
-        return Mathf.Max(OverclockConstants.s_min3DMarkGPU, (int)(328f / (num + num2)));
+        float invTest1Score = 1f / Get3dMarkGPUTestScore(1);
+        float invTest2Score = 1f / Get3dMarkGPUTestScore(2);
+        return Mathf.Max(OverclockConstants.s_min3DMarkGPU, (int)(328f / (invTest1Score + invTest2Score)));
     }
 
     public int Get3dMarkCPUScore()
@@ -273,14 +273,14 @@ public class ComputerSave : ISerializationCallbackReceiver
 
     public float Get3dMarkGPUTestScore(int test)
     {
-        int num = Math.Min(pciSlots.Count((PartInstance x) => IsActive(x)), 2);
-        if (num == 0)
+        int activeGpuCount = Math.Min(pciSlots.Count((PartInstance x) => IsActive(x)), 2);
+        if (activeGpuCount == 0)
         {
             return 0f;
         }
 
         BiosConfig biosConfig = GetBiosConfig();
-        return (GetGPU().GetPart() as PartDescGPU).Test(biosConfig.m_gpuClock, biosConfig.m_gpuMemClock, test, num);
+        return (GetGPU().GetPart() as PartDescGPU).Test(biosConfig.m_gpuClock, biosConfig.m_gpuMemClock, test, activeGpuCount);
     }
 
     public BiosConfig GetBiosConfig()
@@ -326,15 +326,15 @@ public class ComputerSave : ISerializationCallbackReceiver
 
     public void Finish()
     {
-        Case @case = caseID == null ? null : PartsDatabase.GetPrefab(caseID.GetPartId()).GetComponent<Case>();
-        Motherboard component = motherboardID == null ? null : PartsDatabase.GetPrefab(motherboardID.GetPartId()).GetComponent<Motherboard>();
-        if (component == null || @case == null)
+        Case casePrefab = caseID == null ? null : PartsDatabase.GetPrefab(caseID.GetPartId()).GetComponent<Case>();
+        Motherboard motherboard = motherboardID == null ? null : PartsDatabase.GetPrefab(motherboardID.GetPartId()).GetComponent<Motherboard>();
+        if (motherboard == null || casePrefab == null)
         {
             return;
         }
 
-        Slot[] slots = gpuSlotsInCase ? @case.gpuSlots : component.gpuSlots;
-        casePciCovers = new bool[@case.pciCoverSlots.Length];
+        Slot[] slots = gpuSlotsInCase ? casePrefab.gpuSlots : motherboard.gpuSlots;
+        casePciCovers = new bool[casePrefab.pciCoverSlots.Length];
         int i;
         if (casePciCovers.Length > 0 && pciSlots.Length > 0)
         {
@@ -347,9 +347,9 @@ public class ComputerSave : ISerializationCallbackReceiver
             {
                 if (pciSlots[i] != null)
                 {
-                    ComponentPC component2 = PartsDatabase.GetPrefab(pciSlots[i].GetPart()).GetComponent<ComponentPC>();
-                    Slot component3 = slots[i].GetComponent<Slot>();
-                    for (int j = component3.firstSlotOccupied; j < component3.firstSlotOccupied + component2.numberOfSlotsOccupied && j < casePciCovers.Length; j++)
+                    ComponentPC gpuComponent = PartsDatabase.GetPrefab(pciSlots[i].GetPart()).GetComponent<ComponentPC>();
+                    Slot gpuSlot = slots[i].GetComponent<Slot>();
+                    for (int j = gpuSlot.firstSlotOccupied; j < gpuSlot.firstSlotOccupied + gpuComponent.numberOfSlotsOccupied && j < casePciCovers.Length; j++)
                     {
                         casePciCovers[j] = false;
                     }
@@ -358,31 +358,31 @@ public class ComputerSave : ISerializationCallbackReceiver
         }
 
         List<string> powerConnectorIds = new List<string>();
-        AddPowerConnectorIds(@case, 0, caseID, powerConnectorIds);
-        AddPowerConnectorIds(@case, 0, motherboardID, powerConnectorIds);
-        AddPowerConnectorIds(@case, 0, cpuID, powerConnectorIds);
-        AddPowerConnectorIds(@case, 0, cpuCoolerID, powerConnectorIds);
-        AddPowerConnectorIds(@case, 0, psuID, powerConnectorIds);
-        AddPowerConnectorIds(@case, ramSlots, component.ramSlots, powerConnectorIds);
-        AddPowerConnectorIds(@case, pciSlots, slots, powerConnectorIds);
-        AddPowerConnectorIds(@case, reservoirSlots, @case.reservoirSlots, powerConnectorIds);
-        SortStorage(@case, @case.storageSlots, storageSlots, powerConnectorIds);
+        AddPowerConnectorIds(casePrefab, 0, caseID, powerConnectorIds);
+        AddPowerConnectorIds(casePrefab, 0, motherboardID, powerConnectorIds);
+        AddPowerConnectorIds(casePrefab, 0, cpuID, powerConnectorIds);
+        AddPowerConnectorIds(casePrefab, 0, cpuCoolerID, powerConnectorIds);
+        AddPowerConnectorIds(casePrefab, 0, psuID, powerConnectorIds);
+        AddPowerConnectorIds(casePrefab, ramSlots, motherboard.ramSlots, powerConnectorIds);
+        AddPowerConnectorIds(casePrefab, pciSlots, slots, powerConnectorIds);
+        AddPowerConnectorIds(casePrefab, reservoirSlots, casePrefab.reservoirSlots, powerConnectorIds);
+        SortStorage(casePrefab, casePrefab.storageSlots, storageSlots, powerConnectorIds);
         for (i = 0; i < radiatorSlots.Length; i++)
         {
             if (radiatorSlots[i] != null && !radiatorSlots[i].IsProxy() && radiatorSlots[i].GetPart().m_type == PartDesc.Type.LIQUID_COOLER)
             {
-                AddPowerConnectorIds(@case, @case.radiatorSlots[i].slotOrderNumber, radiatorSlots[i], powerConnectorIds);
+                AddPowerConnectorIds(casePrefab, casePrefab.radiatorSlots[i].slotOrderNumber, radiatorSlots[i], powerConnectorIds);
             }
         }
 
-        List<CableSave> list = new List<CableSave>();
+        List<CableSave> cables = new List<CableSave>();
         if (defaultCableId == null)
         {
             defaultCableId = PartsDatabase.GetDefaultCables().m_id;
         }
 
-        Cable[] componentsInChildren = @case.GetComponentsInChildren<Cable>(true);
-        foreach (Cable cable in componentsInChildren)
+        Cable[] caseCables = casePrefab.GetComponentsInChildren<Cable>(true);
+        foreach (Cable cable in caseCables)
         {
             List<string> endPoints = cable.GetEndPoints();
             foreach (string origin in cable.GetOriginPoints())
@@ -393,7 +393,7 @@ public class ComputerSave : ISerializationCallbackReceiver
                     {
                         if (end != origin && powerConnectorIds.Find((string x) => x == end) != null)
                         {
-                            AddCable(origin, end, list);
+                            AddCable(origin, end, cables);
                             powerConnectorIds[powerConnectorIds.IndexOf(origin)] = string.Empty;
                             powerConnectorIds[powerConnectorIds.IndexOf(end)] = string.Empty;
                             break;
@@ -403,8 +403,8 @@ public class ComputerSave : ISerializationCallbackReceiver
             }
         }
 
-        ConnectFans(@case, component, list);
-        cablesInstalled = list.ToArray();
+        ConnectFans(casePrefab, motherboard, cables);
+        cablesInstalled = cables.ToArray();
     }
 
     private void ConnectFans(Case caseCreated, Motherboard mbCreated, List<CableSave> cables)
@@ -414,45 +414,45 @@ public class ComputerSave : ISerializationCallbackReceiver
         List<string> caseMBConnectors = (from x in mbCreated.GetComponentsInChildren<PowerConnector>().Concat(caseCreated.GetComponentsInChildren<PowerConnector>())
             select x.id).ToList();
         KeyValuePair<Slot[], PartInstance[]>[] slotPairs = SlotPairs(caseCreated).ToArray();
-        List<KeyValuePair<Slot, PartInstance>> list = (from x in caseFanSlots.Concat(caseCreated.radiatorSlots).Select((Slot x) => new KeyValuePair<Slot, PartInstance>(x, GetPartForPrefabSlot(x, caseCreated, slotPairs)))
+        List<KeyValuePair<Slot, PartInstance>> fans = (from x in caseFanSlots.Concat(caseCreated.radiatorSlots).Select((Slot x) => new KeyValuePair<Slot, PartInstance>(x, GetPartForPrefabSlot(x, caseCreated, slotPairs)))
             where x.Value != null && !x.Value.IsProxy() && x.Value.GetPart().m_type != PartDesc.Type.LIQUID_COOLER
             select x).ToList();
-        while (list.Count > 0)
+        while (fans.Count > 0)
         {
-            List<string> list2 = new List<string>();
-            bool flag = false;
-            foreach (KeyValuePair<Slot, PartInstance> item in list)
+            List<string> connectedChainIds = new List<string>();
+            bool fanConnected = false;
+            foreach (KeyValuePair<Slot, PartInstance> fanEntry in fans)
             {
-                if (ConnectFan(Cable.genericIds[6][item.Key.slotOrderNumber], caseMBConnectors, cables, cableCands))
+                if (ConnectFan(Cable.genericIds[6][fanEntry.Key.slotOrderNumber], caseMBConnectors, cables, cableCands))
                 {
-                    list2.Add(Cable.genericIds[26][item.Key.slotOrderNumber]);
-                    list2.Add(Cable.genericIds[27][item.Key.slotOrderNumber]);
-                    list.Remove(item);
-                    flag = true;
+                    connectedChainIds.Add(Cable.genericIds[26][fanEntry.Key.slotOrderNumber]);
+                    connectedChainIds.Add(Cable.genericIds[27][fanEntry.Key.slotOrderNumber]);
+                    fans.Remove(fanEntry);
+                    fanConnected = true;
                     break;
                 }
             }
 
-            if (!flag)
+            if (!fanConnected)
             {
                 Debug.LogWarning("Couldn't connect all fans");
                 break;
             }
 
-            while (list.Count > 0)
+            while (fans.Count > 0)
             {
-                bool flag2 = false;
-                foreach (KeyValuePair<Slot, PartInstance> item2 in list)
+                bool chainConnected = false;
+                foreach (KeyValuePair<Slot, PartInstance> chainEntry in fans)
                 {
-                    if (ConnectChain(item2.Key.slotOrderNumber, list2, cables, cableCands))
+                    if (ConnectChain(chainEntry.Key.slotOrderNumber, connectedChainIds, cables, cableCands))
                     {
-                        list.Remove(item2);
-                        flag2 = true;
+                        fans.Remove(chainEntry);
+                        chainConnected = true;
                         break;
                     }
                 }
 
-                if (!flag2)
+                if (!chainConnected)
                 {
                     break;
                 }
@@ -483,34 +483,34 @@ public class ComputerSave : ISerializationCallbackReceiver
 
     private bool ConnectChain(int slotOrderNumber, List<string> connected, List<CableSave> cables, Cable[] cableCands)
     {
-        string text = Cable.genericIds[26][slotOrderNumber];
-        string text2 = Cable.genericIds[27][slotOrderNumber];
+        string firstChainId = Cable.genericIds[26][slotOrderNumber];
+        string secondChainId = Cable.genericIds[27][slotOrderNumber];
         foreach (Cable cable in cableCands)
         {
             for (int i = 0; i < 2; i++)
             {
-                List<string> list = ((i == 0) ? cable.GetOriginPoints() : cable.GetEndPoints());
-                List<string> list2 = ((i == 0) ? cable.GetEndPoints() : cable.GetOriginPoints());
-                string item = ((i == 0) ? text : text2);
-                if (!list.Contains(item))
+                List<string> fanSidePoints = ((i == 0) ? cable.GetOriginPoints() : cable.GetEndPoints());
+                List<string> otherSidePoints = ((i == 0) ? cable.GetEndPoints() : cable.GetOriginPoints());
+                string fanPoint = ((i == 0) ? firstChainId : secondChainId);
+                if (!fanSidePoints.Contains(fanPoint))
                 {
                     continue;
                 }
 
-                string text3 = list2.FirstOrDefault((string x) => connected.Contains(x));
-                if (!string.IsNullOrEmpty(text3))
+                string connectedPoint = otherSidePoints.FirstOrDefault((string x) => connected.Contains(x));
+                if (!string.IsNullOrEmpty(connectedPoint))
                 {
-                    connected.Remove(text3);
+                    connected.Remove(connectedPoint);
                     if (i == 0)
                     {
-                        AddCable(item, text3, cables);
+                        AddCable(fanPoint, connectedPoint, cables);
                     }
                     else
                     {
-                        AddCable(text3, item, cables);
+                        AddCable(connectedPoint, fanPoint, cables);
                     }
 
-                    connected.Add((i == 0) ? text2 : text);
+                    connected.Add((i == 0) ? secondChainId : firstChainId);
                     return true;
                 }
             }
@@ -521,12 +521,12 @@ public class ComputerSave : ISerializationCallbackReceiver
 
     private void AddCable(string from, string to, List<CableSave> cables)
     {
-        CableSave item = default(CableSave);
-        item.m_from = from;
-        item.m_to = to;
-        item.m_desc = defaultCableId;
-        item.m_playerChoice = true;
-        cables.Add(item);
+        CableSave cable = default(CableSave);
+        cable.m_from = from;
+        cable.m_to = to;
+        cable.m_desc = defaultCableId;
+        cable.m_playerChoice = true;
+        cables.Add(cable);
     }
 
     public float GetCPUShutdownTemp()
@@ -541,9 +541,9 @@ public class ComputerSave : ISerializationCallbackReceiver
 
     public int GetPeakConsumption()
     {
-        float num = ((!(cpuID == null)) ? ((float)(cpuID.GetPart() as PartDescCPU).m_wattage * GetCPUOverClockHeatFactor()) : 0f);
-        float num2 = pciSlots.Sum((PartInstance x) => (!(x == null)) ? ((float)(x.GetPart() as PartDescGPU).m_wattage * GetGPUOverClockHeatFactor(x)) : 0f);
-        return (int)((float)HeatConstants.s_systemWattage + num + num2);
+        float cpuWattage = ((!(cpuID == null)) ? ((float)(cpuID.GetPart() as PartDescCPU).m_wattage * GetCPUOverClockHeatFactor()) : 0f);
+        float gpuWattage = pciSlots.Sum((PartInstance x) => (!(x == null)) ? ((float)(x.GetPart() as PartDescGPU).m_wattage * GetGPUOverClockHeatFactor(x)) : 0f);
+        return (int)((float)HeatConstants.s_systemWattage + cpuWattage + gpuWattage);
     }
 
     public void BrickOverVoltageParts()
@@ -555,8 +555,8 @@ public class ComputerSave : ISerializationCallbackReceiver
             Achievements.OnBrickedCPU();
         }
 
-        PartInstance[] array = ramSlots;
-        foreach (PartInstance partInstance in array)
+        PartInstance[] ramParts = ramSlots;
+        foreach (PartInstance partInstance in ramParts)
         {
             if (partInstance != null && !((float)biosConfig.m_RAMVoltage <= partInstance.GetMaxVoltage()))
             {
@@ -568,8 +568,8 @@ public class ComputerSave : ISerializationCallbackReceiver
     private void SortStorage(Case caseC, Slot[] slots, PartInstance[] parts, List<string> powerConnectorIds)
     {
         storageSlots = new PartInstance[slots.Length];
-        bool[] array = new bool[slots.Length];
-        bool[] array2 = new bool[slots.Length];
+        bool[] slotTaken = new bool[slots.Length];
+        bool[] slotUsable = new bool[slots.Length];
         if (optionalCaseSlots == null || optionalCaseSlots.Length != caseC.optionalSlots.Length)
         {
             optionalCaseSlots = new bool[caseC.optionalSlots.Length];
@@ -582,44 +582,43 @@ public class ComputerSave : ISerializationCallbackReceiver
         for (int j = 0; j < slots.Length; j++)
         {
             Slot slot = slots[j];
-            Slot componentInParent = UnityExt.GetComponentInParent<Slot>(slot.transform.parent, true);
-            array2[j] = true;
-            if (componentInParent != null)
+            Slot parentSlot = UnityExt.GetComponentInParent<Slot>(slot.transform.parent, true);
+            slotUsable[j] = true;
+            if (parentSlot != null)
             {
-                int num = Array.IndexOf(caseC.optionalSlots, componentInParent);
-                if (num != -1 && !optionalCaseSlots[num])
+                int optionalSlotIndex = Array.IndexOf(caseC.optionalSlots, parentSlot);
+                if (optionalSlotIndex != -1 && !optionalCaseSlots[optionalSlotIndex])
                 {
-                    array2[j] = false;
+                    slotUsable[j] = false;
                 }
             }
 
             CBlocker[] fillSlots = slot.fillSlots;
             foreach (CBlocker cBlocker in fillSlots)
             {
-                int num2 = ((!(cBlocker == null)) ? Array.IndexOf(caseC.optionalSlots, cBlocker) : (-1));
-                if (num2 != -1 && !optionalCaseSlots[num2])
+                int fillSlotIndex = ((!(cBlocker == null)) ? Array.IndexOf(caseC.optionalSlots, cBlocker) : (-1));
+                if (fillSlotIndex != -1 && !optionalCaseSlots[fillSlotIndex])
                 {
-                    array2[j] = false;
+                    slotUsable[j] = false;
                 }
             }
         }
 
-        PartInstance[] array3 = parts;
-        foreach (PartInstance partInstance in array3)
+        foreach (PartInstance partInstance in parts)
         {
             if (partInstance == null)
             {
                 continue;
             }
 
-            string text;
+            string bayType;
             if (partInstance.GetPart().m_type == PartDesc.Type.HDD)
             {
-                text = "3.5bay";
+                bayType = "3.5bay";
             }
             else if (partInstance.GetPart().m_type == PartDesc.Type.SSD)
             {
-                text = "2.5bay";
+                bayType = "2.5bay";
             }
             else
             {
@@ -628,34 +627,34 @@ public class ComputerSave : ISerializationCallbackReceiver
                     continue;
                 }
 
-                text = "5.25bay";
+                bayType = "5.25bay";
             }
 
-            bool flag = false;
+            bool placed = false;
             for (int l = 0; l < slots.Length; l++)
             {
-                bool flag2 = false;
+                bool blocked = false;
                 List<CBlocker> blockedBy = slots[l].blockedBy;
                 foreach (CBlocker cBlocker2 in blockedBy)
                 {
-                    int num3 = Array.IndexOf(slots, cBlocker2);
-                    if (num3 != -1 && storageSlots[num3] != null)
+                    int blockerIndex = Array.IndexOf(slots, cBlocker2);
+                    if (blockerIndex != -1 && storageSlots[blockerIndex] != null)
                     {
-                        flag2 = true;
+                        blocked = true;
                     }
                 }
 
-                if (!flag2 && slots[l].partType == text && !array[l] && array2[l])
+                if (!blocked && slots[l].partType == bayType && !slotTaken[l] && slotUsable[l])
                 {
-                    array[l] = true;
-                    flag = true;
+                    slotTaken[l] = true;
+                    placed = true;
                     storageSlots[l] = partInstance;
                     AddPowerConnectorIds(caseC, slots[l].slotOrderNumber, partInstance, powerConnectorIds);
                     break;
                 }
             }
 
-            if (!flag)
+            if (!placed)
             {
                 Debug.LogWarningFormat("Couldn't find a suitable slot for '{0}'", partInstance.GetPart().m_id);
             }
@@ -681,17 +680,17 @@ public class ComputerSave : ISerializationCallbackReceiver
         }
 
         GameObject prefab = PartsDatabase.GetPrefab(part.GetPart());
-        ComponentPC component = prefab.GetComponent<ComponentPC>();
-        if (component != null)
+        ComponentPC componentPC = prefab.GetComponent<ComponentPC>();
+        if (componentPC != null)
         {
-            PowerConnector[] powerConnectors = component.powerConnectors;
+            PowerConnector[] powerConnectors = componentPC.powerConnectors;
             foreach (PowerConnector powerConnector in powerConnectors)
             {
                 string id = ((!(caseC != null)) ? powerConnector.id : caseC.RenamePowerConnectorID(powerConnector.id));
                 powerConnectorIds.Add(ComponentPC.GetConnectorIdForSlot(id, orderNumber));
             }
 
-            if (component.GetComponentInChildren<NonModularConnector>() != null)
+            if (componentPC.GetComponentInChildren<NonModularConnector>() != null)
             {
                 NonModularConnector.PopulateIds(powerConnectorIds);
             }
@@ -705,12 +704,12 @@ public class ComputerSave : ISerializationCallbackReceiver
             return;
         }
 
-        PowerConnector[] componentsInChildren = caseC.GetComponentsInChildren<PowerConnector>();
-        foreach (PowerConnector powerConnector2 in componentsInChildren)
+        PowerConnector[] casePowerConnectors = caseC.GetComponentsInChildren<PowerConnector>();
+        foreach (PowerConnector casePowerConnector in casePowerConnectors)
         {
-            if (powerConnector2.IsStart() || powerConnector2.IsEnd())
+            if (casePowerConnector.IsStart() || casePowerConnector.IsEnd())
             {
-                powerConnectorIds.Add(powerConnector2.id);
+                powerConnectorIds.Add(casePowerConnector.id);
             }
         }
     }
@@ -719,23 +718,23 @@ public class ComputerSave : ISerializationCallbackReceiver
     {
         m_loops.Clear();
         pipesInstalled = null;
-        IEnumerable<PartInstance> enumerable = reservoirSlots.Concat(new PartInstance[1] { cpuCoolerID }.Where((PartInstance x) => x != null && x.GetPart().m_type == PartDesc.Type.CPU_BLOCK)).Concat(radiatorSlots.Where((PartInstance x) => x != null && x.GetPart().m_type == PartDesc.Type.RADIATOR)).Concat(pciSlots.Where((PartInstance x) => x != null && x.GetPart().m_type == PartDesc.Type.WATER_COOLED_GPU))
+        IEnumerable<PartInstance> loopComponents = reservoirSlots.Concat(new PartInstance[1] { cpuCoolerID }.Where((PartInstance x) => x != null && x.GetPart().m_type == PartDesc.Type.CPU_BLOCK)).Concat(radiatorSlots.Where((PartInstance x) => x != null && x.GetPart().m_type == PartDesc.Type.RADIATOR)).Concat(pciSlots.Where((PartInstance x) => x != null && x.GetPart().m_type == PartDesc.Type.WATER_COOLED_GPU))
             .Where((PartInstance x) => x != null && !x.IsProxy());
-        if (enumerable.Count() <= 1)
+        if (loopComponents.Count() <= 1)
         {
             return;
         }
 
         if (reservoirSlots.Any((PartInstance x) => x != null))
         {
-            WaterLoopSave item = new WaterLoopSave
+            WaterLoopSave loop = new WaterLoopSave
             {
-                m_components = enumerable.ToArray(),
+                m_components = loopComponents.ToArray(),
                 m_coolant = defaultCoolantId,
                 m_createConnections = true,
                 m_complete = true
             };
-            m_loops.Add(item);
+            m_loops.Add(loop);
         }
     }
 
@@ -746,7 +745,7 @@ public class ComputerSave : ISerializationCallbackReceiver
             return false;
         }
 
-        bool flag = false;
+        bool failed = false;
         foreach (PartInstance part in parts)
         {
             switch (part.GetPart().m_type)
@@ -757,36 +756,36 @@ public class ComputerSave : ISerializationCallbackReceiver
                 case PartDesc.Type.RADIATOR:
                     if (!InstallWaterCooler(part, casePrefab))
                     {
-                        flag = true;
+                        failed = true;
                     }
 
                     break;
             }
 
-            if (flag)
+            if (failed)
             {
                 break;
             }
         }
 
-        if (flag)
+        if (failed)
         {
-            foreach (PartInstance part2 in parts)
+            foreach (PartInstance partToRemove in parts)
             {
-                RemovePart(part2);
+                RemovePart(partToRemove);
             }
 
             return false;
         }
 
-        WaterLoopSave item = new WaterLoopSave
+        WaterLoopSave loop = new WaterLoopSave
         {
             m_components = parts.ToArray(),
             m_coolant = defaultCoolantId,
             m_createConnections = true,
             m_complete = true
         };
-        m_loops.Add(item);
+        m_loops.Add(loop);
         return true;
     }
 
@@ -798,9 +797,9 @@ public class ComputerSave : ISerializationCallbackReceiver
             return false;
         }
 
-        Slot[] array = casePrefab.reservoirSlots;
+        Slot[] caseReservoirSlots = casePrefab.reservoirSlots;
         PartDescCooler partDescCooler = part.GetPart() as PartDescCooler;
-        List<int> list = new List<int>();
+        List<int> candidateIndices = new List<int>();
         for (int i = 0; i < radiatorSlots.Length; i++)
         {
             if (!radiatorSlots[i].CanInstallFanOrRadiator(casePrefab, partDescCooler, radiatorSlots) || !radiatorSlots[i].FitsSlot(part.GetPart()))
@@ -808,59 +807,59 @@ public class ComputerSave : ISerializationCallbackReceiver
                 continue;
             }
 
-            bool flag = false;
+            bool blocked = false;
             List<CBlocker> headOnlyBlockedBy = radiatorSlots[i].headOnlyBlockedBy;
             foreach (CBlocker cBlocker in headOnlyBlockedBy)
             {
-                if (GetPartForPrefabSlot(cBlocker as Slot, casePrefab, array, reservoirSlots) != null)
+                if (GetPartForPrefabSlot(cBlocker as Slot, casePrefab, caseReservoirSlots, reservoirSlots) != null)
                 {
-                    flag = true;
+                    blocked = true;
                     break;
                 }
             }
 
-            if (!flag)
+            if (!blocked)
             {
-                Slot[] array2 = radiatorSlots[i].DeriveRadiatorSlots(casePrefab, radiatorSlots);
-                foreach (Slot slot in array2)
+                Slot[] derivedSlots = radiatorSlots[i].DeriveRadiatorSlots(casePrefab, radiatorSlots);
+                foreach (Slot slot in derivedSlots)
                 {
                     List<CBlocker> blockedBy = slot.blockedBy;
                     foreach (CBlocker cBlocker2 in blockedBy)
                     {
-                        if (GetPartForPrefabSlot(cBlocker2 as Slot, casePrefab, array, reservoirSlots) != null)
+                        if (GetPartForPrefabSlot(cBlocker2 as Slot, casePrefab, caseReservoirSlots, reservoirSlots) != null)
                         {
-                            flag = true;
+                            blocked = true;
                             break;
                         }
                     }
 
-                    if (flag)
+                    if (blocked)
                     {
                         break;
                     }
                 }
             }
 
-            if (!flag)
+            if (!blocked)
             {
-                list.Add(i);
+                candidateIndices.Add(i);
             }
         }
 
-        if (list.Count == 0)
+        if (candidateIndices.Count == 0)
         {
             return false;
         }
 
-        int num = list.ChooseRandom();
-        this.radiatorSlots[num] = part;
-        Slot[] array3 = radiatorSlots[num].DeriveRadiatorSlots(casePrefab, null);
+        int chosenIndex = candidateIndices.ChooseRandom();
+        this.radiatorSlots[chosenIndex] = part;
+        Slot[] coveredSlots = radiatorSlots[chosenIndex].DeriveRadiatorSlots(casePrefab, null);
         for (int k = 0; k < partDescCooler.m_slots; k++)
         {
-            RemovePartsBlocking(casePrefab, array3[k], radiatorSlots[num]);
+            RemovePartsBlocking(casePrefab, coveredSlots[k], radiatorSlots[chosenIndex]);
             if (k > 0)
             {
-                this.radiatorSlots[Array.IndexOf(radiatorSlots, array3[k])] = PartInstance.CreateProxy(part);
+                this.radiatorSlots[Array.IndexOf(radiatorSlots, coveredSlots[k])] = PartInstance.CreateProxy(part);
             }
         }
 
@@ -907,8 +906,7 @@ public class ComputerSave : ISerializationCallbackReceiver
     private PartInstance FirstOfType(PartInstance[] array, PartDesc.Type type)
     {
         PartInstance result = null;
-        PartInstance[] array2 = array;
-        foreach (PartInstance partInstance in array2)
+        foreach (PartInstance partInstance in array)
         {
             if (partInstance != null && partInstance.GetPart().m_type == type)
             {
@@ -1156,10 +1154,10 @@ public class ComputerSave : ISerializationCallbackReceiver
 
     public bool RemovePart(PartInstance part, PartInstance[] slots)
     {
-        int num = Array.IndexOf(slots, part);
-        if (num >= 0)
+        int slotIndex = Array.IndexOf(slots, part);
+        if (slotIndex >= 0)
         {
-            slots[num] = null;
+            slots[slotIndex] = null;
             return true;
         }
 
@@ -1203,19 +1201,19 @@ public class ComputerSave : ISerializationCallbackReceiver
 
     public string GetUIName()
     {
-        PartInstance partInstance = pciSlots.FirstOrDefault((PartInstance x) => x != null);
-        if (cpuID == null || partInstance == null)
+        PartInstance firstGpu = pciSlots.FirstOrDefault((PartInstance x) => x != null);
+        if (cpuID == null || firstGpu == null)
         {
             return caseID.GetPart().m_uiName;
         }
 
-        return string.Format((!m_status.bootedToOS) ? I2.Loc.ScriptLocalization.Email.PC_SUMMARY_BROKEN : I2.Loc.ScriptLocalization.Email.PC_SUMMARY, cpuID.GetPart().m_uiName, partInstance.GetPart().m_uiName);
+        return string.Format((!m_status.bootedToOS) ? I2.Loc.ScriptLocalization.Email.PC_SUMMARY_BROKEN : I2.Loc.ScriptLocalization.Email.PC_SUMMARY, cpuID.GetPart().m_uiName, firstGpu.GetPart().m_uiName);
     }
 
     public string GetUIDesc()
     {
-        PartInstance partInstance = pciSlots.FirstOrDefault((PartInstance x) => x != null);
-        if (cpuID == null || partInstance == null)
+        PartInstance firstGpu = pciSlots.FirstOrDefault((PartInstance x) => x != null);
+        if (cpuID == null || firstGpu == null)
         {
             return caseID.GetPart().m_uiLongSpec;
         }
@@ -1243,20 +1241,20 @@ public class ComputerSave : ISerializationCallbackReceiver
 
     public int GetResaleValue()
     {
-        int num = GetAllParts().Sum((PartInstance x) => x.GetResaleValue());
-        int num2 = ((!m_status.benchMarkIsCurrent) ? 0 : (m_status.lastBenchMark - CareerConstants.s_benchmarkForNoBonus));
-        if (num2 > 0)
+        int resaleValue = GetAllParts().Sum((PartInstance x) => x.GetResaleValue());
+        int benchmarkExcess = ((!m_status.benchMarkIsCurrent) ? 0 : (m_status.lastBenchMark - CareerConstants.s_benchmarkForNoBonus));
+        if (benchmarkExcess > 0)
         {
-            float a = Mathf.Min(1f, (float)num2 / (float)(CareerConstants.s_benchmarkForMaxBonus - CareerConstants.s_benchmarkForNoBonus));
-            num += (int)((float)num * a * (float)CareerConstants.s_maxBenchmarkBonusPercentage / 100f);
+            float bonusFactor = Mathf.Min(1f, (float)benchmarkExcess / (float)(CareerConstants.s_benchmarkForMaxBonus - CareerConstants.s_benchmarkForNoBonus));
+            resaleValue += (int)((float)resaleValue * bonusFactor * (float)CareerConstants.s_maxBenchmarkBonusPercentage / 100f);
         }
 
         if (m_status.bootedToOS)
         {
-            num += CareerConstants.s_canBootResaleBonus;
+            resaleValue += CareerConstants.s_canBootResaleBonus;
         }
 
-        return num;
+        return resaleValue;
     }
 
     private int SumAll(Func<PartInstance, int> func)
@@ -1420,33 +1418,33 @@ public class ComputerSave : ISerializationCallbackReceiver
 
     public ComputerSave Clone()
     {
-        ComputerSave obj = (ComputerSave)MemberwiseClone();
-        obj.pciSlots = new PartInstance[pciSlots.Length];
-        pciSlots.CopyTo(obj.pciSlots, 0);
-        obj.storageSlots = new PartInstance[storageSlots.Length];
-        storageSlots.CopyTo(obj.storageSlots, 0);
-        obj.ramSlots = new PartInstance[ramSlots.Length];
-        ramSlots.CopyTo(obj.ramSlots, 0);
-        obj.usbSlots = new PartInstance[usbSlots.Length];
-        usbSlots.CopyTo(obj.usbSlots, 0);
-        obj.reservoirSlots = new PartInstance[reservoirSlots.Length];
-        reservoirSlots.CopyTo(obj.reservoirSlots, 0);
-        obj.m2Slots = new PartInstance[m2Slots.Length];
-        m2Slots.CopyTo(obj.m2Slots, 0);
-        obj.caseFanSlots = new PartInstance[caseFanSlots.Length];
-        caseFanSlots.CopyTo(obj.caseFanSlots, 0);
-        obj.radiatorSlots = new PartInstance[radiatorSlots.Length];
-        radiatorSlots.CopyTo(obj.radiatorSlots, 0);
-        obj.m_loops = ((m_loops != null) ? m_loops.Select((WaterLoopSave x) => x.Clone()).ToList() : null);
-        return obj;
+        ComputerSave copy = (ComputerSave)MemberwiseClone();
+        copy.pciSlots = new PartInstance[pciSlots.Length];
+        pciSlots.CopyTo(copy.pciSlots, 0);
+        copy.storageSlots = new PartInstance[storageSlots.Length];
+        storageSlots.CopyTo(copy.storageSlots, 0);
+        copy.ramSlots = new PartInstance[ramSlots.Length];
+        ramSlots.CopyTo(copy.ramSlots, 0);
+        copy.usbSlots = new PartInstance[usbSlots.Length];
+        usbSlots.CopyTo(copy.usbSlots, 0);
+        copy.reservoirSlots = new PartInstance[reservoirSlots.Length];
+        reservoirSlots.CopyTo(copy.reservoirSlots, 0);
+        copy.m2Slots = new PartInstance[m2Slots.Length];
+        m2Slots.CopyTo(copy.m2Slots, 0);
+        copy.caseFanSlots = new PartInstance[caseFanSlots.Length];
+        caseFanSlots.CopyTo(copy.caseFanSlots, 0);
+        copy.radiatorSlots = new PartInstance[radiatorSlots.Length];
+        radiatorSlots.CopyTo(copy.radiatorSlots, 0);
+        copy.m_loops = ((m_loops != null) ? m_loops.Select((WaterLoopSave x) => x.Clone()).ToList() : null);
+        return copy;
     }
 
     public float GetCPUOverClockFactor()
     {
         PartDescCPU partDescCPU = cpuID.GetPart() as PartDescCPU;
         BiosConfig biosConfig = GetBiosConfig();
-        float num = cpuID.GetSiliconLottery() * partDescCPU.m_maxFreqMhz;
-        float factor = ((float)biosConfig.GetCPUSpeed() - partDescCPU.m_freqMhz) / (num + 1f - partDescCPU.m_freqMhz);
+        float maxFreqMhz = cpuID.GetSiliconLottery() * partDescCPU.m_maxFreqMhz;
+        float factor = ((float)biosConfig.GetCPUSpeed() - partDescCPU.m_freqMhz) / (maxFreqMhz + 1f - partDescCPU.m_freqMhz);
         return GetNonLinearFactor(factor, OverclockConstants.s_cpuUnderclockPowerDecrease, OverclockConstants.s_cpuOverclockPowerIncrease);
     }
 
@@ -1459,8 +1457,8 @@ public class ComputerSave : ISerializationCallbackReceiver
             ramSpeed = biosConfig.GetRAMSpeed();
         }
 
-        PartInstance[] array = ramSlots;
-        foreach (PartInstance partInstance in array)
+        PartInstance[] ramParts = ramSlots;
+        foreach (PartInstance partInstance in ramParts)
         {
             if (partInstance == null)
             {
@@ -1468,15 +1466,15 @@ public class ComputerSave : ISerializationCallbackReceiver
             }
 
             PartDescRAM partDescRAM = partInstance.GetPart() as PartDescRAM;
-            float num = (partInstance.GetSiliconLottery() + OverclockConstants.s_RAMOverclockVsRatePercentage * 0.01f) * partDescRAM.m_speedMhz;
-            float num2 = partDescRAM.m_speedMhz;
-            float num3 = ((float)ramSpeed - num2) / (num + 1f - num2);
-            if (num3 > 1f)
+            float maxSpeedMhz = (partInstance.GetSiliconLottery() + OverclockConstants.s_RAMOverclockVsRatePercentage * 0.01f) * partDescRAM.m_speedMhz;
+            float baseSpeedMhz = partDescRAM.m_speedMhz;
+            float overclockFactor = ((float)ramSpeed - baseSpeedMhz) / (maxSpeedMhz + 1f - baseSpeedMhz);
+            if (overclockFactor > 1f)
             {
-                num3 = 1f + (num3 - 1f) * 3f;
+                overclockFactor = 1f + (overclockFactor - 1f) * 3f;
             }
 
-            result = Mathf.Max(result, Mathf.LerpUnclamped(partDescRAM.m_voltage, partDescRAM.m_maxVoltage, Mathf.Max(0f, num3)));
+            result = Mathf.Max(result, Mathf.LerpUnclamped(partDescRAM.m_voltage, partDescRAM.m_maxVoltage, Mathf.Max(0f, overclockFactor)));
         }
 
         return result;
@@ -1501,10 +1499,10 @@ public class ComputerSave : ISerializationCallbackReceiver
         }
 
         PartDescCPU partDescCPU = cpuID.GetPart() as PartDescCPU;
-        float num = 1f - PartDescCooler.GetCPUCoolingFactor(OverclockConstants.s_refCpuCoolingAF);
-        float num2 = partDescCPU.GetLoadTemp() / partDescCPU.m_numberDies * num;
-        float num3 = Mathf.LerpUnclamped(num2, partDescCPU.m_thermalLimit, GetCPUOverClockFactor());
-        return num3 / num2;
+        float refUncooledFraction = 1f - PartDescCooler.GetCPUCoolingFactor(OverclockConstants.s_refCpuCoolingAF);
+        float refTempPerDie = partDescCPU.GetLoadTemp() / partDescCPU.m_numberDies * refUncooledFraction;
+        float overclockedTemp = Mathf.LerpUnclamped(refTempPerDie, partDescCPU.m_thermalLimit, GetCPUOverClockFactor());
+        return overclockedTemp / refTempPerDie;
     }
 
     public PartInstance GetActiveCPUCooler()
@@ -1534,24 +1532,24 @@ public class ComputerSave : ISerializationCallbackReceiver
         PartInstance activeCPUCooler = GetActiveCPUCooler();
         if (activeCPUCooler != null)
         {
-            float f;
+            float coolingFactor;
             if (activeCPUCooler.GetPart().m_type == PartDesc.Type.CPU_BLOCK)
             {
                 WaterLoopSave loop = GetLoop(activeCPUCooler);
-                float num = ((loop != null) ? loop.GetAFPerComponent() : 0f);
-                f = ((num > 0f) ? PartDescCooler.GetCPUCoolingFactor(num) : 0f);
+                float afPerComponent = ((loop != null) ? loop.GetAFPerComponent() : 0f);
+                coolingFactor = ((afPerComponent > 0f) ? PartDescCooler.GetCPUCoolingFactor(afPerComponent) : 0f);
             }
             else
             {
-                f = (activeCPUCooler.GetPart() as PartDescCooler).GetCPUCoolingFactor();
+                coolingFactor = (activeCPUCooler.GetPart() as PartDescCooler).GetCPUCoolingFactor();
             }
 
             if (!thermalPasteApplied)
             {
-                f *= HeatConstants.s_noThermalPasteFactor;
+                coolingFactor *= HeatConstants.s_noThermalPasteFactor;
             }
 
-            return Mathf.Max(cpu.GetIdleTemp() * HeatConstants.s_maxCPUCoolingFactorToIdle / (float)cpu.m_numberDies, temp * (1f - f));
+            return Mathf.Max(cpu.GetIdleTemp() * HeatConstants.s_maxCPUCoolingFactorToIdle / (float)cpu.m_numberDies, temp * (1f - coolingFactor));
         }
 
         return temp * GetCPUOverClockHeatFactor();
@@ -1565,16 +1563,16 @@ public class ComputerSave : ISerializationCallbackReceiver
         }
 
         PartDescCPU cpu = cpuID.GetPart() as PartDescCPU;
-        float cPUCooledTemp = GetCPUCooledTemp(cpu, cpu.GetIdleTemp());
-        return cPUCooledTemp;
+        float cooledTemp = GetCPUCooledTemp(cpu, cpu.GetIdleTemp());
+        return cooledTemp;
     }
 
     public float GetHeatWithFeedback(float temp)
     {
-        float num = GetCaseLoadTemp();
-        if (num > HeatConstants.s_caseTempFeedbackThreshold)
+        float caseTemp = GetCaseLoadTemp();
+        if (caseTemp > HeatConstants.s_caseTempFeedbackThreshold)
         {
-            temp += Mathf.Max(0f, num - HeatConstants.s_caseTempFeedbackThreshold) * HeatConstants.s_caseTempFeedbackFactor;
+            temp += Mathf.Max(0f, caseTemp - HeatConstants.s_caseTempFeedbackThreshold) * HeatConstants.s_caseTempFeedbackFactor;
         }
 
         return temp;
@@ -1588,14 +1586,14 @@ public class ComputerSave : ISerializationCallbackReceiver
         }
 
         PartDescCPU cpu = cpuID.GetPart() as PartDescCPU;
-        float num = cpu.GetLoadTemp();
+        float loadTemp = cpu.GetLoadTemp();
         if (GetActiveCPUCooler() == null || !thermalPasteApplied)
         {
-            num = 140f * (float)cpu.m_numberDies;
+            loadTemp = 140f * (float)cpu.m_numberDies;
         }
 
-        float cPUCooledTemp = GetCPUCooledTemp(cpu, num);
-        return GetHeatWithFeedback(cPUCooledTemp);
+        float cooledTemp = GetCPUCooledTemp(cpu, loadTemp);
+        return GetHeatWithFeedback(cooledTemp);
     }
 
     public float GetGPULoadInternalTemp(int slot)
@@ -1612,90 +1610,90 @@ public class ComputerSave : ISerializationCallbackReceiver
         }
 
         PartDescGPU partDescGPU = partInstance.GetPart() as PartDescGPU;
-        float num;
+        float gpuTemp;
         if (partDescGPU.m_type == PartDesc.Type.WATER_COOLED_GPU)
         {
             WaterLoopSave loop = GetLoop(partInstance);
-            float num2 = ((loop != null) ? loop.GetAFPerComponent() : 0f);
-            float num3 = ((num2 > 0f) ? PartDescCooler.GetGPUCoolingFactor(num2) : 0f);
-            num = partDescGPU.GetLoadExternalTemp() * (1f - num3);
+            float afPerComponent = ((loop != null) ? loop.GetAFPerComponent() : 0f);
+            float coolingFactor = ((afPerComponent > 0f) ? PartDescCooler.GetGPUCoolingFactor(afPerComponent) : 0f);
+            gpuTemp = partDescGPU.GetLoadExternalTemp() * (1f - coolingFactor);
         }
         else
         {
-            num = partDescGPU.GetLoadInternalTemp();
+            gpuTemp = partDescGPU.GetLoadInternalTemp();
         }
 
-        num *= GetGPUOverClockHeatFactor(partInstance);
-        return GetHeatWithFeedback(num);
+        gpuTemp *= GetGPUOverClockHeatFactor(partInstance);
+        return GetHeatWithFeedback(gpuTemp);
     }
 
     private float GetCaseTemp(float componentHeat)
     {
-        float f = componentHeat * HeatConstants.s_componentHeatToCaseHeat;
-        float num = ((!(caseID == null)) ? (caseID.GetPart() as PartDescCase).m_cooling : 0f);
-        PartInstance[] array = caseFanSlots;
-        foreach (PartInstance partInstance in array)
+        float caseTemp = componentHeat * HeatConstants.s_componentHeatToCaseHeat;
+        float coolingFactor = ((!(caseID == null)) ? (caseID.GetPart() as PartDescCase).m_cooling : 0f);
+        PartInstance[] caseFans = caseFanSlots;
+        foreach (PartInstance partInstance in caseFans)
         {
             if (IsActive(partInstance))
             {
-                num += (partInstance.GetPart() as PartDescCooler).GetCaseCoolingFactor();
+                coolingFactor += (partInstance.GetPart() as PartDescCooler).GetCaseCoolingFactor();
             }
         }
 
-        f *= Mathf.Max(0f, 1f - Mathf.Abs(num));
-        f += HeatConstants.s_roomTemperature;
-        return Mathf.Max(f, HeatConstants.s_roomTemperature);
+        caseTemp *= Mathf.Max(0f, 1f - Mathf.Abs(coolingFactor));
+        caseTemp += HeatConstants.s_roomTemperature;
+        return Mathf.Max(caseTemp, HeatConstants.s_roomTemperature);
     }
 
     public float GetCaseIdleTemp()
     {
-        float num = 0f;
+        float componentHeat = 0f;
         if (IsActive(psuID))
         {
-            num += (psuID.GetPart() as PartDescPSU).GetIdleTemp();
+            componentHeat += (psuID.GetPart() as PartDescPSU).GetIdleTemp();
         }
 
         if (IsActive(cpuID))
         {
-            num += (cpuID.GetPart() as PartDescCPU).GetIdleTemp() * GetCPUOverClockHeatFactor();
+            componentHeat += (cpuID.GetPart() as PartDescCPU).GetIdleTemp() * GetCPUOverClockHeatFactor();
         }
 
-        PartInstance[] array = pciSlots;
-        foreach (PartInstance partInstance in array)
+        PartInstance[] gpus = pciSlots;
+        foreach (PartInstance partInstance in gpus)
         {
             if (IsActive(partInstance))
             {
-                num += (partInstance.GetPart() as PartDescGPU).GetIdleExternalTemp() * GetGPUOverClockHeatFactor(partInstance);
+                componentHeat += (partInstance.GetPart() as PartDescGPU).GetIdleExternalTemp() * GetGPUOverClockHeatFactor(partInstance);
             }
         }
 
-        return GetCaseTemp(num);
+        return GetCaseTemp(componentHeat);
     }
 
     public float GetCaseLoadTemp()
     {
-        float num = 0f;
+        float componentHeat = 0f;
         if (IsActive(psuID))
         {
             PartDesc part = psuID.GetPart();
-            num += (part as PartDescPSU).GetLoadTemp();
+            componentHeat += (part as PartDescPSU).GetLoadTemp();
         }
 
         if (IsActive(cpuID))
         {
-            num += (cpuID.GetPart() as PartDescCPU).GetLoadTemp() * GetCPUOverClockHeatFactor();
+            componentHeat += (cpuID.GetPart() as PartDescCPU).GetLoadTemp() * GetCPUOverClockHeatFactor();
         }
 
-        PartInstance[] array = pciSlots;
-        foreach (PartInstance partInstance in array)
+        PartInstance[] gpus = pciSlots;
+        foreach (PartInstance partInstance in gpus)
         {
             if (IsActive(partInstance))
             {
-                num += (partInstance.GetPart() as PartDescGPU).GetLoadExternalTemp() * GetGPUOverClockHeatFactor(partInstance);
+                componentHeat += (partInstance.GetPart() as PartDescGPU).GetLoadExternalTemp() * GetGPUOverClockHeatFactor(partInstance);
             }
         }
 
-        return GetCaseTemp(num);
+        return GetCaseTemp(componentHeat);
     }
 
     private WaterLoopSave GetLoop(PartInstance pi)
@@ -1730,11 +1728,11 @@ public class ComputerSave : ISerializationCallbackReceiver
     {
         PartDescGPU partDescGPU = gpuPart.GetPart() as PartDescGPU;
         BiosConfig biosConfig = GetBiosConfig();
-        float num = (float)((float)biosConfig.m_gpuClock - partDescGPU.m_coreClockFreq) / ((float)partDescGPU.m_maxCoreClockFreq * gpuPart.GetSiliconLottery() + 1f - (float)partDescGPU.m_coreClockFreq);
-        num = GetNonLinearFactor(num, OverclockConstants.s_gpuUnderclockPowerDecrease, OverclockConstants.s_gpuOverclockPowerIncrease);
-        float num2 = (float)((float)biosConfig.m_gpuMemClock - partDescGPU.m_memClockFreq) / ((float)partDescGPU.m_maxMemClockFreq * gpuPart.GetSiliconLottery() + 1f - (float)partDescGPU.m_memClockFreq);
-        num2 = GetNonLinearFactor(num2, OverclockConstants.s_gpuUnderclockPowerDecrease, OverclockConstants.s_gpuOverclockPowerIncrease);
-        return (num + num2) / 2f;
+        float coreClockFactor = (float)((float)biosConfig.m_gpuClock - partDescGPU.m_coreClockFreq) / ((float)partDescGPU.m_maxCoreClockFreq * gpuPart.GetSiliconLottery() + 1f - (float)partDescGPU.m_coreClockFreq);
+        coreClockFactor = GetNonLinearFactor(coreClockFactor, OverclockConstants.s_gpuUnderclockPowerDecrease, OverclockConstants.s_gpuOverclockPowerIncrease);
+        float memClockFactor = (float)((float)biosConfig.m_gpuMemClock - partDescGPU.m_memClockFreq) / ((float)partDescGPU.m_maxMemClockFreq * gpuPart.GetSiliconLottery() + 1f - (float)partDescGPU.m_memClockFreq);
+        memClockFactor = GetNonLinearFactor(memClockFactor, OverclockConstants.s_gpuUnderclockPowerDecrease, OverclockConstants.s_gpuOverclockPowerIncrease);
+        return (coreClockFactor + memClockFactor) / 2f;
     }
 
     public float GetGPUVoltageBoostRequired(PartInstance gpuPart)
@@ -1756,9 +1754,9 @@ public class ComputerSave : ISerializationCallbackReceiver
         }
 
         PartDescGPU partDescGPU = gpuPart.GetPart() as PartDescGPU;
-        float num = partDescGPU.GetLoadInternalTemp();
-        float num2 = Mathf.LerpUnclamped(num, partDescGPU.m_thermalLimit, GetGPUOverClockFactor(gpuPart));
-        return num2 / num;
+        float loadTemp = partDescGPU.GetLoadInternalTemp();
+        float overclockedTemp = Mathf.LerpUnclamped(loadTemp, partDescGPU.m_thermalLimit, GetGPUOverClockFactor(gpuPart));
+        return overclockedTemp / loadTemp;
     }
 
     public float GetTimeToFailureUnderCPULoad(out EmergencyShutdownReason r)
@@ -1783,8 +1781,8 @@ public class ComputerSave : ISerializationCallbackReceiver
     public float GetTimeToFailureUnderGPULoad(out EmergencyShutdownReason r)
     {
         BiosConfig biosConfig = GetBiosConfig();
-        PartInstance[] array = pciSlots;
-        foreach (PartInstance gpuPart in array)
+        PartInstance[] gpus = pciSlots;
+        foreach (PartInstance gpuPart in gpus)
         {
             if ((float)biosConfig.m_gpuVoltagePercent < GetGPUVoltageBoostRequired(gpuPart))
             {
@@ -1807,11 +1805,11 @@ public class ComputerSave : ISerializationCallbackReceiver
 
     public void InitForCase(Case casePrefab)
     {
-        Slot[] array = casePrefab.optionalSlots;
-        optionalCaseSlots = new bool[array.Length];
+        Slot[] optionalSlots = casePrefab.optionalSlots;
+        optionalCaseSlots = new bool[optionalSlots.Length];
         for (int i = 0; i < optionalCaseSlots.Length; i++)
         {
-            optionalCaseSlots[i] = array[i].GetComponent() != null;
+            optionalCaseSlots[i] = optionalSlots[i].GetComponent() != null;
         }
 
         storageSlots = new PartInstance[casePrefab.storageSlots.Length];
@@ -1849,10 +1847,10 @@ public class ComputerSave : ISerializationCallbackReceiver
             return;
         }
 
-        int num = Array.IndexOf(prefab.optionalSlots, slot);
-        if (num != -1)
+        int optionalSlotIndex = Array.IndexOf(prefab.optionalSlots, slot);
+        if (optionalSlotIndex != -1)
         {
-            optionalCaseSlots[num] = false;
+            optionalCaseSlots[optionalSlotIndex] = false;
             return;
         }
 
@@ -1882,10 +1880,10 @@ public class ComputerSave : ISerializationCallbackReceiver
 
     private bool RemovePartInPrefabSlot(Slot slot, Slot[] prefabSlots, PartInstance[] slots)
     {
-        int num = Array.IndexOf(prefabSlots, slot);
-        if (num != -1)
+        int slotIndex = Array.IndexOf(prefabSlots, slot);
+        if (slotIndex != -1)
         {
-            slots[num] = null;
+            slots[slotIndex] = null;
             return true;
         }
 
@@ -1905,10 +1903,9 @@ public class ComputerSave : ISerializationCallbackReceiver
 
     public PartInstance GetPartForPrefabSlot(Slot slot, Case casePrefab, KeyValuePair<Slot[], PartInstance[]>[] cachedSlots, PartDesc.Type type = PartDesc.Type.COUNT)
     {
-        KeyValuePair<Slot[], PartInstance[]>[] array = cachedSlots;
-        foreach (KeyValuePair<Slot[], PartInstance[]> keyValuePair in array)
+        foreach (KeyValuePair<Slot[], PartInstance[]> slotPair in cachedSlots)
         {
-            PartInstance partInstance = GetPartForPrefabSlot(slot, casePrefab, keyValuePair.Key, keyValuePair.Value);
+            PartInstance partInstance = GetPartForPrefabSlot(slot, casePrefab, slotPair.Key, slotPair.Value);
             if (partInstance != null && (type == PartDesc.Type.COUNT || partInstance.GetPart().m_type == type))
             {
                 return partInstance;
@@ -1920,10 +1917,10 @@ public class ComputerSave : ISerializationCallbackReceiver
 
     private PartInstance GetPartForPrefabSlot(Slot slot, Case casePrefab, Slot[] prefabSlots, PartInstance[] parts)
     {
-        int num = Array.IndexOf(prefabSlots, slot);
-        if (num != -1)
+        int slotIndex = Array.IndexOf(prefabSlots, slot);
+        if (slotIndex != -1)
         {
-            return parts[num];
+            return parts[slotIndex];
         }
 
         return null;
@@ -2029,22 +2026,22 @@ public class ComputerSave : ISerializationCallbackReceiver
 
     private void LockPartsToJob(int jobID)
     {
-        foreach (PartInstance allPart in GetAllParts())
+        foreach (PartInstance part in GetAllParts())
         {
-            if (allPart != null && !allPart.IsBroken())
+            if (part != null && !part.IsBroken())
             {
-                allPart.LockToJob(jobID);
+                part.LockToJob(jobID);
             }
         }
     }
 
     private void UnlockPartsFromJob()
     {
-        foreach (PartInstance allPart in GetAllParts())
+        foreach (PartInstance part in GetAllParts())
         {
-            if (allPart != null)
+            if (part != null)
             {
-                allPart.UnlockJob();
+                part.UnlockJob();
             }
         }
     }
@@ -2075,8 +2072,8 @@ public class ComputerSave : ISerializationCallbackReceiver
             }
 
             GameObject prefab = PartsDatabase.GetPrefab(partInstance.GetPart());
-            PowerConnector[] componentsInChildren = prefab.GetComponentsInChildren<PowerConnector>();
-            foreach (PowerConnector powerConnector in componentsInChildren)
+            PowerConnector[] gpuPowerConnectors = prefab.GetComponentsInChildren<PowerConnector>();
+            foreach (PowerConnector powerConnector in gpuPowerConnectors)
             {
                 string id = ComponentPC.GetConnectorIdForSlot(powerConnector.id, motherboard.gpuSlots[i].slotOrderNumber);
                 if (Cable.IsInternal(powerConnector.id) && !cablePoints.Any((string x) => x == id))
@@ -2155,20 +2152,20 @@ public class ComputerSave : ISerializationCallbackReceiver
             if (GameController.Get().m_gameMode == GameMode.CAREER && m_status.jobID != 0)
             {
                 PartInstance[] jobPartsInInventory = CareerStatus.Get().GetJobPartsInInventory(m_status.jobID, partType);
-                Slot[] array = slots.Where((Slot x) => x && x.GetComponent() == null).ToArray();
+                Slot[] freeSlots = slots.Where((Slot x) => x && x.GetComponent() == null).ToArray();
                 for (int i = 0; i < jobPartsInInventory.Length; i++)
                 {
-                    bool flag = false;
-                    for (int j = 0; j < array.Length; j++)
+                    bool fits = false;
+                    for (int j = 0; j < freeSlots.Length; j++)
                     {
-                        if (array[j].FitsSlot(jobPartsInInventory[i].GetPart()))
+                        if (freeSlots[j].FitsSlot(jobPartsInInventory[i].GetPart()))
                         {
-                            flag = true;
+                            fits = true;
                             break;
                         }
                     }
 
-                    if (!flag)
+                    if (!fits)
                     {
                         jobPartsInInventory[i].UnlockJob();
                     }
@@ -2193,12 +2190,12 @@ public class ComputerSave : ISerializationCallbackReceiver
         {
             for (int i = 0; i < cablesInstalled.Length; i++)
             {
-                CableSave value = cablesInstalled[i];
-                if (value.m_to == "012")
+                CableSave cable = cablesInstalled[i];
+                if (cable.m_to == "012")
                 {
-                    value.m_from = "116";
+                    cable.m_from = "116";
                 }
-                else if (value.m_from == "116")
+                else if (cable.m_from == "116")
                 {
                     string[] genericIds = Cable.genericIds[2];
                     for (int j = 0; j < genericIds.Length; j++)
@@ -2206,13 +2203,13 @@ public class ComputerSave : ISerializationCallbackReceiver
                         string pcid = genericIds[j];
                         if (!cablesInstalled.Any((CableSave x) => x.m_from == pcid))
                         {
-                            value.m_from = pcid;
+                            cable.m_from = pcid;
                             break;
                         }
                     }
                 }
 
-                cablesInstalled[i] = value;
+                cablesInstalled[i] = cable;
             }
         }
 
@@ -2220,9 +2217,9 @@ public class ComputerSave : ISerializationCallbackReceiver
         {
             if (motherboardID != null)
             {
-                bool flag = false;
-                flag = ((!(cpuID == null)) ? (cpuID.GetJobId() == 0) : (!CareerStatus.Get().GetInventory().Any((PartInstance x) => x.GetPart().m_type == PartDesc.Type.CPU && x.GetJobId() == m_status.jobID)));
-                if (flag)
+                bool unlockMotherboard = false;
+                unlockMotherboard = ((!(cpuID == null)) ? (cpuID.GetJobId() == 0) : (!CareerStatus.Get().GetInventory().Any((PartInstance x) => x.GetPart().m_type == PartDesc.Type.CPU && x.GetJobId() == m_status.jobID)));
+                if (unlockMotherboard)
                 {
                     motherboardID.UnlockJob();
                 }
@@ -2252,9 +2249,9 @@ public class ComputerSave : ISerializationCallbackReceiver
             m2Slots = new PartInstance[0];
         }
 
-        foreach (PartInstance allPart in GetAllParts())
+        foreach (PartInstance part in GetAllParts())
         {
-            allPart.FixForVersion(version);
+            part.FixForVersion(version);
         }
 
         if (GameController.Get().m_gameMode == GameMode.FREEBUILD && m_software != null && m_software.m_programs != null)
@@ -2289,16 +2286,16 @@ public class ComputerSave : ISerializationCallbackReceiver
         ComputerSoftware software = m_software;
         if (software != null)
         {
-            int num = UnityEngine.Random.Range(0, 10);
-            int num2 = software.m_programs.Length;
-            Array.Resize(ref software.m_programs, num2 + num);
-            while (num2 < software.m_programs.Length)
+            int extraFileCount = UnityEngine.Random.Range(0, 10);
+            int fileIndex = software.m_programs.Length;
+            Array.Resize(ref software.m_programs, fileIndex + extraFileCount);
+            while (fileIndex < software.m_programs.Length)
             {
-                string item = OS.GenerateRandomUserFile();
-                if (!software.m_programs.Contains(item))
+                string userFile = OS.GenerateRandomUserFile();
+                if (!software.m_programs.Contains(userFile))
                 {
-                    software.m_programs[num2] = item;
-                    num2++;
+                    software.m_programs[fileIndex] = userFile;
+                    fileIndex++;
                 }
             }
         }
