@@ -20,11 +20,11 @@ public class NonModularConnector : MonoBehaviour, IInstallingState
 
     public static void PopulateIds(List<string> powerConnectorIds)
     {
-        foreach (string a in NonModularConnector.s_connectorIds)
+        foreach (string connectorId in NonModularConnector.s_connectorIds)
         {
-            if (!powerConnectorIds.Contains(a))
+            if (!powerConnectorIds.Contains(connectorId))
             {
-                powerConnectorIds.Add(a);
+                powerConnectorIds.Add(connectorId);
             }
         }
     }
@@ -35,13 +35,13 @@ public class NonModularConnector : MonoBehaviour, IInstallingState
         {
             this.m_cableVisuals = PartsDatabase.GetDefaultCables().m_id;
         }
-        ComponentPC componentInParent = base.GetComponentInParent<ComponentPC>();
-        List<string> list = new List<string>(NonModularConnector.s_connectorIds);
-        foreach (PowerConnector powerConnector in componentInParent.GetComponentsInChildren<PowerConnector>())
+        ComponentPC parentComponent = base.GetComponentInParent<ComponentPC>();
+        List<string> missingIds = new List<string>(NonModularConnector.s_connectorIds);
+        foreach (PowerConnector powerConnector in parentComponent.GetComponentsInChildren<PowerConnector>())
         {
-            list.Remove(powerConnector.id);
+            missingIds.Remove(powerConnector.id);
         }
-        foreach (string id in list)
+        foreach (string id in missingIds)
         {
             this.CreateStartConnector(id);
         }
@@ -64,9 +64,9 @@ public class NonModularConnector : MonoBehaviour, IInstallingState
             UnityEngine.Object.DestroyImmediate(this.m_wires.GetChild(this.m_wires.childCount - 1).gameObject);
         }
         this.m_colliders.Clear();
-        foreach (string text in this.m_startConnector.Keys)
+        foreach (string connectorId in this.m_startConnector.Keys)
         {
-            this.CreateCableAssembly(text);
+            this.CreateCableAssembly(connectorId);
         }
         base.GetComponentInParent<ComponentPC>().RefreshRenderables();
     }
@@ -77,62 +77,62 @@ public class NonModularConnector : MonoBehaviour, IInstallingState
         {
             NonModularConnector.s_plugPrefab = Resources.Load<GameObject>("CodeReferenced/PowerConnector");
         }
-        GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(NonModularConnector.s_plugPrefab);
-        gameObject.name = id;
-        gameObject.transform.position = base.transform.position;
-        gameObject.transform.rotation = base.transform.rotation;
-        gameObject.transform.parent = base.transform;
-        PowerConnector component = gameObject.GetComponent<PowerConnector>();
-        component.m_type = PowerConnector.Type.START;
-        component.id = id;
-        component.hasEndConnector = false;
-        component.m_overrideCableVisuals = this.m_cableVisuals;
-        this.m_startConnector[id] = component;
+        GameObject connectorObject = UnityEngine.Object.Instantiate<GameObject>(NonModularConnector.s_plugPrefab);
+        connectorObject.name = id;
+        connectorObject.transform.position = base.transform.position;
+        connectorObject.transform.rotation = base.transform.rotation;
+        connectorObject.transform.parent = base.transform;
+        PowerConnector connector = connectorObject.GetComponent<PowerConnector>();
+        connector.m_type = PowerConnector.Type.START;
+        connector.id = id;
+        connector.hasEndConnector = false;
+        connector.m_overrideCableVisuals = this.m_cableVisuals;
+        this.m_startConnector[id] = connector;
     }
 
     private void CreateCableAssembly(string id)
     {
         PowerConnector connector = this.m_startConnector[id];
         CableDesc cableDesc = PartsDatabase.ChooseCableDesc(id, string.Empty);
-        GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(NonModularConnector.s_plugPrefab);
+        GameObject plugObject = UnityEngine.Object.Instantiate<GameObject>(NonModularConnector.s_plugPrefab);
         Plug plug = UnityEngine.Object.Instantiate<Plug>(cableDesc.m_end);
-        gameObject.transform.localScale = Vector3.one * 0.2f;
-        plug.transform.parent = gameObject.transform;
+        plugObject.transform.localScale = Vector3.one * 0.2f;
+        plug.transform.parent = plugObject.transform;
         plug.transform.localPosition = Vector3.zero;
         plug.transform.localRotation = Quaternion.identity;
         plug.transform.localScale = Vector3.one;
-        BoxCollider component = plug.GetComponent<BoxCollider>();
+        BoxCollider plugCollider = plug.GetComponent<BoxCollider>();
         Transform parent = base.transform.parent;
-        int num = 100;
-        while (num-- > 0)
+        int attemptsLeft = 100;
+        while (attemptsLeft-- > 0)
         {
             if (this.m_installing)
             {
-                gameObject.transform.eulerAngles = base.transform.eulerAngles + new Vector3(UnityEngine.Random.Range(-20f, 20f), UnityEngine.Random.Range(-90f, 90f), 0f) * 0.2f;
-                gameObject.transform.position = parent.position + parent.forward.normalized * UnityEngine.Random.Range(1.3f, 1.4f) * 0.2f + gameObject.transform.forward.normalized * UnityEngine.Random.Range(0.1f, 0.2f) * 0.2f;
+                plugObject.transform.eulerAngles = base.transform.eulerAngles + new Vector3(UnityEngine.Random.Range(-20f, 20f), UnityEngine.Random.Range(-90f, 90f), 0f) * 0.2f;
+                plugObject.transform.position = parent.position + parent.forward.normalized * UnityEngine.Random.Range(1.3f, 1.4f) * 0.2f + plugObject.transform.forward.normalized * UnityEngine.Random.Range(0.1f, 0.2f) * 0.2f;
             }
             else
             {
-                gameObject.transform.position = parent.position + parent.forward.normalized * UnityEngine.Random.Range(0.55f, 0.85f) * 0.2f + new Vector3(0f, -0.2f, 0f) * 0.2f + parent.right.normalized * UnityEngine.Random.Range(-0.25f, 0.25f) * 0.2f;
-                gameObject.transform.eulerAngles = base.transform.eulerAngles + new Vector3(0f, UnityEngine.Random.Range(-90f, 90f), 0f);
+                plugObject.transform.position = parent.position + parent.forward.normalized * UnityEngine.Random.Range(0.55f, 0.85f) * 0.2f + new Vector3(0f, -0.2f, 0f) * 0.2f + parent.right.normalized * UnityEngine.Random.Range(-0.25f, 0.25f) * 0.2f;
+                plugObject.transform.eulerAngles = base.transform.eulerAngles + new Vector3(0f, UnityEngine.Random.Range(-90f, 90f), 0f);
             }
-            bool flag = false;
+            bool overlaps = false;
             foreach (BoxCollider boxCollider in this.m_colliders)
             {
-                if (boxCollider.bounds.Intersects(component.bounds))
+                if (boxCollider.bounds.Intersects(plugCollider.bounds))
                 {
-                    flag = true;
+                    overlaps = true;
                     break;
                 }
             }
-            if (!flag)
+            if (!overlaps)
             {
                 break;
             }
         }
-        this.m_colliders.Add(component);
-        gameObject.transform.parent = this.m_wires;
-        PowerConnector plugConnector = gameObject.GetComponent<PowerConnector>();
+        this.m_colliders.Add(plugCollider);
+        plugObject.transform.parent = this.m_wires;
+        PowerConnector plugConnector = plugObject.GetComponent<PowerConnector>();
         plugConnector.m_type = PowerConnector.Type.START;
         plugConnector.id = id + "_FAKE";
         plugConnector.hasEndConnector = false;
@@ -143,28 +143,28 @@ public class NonModularConnector : MonoBehaviour, IInstallingState
 
     private void CreateCable(CableDesc desc, PowerConnector plugConnector)
     {
-        GameObject gameObject = new GameObject();
-        gameObject.transform.parent = this.m_wires;
-        gameObject.transform.localPosition = Vector3.zero;
-        gameObject.transform.localRotation = Quaternion.identity;
-        gameObject.transform.localScale = Vector3.one;
-        Transform transform = new GameObject().transform;
-        transform.parent = base.transform;
-        transform.localPosition = Vector3.zero;
-        transform.localEulerAngles = new Vector3(0f, 180f, 0f);
-        transform.localScale = Vector3.one;
-        CableMesh cableMesh = gameObject.AddComponent<CableMesh>();
+        GameObject cableObject = new GameObject();
+        cableObject.transform.parent = this.m_wires;
+        cableObject.transform.localPosition = Vector3.zero;
+        cableObject.transform.localRotation = Quaternion.identity;
+        cableObject.transform.localScale = Vector3.one;
+        Transform cableStart = new GameObject().transform;
+        cableStart.parent = base.transform;
+        cableStart.localPosition = Vector3.zero;
+        cableStart.localEulerAngles = new Vector3(0f, 180f, 0f);
+        cableStart.localScale = Vector3.one;
+        CableMesh cableMesh = cableObject.AddComponent<CableMesh>();
         cableMesh.Init(desc, PartsDatabase.GetCableVisuals(PartsDatabase.GetDefaultCables()), new Transform[]
         {
-            transform,
+            cableStart,
             plugConnector.transform
         }, false, desc.m_startRigidity, desc.m_endRigidity, true);
-        MeshRenderer component = gameObject.GetComponent<MeshRenderer>();
-        MeshRenderer componentInChildren = plugConnector.GetComponentInChildren<MeshRenderer>();
+        MeshRenderer cableRenderer = cableObject.GetComponent<MeshRenderer>();
+        MeshRenderer plugRenderer = plugConnector.GetComponentInChildren<MeshRenderer>();
         plugConnector.toHide = new Renderer[]
         {
-            component,
-            componentInChildren
+            cableRenderer,
+            plugRenderer
         };
     }
 }

@@ -72,16 +72,16 @@ public class PowerConnector : MonoBehaviour, ISelectable, IBlocker
         {
             base.GetComponent<MeshRenderer>().enabled = false;
         }
-        Case componentInParent = base.GetComponentInParent<Case>();
-        if (componentInParent != null && !componentInParent.cablePointsInThisCase.Contains(this))
+        Case parentCase = base.GetComponentInParent<Case>();
+        if (parentCase != null && !parentCase.cablePointsInThisCase.Contains(this))
         {
-            componentInParent.cablePointsInThisCase.Add(this);
+            parentCase.cablePointsInThisCase.Add(this);
         }
         if (this.remoteConnector)
         {
-            if (this.remoteConnector.GetComponentInParent<Case>() != componentInParent)
+            if (this.remoteConnector.GetComponentInParent<Case>() != parentCase)
             {
-                this.remoteConnector = (from x in componentInParent.GetComponentsInChildren<PowerConnector>()
+                this.remoteConnector = (from x in parentCase.GetComponentsInChildren<PowerConnector>()
                                         where x.id == this.remoteConnector.id
                                         select x).First<PowerConnector>();
             }
@@ -116,9 +116,9 @@ public class PowerConnector : MonoBehaviour, ISelectable, IBlocker
         {
             this.highlightedParts = new Renderer[0];
         }
-        foreach (Renderer renderer2 in this.highlightedParts)
+        foreach (Renderer partRenderer in this.highlightedParts)
         {
-            renderer2.gameObject.GetOrAddComponent<CustomOutline>().enabled = false;
+            partRenderer.gameObject.GetOrAddComponent<CustomOutline>().enabled = false;
         }
     }
 
@@ -154,7 +154,7 @@ public class PowerConnector : MonoBehaviour, ISelectable, IBlocker
     {
         if (this.remoteConnector)
         {
-            bool flag = false;
+            bool visibilityChanged = false;
             if (this.remoteConnector.connected && !this.toHideHidden)
             {
                 for (int i = 0; i < this.toHide.Length; i++)
@@ -165,7 +165,7 @@ public class PowerConnector : MonoBehaviour, ISelectable, IBlocker
                     }
                 }
                 this.toHideHidden = true;
-                flag = true;
+                visibilityChanged = true;
             }
             else if (!this.remoteConnector.connected && this.toHideHidden && (this.remoteConnector.m_currentCableInstance == null || !this.remoteConnector.m_currentCableInstance.Uninstalling))
             {
@@ -177,14 +177,14 @@ public class PowerConnector : MonoBehaviour, ISelectable, IBlocker
                     }
                 }
                 this.toHideHidden = false;
-                flag = true;
+                visibilityChanged = true;
             }
-            if (flag)
+            if (visibilityChanged)
             {
-                ComponentPC componentInParent = base.GetComponentInParent<ComponentPC>();
-                if (componentInParent)
+                ComponentPC parentComponent = base.GetComponentInParent<ComponentPC>();
+                if (parentComponent)
                 {
-                    componentInParent.RefreshRenderables();
+                    parentComponent.RefreshRenderables();
                 }
             }
             this.connected = this.remoteConnector.connected;
@@ -204,14 +204,14 @@ public class PowerConnector : MonoBehaviour, ISelectable, IBlocker
 
     public string GetUIName()
     {
-        string text = StringExt.Localized("PowerConnector/" + this.m_uiName, true);
-        return (!string.IsNullOrEmpty(text)) ? text : this.m_uiName;
+        string localized = StringExt.Localized("PowerConnector/" + this.m_uiName, true);
+        return (!string.IsNullOrEmpty(localized)) ? localized : this.m_uiName;
     }
 
     public string GetUIFunction()
     {
-        string text = StringExt.Localized("PowerConnector/" + this.m_uiName + "_Function", true);
-        return (!string.IsNullOrEmpty(text)) ? text : this.m_uiName;
+        string localized = StringExt.Localized("PowerConnector/" + this.m_uiName + "_Function", true);
+        return (!string.IsNullOrEmpty(localized)) ? localized : this.m_uiName;
     }
 
     private void SetSelectedRecursive(List<PowerConnector> visited, bool selected)
@@ -237,11 +237,11 @@ public class PowerConnector : MonoBehaviour, ISelectable, IBlocker
 
     public void SetHighlighted(bool highlighted)
     {
-        Collider component = base.GetComponent<Collider>();
-        if (component)
+        Collider ownCollider = base.GetComponent<Collider>();
+        if (ownCollider)
         {
-            component.enabled = false;
-            component.enabled = true;
+            ownCollider.enabled = false;
+            ownCollider.enabled = true;
         }
         this.m_highlighted = highlighted;
         this.SetSelected(false, true);
@@ -285,15 +285,15 @@ public class PowerConnector : MonoBehaviour, ISelectable, IBlocker
 
     public void ShowBlocking(bool state)
     {
-        Plug componentInChildren = base.GetComponentInChildren<Plug>();
-        if (componentInChildren && componentInChildren.m_cable != null)
+        Plug plug = base.GetComponentInChildren<Plug>();
+        if (plug && plug.m_cable != null)
         {
-            componentInChildren.SetOutline(state, (!state) ? CustomOutline.REMOVABLE : CustomOutline.BLOCKING);
+            plug.SetOutline(state, (!state) ? CustomOutline.REMOVABLE : CustomOutline.BLOCKING);
         }
         else
         {
-            Case componentInParent = base.GetComponentInParent<Case>();
-            CableInstance cableInstance = (!componentInParent) ? null : componentInParent.GetCableFromStart(this);
+            Case parentCase = base.GetComponentInParent<Case>();
+            CableInstance cableInstance = (!parentCase) ? null : parentCase.GetCableFromStart(this);
             if (cableInstance)
             {
                 CustomOutline customOutline = cableInstance.GetComponent<CustomOutline>();
@@ -325,13 +325,13 @@ public class PowerConnector : MonoBehaviour, ISelectable, IBlocker
 
     private IEnumerable<Cable> GetCables()
     {
-        WorkStation componentInParent = base.GetComponentInParent<WorkStation>();
-        if (componentInParent)
+        WorkStation workStation = base.GetComponentInParent<WorkStation>();
+        if (workStation)
         {
-            return componentInParent.GetComponentsInChildren<Cable>();
+            return workStation.GetComponentsInChildren<Cable>();
         }
-        Case componentInParent2 = base.GetComponentInParent<Case>();
-        return componentInParent2.GetComponentsInChildren<Cable>();
+        Case parentCase = base.GetComponentInParent<Case>();
+        return parentCase.GetComponentsInChildren<Cable>();
     }
 
     public List<PowerConnector> GetConnectionCandidates(bool includeWorkStation)
@@ -350,19 +350,19 @@ public class PowerConnector : MonoBehaviour, ISelectable, IBlocker
         Cable[] currentCables = (from x in cables
                                  where x.GetOriginPoints().Contains(thisConnector.id) || x.GetEndPoints().Contains(thisConnector.id)
                                  select x).ToArray<Cable>();
-        MonoBehaviour monoBehaviour = base.GetComponentInParent<WorkStation>();
-        if (!monoBehaviour || !includeWorkStation)
+        MonoBehaviour searchRoot = base.GetComponentInParent<WorkStation>();
+        if (!searchRoot || !includeWorkStation)
         {
-            monoBehaviour = base.GetComponentInParent<Case>();
+            searchRoot = base.GetComponentInParent<Case>();
         }
-        PowerConnector[] componentsInChildren = monoBehaviour.GetComponentsInChildren<PowerConnector>();
-        foreach (PowerConnector powerConnector in componentsInChildren)
+        PowerConnector[] connectors = searchRoot.GetComponentsInChildren<PowerConnector>();
+        foreach (PowerConnector candidate in connectors)
         {
-            if (!powerConnector.IsConnected() && !(powerConnector.remoteConnector != null))
+            if (!candidate.IsConnected() && !(candidate.remoteConnector != null))
             {
-                if (PowerConnector.CanCable(currentCables, thisConnector, powerConnector))
+                if (PowerConnector.CanCable(currentCables, thisConnector, candidate))
                 {
-                    result.Add((!powerConnector.m_sourceConnector) ? powerConnector : powerConnector.m_sourceConnector);
+                    result.Add((!candidate.m_sourceConnector) ? candidate : candidate.m_sourceConnector);
                 }
             }
         }
@@ -377,11 +377,11 @@ public class PowerConnector : MonoBehaviour, ISelectable, IBlocker
                 currentCables = (from x in cables
                                  where x.GetOriginPoints().Contains(this._superimposedConnectors[j].id) || x.GetEndPoints().Contains(this._superimposedConnectors[j].id)
                                  select x).ToArray<Cable>();
-                foreach (PowerConnector powerConnector2 in componentsInChildren)
+                foreach (PowerConnector candidate in connectors)
                 {
-                    if (PowerConnector.CanCable(currentCables, this._superimposedConnectors[j], powerConnector2))
+                    if (PowerConnector.CanCable(currentCables, this._superimposedConnectors[j], candidate))
                     {
-                        result.Add((!powerConnector2.m_sourceConnector) ? powerConnector2 : powerConnector2.m_sourceConnector);
+                        result.Add((!candidate.m_sourceConnector) ? candidate : candidate.m_sourceConnector);
                         break;
                     }
                 }
@@ -392,19 +392,19 @@ public class PowerConnector : MonoBehaviour, ISelectable, IBlocker
 
     public bool IsUIStart()
     {
-        ComponentPC componentInParent = base.GetComponentInParent<ComponentPC>();
-        if (!componentInParent)
+        ComponentPC parentComponent = base.GetComponentInParent<ComponentPC>();
+        if (!parentComponent)
         {
             return true;
         }
-        if (componentInParent.GetPartInstance().GetPart().m_type == PartDesc.Type.PSU)
+        if (parentComponent.GetPartInstance().GetPart().m_type == PartDesc.Type.PSU)
         {
             return false;
         }
-        Motherboard component = componentInParent.GetComponent<Motherboard>();
-        if (component)
+        Motherboard motherboard = parentComponent.GetComponent<Motherboard>();
+        if (motherboard)
         {
-            return this == component.cpuPowerCable || this == component.mainPowerCable;
+            return this == motherboard.cpuPowerCable || this == motherboard.mainPowerCable;
         }
         return !this.id.StartsWith("USB") && !this.id.StartsWith("HDMI") && !this.id.StartsWith("CASEFAN_END") && !this.id.StartsWith("FANCASE");
     }
@@ -423,17 +423,17 @@ public class PowerConnector : MonoBehaviour, ISelectable, IBlocker
         {
             return false;
         }
-        PowerConnector powerConnector = this;
+        PowerConnector thisConnector = this;
         if (this.remoteConnector)
         {
-            powerConnector = this.remoteConnector;
+            thisConnector = this.remoteConnector;
         }
         if (other.remoteConnector)
         {
             other = other.remoteConnector;
         }
         IEnumerable<Cable> cables = this.GetCables();
-        if (PowerConnector.CanCable(cables, powerConnector, other))
+        if (PowerConnector.CanCable(cables, thisConnector, other))
         {
             return true;
         }
@@ -482,9 +482,9 @@ public class PowerConnector : MonoBehaviour, ISelectable, IBlocker
         this.m_outlineColor = color;
         foreach (Renderer renderer in this.highlightedParts)
         {
-            CustomOutline component = renderer.GetComponent<CustomOutline>();
-            component.color = color;
-            component.enabled = state;
+            CustomOutline outline = renderer.GetComponent<CustomOutline>();
+            outline.color = color;
+            outline.enabled = state;
         }
     }
 

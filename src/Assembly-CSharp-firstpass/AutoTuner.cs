@@ -10,8 +10,8 @@ internal class AutoTuner
 
 	public static void Tune(ComputerSave save, bool includeCPU, bool includeGPU)
 	{
-		bool flag = !save.HasAllParts(null);
-		if (!flag)
+		bool missingParts = !save.HasAllParts(null);
+		if (!missingParts)
 		{
 			save.m_biosConfig = null;
 			save.GetBiosConfig();
@@ -31,27 +31,27 @@ internal class AutoTuner
 
 	private static bool Step(ComputerSave save, bool includeCPU, bool includeGPU)
 	{
-		int num = save.Get3dMarkScore();
-		Action<BiosConfig, int> action = null;
-		foreach (Action<BiosConfig, int> action2 in AutoTuner.Functions(includeCPU, includeGPU))
+		int bestScore = save.Get3dMarkScore();
+		Action<BiosConfig, int> bestFn = null;
+		foreach (Action<BiosConfig, int> candidateFn in AutoTuner.Functions(includeCPU, includeGPU))
 		{
-			int num2 = AutoTuner.Get3DMark(save, action2);
-			bool flag = num2 > num;
-			if (flag)
+			int score = AutoTuner.Get3DMark(save, candidateFn);
+			bool isBetter = score > bestScore;
+			if (isBetter)
 			{
-				num = num2;
-				action = action2;
+				bestScore = score;
+				bestFn = candidateFn;
 			}
 		}
-		bool flag2 = action == null;
+		bool noneBetter = bestFn == null;
 		bool result;
-		if (flag2)
+		if (noneBetter)
 		{
 			result = false;
 		}
 		else
 		{
-			action(save.m_biosConfig, 1);
+			bestFn(save.m_biosConfig, 1);
 			AutoTuner.FixVoltage(save);
 			result = true;
 		}
@@ -63,29 +63,29 @@ internal class AutoTuner
 		bool includeCPU2 = includeCPU;
 		if (includeCPU2)
 		{
-			yield return delegate(BiosConfig x, int i)
+			yield return delegate(BiosConfig config, int delta)
 			{
-				x.ChangeCPUMultiplier(i);
+				config.ChangeCPUMultiplier(delta);
 			};
-			yield return delegate(BiosConfig x, int i)
+			yield return delegate(BiosConfig config, int delta)
 			{
-				x.ChangeRAMClock(i);
+				config.ChangeRAMClock(delta);
 			};
-			yield return delegate(BiosConfig x, int i)
+			yield return delegate(BiosConfig config, int delta)
 			{
-				x.ChangeBaseClock(i);
+				config.ChangeBaseClock(delta);
 			};
 		}
 		bool includeGPU2 = includeGPU;
 		if (includeGPU2)
 		{
-			yield return delegate(BiosConfig x, int i)
+			yield return delegate(BiosConfig config, int delta)
 			{
-				x.ChangeGPUClock(i);
+				config.ChangeGPUClock(delta);
 			};
-			yield return delegate(BiosConfig x, int i)
+			yield return delegate(BiosConfig config, int delta)
 			{
-				x.ChangeGPUMemClock(i);
+				config.ChangeGPUMemClock(delta);
 			};
 		}
 		yield break;
@@ -94,13 +94,13 @@ internal class AutoTuner
 	private static int Get3DMark(ComputerSave save, Action<BiosConfig, int> changeFn)
 	{
 		float cpuVoltage = save.m_biosConfig.m_cpuVoltage;
-		float rAMVoltage = save.m_biosConfig.m_RAMVoltage;
+		float ramVoltage = save.m_biosConfig.m_RAMVoltage;
 		int gpuVoltagePercent = save.m_biosConfig.m_gpuVoltagePercent;
 		changeFn(save.m_biosConfig, 1);
 		AutoTuner.FixVoltage(save);
-		bool flag = !AutoTuner.TestVoltage(save) || !save.IsWithinLimits(null);
+		bool isInvalid = !AutoTuner.TestVoltage(save) || !save.IsWithinLimits(null);
 		int result;
-		if (flag)
+		if (isInvalid)
 		{
 			result = -1;
 		}
@@ -110,7 +110,7 @@ internal class AutoTuner
 		}
 		changeFn(save.m_biosConfig, -1);
 		save.m_biosConfig.m_cpuVoltage = cpuVoltage;
-		save.m_biosConfig.m_RAMVoltage = rAMVoltage;
+		save.m_biosConfig.m_RAMVoltage = ramVoltage;
 		save.m_biosConfig.m_gpuVoltagePercent = gpuVoltagePercent;
 		return result;
 	}
@@ -127,8 +127,8 @@ internal class AutoTuner
 		}
 		foreach (PartInstance partInstance in save.pciSlots)
 		{
-			bool flag = partInstance == null;
-			if (!flag)
+			bool isEmpty = partInstance == null;
+			if (!isEmpty)
 			{
 				save.m_biosConfig.m_gpuVoltagePercent = Mathf.Max(save.m_biosConfig.m_gpuVoltagePercent, Mathf.CeilToInt(save.GetGPUVoltageBoostRequired(partInstance)));
 			}
@@ -137,9 +137,9 @@ internal class AutoTuner
 
 	private static bool TestVoltage(ComputerSave save)
 	{
-		bool flag = save.m_biosConfig.m_cpuVoltage > save.cpuID.GetMaxVoltage();
+		bool cpuOverVoltage = save.m_biosConfig.m_cpuVoltage > save.cpuID.GetMaxVoltage();
 		bool result;
-		if (flag)
+		if (cpuOverVoltage)
 		{
 			result = false;
 		}
@@ -147,18 +147,18 @@ internal class AutoTuner
 		{
 			foreach (PartInstance partInstance in save.ramSlots)
 			{
-				bool flag2 = partInstance == null;
-				if (!flag2)
+				bool isEmpty = partInstance == null;
+				if (!isEmpty)
 				{
-					bool flag3 = save.m_biosConfig.m_RAMVoltage > partInstance.GetMaxVoltage();
-					if (flag3)
+					bool ramOverVoltage = save.m_biosConfig.m_RAMVoltage > partInstance.GetMaxVoltage();
+					if (ramOverVoltage)
 					{
 						return false;
 					}
 				}
 			}
-			bool flag4 = save.m_biosConfig.m_gpuVoltagePercent > 200;
-			if (flag4)
+			bool gpuOverVoltage = save.m_biosConfig.m_gpuVoltagePercent > 200;
+			if (gpuOverVoltage)
 			{
 				result = false;
 			}

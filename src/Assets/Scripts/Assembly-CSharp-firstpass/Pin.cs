@@ -86,10 +86,10 @@ public class Pin : CPin
 		{
 			rotationDirection = Vector3.forward;
 		}
-		Slot componentInParent = GetComponentInParent<Slot>();
-		if ((bool)componentInParent)
+		Slot slot = GetComponentInParent<Slot>();
+		if ((bool)slot)
 		{
-			m_BlockedByClosedPins = componentInParent.GetBlockedByClosedPins();
+			m_BlockedByClosedPins = slot.GetBlockedByClosedPins();
 		}
 	}
 
@@ -104,19 +104,19 @@ public class Pin : CPin
 		{
 			outl.color = cakeslice.CustomOutline.NOT_REMOVABLE;
 		}
-		CBlocker[] array = blockedBy;
-		foreach (CBlocker cBlocker in array)
+		CBlocker[] blockers = blockedBy;
+		foreach (CBlocker blocker in blockers)
 		{
-			if (cBlocker.IsBlocking(null))
+			if (blocker.IsBlocking(null))
 			{
-				cBlocker.ShowBlocking(selected);
+				blocker.ShowBlocking(selected);
 			}
 		}
-		array = m_BlockedByOpenPins;
-		foreach (CBlocker cBlocker2 in array)
+		blockers = m_BlockedByOpenPins;
+		foreach (CBlocker blocker in blockers)
 		{
-			Pin[] componentsInChildren = cBlocker2.GetComponentsInChildren<Pin>();
-			foreach (Pin pin in componentsInChildren)
+			Pin[] childPins = blocker.GetComponentsInChildren<Pin>();
+			foreach (Pin pin in childPins)
 			{
 				if ((bool)pin && pin.IsBlockingWhenOpen())
 				{
@@ -124,11 +124,11 @@ public class Pin : CPin
 				}
 			}
 		}
-		array = m_ClosedBlockedByOpenPins;
-		foreach (CBlocker cBlocker3 in array)
+		blockers = m_ClosedBlockedByOpenPins;
+		foreach (CBlocker blocker in blockers)
 		{
-			Pin[] componentsInChildren = cBlocker3.GetComponentsInChildren<Pin>();
-			foreach (Pin pin2 in componentsInChildren)
+			Pin[] childPins = blocker.GetComponentsInChildren<Pin>();
+			foreach (Pin pin2 in childPins)
 			{
 				if ((bool)pin2 && pin2.IsBlockingWhenOpen())
 				{
@@ -151,13 +151,13 @@ public class Pin : CPin
 
 	private Pin[] GetPins(CBlocker[] blockers)
 	{
-		List<Pin> list = new List<Pin>();
+		List<Pin> pins = new List<Pin>();
 		for (int i = 0; i < blockers.Length; i++)
 		{
-			Pin[] componentsInChildren = blockers[i].GetComponentsInChildren<Pin>();
-			list.AddRange(componentsInChildren);
+			Pin[] childPins = blockers[i].GetComponentsInChildren<Pin>();
+			pins.AddRange(childPins);
 		}
-		return list.ToArray();
+		return pins.ToArray();
 	}
 
 	public bool IsBlockingWhenOpen()
@@ -178,21 +178,21 @@ public class Pin : CPin
 
 	private bool IsBlocked()
 	{
-		CBlocker[] array = blockedBy;
-		foreach (CBlocker cBlocker in array)
+		CBlocker[] blockers = blockedBy;
+		foreach (CBlocker blocker in blockers)
 		{
-			if (cBlocker != null && cBlocker.IsBlocking(null))
+			if (blocker != null && blocker.IsBlocking(null))
 			{
 				return true;
 			}
 		}
 		if (IsOpen())
 		{
-			array = m_BlockedByOpenPins;
-			foreach (CBlocker cBlocker2 in array)
+			blockers = m_BlockedByOpenPins;
+			foreach (CBlocker blocker in blockers)
 			{
-				Pin[] componentsInChildren = cBlocker2.GetComponentsInChildren<Pin>();
-				foreach (Pin pin in componentsInChildren)
+				Pin[] childPins = blocker.GetComponentsInChildren<Pin>();
+				foreach (Pin pin in childPins)
 				{
 					if ((bool)pin && pin.IsBlockingWhenOpen())
 					{
@@ -214,11 +214,11 @@ public class Pin : CPin
 		}
 		if (!IsOpen())
 		{
-			array = m_ClosedBlockedByOpenPins;
-			foreach (CBlocker cBlocker3 in array)
+			blockers = m_ClosedBlockedByOpenPins;
+			foreach (CBlocker blocker in blockers)
 			{
-				Pin[] componentsInChildren = cBlocker3.GetComponentsInChildren<Pin>();
-				foreach (Pin pin3 in componentsInChildren)
+				Pin[] childPins = blocker.GetComponentsInChildren<Pin>();
+				foreach (Pin pin3 in childPins)
 				{
 					if ((bool)pin3 && pin3.IsBlockingWhenOpen())
 					{
@@ -286,12 +286,12 @@ public class Pin : CPin
 
 	private float GetSmoothedTimeDeltaSafe()
 	{
-		float num = Time.smoothDeltaTime;
+		float deltaTime = Time.smoothDeltaTime;
 		if (Time.smoothDeltaTime < 0.001f)
 		{
-			num = Time.unscaledDeltaTime;
+			deltaTime = Time.unscaledDeltaTime;
 		}
-		return num;
+		return deltaTime;
 	}
 
 	public IEnumerator PinAnimation(bool noInput)
@@ -419,8 +419,8 @@ public class Pin : CPin
 
 	public void OnDrawGizmosSelected()
 	{
-		MeshFilter component = base.gameObject.GetComponent<MeshFilter>();
-		if (!(component != null))
+		MeshFilter meshFilter = base.gameObject.GetComponent<MeshFilter>();
+		if (!(meshFilter != null))
 		{
 			return;
 		}
@@ -433,8 +433,8 @@ public class Pin : CPin
 		{
 			Matrix4x4 gizmosMatrix = Gizmos.matrix;
 			Gizmos.matrix = base.transform.localToWorldMatrix * gizmosMatrix;
-			Bounds bounds = component.sharedMesh.bounds;
-			Gizmos.DrawWireCube(bounds.center + openPos, component.sharedMesh.bounds.size);
+			Bounds bounds = meshFilter.sharedMesh.bounds;
+			Gizmos.DrawWireCube(bounds.center + openPos, meshFilter.sharedMesh.bounds.size);
 			Gizmos.matrix = gizmosMatrix;
 			break;
 		}

@@ -87,96 +87,96 @@ public class LineGraph : MonoBehaviour
 	{
 		Rect rect = (base.transform as RectTransform).rect;
 		int index = 0;
-		for (int num = m_values.Count - 1; num >= 0; num--)
+		for (int valueIndex = m_values.Count - 1; valueIndex >= 0; valueIndex--)
 		{
-			index = num;
-			if ((0f - (m_xOffset - m_values[num].x)) * m_scaleX < 0f - rect.width)
+			index = valueIndex;
+			if ((0f - (m_xOffset - m_values[valueIndex].x)) * m_scaleX < 0f - rect.width)
 			{
 				break;
 			}
 		}
-		int num2 = m_values.Count - 1 - index;
+		int visibleCount = m_values.Count - 1 - index;
 		m_mesh.Clear();
-		if (num2 <= 0 || rect.width <= 0f)
+		if (visibleCount <= 0 || rect.width <= 0f)
 		{
 			m_rend.SetMesh(null);
 			m_rend.SetMesh(m_mesh);
 			return;
 		}
-		List<Vector3> list = new List<Vector3>();
-		List<Color> list2 = new List<Color>();
-		float num3 = rect.height / (m_maxValue - m_minValue);
-		int num4 = 0;
-		Color color = new Color(1f, 1f, 1f, m_gradientStrength);
-		Color color2 = new Color(1f, 1f, 1f, 0f);
-		int num5 = ((!(m_gradientFill > 0f)) ? 1 : 0);
-		for (int i = num5; i < 2; i++)
+		List<Vector3> vertices = new List<Vector3>();
+		List<Color> colors = new List<Color>();
+		float yScale = rect.height / (m_maxValue - m_minValue);
+		int fillVertCount = 0;
+		Color fillColor = new Color(1f, 1f, 1f, m_gradientStrength);
+		Color fadeColor = new Color(1f, 1f, 1f, 0f);
+		int firstPass = ((!(m_gradientFill > 0f)) ? 1 : 0);
+		for (int i = firstPass; i < 2; i++)
 		{
-			bool flag = i == 0;
-			Vector3 vector = Vector3.zero;
+			bool isFillPass = i == 0;
+			Vector3 prevPoint = Vector3.zero;
 			for (int j = index; j < m_values.Count; j++)
 			{
-				Vector3 vector2 = new Vector3((0f - (m_xOffset - m_values[j].x)) * m_scaleX, (m_values[j].y - m_minValue) * num3, 0f);
-				if (flag)
+				Vector3 point = new Vector3((0f - (m_xOffset - m_values[j].x)) * m_scaleX, (m_values[j].y - m_minValue) * yScale, 0f);
+				if (isFillPass)
 				{
-					list.Add(vector2);
-					list.Add(vector2.WithY(vector2.y - m_gradientFill));
-					list2.Add(color);
-					list2.Add(color2);
+					vertices.Add(point);
+					vertices.Add(point.WithY(point.y - m_gradientFill));
+					colors.Add(fillColor);
+					colors.Add(fadeColor);
 				}
 				else
 				{
-					Vector3 vector3 = new Vector3(-1f, 0f, 0f);
+					Vector3 lineOffset = new Vector3(-1f, 0f, 0f);
 					if (j > 0)
 					{
-						vector3 = vector2 - vector;
-						vector3.Normalize();
+						lineOffset = point - prevPoint;
+						lineOffset.Normalize();
 					}
 					if (j < m_values.Count - 1)
 					{
-						Vector3 vector4 = (new Vector3((0f - (m_xOffset - m_values[j + 1].x)) * m_scaleX, (m_values[j + 1].y - m_minValue) * num3, 0f) - vector2).normalized;
-						vector3 = vector3 * 0.5f + vector4 * 0.5f;
+						Vector3 nextDir = (new Vector3((0f - (m_xOffset - m_values[j + 1].x)) * m_scaleX, (m_values[j + 1].y - m_minValue) * yScale, 0f) - point).normalized;
+						lineOffset = lineOffset * 0.5f + nextDir * 0.5f;
 					}
-					float x = vector3.x;
-					vector3.x = vector3.y;
-					vector3.y = 0f - x;
-					vector3 *= m_lineWidth;
-					list.Add(vector2 + vector3);
-					list.Add(vector2 - vector3);
-					list2.Add(Color.white);
-					list2.Add(Color.white);
+					float x = lineOffset.x;
+					lineOffset.x = lineOffset.y;
+					lineOffset.y = 0f - x;
+					lineOffset *= m_lineWidth;
+					vertices.Add(point + lineOffset);
+					vertices.Add(point - lineOffset);
+					colors.Add(Color.white);
+					colors.Add(Color.white);
 				}
-				vector = vector2;
+				prevPoint = point;
 			}
-			if (flag)
+			if (isFillPass)
 			{
-				num4 = list.Count;
+				fillVertCount = vertices.Count;
 			}
 		}
-		int num6 = list.Count - num4;
-		m_mesh.SetVertices(list);
-		m_mesh.SetColors(list2);
-		int num7 = (num6 - 2) * 3 * ((!(m_gradientFill > 0f)) ? 1 : 2);
-		int[] array = new int[num7];
-		int num8 = 0;
-		int num9 = 0;
-		int num10 = ((!(m_gradientFill > 0f)) ? 1 : 0);
-		for (int k = num10; k < 2; k++)
+		int lineVertCount = vertices.Count - fillVertCount;
+		m_mesh.SetVertices(vertices);
+		m_mesh.SetColors(colors);
+		int indexCount = (lineVertCount - 2) * 3 * ((!(m_gradientFill > 0f)) ? 1 : 2);
+		int[] indices = new int[indexCount];
+		int vertOffset = 0;
+		int writePos = 0;
+		int firstIndexPass = ((!(m_gradientFill > 0f)) ? 1 : 0);
+		for (int k = firstIndexPass; k < 2; k++)
 		{
-			for (int l = 0; l < num6 - 2; l++)
+			for (int l = 0; l < lineVertCount - 2; l++)
 			{
-				int num11 = l + num8;
-				array[num9++] = num11;
-				array[num9++] = ((num11 % 1 != 0) ? (num11 + 2) : (num11 + 1));
-				array[num9++] = ((num11 % 1 != 0) ? (num11 + 1) : (num11 + 2));
+				int vertIndex = l + vertOffset;
+				indices[writePos++] = vertIndex;
+				indices[writePos++] = ((vertIndex % 1 != 0) ? (vertIndex + 2) : (vertIndex + 1));
+				indices[writePos++] = ((vertIndex % 1 != 0) ? (vertIndex + 1) : (vertIndex + 2));
 			}
-			num8 += num6;
+			vertOffset += lineVertCount;
 		}
-		m_mesh.SetIndices(array, MeshTopology.Triangles, 0);
+		m_mesh.SetIndices(indices, MeshTopology.Triangles, 0);
 		m_rend.SetMesh(null);
 		m_rend.SetMesh(m_mesh);
-		Canvas componentInParent = GetComponentInParent<Canvas>();
-		Rect rect2 = (componentInParent.transform as RectTransform).rect.Union(rect.Transform(base.transform, componentInParent.transform));
-		m_rend.EnableRectClipping(rect2);
+		Canvas canvas = GetComponentInParent<Canvas>();
+		Rect clipRect = (canvas.transform as RectTransform).rect.Union(rect.Transform(base.transform, canvas.transform));
+		m_rend.EnableRectClipping(clipRect);
 	}
 }

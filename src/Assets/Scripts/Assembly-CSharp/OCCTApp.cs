@@ -50,37 +50,37 @@ public class OCCTApp : MonoBehaviour
 		this.AddSensor(I2.Loc.ScriptLocalization.OCCT.CPUTemp, 110f, delegate()
 		{
 			return this.m_sim.GetCpuInternalTemp();
-		}, delegate(float x)
+		}, delegate(float temp)
 		{
-			return x.ToCelsius();
+			return temp.ToCelsius();
 		});
 		this.m_sensorRowPrefab.Instantiate(this.m_sensorValues, I2.Loc.ScriptLocalization.OCCT.CPUThrottled, this.m_colours[this.m_sensorID++], delegate()
 		{
 			return (!this.m_sim.IsCpuThrottled()) ? 0f : 1f;
-		}, delegate(float x)
+		}, delegate(float throttled)
 		{
-			return (x <= 0f) ? I2.Loc.ScriptLocalization.AddPrograms.NO : I2.Loc.ScriptLocalization.AddPrograms.YES;
+			return (throttled <= 0f) ? I2.Loc.ScriptLocalization.AddPrograms.NO : I2.Loc.ScriptLocalization.AddPrograms.YES;
 		});
-		int num = 0;
+		int gpuIndex = 0;
 		foreach (PartInstance partInstance in this.m_comp.pciSlots)
 		{
 			if (partInstance != null && partInstance.IsActive())
 			{
-				int gpu = num;
+				int gpu = gpuIndex;
 				this.AddSensor(string.Format(I2.Loc.ScriptLocalization.OCCT.GPUTemp, gpu), 110f, delegate()
 				{
 					return this.m_sim.GetGpuInternalTemp(gpu);
-				}, delegate(float x)
+				}, delegate(float temp)
 				{
-					return x.ToCelsius();
+					return temp.ToCelsius();
 				});
-				num++;
+				gpuIndex++;
 			}
 		}
 		this.AddSensor(I2.Loc.ScriptLocalization.OCCT.PowerDraw, (this.m_comp.psuID.GetPart() as PartDescPSU).m_wattage * 1.1f, delegate()
 		{
 			return this.m_sim.GetWattage();
-		}, (float x) => ((int)x).ToWattage());
+		}, (float watts) => ((int)watts).ToWattage());
 		this.ShowCPUInfo();
 		this.m_infinite.onClick.AddListener(delegate()
 		{
@@ -103,10 +103,10 @@ public class OCCTApp : MonoBehaviour
 	{
 		if (this.m_testLoop != null)
 		{
-			DateTime dateTime = this.m_testStart + new TimeSpan(0, 0, (int)this.m_testElapsedTime);
-			TimeSpan ts = (!this.m_automaticValue) ? (dateTime - this.m_testStart) : (new TimeSpan(0, 0, 30) - (dateTime - this.m_testStart));
+			DateTime currentTime = this.m_testStart + new TimeSpan(0, 0, (int)this.m_testElapsedTime);
+			TimeSpan ts = (!this.m_automaticValue) ? (currentTime - this.m_testStart) : (new TimeSpan(0, 0, 30) - (currentTime - this.m_testStart));
 			this.m_duration.text = string.Format("{0:D2}:{1:D2}", ts.Minutes, ts.Seconds);
-			if (!this.m_comp.m_status.ranOCCT && (dateTime - this.m_testStart).Seconds - 5f > 20f)
+			if (!this.m_comp.m_status.ranOCCT && (currentTime - this.m_testStart).Seconds - 5f > 20f)
 			{
 				this.OnFinish();
 			}
@@ -173,33 +173,33 @@ public class OCCTApp : MonoBehaviour
 		this.m_infoRowPrefab.InstantiateInfo(this.m_systemInfo, I2.Loc.ScriptLocalization.OCCT.Motherboard, this.m_comp.motherboardID.GetPart().m_uiName);
 		this.m_infoRowPrefab.InstantiateHeader(this.m_systemInfo, I2.Loc.ScriptLocalization.OCCT.Current, I2.Loc.ScriptLocalization.OCCT.Original, I2.Loc.ScriptLocalization.OCCT.Overclock);
 		BiosConfig bc = this.m_comp.GetBiosConfig();
-		this.m_infoRowPrefab.InstantiateValues(this.m_systemInfo, I2.Loc.ScriptLocalization.OCCT.CPU, () => bc.GetCPUSpeed(), (this.m_comp.cpuID.GetPart() as PartDescCPU).m_freqMhz, (int x) => x.ToHZ());
-		this.m_infoRowPrefab.InstantiateValues(this.m_systemInfo, I2.Loc.ScriptLocalization.OCCT.Bus, () => bc.m_baseClock, 100, (int x) => x.ToHZ());
+		this.m_infoRowPrefab.InstantiateValues(this.m_systemInfo, I2.Loc.ScriptLocalization.OCCT.CPU, () => bc.GetCPUSpeed(), (this.m_comp.cpuID.GetPart() as PartDescCPU).m_freqMhz, (int freq) => freq.ToHZ());
+		this.m_infoRowPrefab.InstantiateValues(this.m_systemInfo, I2.Loc.ScriptLocalization.OCCT.Bus, () => bc.m_baseClock, 100, (int freq) => freq.ToHZ());
 	}
 
 	public void ShowGPUInfo()
 	{
 		this.SetInfoTab(false);
-		int num = 0;
+		int gpuIndex = 0;
 		foreach (PartInstance partInstance in this.m_comp.pciSlots)
 		{
 			if (partInstance != null && partInstance.IsPowered())
 			{
-				this.m_infoRowPrefab.InstantiateInfo(this.m_systemInfo, string.Format(I2.Loc.ScriptLocalization.OCCT.GPUName, num), partInstance.GetPart().m_uiName);
-				num++;
+				this.m_infoRowPrefab.InstantiateInfo(this.m_systemInfo, string.Format(I2.Loc.ScriptLocalization.OCCT.GPUName, gpuIndex), partInstance.GetPart().m_uiName);
+				gpuIndex++;
 			}
 		}
 		this.m_infoRowPrefab.InstantiateHeader(this.m_systemInfo, I2.Loc.ScriptLocalization.OCCT.Current, I2.Loc.ScriptLocalization.OCCT.Original, I2.Loc.ScriptLocalization.OCCT.Overclock);
 		BiosConfig bc = this.m_comp.GetBiosConfig();
-		num = 0;
+		gpuIndex = 0;
 		foreach (PartInstance partInstance2 in this.m_comp.pciSlots)
 		{
 			if (partInstance2 != null && partInstance2.IsPowered())
 			{
 				PartDescGPU gpu = partInstance2.GetPart() as PartDescGPU;
-				this.m_infoRowPrefab.InstantiateValues(this.m_systemInfo, string.Format(I2.Loc.ScriptLocalization.OCCT.GPUClock, num), () => bc.m_gpuClock, gpu.m_coreClockFreq, (int x) => x.ToHZ());
-				this.m_infoRowPrefab.InstantiateValues(this.m_systemInfo, string.Format(I2.Loc.ScriptLocalization.OCCT.GPUMemClock, num), () => bc.m_gpuMemClock, gpu.m_memClockFreq, (int x) => x.ToHZ());
-				num++;
+				this.m_infoRowPrefab.InstantiateValues(this.m_systemInfo, string.Format(I2.Loc.ScriptLocalization.OCCT.GPUClock, gpuIndex), () => bc.m_gpuClock, gpu.m_coreClockFreq, (int freq) => freq.ToHZ());
+				this.m_infoRowPrefab.InstantiateValues(this.m_systemInfo, string.Format(I2.Loc.ScriptLocalization.OCCT.GPUMemClock, gpuIndex), () => bc.m_gpuMemClock, gpu.m_memClockFreq, (int freq) => freq.ToHZ());
+				gpuIndex++;
 			}
 		}
 	}
@@ -208,9 +208,9 @@ public class OCCTApp : MonoBehaviour
 	{
 		this.m_cpuTab.interactable = !cpu;
 		this.m_gpuTab.interactable = cpu;
-		foreach (object obj in this.m_systemInfo)
+		foreach (object child in this.m_systemInfo)
 		{
-			UnityEngine.Object.Destroy(((UnityEngine.Transform)obj).gameObject);
+			UnityEngine.Object.Destroy(((UnityEngine.Transform)child).gameObject);
 		}
 	}
 

@@ -15,43 +15,43 @@ public class OCCTInfoRow : MonoBehaviour
 
 	public OCCTInfoRow InstantiateInfo(UnityEngine.Transform parent, string name, string info)
 	{
-		OCCTInfoRow occtinfoRow = UnityEngine.Object.Instantiate<OCCTInfoRow>(this, parent);
-		occtinfoRow.m_name.text = name;
-		occtinfoRow.m_info.text = info;
-		occtinfoRow.SetSingleInfo(true);
-		return occtinfoRow;
+		OCCTInfoRow row = UnityEngine.Object.Instantiate<OCCTInfoRow>(this, parent);
+		row.m_name.text = name;
+		row.m_info.text = info;
+		row.SetSingleInfo(true);
+		return row;
 	}
 
 	public OCCTInfoRow InstantiateValues(UnityEngine.Transform parent, string name, Func<int> valueFn, int baseValue, Func<int, string> stringifyFn)
 	{
-		OCCTInfoRow occtinfoRow = UnityEngine.Object.Instantiate<OCCTInfoRow>(this, parent);
-		occtinfoRow.m_name.text = name;
-		occtinfoRow.m_valueFn = valueFn;
-		occtinfoRow.m_stringifyFn = stringifyFn;
-		occtinfoRow.m_base.text = stringifyFn(baseValue);
-		occtinfoRow.m_baseValue = baseValue;
-		occtinfoRow.SetSingleInfo(false);
-		return occtinfoRow;
+		OCCTInfoRow row = UnityEngine.Object.Instantiate<OCCTInfoRow>(this, parent);
+		row.m_name.text = name;
+		row.m_valueFn = valueFn;
+		row.m_stringifyFn = stringifyFn;
+		row.m_base.text = stringifyFn(baseValue);
+		row.m_baseValue = baseValue;
+		row.SetSingleInfo(false);
+		return row;
 	}
 
 	public OCCTInfoRow InstantiateHeader(UnityEngine.Transform parent, string current, string baseval, string overclock)
 	{
-		OCCTInfoRow occtinfoRow = UnityEngine.Object.Instantiate<OCCTInfoRow>(this, parent);
-		occtinfoRow.m_name.gameObject.SetActive(false);
-		occtinfoRow.m_current.text = "<b>" + current + "</b>";
-		occtinfoRow.m_base.text = "<b>" + baseval + "</b>";
-		occtinfoRow.m_overclock.text = "<b>" + overclock + "</b>";
-		occtinfoRow.SetSingleInfo(false);
-		return occtinfoRow;
+		OCCTInfoRow row = UnityEngine.Object.Instantiate<OCCTInfoRow>(this, parent);
+		row.m_name.gameObject.SetActive(false);
+		row.m_current.text = "<b>" + current + "</b>";
+		row.m_base.text = "<b>" + baseval + "</b>";
+		row.m_overclock.text = "<b>" + overclock + "</b>";
+		row.SetSingleInfo(false);
+		return row;
 	}
 
 	private void Update()
 	{
 		if (this.m_valueFn != null)
 		{
-			int num = this.m_valueFn();
-			this.m_current.text = this.m_stringifyFn(num);
-			this.m_overclock.text = ((float)num * 100f / (float)this.m_baseValue).ToString("N1") + "%";
+			int currentValue = this.m_valueFn();
+			this.m_current.text = this.m_stringifyFn(currentValue);
+			this.m_overclock.text = ((float)currentValue * 100f / (float)this.m_baseValue).ToString("N1") + "%";
 		}
 	}
 

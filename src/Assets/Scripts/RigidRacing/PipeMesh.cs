@@ -133,18 +133,18 @@ public class PipeMesh : MonoBehaviour
 			float bendRadius2 = Mathf.Min(PIPE_BEND_RADIUS, dist * BEND_RADIUS_MULT);
 			if (c != 0)
 			{
-				Vector3 vec2 = m_transforms[c].position - m_transforms[c - 1].position;
-				float bendRadius = Mathf.Min(bendRadius2, vec2.magnitude);
+				Vector3 prevSegment = m_transforms[c].position - m_transforms[c - 1].position;
+				float bendRadius = Mathf.Min(bendRadius2, prevSegment.magnitude);
 				points[0] += dir * bendRadius;
 			}
 			if (c != m_transforms.Length - 2)
 			{
 				Vector3 position = m_transforms[c + 1].position;
-				Vector3 vec3 = m_transforms[c + 2].position - position;
-				float bendRadius3 = Mathf.Min(PIPE_BEND_RADIUS, vec3.magnitude * BEND_RADIUS_MULT);
+				Vector3 nextSegment = m_transforms[c + 2].position - position;
+				float bendRadius3 = Mathf.Min(PIPE_BEND_RADIUS, nextSegment.magnitude * BEND_RADIUS_MULT);
 				bendRadius2 = Mathf.Min(bendRadius3, bendRadius2);
 				bool hasJointPart = m_connectors[c + 1];
-				Vector3 actualNormalEnd = ((!hasJointPart) ? (position + vec3.normalized * bendRadius2) : position);
+				Vector3 actualNormalEnd = ((!hasJointPart) ? (position + nextSegment.normalized * bendRadius2) : position);
 				points[1] -= dir * bendRadius2;
 				for (int i = 0; i < segments; i++)
 				{
@@ -152,23 +152,23 @@ public class PipeMesh : MonoBehaviour
 				}
 				if (!hasJointPart)
 				{
-					Vector3 a = m_transforms[c + 2].position - position;
-					a.Normalize();
-					float dot = Vector3.Dot(dir, a);
+					Vector3 nextDir = m_transforms[c + 2].position - position;
+					nextDir.Normalize();
+					float dot = Vector3.Dot(dir, nextDir);
 					if (dot > -0.999f && dot < 0.999f)
 					{
 						float angle = Mathf.Acos(dot);
 						dot = Mathf.Cos((Mathf.PI - angle) / 2f);
-						Vector3 vector = (actualNormalEnd + points[1]) / 2f - position;
-						float a2 = bendRadius2 / dot;
-						Vector3 vec4 = position + vector.normalized * a2;
-						dir = vec4 - actualNormalEnd;
-						float magnitude = dir.magnitude;
+						Vector3 toChordMid = (actualNormalEnd + points[1]) / 2f - position;
+						float centreDist = bendRadius2 / dot;
+						Vector3 arcCentre = position + toChordMid.normalized * centreDist;
+						dir = arcCentre - actualNormalEnd;
+						float arcRadius = dir.magnitude;
 						for (int j = 2; j < 2 + segments; j++)
 						{
-							Vector3 vec5 = points[j] - vec4;
-							float magnitude2 = vec5.magnitude;
-							points[j] -= vec5 * (1f - magnitude / magnitude2);
+							Vector3 fromCentre = points[j] - arcCentre;
+							float pointDist = fromCentre.magnitude;
+							points[j] -= fromCentre * (1f - arcRadius / pointDist);
 						}
 					}
 				}
@@ -183,25 +183,25 @@ public class PipeMesh : MonoBehaviour
 		{
 			points2[k] = curve.At((float)k / (float)denom);
 		}
-		int num = 0;
-		int num2 = 0;
-		Transform transform = null;
+		int snapStart = 0;
+		int snapEnd = 0;
+		Transform endTransform = null;
 		if (c == 0)
 		{
-			num = Mathf.Min(1, numPoints);
-			num2 = Mathf.Min(3, numPoints);
-			transform = m_transforms[c];
+			snapStart = Mathf.Min(1, numPoints);
+			snapEnd = Mathf.Min(3, numPoints);
+			endTransform = m_transforms[c];
 		}
 		else if (c == m_transforms.Length - 2)
 		{
-			num = Mathf.Max(numPoints - 3, 0);
-			num2 = Mathf.Max(numPoints - 1, 0);
-			transform = m_transforms[m_transforms.Length - 1];
+			snapStart = Mathf.Max(numPoints - 3, 0);
+			snapEnd = Mathf.Max(numPoints - 1, 0);
+			endTransform = m_transforms[m_transforms.Length - 1];
 		}
-		for (int l = num; l < num2; l++)
+		for (int l = snapStart; l < snapEnd; l++)
 		{
-			float d = Vector3.Dot(points2[l] - transform.position, transform.forward);
-			points2[l] = transform.position + transform.forward * d;
+			float d = Vector3.Dot(points2[l] - endTransform.position, endTransform.forward);
+			points2[l] = endTransform.position + endTransform.forward * d;
 		}
 		return points2;
 	}
@@ -233,9 +233,9 @@ public class PipeMesh : MonoBehaviour
 		for (int i = 0; i < m_transforms.Length - 1; i++)
 		{
 			Vector3[] arr = GetPointsForSegment(i);
-			int num = arr.Length;
-			m_segmentsInSubCurve[i] = num;
-			numPoints += num;
+			int segmentPoints = arr.Length;
+			m_segmentsInSubCurve[i] = segmentPoints;
+			numPoints += segmentPoints;
 		}
 		int materialCount = 2;
 		m_numVerts = numPoints * m_radialPoints * materialCount;
@@ -272,8 +272,8 @@ public class PipeMesh : MonoBehaviour
 			m_subTransforms[l].gameObject.layer = 21;
 			m_subTransforms[l].parent = base.transform;
 			BoxCollider collider = m_subTransforms[l].gameObject.AddComponent<BoxCollider>();
-			Vector2 vector = new Vector2(m_desc.m_radius, m_desc.m_radius) * 0.707f;
-			collider.size = new Vector3(vector.x, vector.y, 0f) * 2f / base.transform.parent.lossyScale.x;
+			Vector2 halfSize = new Vector2(m_desc.m_radius, m_desc.m_radius) * 0.707f;
+			collider.size = new Vector3(halfSize.x, halfSize.y, 0f) * 2f / base.transform.parent.lossyScale.x;
 			collider.transform.localScale = Vector3.one;
 		}
 		OnWillRenderObject();
@@ -333,19 +333,19 @@ public class PipeMesh : MonoBehaviour
 			for (int i = 0; i < points.Length; i++)
 			{
 				float t         = (float)i / (float)(numSegments + denom);
-				Transform transform = m_subTransforms[k];
-				transform.position = points[i];
+				Transform segTransform = m_subTransforms[k];
+				segTransform.position = points[i];
 				Vector3 up      = Vector3.Slerp(m_transforms[j].up, m_transforms[j + 1].up, t);
 				up.Normalize();
-				transform.LookAt(transform.position + Vector3.forward, up);
+				segTransform.LookAt(segTransform.position + Vector3.forward, up);
 				k++;
 			}
 		}
 		m_subTransforms[0].rotation = m_transforms[0].rotation;
 		m_subTransforms[0].Rotate(new Vector3(0f, 180f, 0f));
-		Transform transform2 = m_subTransforms[m_subTransforms.Length - 1];
-		Transform transform3 = m_transforms[m_transforms.Length - 1];
-		transform2.rotation = transform3.rotation;
+		Transform lastSubTransform = m_subTransforms[m_subTransforms.Length - 1];
+		Transform lastTransform = m_transforms[m_transforms.Length - 1];
+		lastSubTransform.rotation = lastTransform.rotation;
 		float lastBoxEnd = 0f;
 		k = 0;
 		for (; k < m_subTransforms.Length; k++)
@@ -384,11 +384,11 @@ public class PipeMesh : MonoBehaviour
 			}
 			else
 			{
-				Vector3 a = m_subTransforms[k - 1].position;
-				Vector3 a2 = m_subTransforms[k + 1].position;
-				Vector3 normalized = (a2 - subTransform.position).normalized;
-				normalized += (subTransform.position - a).normalized;
-				subTransform.LookAt(subTransform.position + normalized, subTransform.up);
+				Vector3 prevPos = m_subTransforms[k - 1].position;
+				Vector3 nextPos = m_subTransforms[k + 1].position;
+				Vector3 tangent = (nextPos - subTransform.position).normalized;
+				tangent += (subTransform.position - prevPos).normalized;
+				subTransform.LookAt(subTransform.position + tangent, subTransform.up);
 			}
 			if (k > 0)
 			{
@@ -421,26 +421,26 @@ public class PipeMesh : MonoBehaviour
 			{
 				for (int k = 0; k < m_segmentsInSubCurve[j]; k++)
 				{
-					Transform transform    = m_subTransforms[subTransI];
-					Vector3 position       = transform.position;
-					Vector3 up             = transform.up;
-					Vector3 right          = transform.right;
+					Transform subTransform    = m_subTransforms[subTransI];
+					Vector3 position       = subTransform.position;
+					Vector3 up             = subTransform.up;
+					Vector3 right          = subTransform.right;
 					int periPoints         = m_radialPoints;
 					for (int n = 0; n < periPoints; n++)
 					{
 						float vertCircumPos = (float)n / (float)(periPoints - 1);
 						float angle         = vertCircumPos * 2f * Mathf.PI;
-						Vector2 vector2     = new Vector2(Mathf.Sin(angle), Mathf.Cos(angle));
-						normals[vertI]      = parent.InverseTransformDirection(up * vector2.y + right * vector2.x);
+						Vector2 radial     = new Vector2(Mathf.Sin(angle), Mathf.Cos(angle));
+						normals[vertI]      = parent.InverseTransformDirection(up * radial.y + right * radial.x);
 						if (inner)
 						{
-							vector2 *= m_desc.m_liquidRadius;
+							radial *= m_desc.m_liquidRadius;
 						}
 						else
 						{
-							vector2 *= m_desc.m_radius;
+							radial *= m_desc.m_radius;
 						}
-						verts[vertI]        = parent.InverseTransformPoint(position + up * vector2.y + right * vector2.x);
+						verts[vertI]        = parent.InverseTransformPoint(position + up * radial.y + right * radial.x);
 						uvs[vertI]          = new Vector2(vertCircumPos, m_v[subTransI]);
 						vertI++;
 					}
@@ -475,14 +475,14 @@ public class PipeMesh : MonoBehaviour
 		{
 			for (int j = 0; j < segments - 1; j++)
 			{
-				int num = i + 1;
-				int num2 = j + 1;
+				int nextI = i + 1;
+				int nextJ = j + 1;
 				outInds.Add(startId + j       * radialPoints + i);
-				outInds.Add(startId + num2    * radialPoints + i);
-				outInds.Add(startId + j       * radialPoints + num);
-				outInds.Add(startId + j       * radialPoints + num);
-				outInds.Add(startId + num2    * radialPoints + i);
-				outInds.Add(startId + num2    * radialPoints + num);
+				outInds.Add(startId + nextJ    * radialPoints + i);
+				outInds.Add(startId + j       * radialPoints + nextI);
+				outInds.Add(startId + j       * radialPoints + nextI);
+				outInds.Add(startId + nextJ    * radialPoints + i);
+				outInds.Add(startId + nextJ    * radialPoints + nextI);
 			}
 		}
 	}
@@ -520,19 +520,19 @@ public class PipeMesh : MonoBehaviour
 		{
 			for (int j = 1; j < m_transforms.Length - 1; j++)
 			{
-				Vector3 vector           = m_transforms[j - 1].transform.position;
-				Vector3 vector2          = m_transforms[j].transform.position;
-				Vector3 vector3          = m_transforms[j + 1].transform.position;
-				Vector3 vector4          = vector2 - vector;
-				float   magnitude        = vector4.magnitude;
-				Vector3 vector5          = vector3 - vector2;
-				float   magnitude2       = vector5.magnitude;
+				Vector3 prevPos           = m_transforms[j - 1].transform.position;
+				Vector3 jointPos          = m_transforms[j].transform.position;
+				Vector3 nextPos          = m_transforms[j + 1].transform.position;
+				Vector3 inDir          = jointPos - prevPos;
+				float   inLength        = inDir.magnitude;
+				Vector3 outDir          = nextPos - jointPos;
+				float   outLength       = outDir.magnitude;
 				bool    joinConnectorUsed = false;
-				if (magnitude > 0.0150000015f && magnitude2 > 0.0150000015f)
+				if (inLength > 0.0150000015f && outLength > 0.0150000015f)
 				{
-					vector4             /= magnitude;
-					vector5             /= magnitude2;
-					if (Mathf.Abs(Vector3.Dot(vector4, vector5)) < 0.05f)
+					inDir             /= inLength;
+					outDir             /= outLength;
+					if (Mathf.Abs(Vector3.Dot(inDir, outDir)) < 0.05f)
 					{
 						joinConnectorUsed = true;
 						if (!m_connectors[j] && (bool)m_connectorDesc.m_90Connector)
@@ -540,7 +540,7 @@ public class PipeMesh : MonoBehaviour
 							m_connectors[j] = AddConnector(m_connectorDesc.m_90Connector);
 						}
 					}
-					else if (Mathf.Abs(Vector3.Dot(vector4, vector5) - 0.707f) < 0.05f)
+					else if (Mathf.Abs(Vector3.Dot(inDir, outDir) - 0.707f) < 0.05f)
 					{
 						joinConnectorUsed = true;
 						if (!m_connectors[j] && (bool)m_connectorDesc.m_45Connector)
@@ -555,8 +555,8 @@ public class PipeMesh : MonoBehaviour
 				}
 				if ((bool)m_connectors[j])
 				{
-					m_connectors[j].transform.position = vector2;
-					m_connectors[j].transform.LookAt(vector, vector5);
+					m_connectors[j].transform.position = jointPos;
+					m_connectors[j].transform.LookAt(prevPos, outDir);
 				}
 			}
 		}
@@ -564,20 +564,20 @@ public class PipeMesh : MonoBehaviour
 
 	private GameObject AddConnector(GameObject prefab)
 	{
-		GameObject gameObject = Instantiate(prefab);
-		gameObject.transform.localScale = prefab.transform.localScale;
-		gameObject.transform.parent     = base.transform;
-		CustomOutline outline           = gameObject.transform.parent.GetComponentInParent<CustomOutline>();
+		GameObject connector = Instantiate(prefab);
+		connector.transform.localScale = prefab.transform.localScale;
+		connector.transform.parent     = base.transform;
+		CustomOutline outline           = connector.transform.parent.GetComponentInParent<CustomOutline>();
 		if ((bool)outline)
 		{
-			MeshRenderer[] componentsInChildren = GetComponentsInChildren<MeshRenderer>();
-			foreach (MeshRenderer meshRenderer in componentsInChildren)
+			MeshRenderer[] renderers = GetComponentsInChildren<MeshRenderer>();
+			foreach (MeshRenderer meshRenderer in renderers)
 			{
 				CustomOutline customOutline = meshRenderer.gameObject.GetOrAddComponent<CustomOutline>();
 				customOutline.color = outline.color;
 				customOutline.enabled = outline.enabled;
 			}
 		}
-		return gameObject;
+		return connector;
 	}
 }

@@ -29,7 +29,7 @@ public class PipePathing : MonoBehaviour
 
 	private const float CLEARANCE_RADIUS = 0.025f;
 
-	private Vector3 NODE_SIZE_VEC => new Vector3(0.048f, 0.048f, 0.048f);
+	private Vector3 NODE_SIZE_VEC => new Vector3(NODE_SIZE, NODE_SIZE, NODE_SIZE);
 
 	private void Awake()
 	{
@@ -55,49 +55,49 @@ public class PipePathing : MonoBehaviour
 
 	public void UpdateBlocking(Case caseC)
 	{
-		Quaternion rotation = caseC.transform.rotation;
+		Quaternion originalRotation = caseC.transform.rotation;
 		caseC.transform.rotation = Quaternion.identity;
-		List<ComponentPC> list = new List<ComponentPC>();
+		List<ComponentPC> tempParts = new List<ComponentPC>();
 		foreach (Slot miscSlot in caseC.miscSlots)
 		{
 			if (miscSlot.GetComponent() == null)
 			{
-				list.Add(miscSlot.InstantiatePart(miscSlot.GetPlaceholderPart(), placeholder: false));
+				tempParts.Add(miscSlot.InstantiatePart(miscSlot.GetPlaceholderPart(), placeholder: false));
 			}
 		}
-		m_dim = new IntVector3(m_box.size / 0.048f);
+		m_dim = new IntVector3(m_box.size / NODE_SIZE);
 		m_nodes = new PathNode[m_dim.x, m_dim.y, m_dim.z];
 		m_nodes.CreateAll(() => new PathNode());
 		for (int i = 0; i < base.transform.childCount; i++)
 		{
-			BoxCollider component = base.transform.GetChild(i).GetComponent<BoxCollider>();
-			if ((bool)component)
+			BoxCollider childBox = base.transform.GetChild(i).GetComponent<BoxCollider>();
+			if ((bool)childBox)
 			{
-				BlockOut(component, base.transform.GetChild(i));
+				BlockOut(childBox, base.transform.GetChild(i));
 			}
 		}
-		ComponentPC[] componentsInChildren = caseC.GetComponentsInChildren<ComponentPC>();
-		foreach (ComponentPC comp in componentsInChildren)
+		ComponentPC[] caseComponents = caseC.GetComponentsInChildren<ComponentPC>();
+		foreach (ComponentPC comp in caseComponents)
 		{
-			if (!comp.m_isPlaceholder || list.Contains(comp))
+			if (!comp.m_isPlaceholder || tempParts.Contains(comp))
 			{
 				BlockOutComponent(comp);
 			}
 		}
-		WaterPipe[] componentsInChildren2 = caseC.GetComponentsInChildren<WaterPipe>();
-		foreach (WaterPipe p in componentsInChildren2)
+		WaterPipe[] casePipes = caseC.GetComponentsInChildren<WaterPipe>();
+		foreach (WaterPipe p in casePipes)
 		{
-			ComponentPC componentInParent = p.GetComponentInParent<ComponentPC>();
-			if (!componentInParent || !componentInParent.m_isPlaceholder)
+			ComponentPC parentComponent = p.GetComponentInParent<ComponentPC>();
+			if (!parentComponent || !parentComponent.m_isPlaceholder)
 			{
 				BlockOutPipe(p);
 			}
 		}
-		foreach (ComponentPC item in list)
+		foreach (ComponentPC tempPart in tempParts)
 		{
-			UnityEngine.Object.DestroyImmediate(item.gameObject);
+			UnityEngine.Object.DestroyImmediate(tempPart.gameObject);
 		}
-		caseC.transform.rotation = rotation;
+		caseC.transform.rotation = originalRotation;
 	}
 
 	public void BlockOutComponent(ComponentPC comp)
@@ -108,12 +108,12 @@ public class PipePathing : MonoBehaviour
 		}
 		foreach (PowerConnector powerConnector in comp.powerConnectors)
 		{
-			BoxCollider component2 = powerConnector.GetComponent<BoxCollider>();
-			if ((bool)component2)
+			BoxCollider connectorBox = powerConnector.GetComponent<BoxCollider>();
+			if ((bool)connectorBox)
 			{
-				Bounds bounds = component2.bounds;
-				bounds.min -= powerConnector.transform.forward * component2.size.z * powerConnector.transform.lossyScale.z;
-				bounds.max -= powerConnector.transform.forward * component2.size.z * powerConnector.transform.lossyScale.z;
+				Bounds bounds = connectorBox.bounds;
+				bounds.min -= powerConnector.transform.forward * connectorBox.size.z * powerConnector.transform.lossyScale.z;
+				bounds.max -= powerConnector.transform.forward * connectorBox.size.z * powerConnector.transform.lossyScale.z;
 				BlockOut(bounds, comp.transform);
 			}
 		}
@@ -126,31 +126,31 @@ public class PipePathing : MonoBehaviour
 
 	public Vector3 Constrain(PipeDesc pipeDesc, Vector3 position)
 	{
-		Vector3 vector = base.transform.InverseTransformPoint(position);
-		float num = 0.01f;
-		Vector3 vector2 = m_box.size / 2f - new Vector3(pipeDesc.m_radius, pipeDesc.m_radius, pipeDesc.m_radius) - new Vector3(num, num, num);
-		vector.x = Mathf.Clamp(vector.x, m_box.center.x - vector2.x, m_box.center.x + vector2.x);
-		vector.y = Mathf.Clamp(vector.y, m_box.center.y - vector2.y, m_box.center.y + vector2.y);
-		vector.z = Mathf.Clamp(vector.z, m_box.center.z - vector2.z, m_box.center.z + vector2.z);
-		return base.transform.TransformPoint(vector);
+		Vector3 localPos = base.transform.InverseTransformPoint(position);
+		float margin = 0.01f;
+		Vector3 maxOffset = m_box.size / 2f - new Vector3(pipeDesc.m_radius, pipeDesc.m_radius, pipeDesc.m_radius) - new Vector3(margin, margin, margin);
+		localPos.x = Mathf.Clamp(localPos.x, m_box.center.x - maxOffset.x, m_box.center.x + maxOffset.x);
+		localPos.y = Mathf.Clamp(localPos.y, m_box.center.y - maxOffset.y, m_box.center.y + maxOffset.y);
+		localPos.z = Mathf.Clamp(localPos.z, m_box.center.z - maxOffset.z, m_box.center.z + maxOffset.z);
+		return base.transform.TransformPoint(localPos);
 	}
 
 	public Vector3 FindFirstPoint(PipeDesc pipeDesc, Vector3 ideal, Vector3 origin)
 	{
-		Vector3 vector = base.transform.InverseTransformPoint(ideal);
-		Vector3 vector2 = base.transform.InverseTransformPoint(origin);
-		Vector3 result = vector2;
-		bool flag = false;
-		float num = Mathf.Max(2f, Vector3.Distance(vector, vector2) / 0.012f);
-		for (int i = 0; (float)i < num; i++)
+		Vector3 localIdeal = base.transform.InverseTransformPoint(ideal);
+		Vector3 localOrigin = base.transform.InverseTransformPoint(origin);
+		Vector3 result = localOrigin;
+		bool hasPoint = false;
+		float sampleCount = Mathf.Max(2f, Vector3.Distance(localIdeal, localOrigin) / NODE_SIZE_SAMPLES);
+		for (int i = 0; (float)i < sampleCount; i++)
 		{
-			Vector3 b = Vector3.Lerp(vector2, vector, (float)i / (num - 1f));
-			if (flag && !IsFreeNode(b))
+			Vector3 samplePos = Vector3.Lerp(localOrigin, localIdeal, (float)i / (sampleCount - 1f));
+			if (hasPoint && !IsFreeNode(samplePos))
 			{
 				break;
 			}
-			flag = true;
-			result = b;
+			hasPoint = true;
+			result = samplePos;
 		}
 		return base.transform.TransformPoint(result);
 	}
@@ -163,8 +163,8 @@ public class PipePathing : MonoBehaviour
 		}
 		for (int i = 0; i < m_children.Length; i++)
 		{
-			BoxCollider component = m_children[i].GetComponent<BoxCollider>();
-			if ((bool)component && pipe.Touches(component))
+			BoxCollider childBox = m_children[i].GetComponent<BoxCollider>();
+			if ((bool)childBox && pipe.Touches(childBox))
 			{
 				return false;
 			}
@@ -181,7 +181,7 @@ public class PipePathing : MonoBehaviour
 		IntVector3 min = GetNodeClamped(bounds.min - WORLD_CLEARANCE_RADIUS_VEC);
 		IntVector3 max = GetNodeClamped(bounds.max + WORLD_CLEARANCE_RADIUS_VEC);
 		IntVector3.Bounds(ref min, ref max);
-		bool flag = false;
+		bool blockerRecorded = false;
 		for (int i = min.x; i <= max.x; i++)
 		{
 			for (int j = min.y; j <= max.y; j++)
@@ -190,10 +190,10 @@ public class PipePathing : MonoBehaviour
 				{
 					m_nodes[i, j, k].m_blockedBy = comp;
 					m_nodes[i, j, k].m_blocked = true;
-					if (!flag)
+					if (!blockerRecorded)
 					{
 						m_blockers[comp] = bounds;
-						flag = true;
+						blockerRecorded = true;
 					}
 				}
 			}
@@ -212,41 +212,41 @@ public class PipePathing : MonoBehaviour
 		IntVector3 min = GetLocalNodeClamped(bounds.min - WORLD_CLEARANCE_RADIUS_VEC);
 		IntVector3 max = GetLocalNodeClamped(bounds.max + WORLD_CLEARANCE_RADIUS_VEC);
 		IntVector3.Bounds(ref min, ref max);
-		bool flag = false;
-		Vector3 vector = bc.transform.InverseTransformPoint(GetNodePos(min));
-		Vector3 vector2 = bc.transform.InverseTransformPoint(GetNodePos(min + new IntVector3(1, 0, 0))) - vector;
-		Vector3 vector3 = bc.transform.InverseTransformPoint(GetNodePos(min + new IntVector3(0, 1, 0))) - vector;
-		Vector3 vector4 = bc.transform.InverseTransformPoint(GetNodePos(min + new IntVector3(0, 0, 1))) - vector;
-		vector -= bc.center;
+		bool blockerRecorded = false;
+		Vector3 minNodeLocal = bc.transform.InverseTransformPoint(GetNodePos(min));
+		Vector3 stepX = bc.transform.InverseTransformPoint(GetNodePos(min + new IntVector3(1, 0, 0))) - minNodeLocal;
+		Vector3 stepY = bc.transform.InverseTransformPoint(GetNodePos(min + new IntVector3(0, 1, 0))) - minNodeLocal;
+		Vector3 stepZ = bc.transform.InverseTransformPoint(GetNodePos(min + new IntVector3(0, 0, 1))) - minNodeLocal;
+		minNodeLocal -= bc.center;
 		IntVector3 node = GetNode(bc.transform.TransformPoint(bc.center));
-		Vector3 a = bc.size / 2f + UnityExt.Div(WORLD_CLEARANCE_RADIUS_VEC, bc.transform.lossyScale);
-		Vector3 vector5 = vector;
+		Vector3 halfExtents = bc.size / 2f + UnityExt.Div(WORLD_CLEARANCE_RADIUS_VEC, bc.transform.lossyScale);
+		Vector3 cursor = minNodeLocal;
 		for (int i = min.x; i <= max.x; i++)
 		{
-			Vector3 vector6 = vector5;
+			Vector3 planeStart = cursor;
 			for (int j = min.y; j <= max.y; j++)
 			{
-				Vector3 vector7 = vector5;
+				Vector3 rowStart = cursor;
 				for (int k = min.z; k <= max.z; k++)
 				{
-					Vector3 vector8 = vector5 + vector2 * ((i < node.x) ? 0.5f : (-0.5f)) + vector3 * ((j < node.y) ? 0.5f : (-0.5f)) + vector4 * ((k < node.z) ? 0.5f : (-0.5f));
-					if (Mathf.Abs(vector8.x) < a.x && Mathf.Abs(vector8.y) < a.y && Mathf.Abs(vector8.z) < a.z)
+					Vector3 offset = cursor + stepX * ((i < node.x) ? 0.5f : (-0.5f)) + stepY * ((j < node.y) ? 0.5f : (-0.5f)) + stepZ * ((k < node.z) ? 0.5f : (-0.5f));
+					if (Mathf.Abs(offset.x) < halfExtents.x && Mathf.Abs(offset.y) < halfExtents.y && Mathf.Abs(offset.z) < halfExtents.z)
 					{
 						m_nodes[i, j, k].m_blockedBy = comp.transform;
 						m_nodes[i, j, k].m_blocked = true;
-						if (!flag)
+						if (!blockerRecorded)
 						{
 							m_blockers[comp] = bounds;
-							flag = true;
+							blockerRecorded = true;
 						}
 					}
-					vector5 += vector4;
+					cursor += stepZ;
 				}
-				vector5 = vector7;
-				vector5 += vector3;
+				cursor = rowStart;
+				cursor += stepY;
 			}
-			vector5 = vector6;
-			vector5 += vector2;
+			cursor = planeStart;
+			cursor += stepX;
 		}
 	}
 
@@ -255,13 +255,13 @@ public class PipePathing : MonoBehaviour
 		Transform[] linePoints = pipe.GetLinePoints();
 		for (int i = 0; i < linePoints.Length - 1; i++)
 		{
-			Vector3 position = linePoints[i].position;
-			Vector3 position2 = linePoints[i + 1].position;
-			float num = Vector3.Distance(position, position2);
-			int num2 = Mathf.Max(1, (int)(num / (NODE_SIZE * 0.5f)));
-			for (int j = 0; j < num2; j++)
+			Vector3 segStart = linePoints[i].position;
+			Vector3 segEnd = linePoints[i + 1].position;
+			float segLength = Vector3.Distance(segStart, segEnd);
+			int stepCount = Mathf.Max(1, (int)(segLength / (NODE_SIZE * 0.5f)));
+			for (int j = 0; j < stepCount; j++)
 			{
-				Vector3 point = Vector3.Lerp(position, position2, (float)j / (float)num2);
+				Vector3 point = Vector3.Lerp(segStart, segEnd, (float)j / (float)stepCount);
 				BlockOut(new Bounds(point, WORLD_CLEARANCE_RADIUS_VEC), pipe.transform);
 			}
 		}
@@ -269,7 +269,7 @@ public class PipePathing : MonoBehaviour
 
 	private IntVector3 GetNode(Vector3 worldpos)
 	{
-		return IntVector3.Floor(base.transform.InverseTransformPoint(worldpos) / 0.048f);
+		return IntVector3.Floor(base.transform.InverseTransformPoint(worldpos) / NODE_SIZE);
 	}
 
 	private IntVector3 GetNodeClamped(Vector3 worldpos)
@@ -279,46 +279,46 @@ public class PipePathing : MonoBehaviour
 
 	private IntVector3 GetLocalNodeClamped(Vector3 localpos)
 	{
-		return IntVector3.Clamp(IntVector3.Floor(localpos / 0.048f), IntVector3.zero, m_dim - IntVector3.one);
+		return IntVector3.Clamp(IntVector3.Floor(localpos / NODE_SIZE), IntVector3.zero, m_dim - IntVector3.one);
 	}
 
 	private IntVector3 GetValidNode(Vector3 entryPos, Vector3 dir)
 	{
 		Vector3 localpos = base.transform.InverseTransformPoint(entryPos);
 		dir = base.transform.InverseTransformDirection(dir);
-		int num = UnityExt.MaxDim(dir);
-		int[] array = new int[15];
-		int num2 = 1;
+		int mainAxis = UnityExt.MaxDim(dir);
+		int[] offsets = new int[15];
+		int offsetRow = 1;
 		for (int i = 0; i < 3; i++)
 		{
-			if (i != num)
+			if (i != mainAxis)
 			{
-				array[num2 * 3 + i] = -1;
-				array[(num2 + 1) * 3 + i] = 1;
-				num2 += 2;
+				offsets[offsetRow * 3 + i] = -1;
+				offsets[(offsetRow + 1) * 3 + i] = 1;
+				offsetRow += 2;
 			}
 		}
-		int num3 = 1000;
-		while (num3-- > 0)
+		int stepsLeft = 1000;
+		while (stepsLeft-- > 0)
 		{
-			IntVector3 intVector = IntVector3.Floor(localpos / 0.048f);
-			if ((dir.x <= 0f && intVector.x < 0) || (dir.x >= 0f && intVector.x >= m_dim.x) || (dir.y <= 0f && intVector.y < 0) || (dir.y >= 0f && intVector.y >= m_dim.y) || (dir.z <= 0f && intVector.z < 0) || (dir.z >= 0f && intVector.z >= m_dim.z))
+			IntVector3 current = IntVector3.Floor(localpos / NODE_SIZE);
+			if ((dir.x <= 0f && current.x < 0) || (dir.x >= 0f && current.x >= m_dim.x) || (dir.y <= 0f && current.y < 0) || (dir.y >= 0f && current.y >= m_dim.y) || (dir.z <= 0f && current.z < 0) || (dir.z >= 0f && current.z >= m_dim.z))
 			{
 				return GetNodeClamped(entryPos);
 			}
 			for (int j = 0; j < 5; j++)
 			{
-				IntVector3 key = intVector;
-				key.x += array[j * 3];
-				key.y += array[j * 3 + 1];
-				key.z += array[j * 3 + 2];
-				if (key.x >= 0 && key.x < m_dim.x && key.y >= 0 && key.y < m_dim.y && key.z >= 0 && key.z < m_dim.z && !Node(key).m_blocked)
+				IntVector3 candidate = current;
+				candidate.x += offsets[j * 3];
+				candidate.y += offsets[j * 3 + 1];
+				candidate.z += offsets[j * 3 + 2];
+				if (candidate.x >= 0 && candidate.x < m_dim.x && candidate.y >= 0 && candidate.y < m_dim.y && candidate.z >= 0 && candidate.z < m_dim.z && !Node(candidate).m_blocked)
 				{
-					return key;
+					return candidate;
 				}
 			}
-			localpos += dir * 0.048f;
-			if (num3 < 10)
+			localpos += dir * NODE_SIZE;
+			if (stepsLeft < 10)
 			{
 				Debug.LogWarning("This is taking a long time...?");
 			}
@@ -334,12 +334,12 @@ public class PipePathing : MonoBehaviour
 
 	private bool IsFreeNode(Vector3 localPos)
 	{
-		IntVector3 intVector = IntVector3.Floor(localPos / 0.048f);
-		if (intVector.x < 0 || intVector.x >= m_dim.x || intVector.y < 0 || intVector.y >= m_dim.y || intVector.z < 0 || intVector.z >= m_dim.z)
+		IntVector3 node = IntVector3.Floor(localPos / NODE_SIZE);
+		if (node.x < 0 || node.x >= m_dim.x || node.y < 0 || node.y >= m_dim.y || node.z < 0 || node.z >= m_dim.z)
 		{
 			return false;
 		}
-		return !Node(intVector).m_blocked;
+		return !Node(node).m_blocked;
 	}
 
 	private Vector3 GetNodePos(IntVector3 v)
@@ -349,7 +349,7 @@ public class PipePathing : MonoBehaviour
 
 	private Vector3 GetNodePosLocal(int x, int y, int z)
 	{
-		return new Vector3((float)x, (float)y, (float)z) * 0.048f + NODE_SIZE_VEC / 2f;
+		return new Vector3((float)x, (float)y, (float)z) * NODE_SIZE + NODE_SIZE_VEC / 2f;
 	}
 
 	private Vector3 GetNodePosLocal(IntVector3 v)
@@ -371,59 +371,59 @@ public class PipePathing : MonoBehaviour
 				from.transform.position
 			};
 		}
-		List<IntVector3> list = PathFind(from, to);
-		int num = 0;
-		while (num < list.Count - 2)
+		List<IntVector3> path = PathFind(from, to);
+		int index = 0;
+		while (index < path.Count - 2)
 		{
-			if (CanTravel(list[num], list[num + 2]))
+			if (CanTravel(path[index], path[index + 2]))
 			{
-				list.RemoveAt(num + 1);
+				path.RemoveAt(index + 1);
 			}
 			else
 			{
-				num++;
+				index++;
 			}
 		}
-		return list.Select((IntVector3 x) => GetNodePos(x)).ToList();
+		return path.Select((IntVector3 x) => GetNodePos(x)).ToList();
 	}
 
 	private List<IntVector3> PathFind(GameObject from, GameObject to)
 	{
-		IntVector3 validNode = GetValidNode(from.transform.position, -from.transform.forward);
-		IntVector3 validNode2 = GetValidNode(to.transform.position, -to.transform.forward);
-		List<IntVector3> list = new List<IntVector3>();
-		List<PathNode> list2 = new List<PathNode>();
-		list.Add(validNode);
-		list2.Add(Node(validNode));
-		Node(validNode).m_f = (validNode - validNode2).magnitude;
-		int num = -1;
-		while (list.Count > 0)
+		IntVector3 startNode = GetValidNode(from.transform.position, -from.transform.forward);
+		IntVector3 goalNode = GetValidNode(to.transform.position, -to.transform.forward);
+		List<IntVector3> openPositions = new List<IntVector3>();
+		List<PathNode> openNodes = new List<PathNode>();
+		openPositions.Add(startNode);
+		openNodes.Add(Node(startNode));
+		Node(startNode).m_f = (startNode - goalNode).magnitude;
+		int nextBest = -1;
+		while (openPositions.Count > 0)
 		{
-			int num2 = num;
-			num = -1;
-			if (num2 == -1)
+			int currentIndex = nextBest;
+			nextBest = -1;
+			if (currentIndex == -1)
 			{
-				float num3 = float.MaxValue;
-				for (int i = 0; i < list2.Count; i++)
+				float lowestF = float.MaxValue;
+				for (int i = 0; i < openNodes.Count; i++)
 				{
-					PathNode pathNode = list2[i];
-					if (pathNode.m_f < num3)
+					PathNode openNode = openNodes[i];
+					if (openNode.m_f < lowestF)
 					{
-						num2 = i;
-						num3 = pathNode.m_f;
+						currentIndex = i;
+						lowestF = openNode.m_f;
 					}
 				}
 			}
-			IntVector3 intVector = list[num2];
-			PathNode node = list2[num2];
-			list.RemoveAt(num2);
-			list2.RemoveAt(num2);
-			if (intVector == validNode2)
+			IntVector3 current = openPositions[currentIndex];
+			PathNode currentNode = openNodes[currentIndex];
+			openPositions.RemoveAt(currentIndex);
+			openNodes.RemoveAt(currentIndex);
+			if (current == goalNode)
 			{
 				break;
 			}
-			node.m_closed = true;
-			float num4 = node.m_f;
+			currentNode.m_closed = true;
+			float bestF = currentNode.m_f;
 			for (int j = -1; j <= 1; j++)
 			{
 				for (int k = -1; k <= 1; k++)
@@ -434,73 +434,73 @@ public class PipePathing : MonoBehaviour
 						{
 							continue;
 						}
-						IntVector3 intVector2 = new IntVector3(j, k, l);
-						IntVector3 intVector3 = intVector + intVector2;
-						if (intVector3.x < 0 || intVector3.x >= m_dim.x || intVector3.y < 0 || intVector3.y >= m_dim.y || intVector3.z < 0 || intVector3.z >= m_dim.z)
+						IntVector3 offset = new IntVector3(j, k, l);
+						IntVector3 neighbour = current + offset;
+						if (neighbour.x < 0 || neighbour.x >= m_dim.x || neighbour.y < 0 || neighbour.y >= m_dim.y || neighbour.z < 0 || neighbour.z >= m_dim.z)
 						{
 							continue;
 						}
-						PathNode pathNode2 = Node(intVector3);
-						if (pathNode2.m_closed && intVector3 != validNode2)
+						PathNode neighbourNode = Node(neighbour);
+						if (neighbourNode.m_closed && neighbour != goalNode)
 						{
 							continue;
 						}
-						if (!pathNode2.m_active)
+						if (!neighbourNode.m_active)
 						{
 							continue;
 						}
-						float f = node.m_g + (float)intVector2.magnitude;
-						float f2 = f + (float)(validNode2 - intVector3).magnitude;
-						if (!pathNode2.m_found)
+						float gScore = currentNode.m_g + (float)offset.magnitude;
+						float fScore = gScore + (float)(goalNode - neighbour).magnitude;
+						if (!neighbourNode.m_found)
 						{
-							pathNode2.m_found = true;
-							list.Add(intVector3);
-							list2.Add(pathNode2);
-							if (f2 < num4)
+							neighbourNode.m_found = true;
+							openPositions.Add(neighbour);
+							openNodes.Add(neighbourNode);
+							if (fScore < bestF)
 							{
-								num4 = f2;
-								num = list.Count - 1;
+								bestF = fScore;
+								nextBest = openPositions.Count - 1;
 							}
 						}
-						else if (f >= pathNode2.m_g)
+						else if (gScore >= neighbourNode.m_g)
 						{
 							continue;
 						}
-						pathNode2.m_from = intVector;
-						pathNode2.m_g = f;
-						pathNode2.m_f = f2;
+						neighbourNode.m_from = current;
+						neighbourNode.m_g = gScore;
+						neighbourNode.m_f = fScore;
 					}
 				}
 			}
 		}
-		List<IntVector3> list3 = new List<IntVector3>();
-		IntVector3 intVector4 = validNode2;
+		List<IntVector3> path = new List<IntVector3>();
+		IntVector3 step = goalNode;
 		while (true)
 		{
-			list3.Insert(0, intVector4);
-			if (!Node(intVector4).m_found)
+			path.Insert(0, step);
+			if (!Node(step).m_found)
 			{
 				break;
 			}
-			if (intVector4 == validNode)
+			if (step == startNode)
 			{
 				break;
 			}
-			intVector4 = Node(intVector4).m_from;
+			step = Node(step).m_from;
 		}
-		for (int m = 0; m < m_dim.x; m++)
+		for (int x = 0; x < m_dim.x; x++)
 		{
-			for (int n = 0; n < m_dim.y; n++)
+			for (int y = 0; y < m_dim.y; y++)
 			{
-				for (int num5 = 0; num5 < m_dim.z; num5++)
+				for (int z = 0; z < m_dim.z; z++)
 				{
-					m_nodes[m, n, num5].m_found = false;
-					m_nodes[m, n, num5].m_closed = false;
-					m_nodes[m, n, num5].m_from = new IntVector3(-1, 0, 0);
+					m_nodes[x, y, z].m_found = false;
+					m_nodes[x, y, z].m_closed = false;
+					m_nodes[x, y, z].m_from = new IntVector3(-1, 0, 0);
 				}
 			}
 		}
-		return list3;
+		return path;
 	}
 
 	public bool CanTravel(Vector3 start, Vector3 end)
@@ -510,13 +510,13 @@ public class PipePathing : MonoBehaviour
 
 	private bool CanTravel(IntVector3 start, IntVector3 end)
 	{
-		Vector3 a = start.ToVector3() + Vector3.one * 0.5f;
-		Vector3 b = end.ToVector3() + Vector3.one * 0.5f;
-		Vector3 vector = b - a;
-		int num = (int)(vector.magnitude / 0.012f);
-		for (float num2 = 0f; num2 <= (float)num; num2 += 1f)
+		Vector3 startPoint = start.ToVector3() + Vector3.one * 0.5f;
+		Vector3 endPoint = end.ToVector3() + Vector3.one * 0.5f;
+		Vector3 delta = endPoint - startPoint;
+		int sampleCount = (int)(delta.magnitude / NODE_SIZE_SAMPLES);
+		for (float step = 0f; step <= (float)sampleCount; step += 1f)
 		{
-			IntVector3 v = new IntVector3(Vector3.Lerp(a, b, (num == 0) ? 0f : (num2 / (float)num)));
+			IntVector3 v = new IntVector3(Vector3.Lerp(startPoint, endPoint, (sampleCount == 0) ? 0f : (step / (float)sampleCount)));
 			if (v.x < 0 || v.x >= m_dim.x || v.y < 0 || v.y >= m_dim.y || v.z < 0 || v.z >= m_dim.z)
 			{
 				continue;
