@@ -6,16 +6,16 @@ namespace ElraTor
 	{
 		private void LateUpdate()
 		{
-			bool flag = false;
+			bool anyCutSceneCameraActive = false;
 			for (int i = 0; i < this.m_cutSceneCameras.Length; i++)
 			{
 				if (this.m_cutSceneCameras[i].isActiveAndEnabled && this.m_cutSceneCameras[i].gameObject.activeInHierarchy)
 				{
-					flag = true;
+					anyCutSceneCameraActive = true;
 					break;
 				}
 			}
-			this.m_mainCamera.enabled = !flag;
+			this.m_mainCamera.enabled = !anyCutSceneCameraActive;
 		}
 
 		[SerializeField]

@@ -21,9 +21,9 @@ namespace ElraTor
 			{
 				this.m_screenAnimator.SetBool("rightWin", false);
 			}
-			bool flag = instance.ShouldShowPodium();
-			this.m_screenAnimator.SetBool("showPodium", flag);
-			this.m_arenaParticles.Show(flag);
+			bool showPodium = instance.ShouldShowPodium();
+			this.m_screenAnimator.SetBool("showPodium", showPodium);
+			this.m_arenaParticles.Show(showPodium);
 			this.PlaySoundDelayed(this.m_versusSound, this.m_versusSoundDelay, this.volume);
 			this.PlaySoundDelayed(this.m_matchWinnerIndicatedSound, this.m_matchWinnerIndicatedSoundDelay, this.volume);
 			this.PlaySoundDelayed(this.m_matchWinnerTeamLogoMoveSound, this.m_matchWinnerTeamLogoMoveSoundDelay, this.volume);

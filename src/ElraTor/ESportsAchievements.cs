@@ -52,41 +52,41 @@ namespace ElraTor
 		public static void CheckTeamJoinAchievements()
 		{
 			EsportsStoryDLC.EsportsProgression progression = SceneOnlySingleton<EsportsStoryDLC>.Instance.Progression;
-			Dictionary<string, bool> dictionary = new Dictionary<string, bool>();
+			Dictionary<string, bool> franchiseJoined = new Dictionary<string, bool>();
 			EsportsEventDesc secondLastEvent = SceneOnlySingleton<EsportsStoryDLC>.Instance.Events.GetSecondLastEvent();
 			for (int i = 0; i < secondLastEvent.EndLeagueTeamChoice.Length; i++)
 			{
 				EsportsTeamDesc esportsTeamDesc = secondLastEvent.EndLeagueTeamChoice[i];
-				if (!dictionary.ContainsKey(esportsTeamDesc.Franchise))
+				if (!franchiseJoined.ContainsKey(esportsTeamDesc.Franchise))
 				{
-					dictionary.Add(esportsTeamDesc.Franchise, false);
+					franchiseJoined.Add(esportsTeamDesc.Franchise, false);
 				}
 			}
 			ReadOnlyCollection<string> prevTeamsJoined = progression.PrevTeamsJoined;
-			foreach (string text in prevTeamsJoined)
+			foreach (string teamId in prevTeamsJoined)
 			{
-				EsportsTeamDesc team = SceneOnlySingleton<EsportsStoryDLC>.Instance.Teams.GetTeam(text, true);
-				dictionary[team.Franchise] = true;
+				EsportsTeamDesc team = SceneOnlySingleton<EsportsStoryDLC>.Instance.Teams.GetTeam(teamId, true);
+				franchiseJoined[team.Franchise] = true;
 			}
-			bool flag = true;
-			bool flag2 = true;
-			foreach (KeyValuePair<string, bool> keyValuePair in dictionary)
+			bool joinedAllFranchises = true;
+			bool onlyJoinedCompanyA = true;
+			foreach (KeyValuePair<string, bool> franchiseEntry in franchiseJoined)
 			{
-				if (!keyValuePair.Value)
+				if (!franchiseEntry.Value)
 				{
-					flag = false;
+					joinedAllFranchises = false;
 				}
-				if (keyValuePair.Value && !string.Equals(keyValuePair.Key, "COMPANY_A", StringComparison.OrdinalIgnoreCase))
+				if (franchiseEntry.Value && !string.Equals(franchiseEntry.Key, "COMPANY_A", StringComparison.OrdinalIgnoreCase))
 				{
-					flag2 = false;
+					onlyJoinedCompanyA = false;
 				}
 			}
-			if (flag)
+			if (joinedAllFranchises)
 			{
 				ESportsAchievements.TriggerOneShotAchievement(Achievements.Trigger.DLC_ESPORTS_ALL_FRANCHISE);
 			}
 			int eventCount = SceneOnlySingleton<EsportsStoryDLC>.Instance.Events.GetEventCount();
-			if (prevTeamsJoined.Count >= eventCount && flag2)
+			if (prevTeamsJoined.Count >= eventCount && onlyJoinedCompanyA)
 			{
 				ESportsAchievements.TriggerOneShotAchievement(Achievements.Trigger.DLC_ESPORTS_TEAM_A);
 			}
@@ -96,18 +96,18 @@ namespace ElraTor
 		{
 			EsportsStoryDLC.EsportsProgression progression = SceneOnlySingleton<EsportsStoryDLC>.Instance.Progression;
 			EsportsTeamDesc currentTeam = progression.CurrentTeam;
-			bool flag = false;
+			bool joinedRivalBefore = false;
 			ReadOnlyCollection<string> prevTeamsJoined = progression.PrevTeamsJoined;
-			foreach (string text in prevTeamsJoined)
+			foreach (string teamId in prevTeamsJoined)
 			{
-				EsportsTeamDesc team = SceneOnlySingleton<EsportsStoryDLC>.Instance.Teams.GetTeam(text, true);
+				EsportsTeamDesc team = SceneOnlySingleton<EsportsStoryDLC>.Instance.Teams.GetTeam(teamId, true);
 				if (team.Franchise == _rival.Franchise)
 				{
-					flag = true;
+					joinedRivalBefore = true;
 					break;
 				}
 			}
-			if (flag)
+			if (joinedRivalBefore)
 			{
 				ESportsAchievements.TriggerOneShotAchievement(Achievements.Trigger.DLC_ESPORTS_TRAITOR);
 			}
@@ -116,39 +116,39 @@ namespace ElraTor
 		public static void CheckGiftAchievements()
 		{
 			EsportsStoryDLC.EsportsProgression.GiftDictionary giftData = SceneOnlySingleton<EsportsStoryDLC>.Instance.Progression.GetGiftData();
-			int num = 0;
-			int num2 = 0;
-			bool flag = false;
-			bool flag2 = false;
-			bool flag3 = false;
-			foreach (KeyValuePair<string, EsportsGift.GiftLevel> keyValuePair in giftData.Dictionary)
+			int giftCount = 0;
+			int signedGiftCount = 0;
+			bool hasBronzeWatch = false;
+			bool hasSilverWatch = false;
+			bool hasGoldWatch = false;
+			foreach (KeyValuePair<string, EsportsGift.GiftLevel> giftEntry in giftData.Dictionary)
 			{
-				if (SceneOnlySingleton<EsportsStoryDLC>.Instance.Teams.GetTeam(keyValuePair.Key, false) == null)
+				if (SceneOnlySingleton<EsportsStoryDLC>.Instance.Teams.GetTeam(giftEntry.Key, false) == null)
 				{
-					num++;
-					if (EsportsGift.IsSignedGift(keyValuePair.Key))
+					giftCount++;
+					if (EsportsGift.IsSignedGift(giftEntry.Key))
 					{
-						num2++;
+						signedGiftCount++;
 					}
 				}
 				else
 				{
-					flag |= (int)keyValuePair.Value >= 0;
-					flag2 |= (int)keyValuePair.Value >= 1;
-					flag3 |= (int)keyValuePair.Value >= 2;
+					hasBronzeWatch |= (int)giftEntry.Value >= 0;
+					hasSilverWatch |= (int)giftEntry.Value >= 1;
+					hasGoldWatch |= (int)giftEntry.Value >= 2;
 				}
 			}
-			ESportsAchievements.UpdateCountAchievement(Achievements.Trigger.DLC_ESPORTS_GIFT, num);
-			ESportsAchievements.UpdateCountAchievement(Achievements.Trigger.DLC_ESPORTS_SIGNED_GIFT, num2);
-			if (flag)
+			ESportsAchievements.UpdateCountAchievement(Achievements.Trigger.DLC_ESPORTS_GIFT, giftCount);
+			ESportsAchievements.UpdateCountAchievement(Achievements.Trigger.DLC_ESPORTS_SIGNED_GIFT, signedGiftCount);
+			if (hasBronzeWatch)
 			{
 				ESportsAchievements.TriggerOneShotAchievement(Achievements.Trigger.DLC_ESPORTS_BRONZE_WATCH);
 			}
-			if (flag2)
+			if (hasSilverWatch)
 			{
 				ESportsAchievements.TriggerOneShotAchievement(Achievements.Trigger.DLC_ESPORTS_SILVER_WATCH);
 			}
-			if (flag3)
+			if (hasGoldWatch)
 			{
 				ESportsAchievements.TriggerOneShotAchievement(Achievements.Trigger.DLC_ESPORTS_GOLD_WATCH);
 			}

@@ -58,46 +58,46 @@ namespace ElraTor
                 UnityEngine.Object.Destroy(this.m_endPhasePrompt);
                 this.m_endPhasePrompt = null;
             }
-            float num1 = this.m_keyboardButtonScale;
-            float num2 = this.m_keyboardButtonLayoutSpacing;
-            float num3 = this.m_keyboardRootX;
+            float buttonScale = this.m_keyboardButtonScale;
+            float layoutSpacing = this.m_keyboardButtonLayoutSpacing;
+            float rootX = this.m_keyboardRootX;
             if (PCBSInput.m_inputMode == PCBSInput.Mode.JOYSTICK)
             {
-                num1 = this.m_joypadButtonScale;
-                num2 = this.m_joypadButtonLayoutSpacing;
-                num3 = this.m_joypadRootX;
+                buttonScale = this.m_joypadButtonScale;
+                layoutSpacing = this.m_joypadButtonLayoutSpacing;
+                rootX = this.m_joypadRootX;
             }
             Vector2 anchoredPosition = this.m_rootTransform.anchoredPosition;
-            anchoredPosition.x = num3;
+            anchoredPosition.x = rootX;
             this.m_rootTransform.anchoredPosition = anchoredPosition;
             this.m_usePhonePrompt = inputIcon.CreateForCurrent(PCBSInput.m_dlcUsePhone, this.m_usePhoneButtonRoot.transform, 1f);
             this.m_usePhonePrompt.transform.SetAsFirstSibling();
-            this.m_usePhonePrompt.transform.localScale = Vector3.one * num1;
-            this.m_usePhoneLayoutGroup.spacing = num2;
+            this.m_usePhonePrompt.transform.localScale = Vector3.one * buttonScale;
+            this.m_usePhoneLayoutGroup.spacing = layoutSpacing;
             this.m_endPhasePrompt = inputIcon.CreateForCurrent(PCBSInput.m_dlcEndPhase, this.m_endPhaseButtonRoot.transform, 1f);
             this.m_endPhasePrompt.transform.SetAsFirstSibling();
-            this.m_endPhasePrompt.transform.localScale = Vector3.one * num1;
-            this.m_endPhaseLayoutGroup.spacing = num2;
+            this.m_endPhasePrompt.transform.localScale = Vector3.one * buttonScale;
+            this.m_endPhaseLayoutGroup.spacing = layoutSpacing;
         }
 
         public void Update()
         {
             EsportsStoryDLC instance = SceneOnlySingleton<EsportsStoryDLC>.Instance;
-            bool flag = false;
+            bool showEndPhaseButton = false;
             if (instance.IsCurrentSceneTheArena())
             {
                 if (GameController.instance.GetCurrentGameState() != GameState.DLC_ArenaState)
                 {
-                    flag = true;
+                    showEndPhaseButton = true;
                     this.m_endPhaseText.text = "UI/PROMPT_END_PHASE".Localized();
                 }
                 else if (!instance.NeedToChangeTeam())
                 {
-                    flag = true;
+                    showEndPhaseButton = true;
                     this.m_endPhaseText.text = "UI/PROMPT_END_DAY".Localized();
                 }
             }
-            this.m_endPhaseButtonRoot.SetActive(flag);
+            this.m_endPhaseButtonRoot.SetActive(showEndPhaseButton);
             if (PCBSInput.m_inputMode != this.m_currMode)
             {
                 this.m_currMode = PCBSInput.m_inputMode;

@@ -172,11 +172,11 @@ namespace ElraTor
                         return true;
                     case "Competitors":
                     {
-                        string[] array = new string[1]
+                        string[] separators = new string[1]
                         {
                             ","
                         };
-                        m_competitorIDs = value.Split(array, StringSplitOptions.RemoveEmptyEntries);
+                        m_competitorIDs = value.Split(separators, StringSplitOptions.RemoveEmptyEntries);
                         return true;
                     }
                     case "Workshop":
@@ -200,23 +200,23 @@ namespace ElraTor
                     case "New Budget":
                     case "New Easy Budget":
                     {
-                        string[] array = new string[1]
+                        string[] separators = new string[1]
                         {
                             ","
                         };
-                        string[] array2 = value.Split(array, StringSplitOptions.RemoveEmptyEntries);
-                        foreach (string text in array2)
+                        string[] budgetEntries = value.Split(separators, StringSplitOptions.RemoveEmptyEntries);
+                        foreach (string entry in budgetEntries)
                         {
-                            string text2 = text.Trim();
-                            if (int.TryParse(text2, out var result))
+                            string trimmedEntry = entry.Trim();
+                            if (int.TryParse(trimmedEntry, out var budget))
                             {
                                 if (name == "New Easy Budget")
                                 {
-                                    m_perRoundEasyBudgets.Add(result);
+                                    m_perRoundEasyBudgets.Add(budget);
                                 }
                                 else
                                 {
-                                    m_perRoundBudgets.Add(result);
+                                    m_perRoundBudgets.Add(budget);
                                 }
                             }
                             else
@@ -256,17 +256,17 @@ namespace ElraTor
                             return true;
                         }
                         
-                        string[] array = new string[1]
+                        string[] separators = new string[1]
                         {
                             ","
                         };
-                        string[] array2 = value.Split(array, StringSplitOptions.RemoveEmptyEntries);
-                        foreach (string text in array2)
+                        string[] likesEntries = value.Split(separators, StringSplitOptions.RemoveEmptyEntries);
+                        foreach (string entry in likesEntries)
                         {
-                            string text2 = text.Trim();
-                            if (int.TryParse(text2, out var result))
+                            string trimmedEntry = entry.Trim();
+                            if (int.TryParse(trimmedEntry, out var punishmentLikes))
                             {
-                                m_perRoundPunishmentLikes.Add(result);
+                                m_perRoundPunishmentLikes.Add(punishmentLikes);
                             }
                             else
                             {

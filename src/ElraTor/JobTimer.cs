@@ -36,9 +36,9 @@ namespace ElraTor
             }
             else
                 this.Show(false);
-            bool flag = this.m_owner.TimerFrozenForEasyMode();
-            this.m_normalRoot.SetActive(!flag);
-            this.m_frozenRoot.SetActive(flag);
+            bool timerFrozen = this.m_owner.TimerFrozenForEasyMode();
+            this.m_normalRoot.SetActive(!timerFrozen);
+            this.m_frozenRoot.SetActive(timerFrozen);
         }
 
         public void Update() => this.UpdateTimeDisplay();

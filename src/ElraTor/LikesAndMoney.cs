@@ -51,8 +51,8 @@ namespace ElraTor
                         SoundPlayer.Get().Play2DSound(SceneOnlySingleton<EsportsStoryDLC>.Instance.Audio.m_newLike);
                 }
                 this.m_setLikes = leagueLikes;
-                int num = Mathf.Max(0, leagueLikes);
-                this.m_likes.text = num.ToString();
+                int displayedLikes = Mathf.Max(0, leagueLikes);
+                this.m_likes.text = displayedLikes.ToString();
             }
             this.UpdateEasyBudget();
         }

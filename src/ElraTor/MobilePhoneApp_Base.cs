@@ -55,9 +55,9 @@ namespace ElraTor
                 return;
             }
 
-            int num = GetNumNewNotifications();
+            int notificationCount = GetNumNewNotifications();
 
-            if (num <= 0)
+            if (notificationCount <= 0)
             {
                 m_iconNotificationRoot.SetActive(false);
             }
@@ -67,7 +67,7 @@ namespace ElraTor
 
                 if (m_iconNotificationShowNumber)
                 {
-                    m_iconNotificationText.text = num.ToString();
+                    m_iconNotificationText.text = notificationCount.ToString();
                 }
             }
         }

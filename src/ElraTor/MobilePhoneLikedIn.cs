@@ -65,7 +65,7 @@ namespace ElraTor
         public override int GetNumNewNotifications()
         {
             EsportsStoryDLC stories = SceneOnlySingleton<EsportsStoryDLC>.Instance;
-            int num = 0;
+            int joinableTeamCount = 0;
             if (stories.AllowTeamSwitching())
             {
                 int likes = stories.Progression.LeagueLikes;
@@ -77,18 +77,18 @@ namespace ElraTor
                     {
                         if(likes >= team[i].LikesRequiredToJoin)
                         {
-                            ++num;
+                            ++joinableTeamCount;
                         }
                     }
                 }
             }
 
-            if(num > 0)
+            if(joinableTeamCount > 0)
             {
                 m_shouldIncrementOnboardingTimer = true;
             }
 
-            return num;
+            return joinableTeamCount;
         }
 
         public void ShowChooseTeam(EsportsTeamDesc _team)

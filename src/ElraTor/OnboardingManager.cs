@@ -67,15 +67,15 @@ namespace ElraTor
                 case GameState.DLC_UsingPhoneState:
                     return true;
                 case GameState.UI:
-                    bool flag = false;
+                    bool daySummaryShowing = false;
                     State attempting = GameController.Get().GetCurrentStateForOneSpecificInstanceWhereINeedItDontUseThisGenerically();
                     if (attempting != null && attempting is UIState uiState)
                     {
                         GameObject uiGameObject = uiState.GetUIGameObject();
                         if (uiGameObject != null && uiGameObject.GetComponent<DaySummary>() != null)
-                            flag = true;
+                            daySummaryShowing = true;
                     }
-                    return flag;
+                    return daySummaryShowing;
                 default:
                     return false;
             }
@@ -96,9 +96,9 @@ namespace ElraTor
         {
             if (this.m_disableForTestScene || this.m_messageQueue.Count <= 0 || !this.DoesThisStateAllowTutorials() || SceneOnlySingleton<EsportsStoryDLC>.Instance.EasyModeSettingsRequested() && !OnboardingManager.IsMessageEasyModeIntro(this.m_messageQueue.Peek()))
                 return;
-            OnboardingMessages onboardingMessages = this.m_messageQueue.Dequeue();
-            this.m_currMessage = onboardingMessages;
-            this.ShowMessage(onboardingMessages);
+            OnboardingMessages nextMessage = this.m_messageQueue.Dequeue();
+            this.m_currMessage = nextMessage;
+            this.ShowMessage(nextMessage);
         }
 
         public enum OnboardingMessages

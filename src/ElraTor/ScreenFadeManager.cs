@@ -33,12 +33,12 @@ namespace ElraTor
 			{
 				this.m_currFade.m_currTime += Time.unscaledDeltaTime;
 				this.m_currFade.m_currTime = Mathf.Clamp(this.m_currFade.m_currTime, 0f, this.m_currFade.m_totalTime);
-				float num = this.m_currFade.m_currTime / this.m_currFade.m_totalTime;
+				float fadeProgress = this.m_currFade.m_currTime / this.m_currFade.m_totalTime;
 				if (this.m_currFade.m_type == ScreenFadeManager.FadeType.FadeFromBlack)
 				{
-					num = 1f - num;
+					fadeProgress = 1f - fadeProgress;
 				}
-				this.m_canvasGroup.alpha = this.m_fadeCurve.Evaluate(num);
+				this.m_canvasGroup.alpha = this.m_fadeCurve.Evaluate(fadeProgress);
 				if (this.m_currFade.m_currTime >= this.m_currFade.m_totalTime)
 				{
 					this.m_currFade.m_currTime = -1f;

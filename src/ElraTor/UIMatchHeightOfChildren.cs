@@ -16,16 +16,16 @@ namespace ElraTor
 			{
 				return;
 			}
-			float num = 0f;
+			float totalHeight = 0f;
 			for (int i = 0; i < this.m_children.Length; i++)
 			{
 				if (!(this.m_children[i] == null) && this.m_children[i].gameObject.activeInHierarchy)
 				{
-					num += this.m_children[i].sizeDelta.y;
+					totalHeight += this.m_children[i].sizeDelta.y;
 				}
 			}
 			Vector2 sizeDelta = this.m_rectTransform.sizeDelta;
-			sizeDelta.y = num;
+			sizeDelta.y = totalHeight;
 			this.m_rectTransform.sizeDelta = sizeDelta;
 		}
 

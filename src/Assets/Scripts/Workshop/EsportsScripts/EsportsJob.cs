@@ -304,28 +304,28 @@ namespace ElraTor
 
 			if (esportsJob.HasDeadline() && !esportsJob.IsPhoneJob())
 			{
-				int num = esportsJob.m_jobDeadlineDay - CareerStatus.Get().GetCalendar().GetToday();
-				if (num >= 0 && num <= 5)
+				int daysUntilDeadline = esportsJob.m_jobDeadlineDay - CareerStatus.Get().GetCalendar().GetToday();
+				if (daysUntilDeadline >= 0 && daysUntilDeadline <= 5)
 				{
-					string objectiveName = num + "WorkingDays";
-					Objective objective2 = CareerDesc.GetObjective(objectiveName).Generate(esportsJob);
-					objective2.GetEsportsObjective().m_objectiveType = EsportsObjective.EsportsObjectiveType.MANAGER;
-					objective2.FinaliseObjective();
+					string objectiveName = daysUntilDeadline + "WorkingDays";
+					Objective deadlineObjective = CareerDesc.GetObjective(objectiveName).Generate(esportsJob);
+					deadlineObjective.GetEsportsObjective().m_objectiveType = EsportsObjective.EsportsObjectiveType.MANAGER;
+					deadlineObjective.FinaliseObjective();
 					if (_hideDeadline)
 					{
-						objective2.SetHidden();
+						deadlineObjective.SetHidden();
 					}
 					if (esportsJob.m_desc.m_autoAccept)
 					{
-						objective2.OnAccept(esportsJob);
+						deadlineObjective.OnAccept(esportsJob);
 					}
-					esportsJob.m_objectives.Add(objective2);
+					esportsJob.m_objectives.Add(deadlineObjective);
 				}
 				else
 				{
 					UnityEngine.Debug.LogWarningFormat("EsportsJob:GenerateInternal:Unable to create objective for deadline in [{0}] days in Job [{1}]: ", new object[]
 					{
-						num,
+						daysUntilDeadline,
 						_desc.m_id
 					});
 				}
@@ -377,20 +377,20 @@ namespace ElraTor
 
 		private static BenchSlot GetFreeTableSlotOnStage()
 		{
-			List<int> list = new List<int>();
-			int num = 0;
-			foreach (ExtendedWorkStation current in SceneOnlySingleton<EsportsStoryDLC>.Instance.StageWorkStations)  //Get the number of free slots on stage.
+			List<int> freeSlotIndices = new List<int>();
+			int stationIndex = 0;
+			foreach (ExtendedWorkStation stageWorkStation in SceneOnlySingleton<EsportsStoryDLC>.Instance.StageWorkStations)  //Get the number of free slots on stage.
 			{
-				if (current.m_slot.IsSlotAvailable && !SceneOnlySingleton<EsportsStoryDLC>.Instance.StoryScheduler.IsBenchSlotReserved(num))
+				if (stageWorkStation.m_slot.IsSlotAvailable && !SceneOnlySingleton<EsportsStoryDLC>.Instance.StoryScheduler.IsBenchSlotReserved(stationIndex))
 				{
-					list.Add(num);
+					freeSlotIndices.Add(stationIndex);
 				}
-				num++;
+				stationIndex++;
 			}
 			BenchSlot benchSlot = null; //The slot we have chosen to put the PC on.
-			if (list.Count > 0)  
+			if (freeSlotIndices.Count > 0)  
 			{
-				ExtendedWorkStation extendedWorkStationByIndex = SceneOnlySingleton<EsportsStoryDLC>.Instance.GetExtendedWorkStationByIndex(list[0]);
+				ExtendedWorkStation extendedWorkStationByIndex = SceneOnlySingleton<EsportsStoryDLC>.Instance.GetExtendedWorkStationByIndex(freeSlotIndices[0]);
 				if (extendedWorkStationByIndex != null)
 				{
 					benchSlot = extendedWorkStationByIndex.m_slot;
@@ -405,20 +405,20 @@ namespace ElraTor
 
 		public override string GetFrom()
 		{
-			string text = StoryScheduleEventDesc.GetFrom(m_jobFrom, FromCompetitor);
-			if (text != null)
+			string eventFrom = StoryScheduleEventDesc.GetFrom(m_jobFrom, FromCompetitor);
+			if (eventFrom != null)
 			{
-				return text;
+				return eventFrom;
 			}
 			return base.GetFrom();
 		}
 
 		public string GetFromAsNameNotEmail()
 		{
-			string text = StoryScheduleEventDesc.GetFromAsName(m_jobFrom, FromCompetitor);
-			if (text != null)
+			string eventFromName = StoryScheduleEventDesc.GetFromAsName(m_jobFrom, FromCompetitor);
+			if (eventFromName != null)
 			{
-				return text;
+				return eventFromName;
 			}
 			return GetFrom();
 		}
@@ -604,29 +604,29 @@ namespace ElraTor
 
 		private static ComputerSpec FindOriginalPrebuild(string _persistID, string _jobID)
 		{
-			ComputerSpec result = null;
+			ComputerSpec originalPrebuild = null;
 			IEnumerator<JobDesc> enumerator = ((IEnumerable<JobDesc>)CareerDesc.GetStoryJobs()).GetEnumerator();
 			while (enumerator.MoveNext())
 			{
-				JobDesc current = enumerator.Current;
-				if (string.Equals(current.GetPersistPCId(), _persistID, System.StringComparison.OrdinalIgnoreCase))
+				JobDesc storyJob = enumerator.Current;
+				if (string.Equals(storyJob.GetPersistPCId(), _persistID, System.StringComparison.OrdinalIgnoreCase))
 				{
-					if (current.m_baseComputer != null)
+					if (storyJob.m_baseComputer != null)
 					{
 						Debug.LogWarningFormat("EsportsJob:FindOriginalPrebuild:Found a suitable prebuild for this Job [{0}]", new object[]
 						{
 							_jobID
 						});
-						result = current.m_baseComputer;
+						originalPrebuild = storyJob.m_baseComputer;
 						break;
 					}
 				}
 			}
-			if (result == null)
+			if (originalPrebuild == null)
 			{
 				Debug.LogWarning("EsportsJob:FindOriginalPrebuild:No prebuild found, we will use a hardcoded default:" + _jobID);
 			}
-			return result;
+			return originalPrebuild;
 		}
 		public void DebugLogJobStatus()
 		{
