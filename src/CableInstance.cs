@@ -59,10 +59,10 @@ public class CableInstance : MonoBehaviour, ISelectable
 
     public void OnDestroy()
     {
-        Case componentInParent = GetComponentInParent<Case>();
-        if ((bool)componentInParent)
+        Case parentCase = GetComponentInParent<Case>();
+        if ((bool)parentCase)
         {
-            componentInParent.currentCables.Remove(GetComponent<CableInstance>());
+            parentCase.currentCables.Remove(GetComponent<CableInstance>());
         }
 
         if (m_plugs != null)
@@ -154,8 +154,8 @@ public class CableInstance : MonoBehaviour, ISelectable
     {
         if (m_plugs != null)
         {
-            Plug[] array = m_plugs;
-            foreach (Plug plug in array)
+            Plug[] plugs = m_plugs;
+            foreach (Plug plug in plugs)
             {
                 if ((bool)plug)
                 {

@@ -510,10 +510,10 @@ public class CareerStatus : MonoBehaviour
 			UIState state = new UIState(WorkshopUI.m_credits.gameObject, null);
 			GameController.Get().SetCurrentState(state);
 		}
-		List<string> list = new List<string>();
-		list.Add(GetBusinessName());
+		List<string> extraParams = new List<string>();
+		extraParams.Add(GetBusinessName());
 		m_state.m_nextOfferNumber = offerNumber;
-		AddEmailMessage(new EmailMessage("SHARES_OWNED", "FROM_BANK", m_state.m_sharesOwned.ToPercentage(), GetToday(), list));
+		AddEmailMessage(new EmailMessage("SHARES_OWNED", "FROM_BANK", m_state.m_sharesOwned.ToPercentage(), GetToday(), extraParams));
 		// immediately generate new shares offer
 		GenerateShareOffer();
 		Achievements.OnShares(m_state.m_sharesOwned);
@@ -1384,16 +1384,16 @@ public class CareerStatus : MonoBehaviour
 
 	public bool IsInPeripheralInventory(PartDesc part)
 	{
-		bool ret = false;
+		bool found = false;
 		foreach (PartInstance piInstance in m_state.m_peripheralInventory)
 		{
 			if (piInstance.GetPart() == part)
 			{
-				ret = true;
+				found = true;
 				break;
 			}
 		}
-		return ret;
+		return found;
 	}
 
 	void RemovePeripheralFromInventory(PartInstance part)
@@ -1520,15 +1520,15 @@ public class CareerStatus : MonoBehaviour
 
 	public List<ShopEntry> GetShopTrolley(PartDesc.ShopID shop)
 	{
-		var list = new List<ShopEntry>();
+		var trolley = new List<ShopEntry>();
 		switch (shop)
 		{
-			case PartDesc.ShopID.PartsShop: list = m_state.m_shopTrolley; break;
-			case PartDesc.ShopID.WaterShop: list = m_state.m_wcShopTrolley; break;
-			case PartDesc.ShopID.PeripheralShop: list = m_state.m_perifShopTrolley; break;
+			case PartDesc.ShopID.PartsShop: trolley = m_state.m_shopTrolley; break;
+			case PartDesc.ShopID.WaterShop: trolley = m_state.m_wcShopTrolley; break;
+			case PartDesc.ShopID.PeripheralShop: trolley = m_state.m_perifShopTrolley; break;
 			default: Debug.LogErrorFormat("The trolley for this shop ID ({0}) couldn't be found", shop.ToString()); break;
 		}
-		return list;
+		return trolley;
 	}
 
 	public void StartAuction(PartInstance pi)

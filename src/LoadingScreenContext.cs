@@ -63,9 +63,9 @@ public class LoadingScreenContext : MonoBehaviour
 
 	private void StartFadeTransition()
 	{
-		for (int num = 0; num < m_imagesToFade.Length; num++)
+		for (int i = 0; i < m_imagesToFade.Length; i++)
 		{
-			UIUtils.CrossFadeAlphaFixed(m_imagesToFade[num], fadeIn: true, m_fadeTime);
+			UIUtils.CrossFadeAlphaFixed(m_imagesToFade[i], fadeIn: true, m_fadeTime);
 		}
 	}
 

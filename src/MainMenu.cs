@@ -50,10 +50,10 @@ public class MainMenu : MonoBehaviour
 		}));
 		optionsMenu = hud.GetComponentInChildren<OptionsMenu>(includeInactive: true);
 		loadMenu = hud.GetComponentInChildren<SaveLoadMenu>(includeInactive: true);
-		string s_saveDir = SaveLoadSystem.s_saveDir;
-		if (!Directory.Exists(s_saveDir))
+		string saveDir = SaveLoadSystem.s_saveDir;
+		if (!Directory.Exists(saveDir))
 		{
-			Directory.CreateDirectory(s_saveDir);
+			Directory.CreateDirectory(saveDir);
 		}
 		freePlay.onClick.AddListener(PlayFree);
 		howToBuildAPC.onClick.AddListener(PlayHowToBuildAPC);
@@ -112,35 +112,35 @@ public class MainMenu : MonoBehaviour
 	public void PlayCareer(GameMode gameMode, bool hard)
 	{
 		LevelLoadPersistency lLP = Singleton<LevelLoadPersistency>.Instance;
-		string text = string.Empty;
+		string warning = string.Empty;
 		lLP.startHardCareer = hard;
 		if (hard)
 		{
-			text = ScriptLocalization.Menu.HardModeWarning;
+			warning = ScriptLocalization.Menu.HardModeWarning;
 		}
 		lLP.startStoryDLC = false;
-		string text2 = SaveLoadSystem.s_saveDir + "/" + SaveLoadSystem.GetAutoSaveFileName(gameMode, hard);
-		if (File.Exists(text2))
+		string autoSavePath = SaveLoadSystem.s_saveDir + "/" + SaveLoadSystem.GetAutoSaveFileName(gameMode, hard);
+		if (File.Exists(autoSavePath))
 		{
-			if (!string.IsNullOrEmpty(text))
+			if (!string.IsNullOrEmpty(warning))
 			{
-				text += "\n\n";
+				warning += "\n\n";
 			}
-			text += ScriptLocalization.Menu.NewGameWarning;
+			warning += ScriptLocalization.Menu.NewGameWarning;
 		}
-		bool flag = WorkshopManager.IsSwapActive;
+		bool chooseWorkshop = WorkshopManager.IsSwapActive;
 		if (gameMode == GameMode.DLC_ESPORTS)
 		{
 			Singleton<WorkshopManager>.Instance.WorkshopToLoad = "Workshop_DLC1_Starter";
 			lLP.startStoryDLC = true;
-			flag = false;
+			chooseWorkshop = false;
 		}
-		if (flag)
+		if (chooseWorkshop)
 		{
 			workshopSelectionMenu.Init(WorkshopSelectionMenu.Mode.CareerNewGame);
-			if (!string.IsNullOrEmpty(text))
+			if (!string.IsNullOrEmpty(warning))
 			{
-				MessageBox.Show(string.Empty, text, delegate
+				MessageBox.Show(string.Empty, warning, delegate
 				{
 					GameController.Get().SetCurrentState(new UIState(workshopSelectionMenu.gameObject, delegate
 					{
@@ -156,9 +156,9 @@ public class MainMenu : MonoBehaviour
 				}));
 			}
 		}
-		else if (!string.IsNullOrEmpty(text))
+		else if (!string.IsNullOrEmpty(warning))
 		{
-			MessageBox.Show(string.Empty, text, delegate
+			MessageBox.Show(string.Empty, warning, delegate
 			{
 				lLP.StartNewGame(false);
 			}, twoButtons: true, null);

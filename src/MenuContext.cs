@@ -44,20 +44,20 @@ public class MenuContext : MonoBehaviour
 	{
 		if (m_imagesToFade.Length > 0 && m_fadeTime > 0f)
 		{
-			int num = 0;
-			while (num < m_imagesToFade.Length && !(m_imagesToFade[num] == null))
+			int i = 0;
+			while (i < m_imagesToFade.Length && !(m_imagesToFade[i] == null))
 			{
-				UIUtils.CrossFadeAlphaFixed(m_imagesToFade[num], fadeIn, m_fadeTime);
-				num++;
+				UIUtils.CrossFadeAlphaFixed(m_imagesToFade[i], fadeIn, m_fadeTime);
+				i++;
 			}
 		}
 	}
 
 	private void HideOrShowObjects(bool status)
 	{
-		for (int num = 0; num < m_objectsToHide.Length; num++)
+		for (int i = 0; i < m_objectsToHide.Length; i++)
 		{
-			m_objectsToHide[num].SetActive(status);
+			m_objectsToHide[i].SetActive(status);
 		}
 	}
 }

@@ -29,8 +29,8 @@ public abstract class Objective : IDeserializationCallback
 				return string.Empty;
 			});
 		}
-		int enumFromString = HTMLTableReader.GetEnumFromString(Objective.s_emptyErrorStack, Enum.GetNames(typeof(Objective.Type)), desc.m_type.ToString());
-		return (Objective)Activator.CreateInstance(Objective.s_objectiveConcreteTypes[enumFromString], new object[]
+		int typeIndex = HTMLTableReader.GetEnumFromString(Objective.s_emptyErrorStack, Enum.GetNames(typeof(Objective.Type)), desc.m_type.ToString());
+		return (Objective)Activator.CreateInstance(Objective.s_objectiveConcreteTypes[typeIndex], new object[]
 		{
 			desc,
 			forJob
@@ -109,30 +109,30 @@ public abstract class Objective : IDeserializationCallback
 	{
 		if (GameController.IsEsportsDLC() && this.m_esportsObjective != null)
 		{
-			Objective.ObjectiveVisibilty result = Objective.ObjectiveVisibilty.ShowAsVisible;
+			Objective.ObjectiveVisibilty visibility = Objective.ObjectiveVisibilty.ShowAsVisible;
 			if (job.HasDiagnoseObjective() && this.IsObjectiveTypeHiddenByDiagnose())
 			{
 				if (ElraTor.EsportsObjective.ShouldShowHiddenObjectives())
 				{
-					result = Objective.ObjectiveVisibilty.DiagnoseSubObjectiveVisible;
+					visibility = Objective.ObjectiveVisibilty.DiagnoseSubObjectiveVisible;
 				}
 				else
 				{
-					result = Objective.ObjectiveVisibilty.DiagnoseSubObjectiveHidden;
+					visibility = Objective.ObjectiveVisibilty.DiagnoseSubObjectiveHidden;
 				}
 			}
 			else if (this.m_esportsObjective.IsHiddenObjectiveType())
 			{
 				if (this.m_esportsObjective.ShouldBeHiddenOnUI())
 				{
-					result = Objective.ObjectiveVisibilty.DoNotShow;
+					visibility = Objective.ObjectiveVisibilty.DoNotShow;
 				}
 				else
 				{
-					result = Objective.ObjectiveVisibilty.ShowAsVisibleButOptional;
+					visibility = Objective.ObjectiveVisibilty.ShowAsVisibleButOptional;
 				}
 			}
-			return result;
+			return visibility;
 		}
 		if (!DebugVars.s_showHiddenObjectives)
 		{
@@ -266,38 +266,36 @@ public abstract class Objective : IDeserializationCallback
 		}
 		if (types.Contains(PartDesc.Type.GPU))
 		{
-			foreach (PartInstance partInstance2 in save.GetAllParts())
+			foreach (PartInstance partInstance in save.GetAllParts())
 			{
-				if (partInstance2.GetPart().m_type == PartDesc.Type.WATER_COOLED_GPU)
+				if (partInstance.GetPart().m_type == PartDesc.Type.WATER_COOLED_GPU)
 				{
-					partInstance2.UnlockJob();
+					partInstance.UnlockJob();
 				}
 			}
 		}
 		if (types.Contains(PartDesc.Type.CPU) || types.Contains(PartDesc.Type.GPU))
 		{
-			PartInstance part2 = save.GetPart(PartDesc.Type.PSU);
-			if (part2 != null)
+			PartInstance psu = save.GetPart(PartDesc.Type.PSU);
+			if (psu != null)
 			{
-				part2.UnlockJob();
+				psu.UnlockJob();
 			}
 		}
 	}
 
 	protected List<PartDesc.Type> ChooseRandomTypes(int number, params PartDesc.Type[] types)
 	{
-		List<PartDesc.Type> list = new List<PartDesc.Type>(types);
-		while (list.Count > number)
+		List<PartDesc.Type> chosenTypes = new List<PartDesc.Type>(types);
+		while (chosenTypes.Count > number)
 		{
-			list.RemoveAt(UnityEngine.Random.Range(0, list.Count));
+			chosenTypes.RemoveAt(UnityEngine.Random.Range(0, chosenTypes.Count));
 		}
-		return list;
+		return chosenTypes;
 	}
 
 	protected List<PartDesc.Type> ChooseRandomTypes(int number, List<string> types)
 	{
-		int num = number;
-		List<string> types2 = types;
 		if (Objective.s_parseTypeName == null)
 		{
 			Objective.s_parseTypeName = new Func<string, PartDesc.Type>(delegate(string x)
@@ -305,7 +303,7 @@ public abstract class Objective : IDeserializationCallback
 				return (PartDesc.Type)HTMLTableReader.GetEnumFromString(null, PartDesc.s_typeNames, x);
 			});
 		}
-		return this.ChooseRandomTypes(num, types2.Select(Objective.s_parseTypeName).ToArray<PartDesc.Type>());
+		return this.ChooseRandomTypes(number, types.Select(Objective.s_parseTypeName).ToArray<PartDesc.Type>());
 	}
 
 	public string GetDescID()

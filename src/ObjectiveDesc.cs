@@ -28,24 +28,24 @@ public class ObjectiveDesc : HTMLTableReadable
 
 	public string GetSingleParam(Job forJob, ref bool invalid)
 	{
-		List<string> list = new List<string>(this.m_params);
+		List<string> candidates = new List<string>(this.m_params);
 		if (forJob != null)
 		{
 			foreach (Objective objective in forJob.GetObjectives())
 			{
 				if (objective.GetType() == this.m_type)
 				{
-					string text = objective.EliminateDupeParam();
-					if (!string.IsNullOrEmpty(text))
+					string dupeParam = objective.EliminateDupeParam();
+					if (!string.IsNullOrEmpty(dupeParam))
 					{
-						list.Remove(text);
+						candidates.Remove(dupeParam);
 					}
 				}
 			}
 		}
-		if (list.Count > 0)
+		if (candidates.Count > 0)
 		{
-			return list.ChooseRandom<string>();
+			return candidates.ChooseRandom<string>();
 		}
 		invalid = this.m_params.Count > 0;
 		return string.Empty;
@@ -53,8 +53,8 @@ public class ObjectiveDesc : HTMLTableReadable
 
 	public string GetSingleParam(Job forJob)
 	{
-		bool flag = false;
-		return this.GetSingleParam(forJob, ref flag);
+		bool invalid = false;
+		return this.GetSingleParam(forJob, ref invalid);
 	}
 
 	public int GetTarget()
@@ -225,8 +225,8 @@ public class ObjectiveDesc : HTMLTableReadable
 		case Objective.Type.INSTALL_LIGHTS:
 			if (param != string.Empty)
 			{
-				string[] array = param.Split(new char[] { ',' });
-				if (array.Length != 3)
+				string[] channels = param.Split(new char[] { ',' });
+				if (channels.Length != 3)
 				{
 					Debug.LogErrorFormat("Colour param is not formatted correctly '{0}' at {1}", new object[]
 					{
@@ -234,10 +234,10 @@ public class ObjectiveDesc : HTMLTableReadable
 						errorStack()
 					});
 				}
-				else if (array.Count(delegate(string x)
+				else if (channels.Count(delegate(string x)
 				{
-					int num;
-					return int.TryParse(x, out num) && num >= 0 && num <= 255;
+					int channelValue;
+					return int.TryParse(x, out channelValue) && channelValue >= 0 && channelValue <= 255;
 				}) != 3)
 				{
 					Debug.LogErrorFormat("Colour param is not formatted correctly '{0}' at {1}", new object[]
@@ -251,8 +251,8 @@ public class ObjectiveDesc : HTMLTableReadable
 		case Objective.Type.CABLES:
 			if (param != string.Empty)
 			{
-				string[] array2 = param.Split(new char[] { ',' });
-				if (array2.Length != 2)
+				string[] materialAndColours = param.Split(new char[] { ',' });
+				if (materialAndColours.Length != 2)
 				{
 					Debug.LogErrorFormat("Cable param is not formatted correctly '{0}' at {1}", new object[]
 					{
@@ -262,27 +262,27 @@ public class ObjectiveDesc : HTMLTableReadable
 				}
 				else
 				{
-					string[] array3 = array2[1].Split(new char[] { '/' });
+					string[] colours = materialAndColours[1].Split(new char[] { '/' });
 					int i = 0;
-					while (i < array3.Length)
+					while (i < colours.Length)
 					{
-						string text = array3[i];
-						if (!PartsDatabase.IsValidCableColour(text))
+						string colour = colours[i];
+						if (!PartsDatabase.IsValidCableColour(colour))
 						{
 							Debug.LogErrorFormat("'{0}' is not a recognised colour in '{1}' at {2}", new object[]
 							{
-								text,
+								colour,
 								param,
 								errorStack()
 							});
 						}
 						i++;
 					}
-					if (!PartsDatabase.IsValidCableMaterial(array2[0]))
+					if (!PartsDatabase.IsValidCableMaterial(materialAndColours[0]))
 					{
 						Debug.LogErrorFormat("'{0}' is not a recognised material in '{1}' at {2}", new object[]
 						{
-							array2[0],
+							materialAndColours[0],
 							param,
 							errorStack()
 						});

@@ -16,16 +16,16 @@ public class PartsDebug
 			using (new GUILayout.VerticalScope(new GUILayoutOption[0]))
 			{
 				GUILayout.Label("Available parts", new GUILayoutOption[0]);
-				int num = 34;
+				int typeCount = 34;
 				if (this.m_totalByType.Length == 0)
 				{
-					this.m_totalByType = new int[num];
-					this.m_availableByType = new int[num];
+					this.m_totalByType = new int[typeCount];
+					this.m_availableByType = new int[typeCount];
 				}
 				if (this.m_kudos != CareerStatus.Get().GetKudos())
 				{
 					this.m_kudos = CareerStatus.Get().GetKudos();
-					for (int i = 0; i < num; i++)
+					for (int i = 0; i < typeCount; i++)
 					{
 						PartDesc.Type type = (PartDesc.Type)i;
 						this.m_availableByType[i] = Enumerable.Count<PartDesc>(PartsDatabase.GetAllParts(), (PartDesc x) => x.m_type == type && CareerStatus.Get().IsAvailableInShop(x));
@@ -33,7 +33,7 @@ public class PartsDebug
 					}
 					this.m_best = RandomJobComputer.BuildBestPossibleRig();
 				}
-				for (int j = 0; j < num; j++)
+				for (int j = 0; j < typeCount; j++)
 				{
 					PartDesc.Type type = (PartDesc.Type)j;
 					if (GUILayout.Button(string.Format("{0}: {1}/{2}", new object[]
@@ -78,12 +78,12 @@ public class PartsDebug
 					where x.m_type == this.m_selectedType.Value && (!this.m_available || CareerStatus.Get().IsAvailableInShop(x))
 					select x).OrderByDescending((PartDesc x) => x.GetQuality()))
 					{
-						string text = string.Format("{0} ({1:.##})", partDesc.m_uiName, partDesc.GetQuality());
+						string label = string.Format("{0} ({1:.##})", partDesc.m_uiName, partDesc.GetQuality());
 						if (!CareerStatus.Get().IsAvailableInShop(partDesc))
 						{
-							text += string.Format(" <{0}K>", partDesc.m_kudosUnlock);
+							label += string.Format(" <{0}K>", partDesc.m_kudosUnlock);
 						}
-						if (GUILayout.Button(text, new GUILayoutOption[0]))
+						if (GUILayout.Button(label, new GUILayoutOption[0]))
 						{
 							if (this.m_selectedPart == null || this.m_selectedPart.m_type != partDesc.m_type)
 							{
@@ -116,23 +116,23 @@ public class PartsDebug
 					}
 					GUILayout.Label("Make Screenshot", new GUILayoutOption[0]);
 					GUILayout.Box(ComponentPreview.GetPreview(this.m_selectedPart, false).texture, new GUILayoutOption[0]);
-					float num2 = Mathf.Floor(GUILayout.HorizontalSlider(this.m_rotY, -180f, 180f, new GUILayoutOption[0]));
-					float num3 = Mathf.Floor(GUILayout.HorizontalSlider(this.m_rotX, -180f, 180f, new GUILayoutOption[0]));
-					float num4 = Mathf.Floor(GUILayout.HorizontalSlider(this.m_rotZ, -180f, 180f, new GUILayoutOption[0]));
-					float num5 = GUILayout.HorizontalSlider(this.m_zoom, 0.001f, 2f, new GUILayoutOption[0]);
+					float rotY = Mathf.Floor(GUILayout.HorizontalSlider(this.m_rotY, -180f, 180f, new GUILayoutOption[0]));
+					float rotX = Mathf.Floor(GUILayout.HorizontalSlider(this.m_rotX, -180f, 180f, new GUILayoutOption[0]));
+					float rotZ = Mathf.Floor(GUILayout.HorizontalSlider(this.m_rotZ, -180f, 180f, new GUILayoutOption[0]));
+					float zoom = GUILayout.HorizontalSlider(this.m_zoom, 0.001f, 2f, new GUILayoutOption[0]);
 					GUILayout.Label(string.Format("{0} {1} {2} {3}", new object[]
 					{
-						num3,
-						num2,
-						num4,
-						num5
+						rotX,
+						rotY,
+						rotZ,
+						zoom
 					}), new GUILayoutOption[0]);
-					if (num3 != this.m_rotX || num2 != this.m_rotY || num4 != this.m_rotZ || num5 != this.m_zoom)
+					if (rotX != this.m_rotX || rotY != this.m_rotY || rotZ != this.m_rotZ || zoom != this.m_zoom)
 					{
-						this.m_rotX = num3;
-						this.m_rotY = num2;
-						this.m_rotZ = num4;
-						this.m_zoom = num5;
+						this.m_rotX = rotX;
+						this.m_rotY = rotY;
+						this.m_rotZ = rotZ;
+						this.m_zoom = zoom;
 						ComponentPreview.RefreshPreview(this.m_selectedPart, true, new Vector3(this.m_rotX, this.m_rotY, this.m_rotZ), this.m_zoom);
 					}
 				}
@@ -142,9 +142,9 @@ public class PartsDebug
 
 	private void DoParts(PartInstance[] part)
 	{
-		foreach (PartInstance part2 in part)
+		foreach (PartInstance partInstance in part)
 		{
-			this.DoPart(part2);
+			this.DoPart(partInstance);
 		}
 	}
 

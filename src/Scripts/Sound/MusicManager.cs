@@ -167,15 +167,15 @@ public class MusicManager : MonoBehaviour
 
 	public void AddTrackEnd(AudioClip clip)
 	{
-		int num = this.m_tunes.Length;
+		int index = this.m_tunes.Length;
 		Array.Resize<AudioClip>(ref this.m_tunes, this.m_tunes.Length + 1);
 		Array.Resize<bool>(ref this.m_enabledSoundTrack, this.m_enabledSoundTrack.Length + 1);
-		this.m_enabledSoundTrack[num] = true;
+		this.m_enabledSoundTrack[index] = true;
 		if (this.m_musicSource == MusicManager.MusicSource.SoundTrack)
 		{
 			this.m_enabled = this.m_enabledSoundTrack;
 		}
-		this.m_tunes[num] = clip;
+		this.m_tunes[index] = clip;
 		Action onTrackListChange = this.m_onTrackListChange;
 		if (onTrackListChange == null)
 		{
@@ -186,21 +186,21 @@ public class MusicManager : MonoBehaviour
 
 	public void AddTrack(AudioClip clip)
 	{
-		int num = Array.IndexOf<AudioClip>(this.m_tunes, clip);
-		if (num == -1)
+		int index = Array.IndexOf<AudioClip>(this.m_tunes, clip);
+		if (index == -1)
 		{
-			num = this.m_tunes.Length;
+			index = this.m_tunes.Length;
 			Array.Resize<AudioClip>(ref this.m_tunes, this.m_tunes.Length + 1);
 			if (this.m_enabledSoundTrack.Length < this.m_tunes.Length)
 			{
 				Array.Resize<bool>(ref this.m_enabledSoundTrack, this.m_enabledSoundTrack.Length + 1);
-				this.m_enabledSoundTrack[num] = true;
+				this.m_enabledSoundTrack[index] = true;
 			}
 			if (this.m_musicSource == MusicManager.MusicSource.SoundTrack)
 			{
 				this.m_enabled = this.m_enabledSoundTrack;
 			}
-			this.m_tunes[num] = clip;
+			this.m_tunes[index] = clip;
 			Action onTrackListChange = this.m_onTrackListChange;
 			if (onTrackListChange != null)
 			{
@@ -209,7 +209,7 @@ public class MusicManager : MonoBehaviour
 		}
 		if (this.m_musicSource == MusicManager.MusicSource.SoundTrack)
 		{
-			this.m_playHead = num;
+			this.m_playHead = index;
 			this.Play();
 		}
 	}
@@ -506,19 +506,18 @@ public class MusicManager : MonoBehaviour
 		List<RadioStation> stations = new List<RadioStation>();
 		if (File.Exists("Data/radios.txt"))
 		{
-			string text = File.ReadAllText("Data/radios.txt");
-			string[] array = text.Split(new char[]{'\n', '\r'});
-			string[] array2 = array;
-			for (int i = 0; i < array2.Length; i++)
+			string contents = File.ReadAllText("Data/radios.txt");
+			string[] lines = contents.Split(new char[]{'\n', '\r'});
+			for (int i = 0; i < lines.Length; i++)
 			{
-				string text2 = array2[i];
-				if (!text2.StartsWith("#"))
+				string line = lines[i];
+				if (!line.StartsWith("#"))
 				{
-					string[] array3 = text2.Split(new char[]{';'});
-					if (array3.Length >= 4 && !(array3[3] != "MP3"))
+					string[] fields = line.Split(new char[]{';'});
+					if (fields.Length >= 4 && !(fields[3] != "MP3"))
 					{
-						string text3 = I2.Loc.ScriptLocalization.Get(string.Format("Radios/{0}", array3[0]));
-						RadioStation radioStation = new Crosstales.Radio.Model.RadioStation(text3, array3[1], AudioFormat.MP3);
+						string stationName = I2.Loc.ScriptLocalization.Get(string.Format("Radios/{0}", fields[0]));
+						RadioStation radioStation = new Crosstales.Radio.Model.RadioStation(stationName, fields[1], AudioFormat.MP3);
 						radioStation.BufferSize *= 2;
 						stations.Add(radioStation);
 					}

@@ -1068,10 +1068,10 @@ public class Case : CBlocker {
 
     private void FixupBlockers(List<CBlocker> blockers, CBlocker[] blockersInCase)
     {
-        var array = blockers.ToArray();
-        FixupBlockers(array, blockersInCase);
+        var blockerArray = blockers.ToArray();
+        FixupBlockers(blockerArray, blockersInCase);
         blockers.Clear();
-        blockers.AddRange(array);
+        blockers.AddRange(blockerArray);
     }
 
     private void FixupBlockers(CBlocker[] blockers, CBlocker[] blockersInCase)

@@ -51,8 +51,8 @@ public abstract class PeripheralSlot : MonoInteractable
 		m_boxCollider = GetComponent<BoxCollider>();
 		if ((bool)m_workStation)
 		{
-			BenchSlot componentInChildren = m_workStation.GetComponentInChildren<BenchSlot>();
-			if ((bool)componentInChildren && componentInChildren.m_type == BenchSlot.Type.SHOP_COMPUTER)
+			BenchSlot benchSlot = m_workStation.GetComponentInChildren<BenchSlot>();
+			if ((bool)benchSlot && benchSlot.m_type == BenchSlot.Type.SHOP_COMPUTER)
 			{
 				m_isShopComputerSlot = true;
 			}
@@ -110,8 +110,8 @@ public abstract class PeripheralSlot : MonoInteractable
 				}
 				if (partFromPath.m_type == Type)
 				{
-					string m_id = partFromPath.m_id;
-					m_peripheralGO = PartsDatabase.InstantiatePart(new PartInstance(m_id), base.transform);
+					string partId = partFromPath.m_id;
+					m_peripheralGO = PartsDatabase.InstantiatePart(new PartInstance(partId), base.transform);
 					m_peripheral = m_peripheralGO.GetComponent<Peripheral>();
 					if (m_peripheral != null)
 					{
@@ -183,20 +183,19 @@ public abstract class PeripheralSlot : MonoInteractable
 		{
 			return;
 		}
-		MeshFilter[] componentsInChildren = m_peripheralGO.GetComponentsInChildren<MeshFilter>();
-		if (componentsInChildren.Length <= 0)
+		MeshFilter[] meshFilters = m_peripheralGO.GetComponentsInChildren<MeshFilter>();
+		if (meshFilters.Length <= 0)
 		{
 			return;
 		}
-		Bounds bounds = componentsInChildren[0].sharedMesh.bounds;
-		Bounds bounds2 = new Bounds(bounds.center, Vector3.zero);
-		MeshFilter[] array = componentsInChildren;
-		foreach (MeshFilter meshFilter in array)
+		Bounds bounds = meshFilters[0].sharedMesh.bounds;
+		Bounds combinedBounds = new Bounds(bounds.center, Vector3.zero);
+		foreach (MeshFilter meshFilter in meshFilters)
 		{
-			bounds2.Encapsulate(base.transform.InverseTransformPoint(meshFilter.transform.TransformPoint(meshFilter.sharedMesh.bounds.min)));
-			bounds2.Encapsulate(base.transform.InverseTransformPoint(meshFilter.transform.TransformPoint(meshFilter.sharedMesh.bounds.max)));
+			combinedBounds.Encapsulate(base.transform.InverseTransformPoint(meshFilter.transform.TransformPoint(meshFilter.sharedMesh.bounds.min)));
+			combinedBounds.Encapsulate(base.transform.InverseTransformPoint(meshFilter.transform.TransformPoint(meshFilter.sharedMesh.bounds.max)));
 		}
-		SetColliderForPeripheral(bounds2);
+		SetColliderForPeripheral(combinedBounds);
 	}
 
 	protected virtual void SetColliderForPeripheral(Bounds bounds)
@@ -233,27 +232,27 @@ public abstract class PeripheralSlot : MonoInteractable
 		{
 			return new List<WorldInteraction>();
 		}
-		List<WorldInteraction> list = new List<WorldInteraction>();
+		List<WorldInteraction> interactions = new List<WorldInteraction>();
 		if (CareerStatus.IsInventoryTabUnlocked(PartDesc.ShopID.PeripheralShop))
 		{
-			list.Add(new WorldInteraction(ScriptLocalization.InWorldActions.SWAP_PERIPHERAL, WorldInteraction.Control.ALTERNATIVE, delegate
+			interactions.Add(new WorldInteraction(ScriptLocalization.InWorldActions.SWAP_PERIPHERAL, WorldInteraction.Control.ALTERNATIVE, delegate
 			{
 				GameController.Get().SetCurrentState(new SwapPeripheralState(this));
 			}));
 		}
 		else
 		{
-			list.Add(new WorldInteraction(string.Format(ScriptLocalization.InWorldActions.SWAP_PERIPHERAL_LOCKED, m_minLevel), WorldInteraction.Control.NONE, null));
+			interactions.Add(new WorldInteraction(string.Format(ScriptLocalization.InWorldActions.SWAP_PERIPHERAL_LOCKED, m_minLevel), WorldInteraction.Control.NONE, null));
 		}
-		return list;
+		return interactions;
 	}
 
 	public override void SetSelected(bool selected)
 	{
 		if (m_peripheral != null)
 		{
-			bool flag = CareerStatus.IsInventoryTabUnlocked(PartDesc.ShopID.PeripheralShop);
-			int color = ((!flag) ? cakeslice.CustomOutline.NOT_REMOVABLE : cakeslice.CustomOutline.REMOVABLE);
+			bool shopUnlocked = CareerStatus.IsInventoryTabUnlocked(PartDesc.ShopID.PeripheralShop);
+			int color = ((!shopUnlocked) ? cakeslice.CustomOutline.NOT_REMOVABLE : cakeslice.CustomOutline.REMOVABLE);
 			m_peripheral.SetOutline(selected, color);
 		}
 		else
@@ -264,30 +263,30 @@ public abstract class PeripheralSlot : MonoInteractable
 
 	private bool IsComputerRunning()
 	{
-		bool result = false;
+		bool isRunning = false;
 		if ((bool)m_workStation && (bool)m_workStation.m_slot)
 		{
 			Case caseInSlot = m_workStation.m_slot.GetCaseInSlot();
 			if ((bool)caseInSlot)
 			{
-				result = caseInSlot.IsRunning();
+				isRunning = caseInSlot.IsRunning();
 			}
 		}
-		return result;
+		return isRunning;
 	}
 
 	public virtual bool IsPerifConnected()
 	{
-		bool result = false;
+		bool isConnected = false;
 		if (m_isShopComputerSlot)
 		{
-			result = true;
+			isConnected = true;
 		}
 		else if ((bool)WorkBenchCable)
 		{
-			result = WorkBenchCable.IsConnected();
+			isConnected = WorkBenchCable.IsConnected();
 		}
-		return result;
+		return isConnected;
 	}
 
 	public void TurnPerifOn()

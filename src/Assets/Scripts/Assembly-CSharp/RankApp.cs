@@ -24,19 +24,19 @@ public class RankApp : MonoBehaviour
 
 	private void RefreshList()
 	{
-		foreach (object obj in this.m_scrollRect.content)
+		foreach (object child in this.m_scrollRect.content)
 		{
-			UnityEngine.Object.Destroy(((UnityEngine.Transform)obj).gameObject);
+			UnityEngine.Object.Destroy(((UnityEngine.Transform)child).gameObject);
 		}
 		this.m_rows = new List<RankAppRow>();
-		IEnumerable<PartDesc> parts = from x in PartsDatabase.GetAllParts()
+		IEnumerable<PartDesc> gpuParts = from x in PartsDatabase.GetAllParts()
 		where (x.m_type == PartDesc.Type.GPU || x.m_type == PartDesc.Type.WATER_COOLED_GPU) && CareerStatus.Get().IsAvailableInShop(x)
 		select x;
-		IEnumerable<PartDesc> parts2 = from x in PartsDatabase.GetAllParts()
+		IEnumerable<PartDesc> cpuParts = from x in PartsDatabase.GetAllParts()
 		where x.m_type == PartDesc.Type.CPU && CareerStatus.Get().IsAvailableInShop(x)
 		select x;
-		this.AddCategory(parts, I2.Loc.ScriptLocalization.ShopApp.GPU);
-		this.AddCategory(parts2, I2.Loc.ScriptLocalization.ShopApp.CPU);
+		this.AddCategory(gpuParts, I2.Loc.ScriptLocalization.ShopApp.GPU);
+		this.AddCategory(cpuParts, I2.Loc.ScriptLocalization.ShopApp.CPU);
 		this.UpdateSeach(string.Empty);
 	}
 
@@ -55,14 +55,14 @@ public class RankApp : MonoBehaviour
 
 	private void UpdateSeach(string search)
 	{
-		bool flag = !string.IsNullOrEmpty(search);
-		this.m_results.SetActive(flag);
+		bool hasSearch = !string.IsNullOrEmpty(search);
+		this.m_results.SetActive(hasSearch);
 		this.m_resultRows = new List<RankAppRow>();
 		foreach (RankAppRow rankAppRow in this.m_rows)
 		{
-			bool flag2 = flag && rankAppRow.GetPart().MatchSearch(search);
+			bool isMatch = hasSearch && rankAppRow.GetPart().MatchSearch(search);
 			rankAppRow.SetHighlighted(false);
-			if (flag2)
+			if (isMatch)
 			{
 				this.m_resultRows.Add(rankAppRow);
 			}

@@ -317,16 +317,16 @@ public class PartDesc : IFilterPropsOwner
 
 	public string GenerateIconRawPath()
 	{
-		string text = string.Empty;
+		string rawPath = string.Empty;
 		if (m_isInAssetBundle)
 		{
-			text = "Assets/ResourcesInAssetBundles/" + GenerateIconPath() + ".png";
+			rawPath = "Assets/ResourcesInAssetBundles/" + GenerateIconPath() + ".png";
 		}
 		else
 		{
-			text = "Assets/Resources/" + GenerateIconPath() + ".png";
+			rawPath = "Assets/Resources/" + GenerateIconPath() + ".png";
 		}
-		return text;
+		return rawPath;
 	}
 
 	public string m_levelUpName
@@ -355,13 +355,13 @@ public class PartDesc : IFilterPropsOwner
 
 	public static ShopCategory GetShopCategory(Type type)
 	{
-		int num = (int)type;
-		ShopCategory result = ShopCategory.None;
-		if (num < s_shopCategory.Length)
+		int typeIndex = (int)type;
+		ShopCategory category = ShopCategory.None;
+		if (typeIndex < s_shopCategory.Length)
 		{
-			result = s_shopCategory[num];
+			category = s_shopCategory[typeIndex];
 		}
-		return result;
+		return category;
 	}
 
 	public string m_uiTypeName
@@ -553,19 +553,19 @@ public class PartDesc : IFilterPropsOwner
 	{
 		get
 		{
-			List<string> list = new List<string>();
-			GetShopProps(list, ShopPropsPurpose.PartSpecs);
-			if (list.Count == 1)
+			List<string> specProps = new List<string>();
+			GetShopProps(specProps, ShopPropsPurpose.PartSpecs);
+			if (specProps.Count == 1)
 			{
-				return list[0];
+				return specProps[0];
 			}
-			string text = string.Empty;
-			for (int i = 0; i < list.Count; i += 2)
+			string spec = string.Empty;
+			for (int i = 0; i < specProps.Count; i += 2)
 			{
-				text += "• ";
-				text = text + list[i] + ": " + list[i + 1] + "\n";
+				spec += "• ";
+				spec = spec + specProps[i] + ": " + specProps[i + 1] + "\n";
 			}
-			return text;
+			return spec;
 		}
 	}
 
@@ -576,11 +576,11 @@ public class PartDesc : IFilterPropsOwner
 
 	public virtual void GetShopProps(List<string> props, ShopPropsPurpose purpose)
 	{
-		string text = ("LightingType/" + m_componentLighting).Localized(false);
-		if (text != string.Empty)
+		string lighting = ("LightingType/" + m_componentLighting).Localized(false);
+		if (lighting != string.Empty)
 		{
 			props.Add(ScriptLocalization.ShopProp.Lighting);
-			props.Add(text);
+			props.Add(lighting);
 		}
 	}
 
@@ -595,50 +595,50 @@ public class PartDesc : IFilterPropsOwner
 
 	private List<string> GenerateFilterProps()
 	{
-		List<string> list = new List<string>();
+		List<string> filterProps = new List<string>();
 		if (!string.IsNullOrEmpty(m_manufacturer))
 		{
-			list.Add(ScriptLocalization.ShopProp.Manufacturer);
-			list.Add(m_manufacturer);
+			filterProps.Add(ScriptLocalization.ShopProp.Manufacturer);
+			filterProps.Add(m_manufacturer);
 		}
 		if (m_type == Type.GPU || m_type == Type.WATER_COOLED_GPU)
 		{
 			PartDescGPU partDescGPU = (PartDescGPU)this;
-			list.Add(ScriptLocalization.ShopProp.ChipsetBrand);
-			list.Add(partDescGPU.m_chipSetBrand);
-			list.Add(ScriptLocalization.ShopProp.ChipsetSeries);
-			list.Add(partDescGPU.m_chipSetSeries);
+			filterProps.Add(ScriptLocalization.ShopProp.ChipsetBrand);
+			filterProps.Add(partDescGPU.m_chipSetBrand);
+			filterProps.Add(ScriptLocalization.ShopProp.ChipsetSeries);
+			filterProps.Add(partDescGPU.m_chipSetSeries);
 		}
 		if (m_type == Type.CABLE || m_type == Type.PIPES)
 		{
-			string text = ((m_type != Type.CABLE) ? ((m_type == Type.PIPES) ? ((PartDescPipe)this).m_colour : null) : ((PartDescCable)this).m_colour);
-			string[] array = text.Split('/');
-			foreach (string str in array)
+			string colourString = ((m_type != Type.CABLE) ? ((m_type == Type.PIPES) ? ((PartDescPipe)this).m_colour : null) : ((PartDescCable)this).m_colour);
+			string[] colours = colourString.Split('/');
+			foreach (string colour in colours)
 			{
-				list.Add(ScriptLocalization.Lighting.COLOUR);
-				list.Add(("Cables/" + str).Localized());
+				filterProps.Add(ScriptLocalization.Lighting.COLOUR);
+				filterProps.Add(("Cables/" + colour).Localized());
 			}
 		}
 		if (m_type == Type.CABLE)
 		{
-			list.Add(ScriptLocalization.ShopProp.Type);
-			list.Add(("Cables/" + ((PartDescCable)this).m_style).Localized());
+			filterProps.Add(ScriptLocalization.ShopProp.Type);
+			filterProps.Add(("Cables/" + ((PartDescCable)this).m_style).Localized());
 		}
 		else if (m_type == Type.PIPES)
 		{
-			list.Add(ScriptLocalization.ShopProp.Type);
-			list.Add(("Cables/" + ((PartDescPipe)this).m_pipeType.ToString()).Localized());
+			filterProps.Add(ScriptLocalization.ShopProp.Type);
+			filterProps.Add(("Cables/" + ((PartDescPipe)this).m_pipeType.ToString()).Localized());
 		}
 		if (m_type == Type.RAM)
 		{
 			PartDescRAM partDescRAM = (PartDescRAM)this;
-			list.Add(ScriptLocalization.ShopProp.RAM_Size);
-			list.Add(partDescRAM.m_sizeGb.ToGB());
+			filterProps.Add(ScriptLocalization.ShopProp.RAM_Size);
+			filterProps.Add(partDescRAM.m_sizeGb.ToGB());
 		}
-		list.Add(ScriptLocalization.ShopProp.Price);
-		list.Add(m_price.ToCash());
-		GetShopProps(list, ShopPropsPurpose.Filters);
-		return list;
+		filterProps.Add(ScriptLocalization.ShopProp.Price);
+		filterProps.Add(m_price.ToCash());
+		GetShopProps(filterProps, ShopPropsPurpose.Filters);
+		return filterProps;
 	}
 
 	public static PartDesc Create(string strType, GetString errorStack)
@@ -865,11 +865,11 @@ public class PartDesc : IFilterPropsOwner
 		if( search == string.Empty ) return true;
 		string[] terms = search.Split( ' ' );
 		if( MatchSearchTerms( m_uiName, terms ) ) return true;
-		List<string> list = new List<string>();
-		GetShopProps( list, ShopPropsPurpose.PartSpecs );
-		for( int i = 1; i < list.Count; i += 2 )
+		List<string> specProps = new List<string>();
+		GetShopProps( specProps, ShopPropsPurpose.PartSpecs );
+		for( int i = 1; i < specProps.Count; i += 2 )
 		{
-			if( MatchSearchTerms( list[i], terms ) )
+			if( MatchSearchTerms( specProps[i], terms ) )
 			{
 				return true;
 			}
@@ -879,9 +879,9 @@ public class PartDesc : IFilterPropsOwner
 
     private bool MatchSearchTerms( string search, string[] terms )
 	{
-		foreach( string str in terms )
+		foreach( string term in terms )
 		{
-			if(search.IndexOf( str, 0, StringComparison.CurrentCultureIgnoreCase ) == -1 )
+			if(search.IndexOf( term, 0, StringComparison.CurrentCultureIgnoreCase ) == -1 )
 			{
 				return false;
 			}

@@ -146,14 +146,14 @@ public class WorkingOnComputerState : WorkingOnComputerStateBase
 			return;
 		}
 		Ray mouseRay = Camera.main.ScreenPointToRay(InputModule.GetLocalCursorPos());
-		int num = Physics.RaycastNonAlloc(mouseRay, m_rchits, 2f, WorkingOnComputerState.m_raycastLayerMask);
-		if (num > 1)
+		int hitCount = Physics.RaycastNonAlloc(mouseRay, m_rchits, 2f, WorkingOnComputerState.m_raycastLayerMask);
+		if (hitCount > 1)
 		{
-			Array.Sort(m_rchits, 0, num, GameController.CompareRayHits);
+			Array.Sort(m_rchits, 0, hitCount, GameController.CompareRayHits);
 		}
         ISelectable selectable = null;
         IInteractable interactable = null;
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < hitCount; i++)
 		{
 			if(!(m_rchits[i].collider != null))
 				continue;
@@ -161,10 +161,10 @@ public class WorkingOnComputerState : WorkingOnComputerStateBase
 			{
 				break;
 			}
-			ISelectable component = m_rchits[i].collider.GetComponentInParent<ISelectable>();
-			if (component != null && FilterSelectable(component))
+			ISelectable hitSelectable = m_rchits[i].collider.GetComponentInParent<ISelectable>();
+			if (hitSelectable != null && FilterSelectable(hitSelectable))
 			{
-				selectable = component;
+				selectable = hitSelectable;
 				break;
 			}
 			InteractableComputer comp = m_rchits[i].collider.GetComponentInParent<InteractableComputer>();
@@ -187,11 +187,11 @@ public class WorkingOnComputerState : WorkingOnComputerStateBase
 			}
 			if (monoBehaviour)
 			{
-				foreach (GameObject gameObject in m_placeHolderAddComponent)
+				foreach (GameObject placeholder in m_placeHolderAddComponent)
 				{
-					if (monoBehaviour.transform.IsChildOf(gameObject.transform))
+					if (monoBehaviour.transform.IsChildOf(placeholder.transform))
 					{
-						selectable = gameObject.GetComponent<ISelectable>();
+						selectable = placeholder.GetComponent<ISelectable>();
 						break;
 					}
 				}
@@ -205,10 +205,10 @@ public class WorkingOnComputerState : WorkingOnComputerStateBase
 			}
 			if (selectable as WaterPipe)
 			{
-				ComponentPC componentInParent = (selectable as WaterPipe).GetComponentInParent<ComponentPC>();
-				if (componentInParent)
+				ComponentPC parentComponent = (selectable as WaterPipe).GetComponentInParent<ComponentPC>();
+				if (parentComponent)
 				{
-					selectable = componentInParent;
+					selectable = parentComponent;
 				}
 			}
 		}
@@ -369,9 +369,9 @@ public class WorkingOnComputerState : WorkingOnComputerStateBase
 		}
 		else if (m_mode == Mode.FILL_LOOP)
 		{
-			if (m_caseOpen && (selectable as ComponentPC) is var component && component && component.GetPartInstance().GetPart().m_type == PartDesc.Type.RESERVOIR)
+			if (m_caseOpen && (selectable as ComponentPC) is var reservoir && reservoir && reservoir.GetPartInstance().GetPart().m_type == PartDesc.Type.RESERVOIR)
             {
-				if(component.m_loop == null || !component.m_loop.IsFull())
+				if(reservoir.m_loop == null || !reservoir.m_loop.IsFull())
 					return true;
 			}
 			return false;
@@ -387,8 +387,8 @@ public class WorkingOnComputerState : WorkingOnComputerStateBase
 				CableInstance cableInstance = selectable as CableInstance;
 				if (!cableInstance)
 				{
-					GameObject gameObject = (selectable as Plug).m_cable;
-					cableInstance = ((gameObject != null) ? gameObject.GetComponent<CableInstance>() : null);
+					GameObject cableObject = (selectable as Plug).m_cable;
+					cableInstance = ((cableObject != null) ? cableObject.GetComponent<CableInstance>() : null);
 				}
 				if (!cableInstance)
 				{
@@ -437,10 +437,10 @@ public class WorkingOnComputerState : WorkingOnComputerStateBase
 				}
 				else if (!m_caseOpen && selectable as ComponentPC)
 				{
-					Slot componentInParent = (selectable as ComponentPC).GetComponentInParent<Slot>();
-					return componentInParent.m_slotType == Slot.SlotType.CASE_PART_REQUIRED ||
-					       componentInParent.m_slotType == Slot.SlotType.CASE_PART_OPTIONAL ||
-					       componentInParent.m_slotType == Slot.SlotType.USB;
+					Slot parentSlot = (selectable as ComponentPC).GetComponentInParent<Slot>();
+					return parentSlot.m_slotType == Slot.SlotType.CASE_PART_REQUIRED ||
+					       parentSlot.m_slotType == Slot.SlotType.CASE_PART_OPTIONAL ||
+					       parentSlot.m_slotType == Slot.SlotType.USB;
 				}
 			}
 			return true;
@@ -667,9 +667,9 @@ public class WorkingOnComputerState : WorkingOnComputerStateBase
 					SetSelected(null);
                     m_case.OnChangePart(cpc.gameObject);
 					PartInstance partInstance = cpc.GetPartInstance();
-					Slot componentInParent = cpc.GetComponentInParent<Slot>();
+					Slot parentSlot = cpc.GetComponentInParent<Slot>();
 					UnityEngine.Object.Destroy(cpc.gameObject);
-					ctrl.SetCurrentState(new InstallingPartState(m_case, m_camera, partInstance, componentInParent));
+					ctrl.SetCurrentState(new InstallingPartState(m_case, m_camera, partInstance, parentSlot));
 				});
 			}
 			else if (IsFullReservoir(cpc))
@@ -1121,9 +1121,9 @@ public class WorkingOnComputerState : WorkingOnComputerStateBase
         {
             SetSelected(null);
         }
-		foreach (GameObject gameObject in m_placeHolderAddComponent)
+		foreach (GameObject placeholder in m_placeHolderAddComponent)
 		{
-			UnityEngine.Object.DestroyImmediate(gameObject);
+			UnityEngine.Object.DestroyImmediate(placeholder);
 		}
 		m_placeHolderAddComponent.Clear();
 		WorkshopUI.m_workingOnPC.noSpaceWarning.SetActive(false);

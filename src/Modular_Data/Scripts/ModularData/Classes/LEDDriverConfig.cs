@@ -16,12 +16,12 @@ public class LEDDriverConfig
     public static LEDDriverConfig CreateForComputer(ComputerSave comp)
     {
         LEDDriverConfig config = new LEDDriverConfig();
-        foreach (PartInstance i in comp.GetAllParts())
+        foreach (PartInstance partInstance in comp.GetAllParts())
         {
-            config.AddComponent(i);
-            if (i.GetDecorationId() != null)
+            config.AddComponent(partInstance);
+            if (partInstance.GetDecorationId() != null)
             {
-                config.AddComponent(new PartInstance(i.GetDecorationId()));
+                config.AddComponent(new PartInstance(partInstance.GetDecorationId()));
             }
         }
         return config;
@@ -42,12 +42,12 @@ public class LEDDriverConfig
     {
         if (source != null && destination != null)
         {
-            int num = Mathf.Min(new int[]
+            int count = Mathf.Min(new int[]
             {
                 source.Count,
                 destination.Count
             });
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < count; i++)
             {
                 if (destination[i] != null && source[i] != null)
                 {
@@ -75,29 +75,29 @@ public class LEDDriverConfig
         {
             return;
         }
-        IEnumerable<LED> enumerable = (from x in prefab.GetComponentsInChildren<LED>()
+        IEnumerable<LED> leds = (from x in prefab.GetComponentsInChildren<LED>()
                                        where x.IncludeInConfig()
                                        select x);
-        if (enumerable.Count<LED>() == 0)
+        if (leds.Count<LED>() == 0)
         {
             return;
         }
-        List<LEDConfig> list = new List<LEDConfig>();
-        foreach (LED led in enumerable)
+        List<LEDConfig> configs = new List<LEDConfig>();
+        foreach (LED led in leds)
         {
             if (materialSwap != null && materialSwap.m_recolourLEDs)
             {
                 led.m_lightColor = materialSwap.m_colour;
             }
-            list.Add(new LEDConfig(led));
+            configs.Add(new LEDConfig(led));
         }
         string partId = pi.GetPartId();
-        int num = 0;
-        while (m_config.ContainsKey(partId + ":" + num))
+        int index = 0;
+        while (m_config.ContainsKey(partId + ":" + index))
         {
-            num++;
+            index++;
         }
-        RegisterComponent(partId, num, list);
+        RegisterComponent(partId, index, configs);
     }
 
     public List<LEDConfig> RegisterComponent(string id, int index, List<LEDConfig> list)
@@ -108,30 +108,30 @@ public class LEDDriverConfig
 
     public void Update(LEDDriverConfig other)
     {
-        string[] array = m_config.Keys.ToArray<string>();
-        for (int i = 0; i < array.Length; i++)
+        string[] keys = m_config.Keys.ToArray<string>();
+        for (int i = 0; i < keys.Length; i++)
         {
-            if (!other.m_config.ContainsKey(array[i]))
+            if (!other.m_config.ContainsKey(keys[i]))
             {
-                m_config.Remove(array[i]);
+                m_config.Remove(keys[i]);
             }
         }
-        foreach (string text in other.m_config.Keys)
+        foreach (string key in other.m_config.Keys)
         {
-            if (!m_config.ContainsKey(text))
+            if (!m_config.ContainsKey(key))
             {
-                m_config[text] = other.m_config[text];
+                m_config[key] = other.m_config[key];
             }
         }
-        foreach (string text2 in m_config.Keys)
+        foreach (string key in m_config.Keys)
         {
-            List<LEDConfig> list = m_config[text2];
-            List<LEDConfig> list2 = other.m_config[text2];
-            int j = list.Count;
-            int count = list2.Count;
+            List<LEDConfig> configs = m_config[key];
+            List<LEDConfig> otherConfigs = other.m_config[key];
+            int j = configs.Count;
+            int count = otherConfigs.Count;
             while (j < count)
             {
-                list.Add(list2[j]);
+                configs.Add(otherConfigs[j]);
                 j++;
             }
         }
@@ -139,9 +139,9 @@ public class LEDDriverConfig
 
     public void SetEffect(Color color, LEDEffect effect, float speed)
     {
-        foreach (List<LEDConfig> list in m_config.Values)
+        foreach (List<LEDConfig> configs in m_config.Values)
         {
-            foreach (LEDConfig ledconfig in list)
+            foreach (LEDConfig ledconfig in configs)
             {
                 if (ledconfig.m_allowChangeColour)
                 {
