@@ -46,7 +46,7 @@ public class CableInstance : MonoBehaviour, ISelectable
         {
             foreach (Plug plug in m_plugs)
             {
-                if ((bool)plug)
+                if (plug)
                 {
                     plug.SetSelected(false, false);
                 }
@@ -60,7 +60,7 @@ public class CableInstance : MonoBehaviour, ISelectable
     public void OnDestroy()
     {
         Case parentCase = GetComponentInParent<Case>();
-        if ((bool)parentCase)
+        if (parentCase)
         {
             parentCase.currentCables.Remove(GetComponent<CableInstance>());
         }
@@ -71,18 +71,18 @@ public class CableInstance : MonoBehaviour, ISelectable
             for (int i = 0; i < plugs.Length; i++)
             {
                 Plug plug = plugs[i];
-                if ((bool)plug)
+                if (plug)
                 {
                     Object.Destroy(plug.gameObject);
                 }
             }
         }
 
-        if ((bool)m_startPlug)
+        if (m_startPlug)
         {
             m_startPlug.localPosition = m_startPos;
         }
-        if ((bool)m_endPlug)
+        if (m_endPlug)
         {
             m_endPlug.localPosition = m_endPos;
         }
@@ -136,7 +136,7 @@ public class CableInstance : MonoBehaviour, ISelectable
             Plug[] plugs = m_plugs;
             foreach (Plug plug in plugs)
             {
-                if ((bool)plug)
+                if (plug)
                 {
                     plug.SetOutline(state: false, cakeslice.CustomOutline.REMOVABLE);
                 }
@@ -157,7 +157,7 @@ public class CableInstance : MonoBehaviour, ISelectable
             Plug[] plugs = m_plugs;
             foreach (Plug plug in plugs)
             {
-                if ((bool)plug)
+                if (plug)
                 {
                     plug.SetSelected(selected, showBlockingState);
                 }

@@ -74,7 +74,7 @@ public class LoadingScreenContext : MonoBehaviour
 		m_loading = true;
 		SetAllActive(active: true);
 		MenuContext menuContext = Object.FindObjectOfType<MenuContext>();
-		if ((bool)menuContext)
+		if (menuContext)
 		{
 			menuContext.m_logo.SetActive(value: false);
 		}

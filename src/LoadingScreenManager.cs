@@ -36,7 +36,7 @@ public class LoadingScreenManager : Singleton<LoadingScreenManager>
 			LoadingScreenContext[] contexts = m_contexts;
 			foreach (LoadingScreenContext loadingScreenContext in contexts)
 			{
-				if ((bool)loadingScreenContext && (int)loadingScreenContext.GetID() == careerModeToLoad)
+				if (loadingScreenContext && (int)loadingScreenContext.GetID() == careerModeToLoad)
 				{
 					m_currentContext = loadingScreenContext;
 					break;

@@ -30,7 +30,7 @@ namespace ElraTor
 			IEnumerable<AchievementDesc> achievements = Achievements.GetAchievements(_trigger);
 			foreach (AchievementDesc achievementDesc in achievements)
 			{
-				if (_checkVal <= (float)achievementDesc.m_intParam)
+				if (_checkVal <= achievementDesc.m_intParam)
 				{
 					Achievements.DLCSetProgress(achievementDesc, 1);
 				}
@@ -42,7 +42,7 @@ namespace ElraTor
 			IEnumerable<AchievementDesc> achievements = Achievements.GetAchievements(_trigger);
 			foreach (AchievementDesc achievementDesc in achievements)
 			{
-				if (_checkVal >= (float)achievementDesc.m_intParam)
+				if (_checkVal >= achievementDesc.m_intParam)
 				{
 					Achievements.DLCSetProgress(achievementDesc, 1);
 				}

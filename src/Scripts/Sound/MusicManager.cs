@@ -12,7 +12,7 @@ public class MusicManager : MonoBehaviour
 {
 	private void Awake()
 	{
-		if ((bool)MusicManager.s_instance)
+		if (MusicManager.s_instance)
 		{
 			UnityEngine.Object.Destroy(base.gameObject);
 			return;

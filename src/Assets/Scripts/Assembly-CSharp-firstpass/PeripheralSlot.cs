@@ -39,7 +39,7 @@ public abstract class PeripheralSlot : MonoInteractable
 
 	public virtual void Init()
 	{
-		if ((bool)WorkBenchCable && (bool)WorkBenchCable.remoteConnector)
+		if (WorkBenchCable && WorkBenchCable.remoteConnector)
 		{
 			WorkBenchCable.remoteConnector.ForBenchPerifSlot = this;
 		}
@@ -49,10 +49,10 @@ public abstract class PeripheralSlot : MonoInteractable
 	{
 		m_workStation = GetComponentInParent<WorkStation>();
 		m_boxCollider = GetComponent<BoxCollider>();
-		if ((bool)m_workStation)
+		if (m_workStation)
 		{
 			BenchSlot benchSlot = m_workStation.GetComponentInChildren<BenchSlot>();
-			if ((bool)benchSlot && benchSlot.m_type == BenchSlot.Type.SHOP_COMPUTER)
+			if (benchSlot && benchSlot.m_type == BenchSlot.Type.SHOP_COMPUTER)
 			{
 				m_isShopComputerSlot = true;
 			}
@@ -62,7 +62,7 @@ public abstract class PeripheralSlot : MonoInteractable
 
 	private void Start()
 	{
-		if (m_minLevel == -1 && (bool)PartsDatabase.GetProgram("PERIPHERALSHOP"))
+		if (m_minLevel == -1 && PartsDatabase.GetProgram("PERIPHERALSHOP"))
 		{
 			m_minLevel = PartsDatabase.GetDesc("PERIPHERALSHOP", null).m_levelUnlock;
 		}
@@ -75,7 +75,7 @@ public abstract class PeripheralSlot : MonoInteractable
 	public void LoadPeripheral(PerifSaveData data)
 	{
 		LoadPerifFromPath(data.m_perifPath);
-		if ((bool)m_peripheral)
+		if (m_peripheral)
 		{
 			m_peripheral.m_LEDConfig = data.m_LEDConfig;
 		}
@@ -211,10 +211,10 @@ public abstract class PeripheralSlot : MonoInteractable
 	private void TurnOffComputer()
 	{
 		Case caseInSlot = GetComponentInParent<WorkStation>().m_slot.GetCaseInSlot();
-		if ((bool)caseInSlot)
+		if (caseInSlot)
 		{
 			Motherboard motherboard = caseInSlot.GetMotherboard();
-			if ((bool)motherboard)
+			if (motherboard)
 			{
 				motherboard.TurnOff();
 			}
@@ -264,10 +264,10 @@ public abstract class PeripheralSlot : MonoInteractable
 	private bool IsComputerRunning()
 	{
 		bool isRunning = false;
-		if ((bool)m_workStation && (bool)m_workStation.m_slot)
+		if (m_workStation && m_workStation.m_slot)
 		{
 			Case caseInSlot = m_workStation.m_slot.GetCaseInSlot();
-			if ((bool)caseInSlot)
+			if (caseInSlot)
 			{
 				isRunning = caseInSlot.IsRunning();
 			}
@@ -282,7 +282,7 @@ public abstract class PeripheralSlot : MonoInteractable
 		{
 			isConnected = true;
 		}
-		else if ((bool)WorkBenchCable)
+		else if (WorkBenchCable)
 		{
 			isConnected = WorkBenchCable.IsConnected();
 		}
@@ -307,7 +307,7 @@ public abstract class PeripheralSlot : MonoInteractable
 
 	public void SetPerifOn(bool on)
 	{
-		if ((bool)m_peripheral)
+		if (m_peripheral)
 		{
 			m_peripheral.SetOn(on);
 			m_isPerifOn = on;

@@ -87,7 +87,7 @@ public class Pin : CPin
 			rotationDirection = Vector3.forward;
 		}
 		Slot slot = GetComponentInParent<Slot>();
-		if ((bool)slot)
+		if (slot)
 		{
 			m_BlockedByClosedPins = slot.GetBlockedByClosedPins();
 		}
@@ -118,7 +118,7 @@ public class Pin : CPin
 			Pin[] childPins = blocker.GetComponentsInChildren<Pin>();
 			foreach (Pin pin in childPins)
 			{
-				if ((bool)pin && pin.IsBlockingWhenOpen())
+				if (pin && pin.IsBlockingWhenOpen())
 				{
 					pin.ShowBlocking(selected);
 				}
@@ -130,7 +130,7 @@ public class Pin : CPin
 			Pin[] childPins = blocker.GetComponentsInChildren<Pin>();
 			foreach (Pin pin2 in childPins)
 			{
-				if ((bool)pin2 && pin2.IsBlockingWhenOpen())
+				if (pin2 && pin2.IsBlockingWhenOpen())
 				{
 					pin2.ShowBlocking(selected);
 				}
@@ -194,7 +194,7 @@ public class Pin : CPin
 				Pin[] childPins = blocker.GetComponentsInChildren<Pin>();
 				foreach (Pin pin in childPins)
 				{
-					if ((bool)pin && pin.IsBlockingWhenOpen())
+					if (pin && pin.IsBlockingWhenOpen())
 					{
 						return true;
 					}
@@ -220,7 +220,7 @@ public class Pin : CPin
 				Pin[] childPins = blocker.GetComponentsInChildren<Pin>();
 				foreach (Pin pin3 in childPins)
 				{
-					if ((bool)pin3 && pin3.IsBlockingWhenOpen())
+					if (pin3 && pin3.IsBlockingWhenOpen())
 					{
 						return true;
 					}
@@ -365,7 +365,7 @@ public class Pin : CPin
 				}
 				yield return new WaitForEndOfFrame();
 			}
-			if ((bool)outl)
+			if (outl)
 			{
 				outl.enabled = false;
 			}

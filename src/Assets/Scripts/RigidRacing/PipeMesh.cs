@@ -494,7 +494,7 @@ public class PipeMesh : MonoBehaviour
 			GameObject[] connectors = m_connectors;
 			foreach (GameObject conn in connectors)
 			{
-				if ((bool)conn)
+				if (conn)
 				{
 					yield return conn;
 				}
@@ -504,7 +504,7 @@ public class PipeMesh : MonoBehaviour
 
 	private void UpdateConnectors()
 	{
-		if ((bool)m_connectorDesc.m_startConnector)
+		if (m_connectorDesc.m_startConnector)
 		{
 			for (int i = 0; i < m_transforms.Length; i += m_transforms.Length - 1)
 			{
@@ -535,7 +535,7 @@ public class PipeMesh : MonoBehaviour
 					if (Mathf.Abs(Vector3.Dot(inDir, outDir)) < 0.05f)
 					{
 						joinConnectorUsed = true;
-						if (!m_connectors[j] && (bool)m_connectorDesc.m_90Connector)
+						if (!m_connectors[j] && m_connectorDesc.m_90Connector)
 						{
 							m_connectors[j] = AddConnector(m_connectorDesc.m_90Connector);
 						}
@@ -543,17 +543,17 @@ public class PipeMesh : MonoBehaviour
 					else if (Mathf.Abs(Vector3.Dot(inDir, outDir) - 0.707f) < 0.05f)
 					{
 						joinConnectorUsed = true;
-						if (!m_connectors[j] && (bool)m_connectorDesc.m_45Connector)
+						if (!m_connectors[j] && m_connectorDesc.m_45Connector)
 						{
 							m_connectors[j] = AddConnector(m_connectorDesc.m_45Connector);
 						}
 					}
 				}
-				if ((bool)m_connectors[j] && !joinConnectorUsed)
+				if (m_connectors[j] && !joinConnectorUsed)
 				{
 					Destroy(m_connectors[j]);
 				}
-				if ((bool)m_connectors[j])
+				if (m_connectors[j])
 				{
 					m_connectors[j].transform.position = jointPos;
 					m_connectors[j].transform.LookAt(prevPos, outDir);
@@ -568,7 +568,7 @@ public class PipeMesh : MonoBehaviour
 		connector.transform.localScale = prefab.transform.localScale;
 		connector.transform.parent     = base.transform;
 		CustomOutline outline           = connector.transform.parent.GetComponentInParent<CustomOutline>();
-		if ((bool)outline)
+		if (outline)
 		{
 			MeshRenderer[] renderers = GetComponentsInChildren<MeshRenderer>();
 			foreach (MeshRenderer meshRenderer in renderers)

@@ -71,7 +71,7 @@ public class PipePathing : MonoBehaviour
 		for (int i = 0; i < base.transform.childCount; i++)
 		{
 			BoxCollider childBox = base.transform.GetChild(i).GetComponent<BoxCollider>();
-			if ((bool)childBox)
+			if (childBox)
 			{
 				BlockOut(childBox, base.transform.GetChild(i));
 			}
@@ -109,7 +109,7 @@ public class PipePathing : MonoBehaviour
 		foreach (PowerConnector powerConnector in comp.powerConnectors)
 		{
 			BoxCollider connectorBox = powerConnector.GetComponent<BoxCollider>();
-			if ((bool)connectorBox)
+			if (connectorBox)
 			{
 				Bounds bounds = connectorBox.bounds;
 				bounds.min -= powerConnector.transform.forward * connectorBox.size.z * powerConnector.transform.lossyScale.z;
@@ -164,7 +164,7 @@ public class PipePathing : MonoBehaviour
 		for (int i = 0; i < m_children.Length; i++)
 		{
 			BoxCollider childBox = m_children[i].GetComponent<BoxCollider>();
-			if ((bool)childBox && pipe.Touches(childBox))
+			if (childBox && pipe.Touches(childBox))
 			{
 				return false;
 			}

@@ -68,7 +68,7 @@ public class WaterConnector : MonoBehaviour, ISelectable
 	public void SetConnected(WaterPipe pipe)
 	{
 		m_pipe = pipe;
-		if ((bool)m_plug)
+		if (m_plug)
 		{
 			m_plug.SetActive(pipe == null);
 		}
