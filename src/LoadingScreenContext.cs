@@ -99,7 +99,7 @@ public class LoadingScreenContext : MonoBehaviour
 		EventSystem.current.SetSelectedGameObject((GameObject)null);
 		yield return null;
 		PCBSInput.m_isInputEnabled = false;
-		yield return FadeGroup(0f, 1f, 1.5f);
+		yield return FadeGroup(0f, 1f, TRANSITION_DURATION);
 		if (isWorkshopScene)
 		{
 			string workshopToLoad = Singleton<WorkshopManager>.Instance.WorkshopToLoad;
@@ -122,7 +122,7 @@ public class LoadingScreenContext : MonoBehaviour
 			Resources.UnloadUnusedAssets();
 			System.GC.Collect();
 		}
-		yield return FadeGroup(1f, 0f, 1.5f);
+		yield return FadeGroup(1f, 0f, TRANSITION_DURATION);
 		m_loading = false;
 		PCBSInput.m_isInputEnabled = true;
 		SetAllActive(active: false);

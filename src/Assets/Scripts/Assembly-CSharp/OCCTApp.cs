@@ -106,7 +106,7 @@ public class OCCTApp : MonoBehaviour
 			DateTime currentTime = this.m_testStart + new TimeSpan(0, 0, (int)this.m_testElapsedTime);
 			TimeSpan ts = (!this.m_automaticValue) ? (currentTime - this.m_testStart) : (new TimeSpan(0, 0, 30) - (currentTime - this.m_testStart));
 			this.m_duration.text = string.Format("{0:D2}:{1:D2}", ts.Minutes, ts.Seconds);
-			if (!this.m_comp.m_status.ranOCCT && (currentTime - this.m_testStart).Seconds - 5f > 20f)
+			if (!this.m_comp.m_status.ranOCCT && (currentTime - this.m_testStart).Seconds - WAIT_TIME > TEST_TIME)
 			{
 				this.OnFinish();
 			}
@@ -118,7 +118,7 @@ public class OCCTApp : MonoBehaviour
 		this.m_testStart = DateTime.Now;
 		this.m_status.text = I2.Loc.ScriptLocalization.OCCT.Started;
 		float waitTimeTimer = 0f;
-		while (waitTimeTimer < 5f)
+		while (waitTimeTimer < WAIT_TIME)
 		{
 			this.m_testElapsedTime += (double)UnityEngine.Time.deltaTime;
 			waitTimeTimer += UnityEngine.Time.deltaTime;
@@ -127,7 +127,7 @@ public class OCCTApp : MonoBehaviour
 		this.m_status.text = I2.Loc.ScriptLocalization.OCCT.Testing;
 		this.SetLoad(true);
 		float testTimeTimer = 0f;
-		while (testTimeTimer < ((!this.m_automaticValue) ? 3.40282347E+38f : 20f))
+		while (testTimeTimer < ((!this.m_automaticValue) ? float.MaxValue : TEST_TIME))
 		{
 			this.m_testElapsedTime += (double)UnityEngine.Time.deltaTime;
 			testTimeTimer += UnityEngine.Time.deltaTime;
@@ -136,7 +136,7 @@ public class OCCTApp : MonoBehaviour
 		this.m_status.text = I2.Loc.ScriptLocalization.OCCT.Done;
 		this.SetLoad(false);
 		float monitorTimeTimer = 0f;
-		while (monitorTimeTimer < 5f)
+		while (monitorTimeTimer < MONITOR_TIME)
 		{
 			this.m_testElapsedTime += (double)UnityEngine.Time.deltaTime;
 			monitorTimeTimer += UnityEngine.Time.deltaTime;

@@ -116,7 +116,7 @@ public class PipeMesh : MonoBehaviour
 	public static BezierCurve GetBezierForTransforms(Transform t0, Transform t1, bool firstSegment, bool lastSegment)
 	{
 		float dist = Vector3.Distance(t0.position, t1.position);
-		return new BezierCurve(t0, t1, (!firstSegment ? PIPE_POINT_RIGIDITY : -0.15f) * dist, (!lastSegment ? PIPE_POINT_RIGIDITY : PIPE_END_RIGIDITY) * dist);
+		return new BezierCurve(t0, t1, (!firstSegment ? PIPE_POINT_RIGIDITY : -PIPE_END_RIGIDITY) * dist, (!lastSegment ? PIPE_POINT_RIGIDITY : PIPE_END_RIGIDITY) * dist);
 	}
 
 	public Vector3[] GetPointsForSegment(int c)
@@ -227,7 +227,7 @@ public class PipeMesh : MonoBehaviour
 	private void BuildMesh()
 	{
 		ConformTransforms(m_partDesc.m_pipeType == PartDescPipe.PipeType.Rigid, m_transforms);
-		m_radialPoints = Math.Max(3, (int)(Mathf.PI * m_desc.m_radius * 2f / 0.005f)) + 1;
+		m_radialPoints = Math.Max(3, (int)(Mathf.PI * m_desc.m_radius * 2f / VERTS_PER_CIRCUM)) + 1;
 		int numPoints = 0;
 		m_segmentsInSubCurve = new int[m_transforms.Length - 1];
 		for (int i = 0; i < m_transforms.Length - 1; i++)
@@ -372,7 +372,7 @@ public class PipeMesh : MonoBehaviour
 				rightStartPoint = 0f;
 			}
 			lastBoxEnd = rightStart + rightStartPoint;
-			m_v[k] = lastBoxEnd / 0.1f;
+			m_v[k] = lastBoxEnd / UV_PER_WORLD_DIST;
 			Transform subTransform = m_subTransforms[k];
 			if (k == m_subTransforms.Length - 1)
 			{

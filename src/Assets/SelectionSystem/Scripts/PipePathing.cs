@@ -172,7 +172,7 @@ public class PipePathing : MonoBehaviour
 		return true;
 	}
 
-	private static Vector3 LOCAL_CLEARANCE_RADIUS_VEC => new Vector3(0.025f, 0.025f, 0.025f);
+	private static Vector3 LOCAL_CLEARANCE_RADIUS_VEC => new Vector3(CLEARANCE_RADIUS, CLEARANCE_RADIUS, CLEARANCE_RADIUS);
 
 	private static Vector3 WORLD_CLEARANCE_RADIUS_VEC => LOCAL_CLEARANCE_RADIUS_VEC * 0.2f;
 

@@ -2112,7 +2112,7 @@ namespace ElraTor
 
             // This is a bit rubbish really, need to force a refresh of the workstation display after the
             // new progression has been set, inside of this loop the data is BS, so this is one way of forcing it.
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < EsportsProgression.c_maxStageWorkStations; i++)
             {
                 ExtendedWorkStation workstation = GetExtendedWorkStationByIndex(i);
 
