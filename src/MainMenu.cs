@@ -83,7 +83,7 @@ public class MainMenu : MonoBehaviour
 
 	private void InitContext()
 	{
-		if ((UnityEngine.Object)m_context != (UnityEngine.Object)null)
+		if (m_context != null)
 		{
 			m_context.options.onClick.AddListener(ShowOptions);
 			m_context.exit.onClick.AddListener(ExitGame);
@@ -95,14 +95,14 @@ public class MainMenu : MonoBehaviour
 	{
 		for (int i = 0; i < m_textsAffectedByColorTheme.Length; i++)
 		{
-			if ((UnityEngine.Object)m_textsAffectedByColorTheme[i] != (UnityEngine.Object)null)
+			if (m_textsAffectedByColorTheme[i] != null)
 			{
 				m_textsAffectedByColorTheme[i].color = newColor;
 			}
 		}
 		for (int j = 0; j < m_imagesAffectedByColorTheme.Length; j++)
 		{
-			if ((UnityEngine.Object)m_imagesAffectedByColorTheme[j] != (UnityEngine.Object)null)
+			if (m_imagesAffectedByColorTheme[j] != null)
 			{
 				m_imagesAffectedByColorTheme[j].color = newColor;
 			}

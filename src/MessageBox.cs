@@ -30,7 +30,7 @@ public class MessageBox : MonoBehaviour
 		});
 		newState.SetBackButton(back: false);
 		GameController.Get().SetCurrentState(newState);
-		if ((UnityEngine.Object)messageBox.icon != (UnityEngine.Object)null)
+		if (messageBox.icon != null)
 		{
 			UnityEngine.Object.Destroy(messageBox.icon);
 			messageBox.icon = null;
@@ -55,15 +55,15 @@ public class MessageBox : MonoBehaviour
 		messageBox.m_apply.gameObject.SetActive(twoButtons);
 		messageBox.m_no.gameObject.SetActive(twoButtons);
 		messageBox.m_ok.gameObject.SetActive(!twoButtons);
-		if ((UnityEngine.Object)messageBox.icon != (UnityEngine.Object)null)
+		if (messageBox.icon != null)
 		{
 			TextGenerator textGenerator = new TextGenerator(messageBox.m_body.text.Length);
 			Vector2 size = messageBox.m_body.gameObject.GetComponent<RectTransform>().rect.size;
 			textGenerator.Populate(messageBox.m_body.text, messageBox.m_body.GetGenerationSettings(size));
-			Vector2 vector = new Vector2(textGenerator.verts[0].position.x, textGenerator.verts[0].position.y);
-			Vector2 vector2 = new Vector2(textGenerator.verts[2].position.x, textGenerator.verts[2].position.y);
-			Vector3 vector3 = (vector + vector2) / 2f;
-			(messageBox.icon.transform as RectTransform).anchoredPosition = vector3 / messageBox.m_body.pixelsPerUnit + new Vector3(0f, 4f, 0f);
+			Vector2 firstCorner = new Vector2(textGenerator.verts[0].position.x, textGenerator.verts[0].position.y);
+			Vector2 oppositeCorner = new Vector2(textGenerator.verts[2].position.x, textGenerator.verts[2].position.y);
+			Vector3 firstCharCentre = (firstCorner + oppositeCorner) / 2f;
+			(messageBox.icon.transform as RectTransform).anchoredPosition = firstCharCentre / messageBox.m_body.pixelsPerUnit + new Vector3(0f, 4f, 0f);
 			(messageBox.icon.transform as RectTransform).pivot = new Vector2(0f, 0.35f);
 		}
 	}
