@@ -280,9 +280,7 @@ namespace ConsolePlayer
                 {
                     GameObject root = Obj("uiRoot", list.transform);
                     Set(list, "m_uiRoot", root);
-                    ScrollRect scroll = Add<ScrollRect>("scrollRect", root.transform);
-                    scroll.viewport = (RectTransform)Obj("viewport", scroll.transform).transform;
-                    scroll.content = (RectTransform)Obj("content", scroll.viewport).transform;
+                    ScrollRect scroll = Scroll("scrollRect", root.transform);
                     Set(list, "m_scrollRect", scroll);
                     Set(list, "m_contentRoot", scroll.content);
                     Set(list, "m_conversationListPrefab", Prefab<MobilePhoneAppMessengerConversationListEntry>("Prefabs/ConversationListEntry", e =>
