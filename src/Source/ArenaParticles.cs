@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 
 namespace ElraTor
@@ -85,25 +86,15 @@ namespace ElraTor
             }
         }
 
-        private static float[] NewPrevTimes(int _count)
-        {
-            float[] times = new float[_count];
-            for (int i = 0; i < _count; i++)
-            {
-                times[i] = float.MaxValue;
-            }
-            return times;
-        }
-
         private void TickEmitterCheck()
         {
             if (m_prevBackTimes == null || m_prevBackTimes.Length != m_checkBackEmitters.Length)
             {
-                m_prevBackTimes = NewPrevTimes(m_checkBackEmitters.Length);
+                m_prevBackTimes = Enumerable.Repeat(float.MaxValue, m_checkBackEmitters.Length).ToArray();
             }
             if (m_prevSideTimes == null || m_prevSideTimes.Length != m_checkSideEmitters.Length)
             {
-                m_prevSideTimes = NewPrevTimes(m_checkSideEmitters.Length);
+                m_prevSideTimes = Enumerable.Repeat(float.MaxValue, m_checkSideEmitters.Length).ToArray();
             }
 
             for (int i = 0; i < m_checkBackEmitters.Length; i++)
