@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Collections;
 using System.Collections.Generic;
@@ -85,6 +86,28 @@ public partial class SaveLoadSystem : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Only lets the game's own types, and the system's values and collections of them, be read from a save file.
+    /// </summary>
+    class SaveGameBinder : SerializationBinder
+    {
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type type = Type.GetType(typeName + ", " + assemblyName);
+            if (type == null || !IsSaveType(type))
+                throw new SerializationException("Unexpected type in save file: " + typeName);
+            return type;
+        }
+
+        static bool IsSaveType(Type type)
+        {
+            if (type.IsArray)
+                return IsSaveType(type.GetElementType());
+            return type.Assembly == typeof(SaveGame).Assembly || type.IsPrimitive || type == typeof(string)
+                || type.Namespace == "System.Collections.Generic" && type.GetGenericArguments().All(IsSaveType);
+        }
+    }
+
     public static SaveGameHeader GetHeader(string filename)
     {
         try
@@ -92,6 +115,7 @@ public partial class SaveLoadSystem : MonoBehaviour
             using (FileStream stream = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.None))
             {
                 BinaryFormatter bf = new BinaryFormatter();
+                bf.Binder = new SaveGameBinder();
                 try
                 {
                     return (SaveGameHeader)bf.Deserialize(stream);
@@ -564,6 +588,7 @@ public partial class SaveLoadSystem : MonoBehaviour
             using (FileStream file = new FileStream(name, FileMode.Open, FileAccess.Read, FileShare.None))
             {
                 var bf = new BinaryFormatter();
+                bf.Binder = new SaveGameBinder();
                 header = (SaveGameHeader)bf.Deserialize(file);
                 GameController.Get().m_gameMode = header.m_gameMode;
                 sg = (SaveGame)bf.Deserialize(file);
@@ -1381,6 +1406,7 @@ public partial class SaveLoadSystem : MonoBehaviour
             using (FileStream file = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.None))
             {
                 BinaryFormatter bf = new BinaryFormatter();
+                bf.Binder = new SaveGameBinder();
                 header = (SaveGameHeader)bf.Deserialize(file);
                 sg = (SaveGame)bf.Deserialize(file);
                 if (header.m_gameMode == GameMode.DLC_ESPORTS)

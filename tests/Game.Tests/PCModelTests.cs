@@ -23,7 +23,7 @@ namespace Game.Tests
             go.SetActive(true);
         }
 
-        static string CaptureErrors(Action action)
+        internal static string CaptureErrors(Action action)
         {
             TextWriter old = Console.Error;
             StringWriter errors = new StringWriter();

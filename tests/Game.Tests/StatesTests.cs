@@ -397,8 +397,12 @@ namespace Game.Tests
             WriteSave("freebuild.binary", GameMode.FREEBUILD, SaveLoadSystem.kCurrentSaveVersion, "Workshop_V2", now.AddHours(-1));
             WriteSave("old.binary", GameMode.CAREER, SaveLoadSystem.kMinimumSaveVersion - 1, "Workshop_V2", now);
             File.WriteAllText("Saves/AchievementProgress.binary", "");
+            // A file holding other types is refused before they are made, and not listed.
+            using (FileStream file = File.Create("Saves/other.binary"))
+                new BinaryFormatter().Serialize(file, new System.Collections.Generic.Dictionary<string, Version>());
+            File.SetLastWriteTime("Saves/other.binary", now.AddHours(-4));
 
-            Assert.Equal(new[] { "freebuild.binary", "save2.binary", "save1.binary" }, SaveLoadSystem.GetSaveGames().Select(s => s.m_info.Name));
+            Assert.Contains("Unexpected type in save file", PCModelTests.CaptureErrors(() => Assert.Equal(new[] { "freebuild.binary", "save2.binary", "save1.binary" }, SaveLoadSystem.GetSaveGames().Select(s => s.m_info.Name))));
             Assert.True(SaveLoadSystem.s_invalidSaveGamesExist);
 
             MakeWorkshops();
