@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 public class Achievements : MonoBehaviour
@@ -24,11 +25,13 @@ public class Achievements : MonoBehaviour
     /// </summary>
     class AchievementStateBinder : SerializationBinder
     {
+        static readonly string[] s_valueTypes = { "System.String", "System.Int32", "System.Boolean" };
+
         public override Type BindToType(string assemblyName, string typeName)
         {
             bool allowed = typeName == typeof(AchievementState).FullName
-                || typeName.StartsWith("System.Collections.Generic.")
-                || typeName == "System.String" || typeName == "System.Int32" || typeName == "System.Boolean";
+                || typeName.StartsWith("System.Collections.Generic.") && Regex.Matches(typeName, @"\[([^\[\],]+)").All(m => s_valueTypes.Contains(m.Groups[1].Value))
+                || s_valueTypes.Contains(typeName);
             if (!allowed)
                 throw new SerializationException("Unexpected type in achievement state: " + typeName);
             return null;

@@ -506,6 +506,11 @@ namespace Game.Tests
             Make<Achievements>("Achievements", a => a.m_achievementDesc = Resources.Load<TextAsset>("Achievements"));
             Assert.False(Achievements.IsCompleted("HBPC"));
             Assert.False(GogGalaxyManager.StatsAndAchievements.GetAchievement("HBPC"));
+
+            // A state file holding collections of other types is refused before they are made.
+            using (FileStream file = File.Create("Saves/AchievementProgress.binary"))
+                new BinaryFormatter().Serialize(file, new System.Collections.Generic.Dictionary<string, Version>());
+            Assert.Contains("Unexpected type in achievement state", PCModelTests.CaptureErrors(() => Make<Achievements>("Achievements", a => a.m_achievementDesc = Resources.Load<TextAsset>("Achievements"))));
         }
 
         // Scene set-up: what the game's scenes and prefabs would hold.
