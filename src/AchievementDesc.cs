@@ -121,8 +121,8 @@ public class AchievementDesc : HTMLTableReadable
             case "InFreebuild": m_inFreebuild = HTMLTableReader.GetBoolFromString(errorStack, value); return true;
             case "InCareer": m_inCareer = HTMLTableReader.GetBoolFromString(errorStack, value); return true;
             case "InEsportsDLC": m_inEsportsDLC = HTMLTableReader.GetBoolFromString(errorStack, value); 
-                                m_inFreebuild = false; 
-                                m_inCareer = false; 
+                                m_inFreebuild &= !m_inEsportsDLC; 
+                                m_inCareer &= !m_inEsportsDLC; 
                                 return true;
             case "IncompletePC": m_incompletePC = HTMLTableReader.GetBoolFromString(errorStack, value); return true;
             case "OfficePCOnly": m_officePCOnly = HTMLTableReader.GetBoolFromString(errorStack, value); return true;

@@ -511,6 +511,11 @@ namespace Game.Tests
             using (FileStream file = File.Create("Saves/AchievementProgress.binary"))
                 new BinaryFormatter().Serialize(file, new System.Collections.Generic.Dictionary<string, Version>());
             Assert.Contains("Unexpected type in achievement state", PCModelTests.CaptureErrors(() => Make<Achievements>("Achievements", a => a.m_achievementDesc = Resources.Load<TextAsset>("Achievements"))));
+
+            // A classic row stays in its modes when the eSports column comes after theirs.
+            Make<Achievements>("Achievements", a => a.m_achievementDesc = new TextAsset(SceneData.Table("Id|InFreebuild|InCareer|InEsportsDLC|Trigger|Target", "HBPC|Yes|Yes|No|HBPC|1")));
+            Achievements.OnHBPC(limit + 30f);
+            Assert.True(Achievements.IsCompleted("HBPC"));
         }
 
         // Scene set-up: what the game's scenes and prefabs would hold.
